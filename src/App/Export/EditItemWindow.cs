@@ -1,0 +1,47 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using MahApps.Metro.Controls;
+
+namespace App.Export
+{
+	public sealed partial class EditItemWindow : MetroWindow
+	{
+		private ItemInfo item = new ItemInfo();
+
+		public EditItemWindow(ref ItemInfo itemInfo)
+		{
+			this.InitializeComponent();
+			// Edits are written back into the passed item, so the caller sees them after the
+			// dialog closes.
+			item = itemInfo;
+			nameTextBox.Text = item.Name;
+			descriptionTextBox.Text = item.Beschreibung;
+			bmkTextBox.Text = item.BMK;
+			detailTextBox.Text = item.ps();
+		}
+
+		private void OnWindowClosing(object sender, CancelEventArgs e)
+		{
+			item.Name = nameTextBox.Text;
+			item.Beschreibung = descriptionTextBox.Text;
+			item.BMK = bmkTextBox.Text;
+			item.ps(detailTextBox.Text);
+		}
+
+		private void OnWindowKeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Escape)
+			{
+				item.Name = nameTextBox.Text;
+				item.Beschreibung = descriptionTextBox.Text;
+				item.BMK = bmkTextBox.Text;
+				// Close raises Closing, which copies the same four values a second time with no
+				// further effect.
+				item.ps(detailTextBox.Text);
+				this.Close();
+			}
+		}
+	}
+}
