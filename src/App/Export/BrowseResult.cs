@@ -1,0 +1,6 @@
+namespace App.Export
+{
+    public class BrowseResult
+    {
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for Microsoft.WindowsAPICodePack.Dialogs.CommonSaveFileDialog: WPF's SaveFileDialog.
+using Microsoft.Win32;
+
+namespace Microsoft.WindowsAPICodePack.Dialogs
+{
+    public class CommonSaveFileDialog : CommonFileDialog
+    {
+        public bool AlwaysAppendDefaultExtension { get; set; }
+
+        protected override bool Show()
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            Apply(dialog);
+            dialog.AddExtension = AlwaysAppendDefaultExtension;
+            if (dialog.ShowDialog() != true)
+            {
+                return false;
+            }
+            FileName = dialog.FileName;
+            SelectedFileTypeIndex = dialog.FilterIndex;
+            return true;
+        }
+    }
+}
