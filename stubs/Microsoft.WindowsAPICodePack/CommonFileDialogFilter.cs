@@ -7,12 +7,13 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
 {
     public class CommonFileDialogFilter
     {
+        private readonly string displayName;
         private readonly List<string> extensions = new List<string>();
 
         /// <summary>The extensions may be given as "pdf", ".pdf" or "*.pdf", split by ',' or ';'.</summary>
         public CommonFileDialogFilter(string displayName, string extensionList)
         {
-            DisplayName = displayName;
+            this.displayName = displayName;
             foreach (string part in (extensionList ?? string.Empty).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string extension = part.Trim().TrimStart('*').TrimStart('.');
@@ -23,13 +24,11 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
             }
         }
 
-        public string DisplayName { get; set; }
-
         /// <summary>The filter in the form WPF's file dialogs take: "Name (*.a;*.b)|*.a;*.b".</summary>
         internal string ToFilterString()
         {
             string patterns = extensions.Count == 0 ? "*.*" : "*." + string.Join(";*.", extensions);
-            return DisplayName + " (" + patterns + ")|" + patterns;
+            return displayName + " (" + patterns + ")|" + patterns;
         }
     }
 }

@@ -11,7 +11,7 @@ using System.Xml.Linq;
 
 namespace App.Export
 {
-    public sealed partial class ItemEditorWindow : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector
+    public sealed partial class ItemEditorWindow : MahApps.Metro.Controls.MetroWindow
     {
         public sealed partial class ListEntry
         {
@@ -34,33 +34,20 @@ namespace App.Export
                 get { return nachzeichen; }
                 set { nachzeichen = value; }
             }
+            // The description is read and set only through these two accessors.
+            public string cok ()
+            {
+                return beschreibung;
+            }
+            public void cok (string value)
+            {
+                beschreibung = value;
+            }
         }
 
         Point dragStartPoint;
         bool isDragging;
         bool dropPending;
-        internal System.Windows.Controls.Button OpenButton;
-        internal System.Windows.Controls.Button SaveButton;
-        internal System.Windows.Controls.Grid ToolbarGrid;
-        internal System.Windows.Controls.Button RemoveListedButton;
-        internal System.Windows.Controls.Button MoveListedUpButton;
-        internal System.Windows.Controls.Button MoveListedDownButton;
-        internal System.Windows.Controls.DataGrid ListedGrid;
-        internal System.Windows.Controls.Button RemoveSignedButton;
-        internal System.Windows.Controls.Button MoveSignedUpButton;
-        internal System.Windows.Controls.Button MoveSignedDownButton;
-        internal System.Windows.Controls.DataGrid SignedGrid;
-        internal System.Windows.Controls.Button RemoveOtherButton;
-        internal System.Windows.Controls.Button MoveOtherUpButton;
-        internal System.Windows.Controls.Button MoveOtherDownButton;
-        internal System.Windows.Controls.DataGrid OtherGrid;
-        internal System.Windows.Controls.Button RemoveExtraButton;
-        internal System.Windows.Controls.Button MoveExtraUpButton;
-        internal System.Windows.Controls.Button MoveExtraDownButton;
-        internal System.Windows.Controls.DataGrid ExtraGrid;
-        internal System.Windows.Controls.ScrollViewer ContentScroller;
-        internal System.Windows.Controls.TreeView EntryTree;
-        bool contentLoaded;
         string settingsFilePath = AppEnvironment2.nt().gbf() + StringTable.sj(1641655186);
         List<ItemEditorWindow.ListEntry> signedEntries = new List<ItemEditorWindow.ListEntry>();
         List<ItemEditorWindow.ListEntry> listedEntries = new List<ItemEditorWindow.ListEntry>();
@@ -653,122 +640,6 @@ namespace App.Export
             {
             }
             Activate ();
-        }
-
-        [DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent ()
-        {
-            if (contentLoaded)
-            {
-                return;
-            }
-            contentLoaded = true;
-            System.Uri resourceLocator = new System.Uri (StringTable.sj (1641655149), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent (this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode()]
-        [System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect (int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-            case 1:
-                ((ItemEditorWindow)target).Closing += new System.ComponentModel.CancelEventHandler (ItemEditorWindow_Closing);
-                ((ItemEditorWindow)target).KeyDown += new System.Windows.Input.KeyEventHandler (ItemEditorWindow_KeyDown);
-                return;
-            case 2:
-                OpenButton = (System.Windows.Controls.Button)target;
-                OpenButton.Click += new System.Windows.RoutedEventHandler (OpenButton_Click);
-                return;
-            case 3:
-                SaveButton = (System.Windows.Controls.Button)target;
-                SaveButton.Click += new System.Windows.RoutedEventHandler (SaveButton_Click);
-                return;
-            case 4:
-                ToolbarGrid = (System.Windows.Controls.Grid)target;
-                return;
-            case 5:
-                ((System.Windows.UIElement)(MahApps.Metro.Controls.MetroTabControl)target).PreviewMouseMove += new System.Windows.Input.MouseEventHandler (TabControl_PreviewMouseMove);
-                return;
-            case 6:
-                RemoveListedButton = (System.Windows.Controls.Button)target;
-                RemoveListedButton.Click += new System.Windows.RoutedEventHandler (RemoveListedButton_Click);
-                return;
-            case 7:
-                MoveListedUpButton = (System.Windows.Controls.Button)target;
-                MoveListedUpButton.Click += new System.Windows.RoutedEventHandler (MoveListedUpButton_Click);
-                return;
-            case 8:
-                MoveListedDownButton = (System.Windows.Controls.Button)target;
-                MoveListedDownButton.Click += new System.Windows.RoutedEventHandler (MoveListedDownButton_Click);
-                return;
-            case 9:
-                ListedGrid = (System.Windows.Controls.DataGrid)target;
-                ListedGrid.PreviewMouseMove += new System.Windows.Input.MouseEventHandler (ListedGrid_PreviewMouseMove);
-                return;
-            case 10:
-                RemoveSignedButton = (System.Windows.Controls.Button)target;
-                RemoveSignedButton.Click += new System.Windows.RoutedEventHandler (RemoveSignedButton_Click);
-                return;
-            case 11:
-                MoveSignedUpButton = (System.Windows.Controls.Button)target;
-                MoveSignedUpButton.Click += new System.Windows.RoutedEventHandler (MoveSignedUpButton_Click);
-                return;
-            case 12:
-                MoveSignedDownButton = (System.Windows.Controls.Button)target;
-                MoveSignedDownButton.Click += new System.Windows.RoutedEventHandler (MoveSignedDownButton_Click);
-                return;
-            case 13:
-                SignedGrid = (System.Windows.Controls.DataGrid)target;
-                SignedGrid.PreviewMouseMove += new System.Windows.Input.MouseEventHandler (SignedGrid_PreviewMouseMove);
-                return;
-            case 14:
-                RemoveOtherButton = (System.Windows.Controls.Button)target;
-                RemoveOtherButton.Click += new System.Windows.RoutedEventHandler (RemoveOtherButton_Click);
-                return;
-            case 15:
-                MoveOtherUpButton = (System.Windows.Controls.Button)target;
-                MoveOtherUpButton.Click += new System.Windows.RoutedEventHandler (MoveOtherUpButton_Click);
-                return;
-            case 16:
-                MoveOtherDownButton = (System.Windows.Controls.Button)target;
-                MoveOtherDownButton.Click += new System.Windows.RoutedEventHandler (MoveOtherDownButton_Click);
-                return;
-            case 17:
-                OtherGrid = (System.Windows.Controls.DataGrid)target;
-                OtherGrid.PreviewMouseMove += new System.Windows.Input.MouseEventHandler (OtherGrid_PreviewMouseMove);
-                return;
-            case 18:
-                RemoveExtraButton = (System.Windows.Controls.Button)target;
-                RemoveExtraButton.Click += new System.Windows.RoutedEventHandler (RemoveExtraButton_Click);
-                return;
-            case 19:
-                MoveExtraUpButton = (System.Windows.Controls.Button)target;
-                MoveExtraUpButton.Click += new System.Windows.RoutedEventHandler (MoveExtraUpButton_Click);
-                return;
-            case 20:
-                MoveExtraDownButton = (System.Windows.Controls.Button)target;
-                MoveExtraDownButton.Click += new System.Windows.RoutedEventHandler (MoveExtraDownButton_Click);
-                return;
-            case 21:
-                ExtraGrid = (System.Windows.Controls.DataGrid)target;
-                ExtraGrid.PreviewMouseMove += new System.Windows.Input.MouseEventHandler (ExtraGrid_PreviewMouseMove);
-                return;
-            case 22:
-                ContentScroller = (System.Windows.Controls.ScrollViewer)target;
-                return;
-            case 23:
-                EntryTree = (System.Windows.Controls.TreeView)target;
-                EntryTree.PreviewMouseDown += new System.Windows.Input.MouseButtonEventHandler (EntryTree_PreviewMouseDown);
-                EntryTree.PreviewMouseMove += new System.Windows.Input.MouseEventHandler (EntryTree_PreviewMouseMove);
-                return;
-            default:
-                contentLoaded = true;
-                return;
-            }
         }
     }
 }

@@ -54,7 +54,7 @@ namespace App.Export {
                 IEnumerator subEnumerator;
                 List<ExcelExport_Betriebsmittel> allEquipment = new List<ExcelExport_Betriebsmittel>();
                 articles = new List<ExcelExport_Artikel>();
-                childEnumerator = item.Items.GetEnumerator();
+                childEnumerator = ((IEnumerable)item.Items).GetEnumerator();
                 ExportWindow2.ResourceFilter resourceFilter;
                 string currentAnlage;
                 try {
@@ -64,7 +64,7 @@ namespace App.Export {
                         // equipment. All other children and their subtrees are skipped.
                         if (child.FunktionItem == StringTable.sj(1641613312)) {
                             equipment = new List<ExcelExport_Betriebsmittel>();
-                            subEnumerator = child.Items.GetEnumerator();
+                            subEnumerator = ((IEnumerable)child.Items).GetEnumerator();
                             try {
                                 while (subEnumerator.MoveNext()) {
                                     resourceFilter = new ExportWindow2.ResourceFilter();

@@ -1,6 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DiagramDesigner.Klassen;
+
 namespace App.Export
 {
-    public class ArticleSortKeys
+    /// <summary>
+    /// Sort keys of the article table: Bereich and Produktgruppe split into runs of digits and other
+    /// text, each run turned into a key by Selector, so "10" sorts after "9".
+    /// </summary>
+    public sealed class ArticleSortKeys
     {
+        public Func<string, object> Selector;
+
+        public ArticleSortKeys()
+        {
+
+        }
+        public IEnumerable<object> SplitArea(ExcelExport_Artikel article)
+        {
+            return Regex.Split(article.Bereich ?? string.Empty, "([0-9]+)").Select(Selector);
+        }
+        public IEnumerable<object> SplitProductGroup(ExcelExport_Artikel article)
+        {
+            return Regex.Split(article.Produktgruppe ?? string.Empty, "([0-9]+)").Select(Selector);
+        }
+
     }
 }

@@ -80,7 +80,7 @@ namespace App.Export
 			// blank and holds a string from the start.
 			Rows23.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			// The null-then-reassign order matters. Reassigning the same list without clearing it
 			// first would not refresh the grid, and the added row would not appear.
@@ -113,7 +113,7 @@ namespace App.Export
 		{
 			Rows24.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid02.ItemsSource = null;
 			DataGrid02.ItemsSource = Rows24;
@@ -123,7 +123,7 @@ namespace App.Export
 		{
 			Rows25.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid03.ItemsSource = null;
 			DataGrid03.ItemsSource = Rows25;
@@ -149,7 +149,7 @@ namespace App.Export
 		{
 			Rows26.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid04.ItemsSource = null;
 			DataGrid04.ItemsSource = Rows26;
@@ -175,7 +175,7 @@ namespace App.Export
 		{
 			Rows27.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid05.ItemsSource = null;
 			DataGrid05.ItemsSource = Rows27;
@@ -201,7 +201,7 @@ namespace App.Export
 		{
 			Rows28.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid06.ItemsSource = null;
 			DataGrid06.ItemsSource = Rows28;
@@ -227,7 +227,7 @@ namespace App.Export
 		{
 			Rows29.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid07.ItemsSource = null;
 			DataGrid07.ItemsSource = Rows29;
@@ -253,7 +253,7 @@ namespace App.Export
 		{
 			Rows30.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid08.ItemsSource = null;
 			DataGrid08.ItemsSource = Rows30;
@@ -279,7 +279,7 @@ namespace App.Export
 		{
 			Rows31.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid09.ItemsSource = null;
 			DataGrid09.ItemsSource = Rows31;
@@ -305,7 +305,7 @@ namespace App.Export
 		{
 			Rows32.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid10.ItemsSource = null;
 			DataGrid10.ItemsSource = Rows32;
@@ -331,7 +331,7 @@ namespace App.Export
 		{
 			Rows33.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid11.ItemsSource = null;
 			DataGrid11.ItemsSource = Rows33;
@@ -357,7 +357,7 @@ namespace App.Export
 		{
 			Rows34.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid12.ItemsSource = null;
 			DataGrid12.ItemsSource = Rows34;
@@ -383,7 +383,7 @@ namespace App.Export
 		{
 			Rows35.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid13.ItemsSource = null;
 			DataGrid13.ItemsSource = Rows35;
@@ -409,7 +409,7 @@ namespace App.Export
 		{
 			Rows36.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid14.ItemsSource = null;
 			DataGrid14.ItemsSource = Rows36;
@@ -435,7 +435,7 @@ namespace App.Export
 		{
 			Rows37.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid15.ItemsSource = null;
 			DataGrid15.ItemsSource = Rows37;
@@ -519,7 +519,7 @@ namespace App.Export
 			// handler.
 			Rows01.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid17.ItemsSource = null;
 			DataGrid17.ItemsSource = Rows01;
@@ -545,7 +545,7 @@ namespace App.Export
 		{
 			Rows02.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid18.ItemsSource = null;
 			DataGrid18.ItemsSource = Rows02;
@@ -571,7 +571,7 @@ namespace App.Export
 		{
 			Rows03.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid19.ItemsSource = null;
 			DataGrid19.ItemsSource = Rows03;
@@ -597,7 +597,7 @@ namespace App.Export
 		{
 			Rows04.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid20.ItemsSource = null;
 			DataGrid20.ItemsSource = Rows04;
@@ -623,7 +623,7 @@ namespace App.Export
 		{
 			Rows05.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid21.ItemsSource = null;
 			DataGrid21.ItemsSource = Rows05;
@@ -649,7 +649,7 @@ namespace App.Export
 		{
 			Rows06.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid22.ItemsSource = null;
 			DataGrid22.ItemsSource = Rows06;
@@ -675,7 +675,7 @@ namespace App.Export
 		{
 			Rows07.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid23.ItemsSource = null;
 			DataGrid23.ItemsSource = Rows07;
@@ -701,7 +701,7 @@ namespace App.Export
 		{
 			Rows08.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid24.ItemsSource = null;
 			DataGrid24.ItemsSource = Rows08;
@@ -727,7 +727,7 @@ namespace App.Export
 		{
 			Rows09.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid25.ItemsSource = null;
 			DataGrid25.ItemsSource = Rows09;
@@ -753,7 +753,7 @@ namespace App.Export
 		{
 			Rows10.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid26.ItemsSource = null;
 			DataGrid26.ItemsSource = Rows10;
@@ -779,7 +779,7 @@ namespace App.Export
 		{
 			Rows11.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid27.ItemsSource = null;
 			DataGrid27.ItemsSource = Rows11;
@@ -805,7 +805,7 @@ namespace App.Export
 		{
 			Rows12.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid28.ItemsSource = null;
 			DataGrid28.ItemsSource = Rows12;
@@ -831,7 +831,7 @@ namespace App.Export
 		{
 			Rows13.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid29.ItemsSource = null;
 			DataGrid29.ItemsSource = Rows13;
@@ -857,7 +857,7 @@ namespace App.Export
 		{
 			Rows14.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid30.ItemsSource = null;
 			DataGrid30.ItemsSource = Rows14;
@@ -883,7 +883,7 @@ namespace App.Export
 		{
 			Rows15.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid31.ItemsSource = null;
 			DataGrid31.ItemsSource = Rows15;
@@ -909,7 +909,7 @@ namespace App.Export
 		{
 			Rows16.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid32.ItemsSource = null;
 			DataGrid32.ItemsSource = Rows16;
@@ -940,7 +940,7 @@ namespace App.Export
 		{
 			Rows17.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid101.ItemsSource = null;
 			DataGrid101.ItemsSource = Rows17;
@@ -966,7 +966,7 @@ namespace App.Export
 		{
 			Rows18.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid104.ItemsSource = null;
 			DataGrid104.ItemsSource = Rows18;
@@ -992,7 +992,7 @@ namespace App.Export
 		{
 			Rows19.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid107.ItemsSource = null;
 			DataGrid107.ItemsSource = Rows19;
@@ -1018,7 +1018,7 @@ namespace App.Export
 		{
 			Rows20.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid110.ItemsSource = null;
 			DataGrid110.ItemsSource = Rows20;
@@ -1044,7 +1044,7 @@ namespace App.Export
 		{
 			Rows21.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid113.ItemsSource = null;
 			DataGrid113.ItemsSource = Rows21;
@@ -1070,7 +1070,7 @@ namespace App.Export
 		{
 			Rows22.Add(new GridRow
 			{
-				l1lilliIililI = string.Empty
+				Name = string.Empty
 			});
 			DataGrid116.ItemsSource = null;
 			DataGrid116.ItemsSource = Rows22;

@@ -20,12 +20,6 @@ namespace App.Export
     public sealed partial class CatalogPage : System.Windows.Controls.Page
     {
         /// <summary>
-        /// Rows exported by OnExportClick, written in list order: element i goes to worksheet row i
-        /// + 3. Must be non-null before export, since Count is read unconditionally.
-        /// </summary>
-        private List<DescriptionRow> DetailRows;
-
-        /// <summary>
         /// Saves a copy of the bundled template under the chosen name, fills one worksheet row per
         /// DetailRows entry, saves, and records the file as recent. Any exception is shown in a
         /// message box instead of propagating.

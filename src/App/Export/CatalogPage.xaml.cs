@@ -136,6 +136,8 @@ namespace App.Export
         public sealed class GridRow
         {
             private string text;
+            // The one column of a name grid.
+            public string Name { get { return text; } set { text = value; } }
         }
 
         /// <summary>

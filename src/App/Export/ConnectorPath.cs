@@ -87,6 +87,17 @@ namespace App.Export
 			}
 		}
 
+		/// <summary>
+		/// ID des Ausgangselements (Blocks) der Verbindung
+		/// </summary>
+		public Guid VonConnectorId
+		{
+			get
+			{
+				return source != null ? source.ID : Guid.Empty;
+			}
+		}
+
 		public PathGeometry PathGeometry
 		{
 			get
@@ -100,6 +111,7 @@ namespace App.Export
 					pathGeometry = value;
 					// Raising the notification lets bound views pick up the new geometry.
 					OnPropertyChanged(StringTable.sj(1641612276));
+					InvalidateVisual();
 				}
 			}
 		}
@@ -163,6 +175,18 @@ namespace App.Export
 		private void OnLoaded(object sender, RoutedEventArgs e)
 		{
 			RedrawConnection();
+		}
+
+		/// <summary>
+		/// Zeichnet die Verbindungslinie zur Markierung.
+		/// </summary>
+		protected override void OnRender(DrawingContext drawingContext)
+		{
+			base.OnRender(drawingContext);
+			if (pathGeometry != null)
+			{
+				drawingContext.DrawGeometry(null, new Pen(Brushes.Gray, 0.5), pathGeometry);
+			}
 		}
 
 		public event PropertyChangedEventHandler PropertyChanged;

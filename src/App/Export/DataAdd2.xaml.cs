@@ -10,13 +10,6 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow
     {
-        private System.Collections.Generic.List<Cable> cables2;
-        private System.Collections.Generic.List<DataPoint> Functions;
-        private System.Collections.Generic.List<Article> products;
-        private System.Collections.Generic.List<Article> Accessories;
-        private System.Collections.Generic.List<AdditionalArticle> OptionalProducts;
-        private System.Collections.Generic.List<CatalogGroup> ProjectGroups;
-        private string databasePath;
         public void LoadCatalog()
         {
             // Builds the connection string from an encoded format string and databasePath. The

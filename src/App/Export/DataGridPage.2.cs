@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using System.Windows.Markup;
 
 namespace App.Export
 {
-	public sealed partial class DataGridPage : Page, IComponentConnector
+	public sealed partial class DataGridPage : Page
 	{
 		/// <summary>
 		/// Fills all five tables with fixed rows in one pass. Every cell is looked up in

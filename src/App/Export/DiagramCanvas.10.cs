@@ -189,7 +189,7 @@ namespace App.Export
         private XElement ConnectionsToXml(IEnumerable<GraphicItem> items)
         {
             return new XElement(StringTable.GetString(1641614503),
-                items.Select(item => new Grouping<GraphicItem, string>(item, XamlWriter.Save(item.Content)))
+                items.Select(item => new Pair<GraphicItem, string>(item, XamlWriter.Save(item.Content)))
                      .Select(pair => ToXmlGraphic(pair)));
         }
 
@@ -263,14 +263,14 @@ namespace App.Export
         private XElement ConnectionsToXml(IEnumerable<RasterContainer> items)
         {
             return new XElement(StringTable.GetString(1641614491),
-                items.Select(item => new Grouping<RasterContainer, string>(item, XamlWriter.Save(item.Content)))
+                items.Select(item => new Pair<RasterContainer, string>(item, XamlWriter.Save(item.Content)))
                      .Select(pair => ToXmlGraphic(pair)));
         }
 
         private XElement ConnectionsToXml(IEnumerable<ImageItemControl> items)
         {
             return new XElement(StringTable.GetString(1641614484),
-                items.Select(item => new Grouping<ImageItemControl, string>(item, XamlWriter.Save(item.Content)))
+                items.Select(item => new Pair<ImageItemControl, string>(item, XamlWriter.Save(item.Content)))
                      .Select(pair => ToXmlGraphic(pair)));
         }
 
@@ -295,7 +295,7 @@ namespace App.Export
         private XElement ConnectionsToXml(IEnumerable<ColoredElement> items)
         {
             return new XElement(StringTable.GetString(1641614735),
-                items.Select(item => new Grouping<ColoredElement, string>(item, XamlWriter.Save(item.Content)))
+                items.Select(item => new Pair<ColoredElement, string>(item, XamlWriter.Save(item.Content)))
                      .Select(pair => ToXmlGraphic(pair)));
         }
 
@@ -330,7 +330,7 @@ namespace App.Export
         {
             return new XElement(StringTable.GetString(1641614433),
                 labels.OrderBy(label => Canvas.GetTop(label))
-                      .Select(label => new Grouping<LabelElement, string>(label, XamlWriter.Save(label.Content)))
+                      .Select(label => new Pair<LabelElement, string>(label, XamlWriter.Save(label.Content)))
                       .Select(pair => ToXmlGraphic(pair)));
         }
 

@@ -44,8 +44,8 @@ namespace App.Export {
 				StringTable.sj(1641614433),
 				items
 					.OrderBy<LabelElement, double>(DelegateCache.FilterPredicates.feo)
-					.Select<LabelElement, Grouping<LabelElement, string>>(DelegateCache.FilterPredicates.gfh)
-					.Select<Grouping<LabelElement, string>, XElement>(DelegateCache.FilterPredicates.fen)
+					.Select<LabelElement, Pair<LabelElement, string>>(DelegateCache.FilterPredicates.gfh)
+					.Select<Pair<LabelElement, string>, XElement>(ToXmlGraphic)
 			);
 		}
 
@@ -97,8 +97,8 @@ namespace App.Export {
 				StringTable.sj(1641614540),
 				items
 					.OrderBy<BlockElement, double>(DelegateCache.FilterPredicates.gep)
-					.Select<BlockElement, Grouping<BlockElement, string>>(DelegateCache.FilterPredicates.geo)
-					.Select<Grouping<BlockElement, string>, XElement>(ToXmlGraphic)
+					.Select<BlockElement, Pair<BlockElement, string>>(DelegateCache.FilterPredicates.geo)
+					.Select<Pair<BlockElement, string>, XElement>(ToXmlGraphic)
 			);
 		}
 	}

@@ -14,7 +14,7 @@ namespace App.Export
     public sealed partial class DiagramCanvas : System.Windows.Controls.Canvas
     {
         #region Methods
-        public static BlockElement ParseElement(XElement attributes, Guid id, double offsetLeft, double offsetTop, string firstInfo, string secondInfo, List<Cable> cableList, List<DataPoint> dataPointList, List<Article> articleList, List<AdditionalArticle> additionalArticleList, List<CounterRecord> counterList, List<Connection> fileList)
+        public static BlockElement ParseElement(XElement attributes, Guid id, double offsetLeft, double offsetTop, string firstInfo, string secondInfo, List<Cable> cableList, List<DataPoint> dataPointList, List<Article> articleList, List<AdditionalArticle> additionalArticleList, List<CounterRecord> counterList, List<DocumentItem> fileList)
         {
             BlockElement diagramItem = new BlockElement(id);
 
@@ -178,8 +178,8 @@ namespace App.Export
                         diagramItem.F_Funktion = fileList.First().Funktion;
                         diagramItem.F_DateiNameErsetzen = fileList.First().DateiNameErsetzen;
                         diagramItem.F_DateiNameAnfuegen = fileList.First().DateiNameAnfuegen;
-                        diagramItem.F_ElementeEinsetzen = fileList.First().gad();
-                        diagramItem.F_DateiTyp = fileList.First().vv();
+                        diagramItem.F_ElementeEinsetzen = fileList.First().PDF11;
+                        diagramItem.F_DateiTyp = fileList.First().Externer_Link;
 
                         diagramItem.IMG = attributes.Element("IMGPfad").Value.ToString();
 
@@ -299,18 +299,18 @@ namespace App.Export
         {
             if (source.Funktion == "Funktion")
             {
-                List<Connection> newList = FileRules;
-                Connection fuc = new Connection();
+                List<DocumentItem> newList = FileRules;
+                DocumentItem fuc = new DocumentItem();
 
-                fuc.vu(source.ID.ToString());
+                fuc.ID = source.ID.ToString();
                 fuc.Name = source.F_Name;
                 fuc.Beschreibung = source.F_Beschreibung;
                 fuc.Pfad = source.F_Pfad;
                 fuc.Funktion = source.F_Funktion;
                 fuc.DateiNameErsetzen = source.F_DateiNameErsetzen;
                 fuc.DateiNameAnfuegen = source.F_DateiNameAnfuegen;
-                fuc.vu(source.F_ElementeEinsetzen);
-                fuc.vv(source.F_DateiTyp);
+                fuc.PDF11 = source.F_ElementeEinsetzen;
+                fuc.Externer_Link = source.F_DateiTyp;
                 
                 newList.Add(fuc);
 

@@ -17,18 +17,6 @@ namespace App.Export
 	public sealed partial class DiagramCanvas:
 		Canvas
 	{
-		public static RoutedCommand ActivateCommand;
-
-		public static RoutedCommand AddLabelCommand;
-
-		public static RoutedCommand AddArrowCommand;
-
-		public static RoutedCommand CableCommand;
-
-		public static RoutedCommand ExportCommand;
-
-		public static RoutedCommand GroupCommand;
-
 		public XElement ToArticleElement(BlockElement element)
 		{
 			if (element.Funktion == StringTable.GetString(1641614848))
@@ -63,7 +51,7 @@ namespace App.Export
 		{
 			return new XElement(StringTable.GetString(1641614540), from elem in
 				from element in elemente
-				select element.ToGrouping()
+				select new Pair<BlockElement, string>(element, XamlWriter.Save(element.Content))
 				select ToXmlShapeAlternate(elem)
 			);
 		}
@@ -241,7 +229,7 @@ namespace App.Export
 					while (enumerator.MoveNext())
 					{
 						ColoredLine currentLinie = enumerator.Current;
-						if (linien.Any((ColoredElement linie) => linie.GetStartId() == currentLinie.GetStartId()) && linien.Any((ColoredElement linie) => linie.GetEndId() == currentLinie.GetEndId()))
+						if (linien.Any((ColoredElement linie) => linie.ID == currentLinie.Source.ParentDesignerItem.ID) && linien.Any((ColoredElement linie) => linie.ID == currentLinie.Sink.ParentDesignerItem.ID))
 						{
 							list.Add(currentLinie);
 						}
@@ -253,17 +241,17 @@ namespace App.Export
 					while (enumerator2.MoveNext())
 					{
 						var currentLinie = enumerator2.Current;
-						if (ovale.Any((LabelElement oval) => oval.PathGuid == currentLinie.PathGuid) && elemente.Any((BlockElement element) => element.GetId() == currentLinie.PathGuid))
+						if (ovale.Any((LabelElement oval) => oval.ID == currentLinie.Source.ParentFunkItem.ID) && elemente.Any((BlockElement element) => element.ID == currentLinie.Sink.ParentDesignerItem.ID))
 						{
 							list2.Add(currentLinie);
 						}
 					}
 				}
-				var xAttributes = ToXml(linien);
+				var xAttributes = ConnectionsToXml(linien);
 				var xElements = BuildGroups(elemente);
-				var xAttributes2 = ToXml(list);
+				var xAttributes2 = ConnectionsToXml(list);
 				var xAttributes3 = ToGroupedXml(ovale);
-				var xAttributes4 = ToXml(list2);
+				var xAttributes4 = ConnectionsToXml(list2);
 				XElement n = new XElement(StringTable.GetString(1641614799));
 				n.Add(xElements);
 				n.Add(xAttributes2);
@@ -272,7 +260,7 @@ namespace App.Export
 				n.Add(xAttributes4);
 				n.Add(new XAttribute(StringTable.GetString(1641621721), 50));
 				n.Add(new XAttribute(StringTable.GetString(1641621719), 50));
-				Clipboard.SetData(DataFormats.Xaml, n);
+				Clipboard.SetData(DataFormats.Xaml, n.ToString());
 			}
 			catch (Exception e)
 			{
@@ -294,7 +282,7 @@ namespace App.Export
 					while (enumerator.MoveNext())
 					{
 						ColoredLine currentLinie = enumerator.Current;
-						if (linien.Any((ColoredElement linie) => linie.GetStartId() == currentLinie.GetStartId()) && linien.Any((ColoredElement linie) => linie.GetEndId() == currentLinie.GetEndId()))
+						if (linien.Any((ColoredElement linie) => linie.ID == currentLinie.Source.ParentDesignerItem.ID) && linien.Any((ColoredElement linie) => linie.ID == currentLinie.Sink.ParentDesignerItem.ID))
 						{
 							list.Add(currentLinie);
 						}
@@ -306,17 +294,17 @@ namespace App.Export
 					while (enumerator2.MoveNext())
 					{
 						var currentLinie = enumerator2.Current;
-						if (ovale.Any((LabelElement oval) => oval.PathGuid == currentLinie.PathGuid) && elemente.Any((BlockElement element) => element.GetId() == currentLinie.PathGuid))
+						if (ovale.Any((LabelElement oval) => oval.ID == currentLinie.Source.ParentFunkItem.ID) && elemente.Any((BlockElement element) => element.ID == currentLinie.Sink.ParentDesignerItem.ID))
 						{
 							list2.Add(currentLinie);
 						}
 					}
 				}
-				var xAttributes = ToXml(linien);
+				var xAttributes = ConnectionsToXml(linien);
 				var xElements = BuildGroups(elemente);
-				var xAttributes2 = ToXml(list);
+				var xAttributes2 = ConnectionsToXml(list);
 				var xAttributes3 = ToGroupedXml(ovale);
-				var xAttributes4 = ToXml(list2);
+				var xAttributes4 = ConnectionsToXml(list2);
 				XElement n = new XElement(StringTable.GetString(1641614799));
 				n.Add(xElements);
 				n.Add(xAttributes2);

@@ -34,11 +34,11 @@ namespace App.Export
             return activeTool;
         }
 
-        internal BindingRegistry GetBindingRegistry()
+        internal CanvasStateTracker GetBindingRegistry()
         {
             if (bindings == null)
             {
-                bindings = new BindingRegistry(this);
+                bindings = new CanvasStateTracker(this);
             }
             return bindings;
         }
@@ -47,7 +47,7 @@ namespace App.Export
         {
             // A snapshot of the diagram XML is recorded under a fresh Guid and a random number
             // before anything is removed, so the entry holds the state before deletion.
-            BindingRegistry oDebug = GetBindingRegistry();
+            CanvasStateTracker oDebug = GetBindingRegistry();
             Random random = new Random();
             int random2 = random.Next();
             oDebug.RecordValue("ReloadConnector", Guid.NewGuid(), "Ident", typeof(double), "Ident", this.ExportDiagramXml(), random2.ToString());
@@ -369,10 +369,10 @@ namespace App.Export
         /// Compares the IDs of the objects returned by gao for each argument, not the arguments
         /// themselves.
         /// </summary>
-        private bool AreSameObject(ModelObject first, ModelObject second)
+        private bool AreSameObject(IHierarchyItem first, IHierarchyItem second)
         {
-            ModelObject firstParent = this.GetModelManager().gao(first);
-            ModelObject secondParent = this.GetModelManager().gao(second);
+            IHierarchyItem firstParent = this.GetModelManager().gao(first);
+            IHierarchyItem secondParent = this.GetModelManager().gao(second);
             return firstParent.ID == secondParent.ID;
         }
 

@@ -24,7 +24,7 @@ namespace App.Export
       // is rebuilt entirely from the file.
       ResetDrawingState();
 
-      GetBindingRegistry().asc();
+      GetBindingRegistry().Reset();
 
       fileName = documentName;
       guidText = isp.GuidItem.ToString();
@@ -56,7 +56,7 @@ namespace App.Export
         List<Article> blockArticles = new List<Article>();
         List<AdditionalArticle> blockAdditionalArticles = new List<AdditionalArticle>();
         List<CounterRecord> blockCounters = new List<CounterRecord>();
-        List<Connection> blockConnections = new List<Connection>();
+        List<DocumentItem> blockConnections = new List<DocumentItem>();
         List<CategoryRecord> frameNotes = new List<CategoryRecord>();
 
         ImageItemControl imageItem;
@@ -102,7 +102,7 @@ namespace App.Export
           {
             Guid id = new Guid(symbol.Element(StringTable.sj(1641614921)).Value);//"ID"
 
-            raster = ewk(symbol, id, 0, 0);
+            raster = DeserializeContentItem(symbol, id, 0, 0);
             Children.Add(raster);
 
           }
@@ -113,7 +113,7 @@ namespace App.Export
           {
             Guid id = new Guid(symbol.Element(StringTable.sj(1641614921)).Value);//"ID"
 
-            imageItem = gdz(symbol, id, 0, 0);
+            imageItem = DeserializeImageItem(symbol, id, 0, 0);
             Children.Add(imageItem);
             imageItem.IsEnabled = false;
 
@@ -192,7 +192,7 @@ namespace App.Export
           blockArticles = new List<Article>();
           blockAdditionalArticles = new List<AdditionalArticle>();
           blockCounters = new List<CounterRecord>();
-          blockConnections = new List<Connection>();
+          blockConnections = new List<DocumentItem>();
           frameNotes = new List<CategoryRecord>();
 
           foreach (var symbol in from ispGroup in root.Elements(StringTable.sj(1641614503)) // "ISPGroup"//Laden der Snap-Module
@@ -222,7 +222,7 @@ namespace App.Export
             blockArticles = ProductRecords.FindAll(new Predicate<Article>(guidFilter.fka));
             blockAdditionalArticles = ProductVariants.FindAll(new Predicate<AdditionalArticle>(guidFilter.fka));
             blockCounters = CounterRecords.FindAll(new Predicate<CounterRecord>(guidFilter.fka));
-            blockConnections = FileRules.FindAll(new Predicate<Connection>(guidFilter.fka));
+            blockConnections = FileRules.FindAll(new Predicate<DocumentItem>(guidFilter.fka));
 
             Console.WriteLine(guidFilter.fjz);
 
@@ -286,7 +286,7 @@ namespace App.Export
             frameNotes = notes.FindAll(new Predicate<CategoryRecord>(noteFilter.fju));
 
 
-            label = ewk(frameRef, noteFilter.fjt, 0, 0, frameNotes);
+            label = DeserializeFunctionItem(frameRef, noteFilter.fjt, 0, 0, frameNotes);
             ApplyBorderTemplate(label);
 
             Children.Add(label);
@@ -320,7 +320,7 @@ namespace App.Export
           {
             Guid id = new Guid(text.Element(StringTable.sj(1641614921)).Value);//"ID"
 
-            coloredElement = geb(text, id, 0, 0);
+            coloredElement = DeserializeGroupItem(text, id, 0, 0);
             this.ApplyRouteTemplate(coloredElement);
             Children.Add(coloredElement);
           }
@@ -393,7 +393,7 @@ namespace App.Export
     /// </summary>
     public void SaveDiagram(string documentName)
     {
-      GetBindingRegistry().asc();
+      GetBindingRegistry().Reset();
       try
       {
         string savePath = string.Empty;
@@ -423,15 +423,15 @@ namespace App.Export
         IEnumerable<ColoredLine> lines = System.Linq.Enumerable.OfType<ColoredLine>(Children);
 
         //Erstellen des XML Code 
-        XElement rastersXml = this.ewk(rasters);
-        XElement imagesXml = this.ewk(images);
-        XElement coloredElementsXml = this.ewk(coloredElements);
-        XElement labelsXml = this.ewk(labels);
-        XElement blocksXml = this.ewk(blocks);
-        XElement graphicsXml = this.ewk(graphics);
-        XElement connectionsXml = this.ewk(connections);
-        XElement linesXml = this.ewk(lines);
-        XElement symbolsXml = this.ewk(symbols);
+        XElement rastersXml = this.ConnectionsToXml(rasters);
+        XElement imagesXml = this.ConnectionsToXml(images);
+        XElement coloredElementsXml = this.ConnectionsToXml(coloredElements);
+        XElement labelsXml = this.ConnectionsToXml(labels);
+        XElement blocksXml = this.ConnectionsToXml(blocks);
+        XElement graphicsXml = this.ConnectionsToXml(graphics);
+        XElement connectionsXml = this.ConnectionsToXml(connections);
+        XElement linesXml = this.ConnectionsToXml(lines);
+        XElement symbolsXml = this.ConnectionsToXml(symbols);
 
         // The order of the sections here sets their order in the file. The loader looks each one
         // up by element name, not by position.
@@ -470,7 +470,7 @@ namespace App.Export
       // registry state that has already been cleared.
       this.Children.Clear();
       GetModelManager().gan();
-      GetBindingRegistry().asc();
+      GetBindingRegistry().Reset();
     }
 
     /// <summary>

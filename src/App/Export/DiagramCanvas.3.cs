@@ -349,8 +349,8 @@ namespace App.Export
 						sQLiteCommand.ExecuteNonQuery();
 					}
 					// Linked cover sheets. Three flags are stored as "X" or an empty string, and
-					// the link sort order is written as returned by GetLinkSortOrder().
-					foreach (Connection item6 in FileRules)
+					// the link sort order is written from Externer_Link.
+					foreach (DocumentItem item6 in FileRules)
 					{
 						sQLiteCommand.CommandText = "Insert Or Ignore into VerlinktesDeckblatt (";
 						sQLiteCommand.CommandText += "'Revision','ID','Name','Beschreibung','Pfad','Funktion','DateinameErsetzen','DateinameAnfuegen','VerlinkungAnlegen','SortierungDesLinks'";
@@ -365,8 +365,8 @@ namespace App.Export
 						sQLiteCommand.Parameters.AddWithValue("@8", item6.DateiNameAnfuegen ? "X" : "");
 						// The link flag comes from a method call, not a property, so it is
 						// evaluated once per row at the time of export.
-						sQLiteCommand.Parameters.AddWithValue("@9", item6.ShouldCreateLink() ? "X" : "");
-						sQLiteCommand.Parameters.AddWithValue("@10", item6.GetLinkSortOrder());
+						sQLiteCommand.Parameters.AddWithValue("@9", item6.PDF11 ? "X" : "");
+						sQLiteCommand.Parameters.AddWithValue("@10", item6.Externer_Link);
 						sQLiteCommand.ExecuteNonQuery();
 					}
 					// Linked sheets store their own sheet revision next to the export revision.

@@ -215,16 +215,16 @@ namespace App.Export
                             sQLiteDataReader = sQLiteCommand.ExecuteReader();
                             while (sQLiteDataReader.Read())
                             {
-                                Connection rule = new Connection();
-                                rule.vu(sQLiteDataReader.GetString(1));
+                                DocumentItem rule = new DocumentItem();
+                                rule.ID = sQLiteDataReader.GetString(1);
                                 rule.Name = sQLiteDataReader.GetString(2);
                                 rule.Beschreibung = sQLiteDataReader.GetString(3);
                                 rule.Pfad = sQLiteDataReader.GetString(4);
                                 rule.Funktion = sQLiteDataReader.GetString(5);
                                 rule.DateiNameErsetzen = sQLiteDataReader.GetString(6) == StringTable.sj(1641618482);
                                 rule.DateiNameAnfuegen = sQLiteDataReader.GetString(7) == StringTable.sj(1641618482);
-                                rule.vu(sQLiteDataReader.GetString(8) == StringTable.sj(1641618482));
-                                rule.vv(sQLiteDataReader.GetString(9));
+                                rule.PDF11 = sQLiteDataReader.GetString(8) == StringTable.sj(1641618482);
+                                rule.Externer_Link = sQLiteDataReader.GetString(9);
                                 FileRules.Add(rule);
                             }
                             sQLiteDataReader.Close();
@@ -266,7 +266,7 @@ namespace App.Export
         }
         private void RebuildDiagram(object lIiilII1l1ll, ExecutedRoutedEventArgs il11ilIII1lI)
         {
-            XElement xElement = gdr();
+            XElement xElement = OpenDiagramFile();
             if (xElement == null)
             {
                 return;
@@ -279,7 +279,7 @@ namespace App.Export
                 {
                     XElement current = enumerator.Current;
                     Guid primäreDiagrammId = new Guid(current.Element(StringTable.sj(1641614921)).Value);
-                    RasterContainer element = ewk(current, primäreDiagrammId, 0.0, 0.0);
+                    RasterContainer element = DeserializeContentItem(current, primäreDiagrammId, 0.0, 0.0);
                     base.Children.Add(element);
                 }
             }
@@ -289,7 +289,7 @@ namespace App.Export
                 {
                     XElement current2 = enumerator.Current;
                     Guid universälesSymbolId = new Guid(current2.Element(StringTable.sj(1641614921)).Value);
-                    ImageItemControl element2 = gdz(current2, universälesSymbolId, 0.0, 0.0);
+                    ImageItemControl element2 = DeserializeImageItem(current2, universälesSymbolId, 0.0, 0.0);
                     base.Children.Add(element2);
                     element2.IsEnabled = false;
                 }
@@ -300,7 +300,7 @@ namespace App.Export
                 {
                     XElement current3 = enumerator.Current;
                     Guid universälesSymbolRahmenId = new Guid(current3.Element(StringTable.sj(1641614921)).Value);
-                    TitleBlock element3 = gea(current3, universälesSymbolRahmenId, 0.0, 0.0);
+                    TitleBlock element3 = DeserializeNodeItem(current3, universälesSymbolRahmenId, 0.0, 0.0);
                     base.Children.Add(element3);
                     element3.IsEnabled = false;
                 }
@@ -364,7 +364,7 @@ namespace App.Export
                 {
                     XElement current7 = enumerator.Current;
                     Guid textElementId = new Guid(current7.Element(StringTable.sj(1641614921)).Value);
-                    LabelElement element9 = gec(current7, textElementId, 0.0, 0.0);
+                    LabelElement element9 = ReadItem(current7, textElementId, 0.0, 0.0);
                     base.Children.Add(element9);
                     ApplyBorderTemplate(element9);
                 }
@@ -392,7 +392,7 @@ namespace App.Export
                 {
                     XElement current9 = enumerator.Current;
                     Guid polylineElementId = new Guid(current9.Element(StringTable.sj(1641614921)).Value);
-                    ColoredElement element13 = geb(current9, polylineElementId, 0.0, 0.0);
+                    ColoredElement element13 = DeserializeGroupItem(current9, polylineElementId, 0.0, 0.0);
                     base.Children.Add(element13);
                     ApplyRouteTemplate(element13);
                 }

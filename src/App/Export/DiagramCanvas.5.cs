@@ -5,6 +5,7 @@ using System.Windows.Controls;
 
 using System.Windows.Media;
 using System.Windows.Documents;
+using System.Xml.Linq;
 
 namespace App.Export
 {
@@ -101,7 +102,7 @@ namespace App.Export
                 Guid Guid = new Guid(xVermittler.Element(StringTable.sj(1641614921)).Value);
 
                 // Intermediaries use the same position shift as function blocks.
-                ColoredElement iOVermittler = geb(xVermittler, Guid, dX, dY);
+                ColoredElement iOVermittler = DeserializeGroupItem(xVermittler, Guid, dX, dY);
                 this.Children.Add(iOVermittler);
                 ApplyRouteTemplate(iOVermittler);
                 iInvieobj_ext_vermittler.Add(iOVermittler);
@@ -160,7 +161,7 @@ namespace App.Export
 
                 // Event controls are read after the internal connections but before the external
                 // ones, so external connections can reach ports on event controls.
-                LabelElement iOSteuerung = gec(xSteuerung, Guid, dX, dY);
+                LabelElement iOSteuerung = ReadItem(xSteuerung, Guid, dX, dY);
                 this.Children.Add(iOSteuerung);
                 ApplyBorderTemplate(iOSteuerung);
                 iInvieobj_event_steuerung.Add(iOSteuerung);

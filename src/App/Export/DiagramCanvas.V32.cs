@@ -14,7 +14,7 @@ namespace App.Export
             // Each element is wrapped in its own Grouping keyed by BmkGra, so this emits one text
             // shape per element in input order and merges nothing. An empty input gives an empty
             // root element.
-            return new XElement(StringTable.sj(1641614540), from grouping in (from element in elements select new Grouping<BlockElement, string>(element, element.BmkGra))
+            return new XElement(StringTable.sj(1641614540), from grouping in (from element in elements select new Pair<BlockElement, string>(element, System.Windows.Markup.XamlWriter.Save(element.Content)))
                                                             select ToXmlTextShape(grouping));
         }
 

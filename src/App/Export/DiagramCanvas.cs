@@ -37,7 +37,7 @@ namespace App.Export {
 		private List<Article> ProductRecords = new List<Article>();
 		private List<AdditionalArticle> ProductVariants = new List<AdditionalArticle>();
 		private List<CounterRecord> CounterRecords = new List<CounterRecord>();
-		private List<Connection> FileRules = new List<Connection>();
+		private List<DocumentItem> FileRules = new List<DocumentItem>();
 		private List<CategoryRecord> notes = new List<CategoryRecord>();
 		private DiagramModel activeTool;
 		/// <summary>
@@ -45,7 +45,7 @@ namespace App.Export {
 		/// Only its interval and handlers are set.
 		/// </summary>
 		private readonly DispatcherTimer clickTimer = new DispatcherTimer();
-		private BindingRegistry bindings;
+		private CanvasStateTracker bindings;
 		private bool isDragging;
 		private bool ellipseToolActive;
 		private bool isConnecting;

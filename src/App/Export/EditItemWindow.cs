@@ -8,9 +8,9 @@ namespace App.Export
 {
 	public sealed partial class EditItemWindow : MetroWindow
 	{
-		private ItemInfo item = new ItemInfo();
+		private EditItemData item = new EditItemData();
 
-		public EditItemWindow(ref ItemInfo itemInfo)
+		public EditItemWindow(ref EditItemData itemInfo)
 		{
 			this.InitializeComponent();
 			// Edits are written back into the passed item, so the caller sees them after the

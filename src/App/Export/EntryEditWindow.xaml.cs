@@ -13,7 +13,7 @@ namespace App.Export
     {
         #region [-----private Deklarationen-----]
 
-        private ItemInfo itemData = new ItemInfo();
+        private EditItemData itemData = new EditItemData();
 
         #endregion
 
@@ -22,8 +22,8 @@ namespace App.Export
         /// <summary>
         /// Startet einen neuen EntryEditWindow-Dialog.
         /// </summary>
-        /// <param name="data">Objekt vom Typ "ItemInfo" als ref-Parameter. Darin befinden sich alle projektbezogenen Daten.</param>
-        public EntryEditWindow(ref ItemInfo data)
+        /// <param name="data">Objekt vom Typ "EditItemData" als ref-Parameter. Darin befinden sich alle projektbezogenen Daten.</param>
+        public EntryEditWindow(ref EditItemData data)
         {
             InitializeComponent();
             this.NameBox.Text = global::Resources.GetString(1641656201);

@@ -1,6 +1,23 @@
 namespace App.Export
 {
-    public class EquipmentRow
+    /// <summary>
+    /// Holds one device while its function key is looked up in the function list; ehz, eia and eib
+    /// are the match passed to FindAll and First.
+    /// </summary>
+    public sealed class EquipmentRow
     {
+        public DeviceItem ehy;
+
+        public EquipmentRow()
+        {
+
+        }
+        /// <summary>
+        /// True for the function list entry whose key is the device's list function.
+        /// </summary>
+        public bool ehz(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
+        public bool eia(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
+        public bool eib(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
+
     }
 }

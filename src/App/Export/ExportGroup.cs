@@ -1,6 +1,44 @@
+using System.Collections.Generic;
+using DiagramDesigner.Klassen;
+
 namespace App.Export
 {
-    public class ExportGroup
+    /// <summary>
+    /// The export of one frame (label element) of a sheet: its order, function group, description and
+    /// page text, with the equipment rows (gae) and data point rows (gaf) found inside the frame.
+    /// Frames of the same function group (mj) are merged into one group before the text is filled.
+    /// </summary>
+    public sealed class ExportGroup
     {
+        List<ExcelExport_Betriebsmittel> _Betriebsmittel;
+        List<ExcelExport_Datenpunkt> _Datenpunkte;
+        string _Reihenfolge;
+        string _Funktionsgruppe;
+        string _Beschreibung;
+        string _Text;
+
+        public ExportGroup()
+        {
+
+        }
+        public string Beschreibung { get { return _Beschreibung; } set { _Beschreibung = value; } }
+        /// <summary>
+        /// The merge key: the function group of the frame, the same field as wv.
+        /// </summary>
+        public string mj { get { return _Funktionsgruppe; } set { _Funktionsgruppe = value; } }
+        public List<ExcelExport_Betriebsmittel> gae() { return _Betriebsmittel; }
+        public List<ExcelExport_Datenpunkt> gaf() { return _Datenpunkte; }
+        public void wt(List<ExcelExport_Betriebsmittel> value) { _Betriebsmittel = value; }
+        public void wt(List<ExcelExport_Datenpunkt> value) { _Datenpunkte = value; }
+        public string ww() { return _Reihenfolge; }
+        public void ww(string value) { _Reihenfolge = value; }
+        public string wv() { return _Funktionsgruppe; }
+        public void wv(string value) { _Funktionsgruppe = value; }
+        /// <summary>
+        /// The page text of the frame; the export replaces its placeholders step by step.
+        /// </summary>
+        public string wx() { return _Text; }
+        public void wx(string value) { _Text = value; }
+
     }
 }

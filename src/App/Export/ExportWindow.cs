@@ -16,28 +16,6 @@ namespace App.Export
         private System.Windows.Point StructureDragStart, ComponentDragStart;
         private bool isDragActive = false, isDropPending = false, componentDragging = false, componentDragCompleted = false;
         #endregion
-        #region "Steuerelemente"
-        internal System.Windows.Controls.Grid RootGrid;
-        internal System.Windows.Controls.Button ImportFileButton;
-        internal System.Windows.Controls.Button ExportFileButton;
-        internal System.Windows.Controls.Button ReloadButton;
-        internal System.Windows.Controls.Button ClearButton;
-        internal System.Windows.Controls.Button BrowseButton;
-        internal System.Windows.Controls.ScrollViewer LeftScrollViewer;
-        internal System.Windows.Controls.TreeView FunctionTree;
-        internal System.Windows.Controls.Button LeftExpandButton;
-        internal System.Windows.Controls.Button LeftCollapseButton;
-        internal System.Windows.Controls.Button LeftMoveUpButton;
-        internal System.Windows.Controls.Button LeftMoveDownButton;
-        internal System.Windows.Controls.Button LeftDeleteButton;
-        internal System.Windows.Controls.Button LeftRenameButton;
-        internal System.Windows.Controls.ScrollViewer MiddleScrollViewer;
-        internal System.Windows.Controls.TreeView ExportTree;
-        internal System.Windows.Controls.Button ApplyButton;
-        internal System.Windows.Controls.Button CancelButton;
-        internal System.Windows.Controls.ScrollViewer ResultScroller;
-        internal System.Windows.Controls.TreeView ComponentTree;
-        #endregion
         #region "Form"
         public ExportWindow(string fileName, List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> datapoints, DocumentTreeItem bmkItem)
         {

@@ -14,7 +14,7 @@ namespace App.Export
 	  /// Builds the summary sheets for the selected document. Each sibling plant under the parent
 	  /// of the selected item becomes one summary row. The rows are then spread over numbered page
 	  /// files created under the selected item. Any exception is shown in a message box and stops
-	  /// the run. Pages already written stay on disk, and CommitItem is then not reached.
+	  /// the run. Pages already written stay on disk, and RefreshItem is then not reached.
 	  /// </summary>
 	  public void GenerateDocuments()
 	  {
@@ -1238,7 +1238,7 @@ namespace App.Export
 		    }
 		    // Persists the selected item only after every page has been written. A failure earlier
 		    // skips this call.
-		    CommitItem(selectedItem);
+		    RefreshItem(selectedItem);
 		}
 		catch (Exception ex)
 		{

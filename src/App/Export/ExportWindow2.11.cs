@@ -871,7 +871,7 @@ namespace App.Export
 
                         // The follow-up export runs once, after all pages of all nodes have been
                         // written.
-                        drd(selected);
+                        RefreshItem(selected);
                     }
                 }
             }

@@ -8,15 +8,6 @@ namespace App.Export
 {
 	public sealed partial class ExportWindow2 : MetroWindow
 	{
-		/// <summary>
-		/// Declared here for trimming the process's working memory.
-		/// </summary>
-		[DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-		private extern static bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
-		[DllImport("user32.dll", EntryPoint = "SetClassLong")]
-		public extern static uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
-		[DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-		private extern static IntPtr GetSysColorBrush(int nIndex);
 		public List<DeviceItem> SortItems(List<DeviceItem> lst)
 		{
 			SortKeySelector keys = new SortKeySelector();

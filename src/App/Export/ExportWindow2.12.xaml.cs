@@ -14,6 +14,9 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow
     {
+        // Start folder of the import dialog; empty lets the dialog choose.
+        private string _openedFileName = string.Empty;
+
         /// <summary>
         /// Imports the four position sheets of a chosen workbook and stores each article that
         /// matches no loaded product, together with the cables, data points and additional articles

@@ -13,17 +13,9 @@ namespace App.Export
 {
   public sealed partial class ExportWindow2 : MetroWindow, System.Windows.Markup.IComponentConnector
   {
-    [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-    private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
 
-    [DllImport("user32.dll", EntryPoint = "SetClassLong")]
-    public static extern uint SetClassLong(IntPtr windowHandle, int index, uint newValue);
 
-    [DllImport("user32.dll", EntryPoint = "SetClassLongPtr")]
-    public static extern IntPtr SetClassLongPtr(IntPtr windowHandle, int index, IntPtr newValue);
 
-    [DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-    private static extern IntPtr GetSysColorBrush(int colorIndex);
 
     private void OnExportClick(object sender, RoutedEventArgs e)
     {

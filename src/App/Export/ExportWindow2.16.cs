@@ -72,7 +72,7 @@ namespace App.Export
                             // the BmkItem length. With BmkItem "AB1" (length 3), a row "ab1" with
                             // L_Anlage 3 matches, while "AB12" with L_Anlage 4 does not. The same
                             // row can be added twice if it matches two child nodes.
-                            functionEquipments.AddRange(this.equipmentItems.FindAll(candidate => candidate.Anlage.ToUpper().StartsWith(childNode.BmkItem.ToUpper()) && candidate.L_Anlage == childNode.BmkItem.Length));
+                            functionEquipments.AddRange(this.equipmentItems.FindAll(candidate => candidate.Anlage.ToUpper().StartsWith(childNode.BmkItem.ToUpper()) && candidate.L_Anlage == childNode.BmkItem.Length.ToString()));
                         
                         }
 
@@ -111,7 +111,7 @@ namespace App.Export
 
                     // Articles are matched the same way as equipment: prefix match on Anlage,
                     // ignoring case, plus an exact L_Anlage length.
-                    articles.AddRange(this.articleRows.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length));
+                    articles.AddRange(this.dir.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
 
 
                     // The article names are joined with the separator resource into one cell
@@ -136,7 +136,7 @@ namespace App.Export
 
                     // Unlike the article lookup, a cable must match the equipment's Anlage
                     // exactly, ignoring case, with an equal length.
-                    equipmentCables.AddRange(this.cableRows.FindAll(candidate => candidate.Anlage.ToUpper() == equipment.Anlage.ToUpper() && candidate.L_Anlage == equipment.Anlage.Length));
+                    equipmentCables.AddRange(this.cableRows.FindAll(candidate => candidate.Anlage.ToUpper() == equipment.Anlage.ToUpper() && candidate.L_Anlage == equipment.Anlage.Length.ToString()));
 
                     // Each matched cable takes its plant section, trade and equipment details from
                     // its equipment. These are the same objects as in cableRows, so a cable
@@ -180,7 +180,7 @@ namespace App.Export
 
                     var articles = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
 
-                    articles.AddRange(this.articleRows.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length));
+                    articles.AddRange(this.dir.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
 
 
                     if (articles.Count > 0)
@@ -200,7 +200,7 @@ namespace App.Export
 
                     var equipmentCables = new List<DiagramDesigner.Klassen.ExcelExport_Kabel>();
 
-                    equipmentCables.AddRange(this.cableRows.FindAll(candidate => candidate.Anlage.ToUpper() == equipment.Anlage.ToUpper() && candidate.L_Anlage == equipment.Anlage.Length));
+                    equipmentCables.AddRange(this.cableRows.FindAll(candidate => candidate.Anlage.ToUpper() == equipment.Anlage.ToUpper() && candidate.L_Anlage == equipment.Anlage.Length.ToString()));
 
                     foreach (var cable in equipmentCables)
                     {

@@ -29,17 +29,9 @@ using Xceed.Wpf.Toolkit;
 namespace App.Export {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector {
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(System.IntPtr process, int minimumSize, int maximumSize);
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        public static extern uint SetClassLong(System.IntPtr window, int index, uint value);
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        public static extern System.IntPtr SetClassLongPtr(System.IntPtr window, int index, System.IntPtr value);
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern System.IntPtr GetSysColorBrush(int index);
         /// <summary>
         /// Collects equipment for each plant node under the selected tree item, then attaches the
         /// matching data points to each piece of equipment, sorts and filters them, and opens them

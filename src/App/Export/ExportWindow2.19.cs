@@ -107,7 +107,7 @@ namespace App.Export
                         List<ExcelExport_Artikel> list4 = new List<ExcelExport_Artikel>();
                         // Parts are tied to equipment by the equipment guid. Equipment with no
                         // parts adds nothing to the list, so it also never causes a separator row.
-                        list4.AddRange(this.articleItems.FindAll(delegate (ExcelExport_Artikel fd)
+                        list4.AddRange(this.dir.FindAll(delegate (ExcelExport_Artikel fd)
                         {
                             Guid guidBetriebsmittel = fd.GuidBetriebsmittel;
                             Guid guidBetriebsmittel2 = equipment.GuidBetriebsmittel;

@@ -17,20 +17,7 @@ namespace App.Export
         /// window, so the name suffixes can repeat across windows.
         /// </summary>
         int pasteCounter = 0;
-        [DllImport("kernel32.dll")]
-        static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        public static extern uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
-        [DllImport("user32.dll")]
-        static extern IntPtr GetSysColorBrush(int nIndex);
 
-        private List<ExcelExport_Kabel> cables;
-        private List<ExcelExport_Datenpunkt> dataPoints;
-        private List<ExcelExport_Artikel> articles;
-        private List<ExcelExport_Artikel> ArticleGroupExports;
-        private List<ExcelExport_Betriebsmittel> equipment;
-        private List<CategoryRecord> ConnectorExports;
-        private List<DocumentItem> files;
         /// <summary>
         /// Pastes the page held on the clipboard into the project under gas. The text is parsed as
         /// XML. The page gets a new id and each image gets a new id. Equipment, data points,
@@ -391,7 +378,7 @@ namespace App.Export
                     // have been read without an exception.
                     this.ExportDatabase(projectFolder + separator + gas.GuidItem.ToString() + StringTable.Get(1641615227));
                     // The pasted data is saved only after the database export has returned.
-                    SavePastedData(gas);
+                    RefreshItem(gas);
 
                     // The counter rises only after a paste has run to the end. An aborted paste
                     // leaves it unchanged, so the next paste reuses the same suffix.

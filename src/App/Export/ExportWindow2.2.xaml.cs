@@ -29,15 +29,7 @@ namespace App.Export
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector
     {
 
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr pProcess, int dwMinimumWorkingSetSize, int dwMaximumWorkingSetSize);
 
-        [DllImport("user32.dll")]
-        public static extern uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
-        [DllImport("user32.dll")]
-        public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetSysColorBrush(int nIndex);
 
         /// <summary>
         /// Toggles node editing and highlights the button when the mode is on. Turning it on also
@@ -488,7 +480,7 @@ namespace App.Export
                     item.FunktionItem == StringTable.GetString(1641657457) || 
                     item.FunktionItem == StringTable.GetString(1641657755))
                 {
-                    EndItemEdit();
+                    drq();
                     ItemTree.Focus();
                     e.Handled = true;
                     return;
@@ -717,7 +709,7 @@ namespace App.Export
 
                     target.Items.Add(pasted);
 
-                    UpdateTreeView();
+                    ShowTreeView();
                     RefreshItem(pasted);
                     pasted.IsExpanded = true;
 
@@ -730,6 +722,23 @@ namespace App.Export
                 {
 
                 }
+            }
+        }
+
+        /// <summary>
+        /// Copies a folder with all its files and subfolders; files already in the target are
+        /// overwritten.
+        /// </summary>
+        private static void CopyDirectory(string source, string target)
+        {
+            Directory.CreateDirectory(target);
+            foreach (string file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+            }
+            foreach (string folder in Directory.GetDirectories(source))
+            {
+                CopyDirectory(folder, Path.Combine(target, Path.GetFileName(folder)));
             }
         }
 

@@ -17,8 +17,6 @@ namespace App.Export
     public sealed partial class ExportWindow2 : MetroWindow
     {
         #region "dll import Fields"
-        [DllImport("user32.dll")]
-        public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
         #endregion
         #region "Event Handling"
 

@@ -20,17 +20,9 @@ namespace App.Export
 {
 	public sealed partial class ExportWindow2 : MetroWindow, IComponentConnector
 	{
-		[DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-		private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLong")]
-		public static extern uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLongPtr")]
-		public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
 
-		[DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-		private static extern nint GetSysColorBrush(int nIndex);
 
 		private void OnCableSelectionClick(object sender, RoutedEventArgs e)
 		{

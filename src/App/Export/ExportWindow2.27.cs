@@ -16,15 +16,9 @@ namespace App.Export {
     public sealed partial class ExportWindow2 : MetroWindow {
         #region IMPORTS
 
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, Int32 minimumWorkingSetSize, Int32 maximumWorkingSetSize);
 
         //IMPORTS Header Color
-        [DllImport("user32.dll")]
-        public static extern UInt32 SetClassLong(IntPtr hWnd, Int32 index, UInt32 newLong);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetSysColorBrush(Int32 index);
 
         #endregion IMPORTS
 

@@ -6,17 +6,9 @@ namespace App.Export {
     using global::System.Windows.Media;
 
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector {
-        [global::System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", EntryPoint="SetProcessWorkingSetSize")]
-        private static extern bool SetProcessWorkingSetSize(global::System.IntPtr processHandle, int minimumSize, int maximumSize);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint="SetClassLong")]
-        public static extern uint SetClassLong(global::System.IntPtr windowHandle, int index, uint newValue);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint="SetClassLongPtr")]
-        public static extern global::System.IntPtr SetClassLongPtr(global::System.IntPtr windowHandle, int index, global::System.IntPtr newValue);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint="GetSysColorBrush")]
-        private static extern global::System.IntPtr GetSysColorBrush(int index);
 
         private void OnShowAllClicked(object sender, System.Windows.RoutedEventArgs e)
         {
@@ -270,6 +262,17 @@ namespace App.Export {
             if (!file.HasItems && file.FunktionItem == StringTable.Get(1641624327)) {
                 this.ExpandSelectedNode();
             }
+        }
+
+        /// <summary>
+        /// The tree item under the mouse, or null when the click hit no item.
+        /// </summary>
+        private TreeViewItem GetClickedItem(TreeView tree, MouseButtonEventArgs e) {
+            DependencyObject element = e.OriginalSource as DependencyObject;
+            while (element != null && element != tree && !(element is TreeViewItem)) {
+                element = element is Visual ? VisualTreeHelper.GetParent(element) : LogicalTreeHelper.GetParent(element);
+            }
+            return element as TreeViewItem;
         }
 
         /// <summary>

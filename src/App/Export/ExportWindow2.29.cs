@@ -19,14 +19,8 @@ namespace App.Export
 {
 	public sealed partial class ExportWindow2 : MetroWindow, IComponentConnector
 	{
-		[DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-		private static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLong")]
-		public static extern uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
 
-		[DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-		private static extern IntPtr GetSysColorBrush(int nIndex);
 
 		/// <summary>
 		/// Returns null if the file is missing or not valid XML, after showing the error, so

@@ -19,12 +19,6 @@ namespace App.Export
     public sealed partial class ExportWindow2 : MetroWindow
     {
         #region Imports von Kernel32iDLL
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        public extern static uint SetClassLong(IntPtr hChatbox, int nIndex, uint dwNewLong);
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        static extern IntPtr GetSysColorBrush(int nIndex);
         #endregion
         #region Exportieren als Datei oder Pdf
         #region Exportieren als Datei
@@ -482,7 +476,7 @@ namespace App.Export
             treeNode.AnlageGewerk = oCommon.getAnlageGewerk();
 
             //Damit man sofort erkennt das eine aenderung vollzogen wurde.
-            RefreshNode(treeNode.Parent as DocumentTreeItem);
+            RefreshItem(treeNode.Parent as DocumentTreeItem);
         }
         #endregion
         #region Informationen
@@ -586,7 +580,7 @@ namespace App.Export
                 treeNode1.ImgItem = "Ordner";
 
                 treeNode.Items.Add(treeNode1);
-                RefreshNode(treeNode);
+                RefreshItem(treeNode);
             }
             #endregion
         }
@@ -635,7 +629,7 @@ namespace App.Export
             {
                 treeNode.Items.Add(item);
             }
-            RefreshNode(treeNode);
+            RefreshItem(treeNode);
         }
 
         /// <summary>
@@ -678,7 +672,39 @@ namespace App.Export
                 item.HinweisItem = item.BeschreibungItem;
                 treeNode.Items.Add(item);
             }
-            RefreshNode(treeNode);
+            RefreshItem(treeNode);
+        }
+
+        /// <summary>
+        /// Orders tree items by their name; number runs compare as numbers, so "10" sorts after
+        /// "9". OrderBy is stable, so equal names keep their order.
+        /// </summary>
+        public List<DocumentTreeItem> SortItems(List<DocumentTreeItem> items)
+        {
+            Func<string, object> converter = DelegateCache.ToNameObject ?? (DelegateCache.ToNameObject = DelegateCache.Instance.ConvertName);
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(items,
+                item => System.Linq.Enumerable.Select(System.Text.RegularExpressions.Regex.Split(item.NameItem ?? string.Empty, "([0-9]+)"), converter),
+                new SequenceComparer<object>()));
+        }
+
+        /// <summary>
+        /// Redraws a node after its children or texts changed, so the change shows at once and
+        /// the node stays open. Without a node the whole tree is redrawn.
+        /// </summary>
+        public void RefreshItem(DocumentTreeItem item)
+        {
+            if (item == null)
+            {
+                ShowTreeView();
+                return;
+            }
+            item.Items.Refresh();
+            item.IsExpanded = true;
+        }
+
+        public void ShowTreeView()
+        {
+            this.ItemTree.Items.Refresh();
         }
         #endregion
     }

@@ -10,14 +10,8 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow, IComponentConnector
     {
-        [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLong")]
-		public static extern uint SetClassLong(IntPtr hWnd, int index, uint newValue);
 
-		[DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-		private static extern IntPtr GetSysColorBrush(int index);
 
 		/// <summary>
 		/// Writes one product to the SQLite catalog at databasePath: first the article row, then

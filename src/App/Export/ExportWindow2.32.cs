@@ -20,17 +20,9 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow
     {
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr proc, int min, int max);
 
-        [DllImport("user32.dll")]
-        public static extern uint SetClassLong(IntPtr hWnd, int nIndex, uint dwNewLong);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetSysColorBrush(int nIndex);
 
         /// <summary>
         /// Edits the selected additional article in a ProductWindow through a DeviceData copy, then
@@ -570,7 +562,7 @@ namespace App.Export
                     // changes ProjectGroups directly.
                     List<CatalogGroup> groups = ProjectGroups;
                     CatalogGroup group = new CatalogGroup();
-                    group.Identifier2 = mItem.GuidItem.ToString();
+                    group.Identifier2(mItem.GuidItem.ToString());
                     group.Bezeichnung = mItem.NameItem;
                     groups.Add(group);
                     TargetGrid.ItemsSource = null;

@@ -187,14 +187,16 @@ namespace App.Export
                 }
             }
 
-            public int Index2()
+            public int Index2
             {
-                return Index;
-            }
-
-            public void Index2(int value)
-            {
-                Index = value;
+                get
+                {
+                    return Index;
+                }
+                set
+                {
+                    Index = value;
+                }
             }
 
             public List<BookmarkNode> GetChildren()

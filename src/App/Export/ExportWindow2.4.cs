@@ -394,12 +394,5 @@ namespace App.Export
 			}
 		}
 
-        /// <summary>
-        /// This is bound to the user32 entry point SetClassLongPtr. That export exists only in
-        /// 64-bit user32, so calling it from a 32-bit process fails with
-        /// EntryPointNotFoundException.
-        /// </summary>
-        [DllImport("user32.dll", EntryPoint = "SetClassLongPtr")]
-        public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
     }
 }

@@ -8,13 +8,7 @@ using System.Data.SQLite;
 namespace App.Export {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow {
 
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
-        [DllImport("user32.dll")]
-        public static extern uint SetClassLong(IntPtr windowHandle, int index, uint newValue);
 
-        [DllImport("user32.dll")]
-        static extern IntPtr GetSysColorBrush(int index);
 
         public void ExportDatabase(string databasePath) {
             // All inserts share one connection and commit together; any exception before Commit

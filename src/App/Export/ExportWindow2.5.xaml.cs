@@ -790,7 +790,7 @@ namespace App.Export
                         anlageSums.Add(anlageSum);
                     }
                 }
-                // With no installation sums, no page is created. UpdateDocumentItem still runs.
+                // With no installation sums, no page is created. RefreshItem still runs.
                 if (anlageSums.Count() > 0)
                 {
                     List<DeviceItem> rows = new List<DeviceItem>();
@@ -1293,7 +1293,7 @@ namespace App.Export
                     }
                 }
                 // Runs only when the steps above finished without an exception.
-                UpdateDocumentItem(selectedItem);
+                RefreshItem(selectedItem);
             }
             catch (Exception exception)
             {

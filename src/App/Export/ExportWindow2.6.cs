@@ -96,7 +96,7 @@ namespace App.Export
 			GC.Collect();
 			selected.Items.Add(newItem);
 
-			this.RefreshTableLayout(parent);
+			this.RefreshItem(parent);
 			this.ItemTree.Focus();
 		}
 
@@ -158,7 +158,7 @@ namespace App.Export
 			this.SearchText = string.Empty;
 
 			// 重設ToC DataGrid顯示的位置設定
-			this.RefreshTableLayout(parent);
+			this.RefreshItem(parent);
 			this.ItemTree.Focus();
 			// The diagram is reset after the tree changes so it does not keep showing the deleted
 			// item.

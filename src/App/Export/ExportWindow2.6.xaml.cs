@@ -1053,7 +1053,7 @@ namespace App.Export
 
                 // Runs after all pages have been added, so the refreshed tree includes the new
                 // sheets.
-                drd(selectedItem);
+                RefreshItem(selectedItem);
             }
             catch (Exception ex) { MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand); }
             // This is reached after success and after a caught exception alike, so the cursor is

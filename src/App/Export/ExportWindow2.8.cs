@@ -414,7 +414,7 @@ namespace App.Export
                     ExportDatabase(AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                     // The selected item is refreshed after the save, so the tree shows what was
                     // just stored.
-                    drd(selectedItem);
+                    RefreshItem(selectedItem);
                     // Recursive delete removes the extracted package, including the page files
                     // already copied out. It runs only after a successful save.
                     Directory.Delete(tempPath + StringTable.sj(1641615171) + tempName, true);

@@ -27,13 +27,7 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow
     {
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(nint processHandle, int minimumSize, int maximumSize);
 
-        [DllImport("user32.dll")]
-        public static extern uint SetClassLong(nint windowHandle, int index, uint newLong);
-        [DllImport("user32.dll")]
-        private static extern nint GetSysColorBrush(int index);
 
         private void OnActionClick(object sender, RoutedEventArgs e)
         {
@@ -51,6 +45,22 @@ namespace App.Export
             {
 
             }
+        }
+
+        /// <summary>
+        /// Opens the selected page on the canvas. The page file lies in the folder of the page's
+        /// grandparent (the layout OnAddItemClick writes), and SearchText keeps its name for the
+        /// next save.
+        /// </summary>
+        private void drq()
+        {
+            DocumentTreeItem page = ItemTree.SelectedItem as DocumentTreeItem;
+            DocumentTreeItem plant = page.Parent as DocumentTreeItem;
+            DocumentTreeItem isp = plant.Parent as DocumentTreeItem;
+            System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
+            SearchText = page.GuidItem.ToString();
+            Canvas.LoadDiagram(SearchText, page, plant, isp);
+            System.Windows.Input.Mouse.OverrideCursor = null;
         }
 
         private void OnDeleteClick2(object sender, RoutedEventArgs e)
@@ -103,7 +113,7 @@ namespace App.Export
             // cleared either way.
             SearchText = string.Empty;
             Canvas.ResetDiagram();
-            drd(grandParent);
+            RefreshItem(grandParent);
             ItemTree.Focus();
         }
 
@@ -128,7 +138,7 @@ namespace App.Export
             // The hint is overwritten with the description, so any separate hint text is lost on
             // every edit.
             item.HinweisItem = data.Beschreibung;
-            drd(grandParent);
+            RefreshItem(grandParent);
             ItemTree.Focus();
         }
 
@@ -150,7 +160,7 @@ namespace App.Export
                 item.Items.Add(child);
             }
             // The redraw starts from the parent of the sorted item, not from the item itself.
-            drd(parent);
+            RefreshItem(parent);
         }
 
         private void OnReloadClick(object sender, RoutedEventArgs e)

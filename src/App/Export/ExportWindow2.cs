@@ -25,17 +25,9 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow
     {
-        [DllImport("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
 
-        [DllImport("user32.dll")]
-        public static extern uint SetClassLong(IntPtr windowHandle, int index, uint newLong);
 
-        [DllImport("user32.dll")]
-        public static extern IntPtr SetClassLongPtr(IntPtr windowHandle, int index, IntPtr newLong);
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetSysColorBrush(int index);
 
         private void ToggleFirstImage(object sender, RoutedEventArgs e)
         {
@@ -221,6 +213,14 @@ namespace App.Export
                 Canvas.ToggleSelectionStyle();
                 e.Handled = true;
             }
+        }
+
+        private void OnSaveButtonClick(object sender, MouseButtonEventArgs e)
+        {
+            // The same save as Ctrl+S above, started from the button.
+            Mouse.OverrideCursor = Cursors.Wait;
+            this.Canvas.SaveDiagram(this.SearchText);
+            Mouse.OverrideCursor = null;
         }
 
         private void ClearThumbnailsClick(object sender, RoutedEventArgs e)

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
+using System.Xml.Linq;
 using DiagramDesigner;
 using DiagramDesigner.Controls;
 using DiagramDesigner.Helper;
@@ -22,24 +23,10 @@ namespace App.Export
 {
 	public sealed partial class ExportWindow2 : MetroWindow
 	{
-		[DllImport("kernel32.dll")]
-		private static extern bool SetProcessWorkingSetSize(nint process, int minimumSize, int maximumSize);
 
-		[DllImport("user32.dll")]
-		public static extern uint SetClassLong(nint hwnd, int index, uint newLong);
 
-		[DllImport("user32.dll")]
-		private static extern nint GetSysColorBrush(int index);
 
-		private int pasteCounter;
 
-		private List<ExcelExport_Kabel> cables;
-		private List<ExcelExport_Datenpunkt> dataPoints;
-		private List<ExcelExport_Artikel> articles;
-		private List<ExcelExport_Artikel> ArticleGroupExports;
-		private List<ExcelExport_Betriebsmittel> equipment;
-		private List<CategoryRecord> ConnectorExports;
-		private List<DocumentItem> files;
 
 		public void PasteFromClipboard2(DocumentTreeItem item)
 		{

@@ -15,12 +15,6 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow
     {
-        [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
-        [DllImport("user32.dll", EntryPoint = "SetClassLong")]
-        public static extern uint SetClassLong(IntPtr hWnd, int nIndex, UInt32 dwNewLong);
-        [DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-        extern static IntPtr GetSysColorBrush(int nIndex);
 
         private void OnGenerateClick(object sender, RoutedEventArgs e)
         {
@@ -532,6 +526,78 @@ namespace App.Export
 
             string mach_Rtf = BuildSummaryDocument(sammlung);
             return mach_Rtf;
+        }
+
+        /// <summary>
+        /// The same table for the equipment of a picture: one row per item, in list order.
+        /// </summary>
+        private string SortItems(List<ExcelExport_Betriebsmittel> betriebsmittel)
+        {
+            DataTable sammlung = new DataTable();
+
+            sammlung.Columns.Add("Betriebsmittel", typeof(string));
+            sammlung.Columns.Add("Funktionstext", typeof(string));
+            sammlung.Columns.Add("Montageort", typeof(string));
+            sammlung.Columns.Add("Technische Angabe", typeof(string));
+
+            for (int i = 0; i < betriebsmittel.Count(); i++)
+            {
+                sammlung.Rows.Add(betriebsmittel[i].Vorzeichen + betriebsmittel[i].Zähler, betriebsmittel[i].Funktionstext, betriebsmittel[i].Montageort, betriebsmittel[i].TechnischeAngabe);
+            }
+
+            return BuildSummaryDocument(sammlung);
+        }
+
+        /// <summary>
+        /// Writes the table as RTF table rows (header row first), to be put in place of a marker
+        /// inside an RTF text. Every column gets the same width.
+        /// </summary>
+        private string BuildSummaryDocument(DataTable table)
+        {
+            System.Text.StringBuilder rtf = new System.Text.StringBuilder();
+            int width = 9600 / Math.Max(1, table.Columns.Count);
+            List<string[]> rows = new List<string[]>();
+            rows.Add(table.Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray());
+            foreach (DataRow row in table.Rows)
+            {
+                rows.Add(row.ItemArray.Select(value => Convert.ToString(value)).ToArray());
+            }
+            for (int r = 0; r < rows.Count; r++)
+            {
+                rtf.Append(@"\trowd\trgaph70");
+                for (int c = 1; c <= table.Columns.Count; c++)
+                {
+                    rtf.Append(@"\clbrdrt\brdrs\clbrdrl\brdrs\clbrdrb\brdrs\clbrdrr\brdrs\cellx").Append(width * c);
+                }
+                foreach (string cell in rows[r])
+                {
+                    rtf.Append(r == 0 ? @"\pard\intbl\b " : @"\pard\intbl ").Append(EscapeRtf(cell)).Append(r == 0 ? @"\b0\cell" : @"\cell");
+                }
+                rtf.Append(@"\row");
+            }
+            rtf.Append(@"\pard");
+            return rtf.ToString();
+        }
+
+        private static string EscapeRtf(string text)
+        {
+            System.Text.StringBuilder escaped = new System.Text.StringBuilder();
+            foreach (char ch in text ?? string.Empty)
+            {
+                if (ch == '\\' || ch == '{' || ch == '}')
+                {
+                    escaped.Append('\\').Append(ch);
+                }
+                else if (ch > 127)
+                {
+                    escaped.Append(@"\u").Append((int)ch).Append('?');
+                }
+                else
+                {
+                    escaped.Append(ch);
+                }
+            }
+            return escaped.ToString();
         }
     }
 }

@@ -11,14 +11,8 @@ namespace App.Export {
     /// </summary>
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector {
         
-        [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll")]
-        private static extern bool SetProcessWorkingSetSize(nint process, int minimumWorkingSetSize, int maximumWorkingSetSize);
         
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll")]
-        public static extern uint SetClassLong(nint windowHandle, int index, uint newLong);
         
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll")]
-        private static extern nint GetSysColorBrush(int index);
         
         private void OnTogglePanelOne(object sender, System.Windows.RoutedEventArgs e) {
             // Single throws if no anchorable, or more than one, carries this ContentId, so the id
@@ -144,7 +138,7 @@ namespace App.Export {
         }
         
         private void OnOpenRecentFile2(object sender, System.Windows.RoutedEventArgs e) {
-            if ((MenuItem01.Header != null)) {
+            if ((MenuItem02.Header != null)) {
                 try {
                     System.Diagnostics.Process.Start(MenuItem02.Header.ToString());
                 }
@@ -154,7 +148,7 @@ namespace App.Export {
         }
         
         private void OnOpenRecentFile3(object sender, System.Windows.RoutedEventArgs e) {
-            if ((MenuItem01.Header != null)) {
+            if ((MenuItem03.Header != null)) {
                 try {
                     System.Diagnostics.Process.Start(MenuItem03.Header.ToString());
                 }
@@ -164,7 +158,7 @@ namespace App.Export {
         }
         
         private void OnOpenRecentFile4(object sender, System.Windows.RoutedEventArgs e) {
-            if ((MenuItem01.Header != null)) {
+            if ((MenuItem04.Header != null)) {
                 try {
                     System.Diagnostics.Process.Start(MenuItem04.Header.ToString());
                 }
@@ -174,7 +168,7 @@ namespace App.Export {
         }
         
         private void OnOpenRecentFile5(object sender, System.Windows.RoutedEventArgs e) {
-            if ((MenuItem01.Header != null)) {
+            if ((MenuItem05.Header != null)) {
                 try {
                     System.Diagnostics.Process.Start(MenuItem05.Header.ToString());
                 }

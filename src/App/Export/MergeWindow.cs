@@ -277,7 +277,120 @@ namespace App.Export
             private string value8;
             private string value9;
             private string value10;
+
+            public string Value1()
+            {
+                return value1;
+            }
+
+            public void Value1(string value)
+            {
+                value1 = value;
+            }
+
+            public string Value2()
+            {
+                return value2;
+            }
+
+            public void Value2(string value)
+            {
+                value2 = value;
+            }
+
+            public string Value3()
+            {
+                return value3;
+            }
+
+            public void Value3(string value)
+            {
+                value3 = value;
+            }
+
+            public string Value4()
+            {
+                return value4;
+            }
+
+            public void Value4(string value)
+            {
+                value4 = value;
+            }
+
+            public string Value5()
+            {
+                return value5;
+            }
+
+            public void Value5(string value)
+            {
+                value5 = value;
+            }
+
+            public string Value6()
+            {
+                return value6;
+            }
+
+            public void Value6(string value)
+            {
+                value6 = value;
+            }
+
+            public string Value7()
+            {
+                return value7;
+            }
+
+            public void Value7(string value)
+            {
+                value7 = value;
+            }
+
+            public string Value8()
+            {
+                return value8;
+            }
+
+            public void Value8(string value)
+            {
+                value8 = value;
+            }
+
+            public string Value9()
+            {
+                return value9;
+            }
+
+            public void Value9(string value)
+            {
+                value9 = value;
+            }
+
+            public string Value10()
+            {
+                return value10;
+            }
+
+            public void Value10(string value)
+            {
+                value10 = value;
+            }
         }
+
+        /// <summary>
+        /// One template in the list: its name and path, the number of records that fill one page
+        /// (l1lilliIililI) and the option number saved with it (ii1i1i1IIlll).
+        /// </summary>
+        public sealed class FileItem
+        {
+            public string Name { get; set; }
+            public string Pfad { get; set; }
+            public int l1lilliIililI { get; set; }
+            public int ii1i1i1IIlll { get; set; }
+        }
+
         /// <summary>
         /// Builds one output document from the selected template and an address workbook. The whole
         /// flow runs only when a grid row is selected, and cancelling either dialog ends it without
@@ -681,7 +794,7 @@ namespace App.Export
                         // the stream holds the merged state after each appended file.
                         wDoc.MainDocumentPart.Document.Body = new DocumentFormat.OpenXml.Wordprocessing.Body(element.ToString());
                         wDoc.MainDocumentPart.Document.Save();
-                        wDoc.Package.Flush();
+                        wDoc.Save();
                     }
                 }
             }

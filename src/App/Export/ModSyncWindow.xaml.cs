@@ -790,6 +790,31 @@ namespace App.Export
                     return designation;
                 }
             }
+            /// <summary>
+            /// Key text of the entry.
+            /// </summary>
+            public string epz()
+            {
+                return epx;
+            }
+
+            public void epz(string value)
+            {
+                epx = value;
+            }
+
+            /// <summary>
+            /// The whole XML element of the entry, which SaveConfiguration writes out.
+            /// </summary>
+            public XElement gdm()
+            {
+                return epy;
+            }
+
+            public void epz(XElement value)
+            {
+                epy = value;
+            }
         }
 
         public sealed partial class FileItem
@@ -826,6 +851,73 @@ namespace App.Export
                 {
                     return name;
                 }
+            }
+            /// <summary>
+            /// Name of the folder the file lies in.
+            /// </summary>
+            public string l1lilliIililI
+            {
+                set
+                {
+                    eqd = value;
+                }
+
+                get
+                {
+                    return eqd;
+                }
+            }
+
+            /// <summary>
+            /// Kind of the file (a fixed text per source).
+            /// </summary>
+            public string eqh()
+            {
+                return eqb;
+            }
+
+            public void eqh(string value)
+            {
+                eqb = value;
+            }
+
+            /// <summary>
+            /// Extension of the file.
+            /// </summary>
+            public string eql()
+            {
+                return eqe;
+            }
+
+            public void eql(string value)
+            {
+                eqe = value;
+            }
+
+            /// <summary>
+            /// Full path of the file.
+            /// </summary>
+            public string eqj()
+            {
+                return eqf;
+            }
+
+            public void eqj(string value)
+            {
+                eqf = value;
+            }
+
+            /// <summary>
+            /// Full path of the companion file.
+            /// </summary>
+            public string eqk()
+            {
+                return eqg;
+            }
+
+            public void eqk(string value)
+            {
+                eqg = value;
             }
         }
     }

@@ -55,21 +55,11 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow, IComponentConnector
 	{
-		internal TreeView ItemTree;
 
-		[DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-		private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLong")]
-		public static extern uint SetClassLong(IntPtr hWnd, int index, uint newValue);
 
-		[DllImport("user32.dll", EntryPoint = "SetClassLongPtr")]
-		public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int index, IntPtr newValue);
 
-		[DllImport("user32.dll", EntryPoint = "GetSysColorBrush")]
-		private static extern IntPtr GetSysColorBrush(int index);
 
-		private List<ExcelExport_Datenpunkt> dataPoints2 = new List<ExcelExport_Datenpunkt>();
 
 		/// <summary>
 		/// Replaces the cached list before opening, so a failed open or query leaves only the rows

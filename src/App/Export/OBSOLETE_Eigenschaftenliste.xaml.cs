@@ -7,20 +7,7 @@ namespace App.Export {
 
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector {
         
-        /// <summary>
-        /// MemoryClearCall
-        /// </summary>
-        [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", EntryPoint="SetProcessWorkingSetSize")]
-        private static extern bool SetProcessWorkingSetSize(
-                    System.IntPtr p0, 
-                    int p1, 
-                    int p2);
-        
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint="SetClassLong")]
-        public static extern uint SetClassLong(System.IntPtr p0, int p1, uint p2);
 
-        [System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint="GetSysColorBrush")]
-        private static extern System.IntPtr GetSysColorBrush(int p0);
         
         /// <summary>
         /// Parses a marker-coded expression and returns the total as text. The expression must

@@ -22,12 +22,12 @@ namespace App.Export
 {
     public sealed partial class ProductWindow : MetroWindow
     {
-        private ComponentDraft component = new ComponentDraft();
+        private DeviceData component = new DeviceData();
         /// <summary>
         /// Fields are shown from the draft and written back into the same object in
         /// OnWindowClosing.
         /// </summary>
-        public ProductWindow(ref ComponentDraft draft)
+        public ProductWindow(ref DeviceData draft)
         {
             InitializeComponent();
             component = draft;
@@ -311,7 +311,7 @@ namespace App.Export
                 // First throws when no group has this code, including an empty or unknown code
                 // typed into the combo box; the catch then shows the same default labels as
                 // ClearFxLabels, so both lists must stay in sync.
-                ProductGroupItem group = CatalogStore.uq().gax().Where(item => item.Code == code).First();
+                FeatureRecord group = CatalogStore.uq().gax().Where(item => item.Code == code).First();
                 FX1Label.Content = group.FX1 + global::Resources.sj(1641650404);
                 FX2Label.Content = group.FX2 + global::Resources.sj(1641650194);
                 FX3Label.Content = group.FX3 + global::Resources.sj(1641650176);

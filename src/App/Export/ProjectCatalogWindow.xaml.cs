@@ -1712,13 +1712,13 @@ namespace App.Export
           bool flag = false;
           foreach (ProjectCatalogWindow.FileEntry catalogFile in this.catalogFiles)
           {
-            if (projectFile.name == catalogFile.name & projectFile.l1lilliIililI == catalogFile.l1lilliIililI)
+            if (projectFile.name == catalogFile.name & projectFile.folder == catalogFile.folder)
             {
               ProjectCatalogWindow.FileEntry entry = new ProjectCatalogWindow.FileEntry()
               {
                 work = false,
                 name = projectFile.name,
-                l1lilliIililI = projectFile.l1lilliIililI
+                folder = projectFile.folder
               };
               entry.ddq(projectFile.ddq());
               this.updatedFiles.Add(entry);
@@ -1731,7 +1731,7 @@ namespace App.Export
             {
               work = false,
               name = projectFile.name,
-              l1lilliIililI = projectFile.l1lilliIililI
+              folder = projectFile.folder
             };
             entry.ddq(projectFile.ddq());
             this.newFiles.Add(entry);
@@ -1742,7 +1742,7 @@ namespace App.Export
           bool flag = false;
           foreach (ProjectCatalogWindow.FileEntry projectFile in this.projectFiles)
           {
-            if (catalogFile.name == projectFile.name && catalogFile.l1lilliIililI == projectFile.l1lilliIililI)
+            if (catalogFile.name == projectFile.name && catalogFile.folder == projectFile.folder)
               flag = true;
           }
           if (!flag)
@@ -1751,7 +1751,7 @@ namespace App.Export
             {
               work = false,
               name = catalogFile.name,
-              l1lilliIililI = catalogFile.l1lilliIililI
+              folder = catalogFile.folder
             };
             entry.ddq(catalogFile.ddq());
             this.removedFiles.Add(entry);
@@ -1773,24 +1773,24 @@ namespace App.Export
         {
           if (entry.work)
           {
-            if (!Directory.Exists(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171)))
-              Directory.CreateDirectory(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171));
-            File.Copy(entry.ddq(), this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171) + entry.name, true);
+            if (!Directory.Exists(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171)))
+              Directory.CreateDirectory(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171));
+            File.Copy(entry.ddq(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
           }
         }
         foreach (ProjectCatalogWindow.FileEntry entry in this.updatedFiles)
         {
           if (entry.work)
           {
-            if (!Directory.Exists(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171)))
-              Directory.CreateDirectory(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171));
-            File.Copy(entry.ddq(), this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171) + entry.name, true);
+            if (!Directory.Exists(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171)))
+              Directory.CreateDirectory(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171));
+            File.Copy(entry.ddq(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
           }
         }
         foreach (ProjectCatalogWindow.FileEntry entry in this.removedFiles)
         {
-          if (entry.work && File.Exists(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171) + entry.name))
-            File.Delete(this.catalogFilesPath + entry.l1lilliIililI + global::Resources.sj(1641615171) + entry.name);
+          if (entry.work && File.Exists(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name))
+            File.Delete(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name);
         }
         foreach (string path in Directory.GetDirectories(this.catalogFilesPath))
         {
@@ -1818,7 +1818,7 @@ namespace App.Export
             {
               work = false,
               name = Path.GetFileName(fileInfo.Name),
-              l1lilliIililI = new DirectoryInfo(directoryInfo.Name).Name
+              folder = new DirectoryInfo(directoryInfo.Name).Name
             };
             entry.ddq(fileInfo.FullName);
             this.projectFiles.Add(entry);
@@ -1844,7 +1844,7 @@ namespace App.Export
             {
               work = false,
               name = Path.GetFileName(fileInfo.Name),
-              l1lilliIililI = new DirectoryInfo(directoryInfo.Name).Name
+              folder = new DirectoryInfo(directoryInfo.Name).Name
             };
             entry.ddq(fileInfo.FullName);
             this.catalogFiles.Add(entry);
@@ -2140,6 +2140,22 @@ namespace App.Export
       public Predicate<DataPoint> signalFilter;
       public Predicate<AdditionalArticle> componentFilter;
       public Predicate<Cable> circuitFilter;
+
+      // A row belongs to the product when its first column holds the product's ID.
+      public bool ddd(DataPoint dataPoint)
+      {
+        return dataPoint.mi() == this.product.dfq();
+      }
+
+      public bool ddd(AdditionalArticle article)
+      {
+        return article.aoc() == this.product.dfq();
+      }
+
+      public bool ddd(Cable cable)
+      {
+        return cable.nr() == this.product.dfq();
+      }
     }
 
     private sealed partial class UpdatedProductContext
@@ -2148,11 +2164,33 @@ namespace App.Export
       public Predicate<DataPoint> signalFilter;
       public Predicate<AdditionalArticle> componentFilter;
       public Predicate<Cable> circuitFilter;
+
+      // A row belongs to the product when its first column holds the product's ID.
+      public bool ddi(DataPoint dataPoint)
+      {
+        return dataPoint.mi() == this.product.dfq();
+      }
+
+      public bool ddi(AdditionalArticle article)
+      {
+        return article.aoc() == this.product.dfq();
+      }
+
+      public bool ddi(Cable cable)
+      {
+        return cable.nr() == this.product.dfq();
+      }
     }
 
     private sealed partial class UpdatedXmlEntryContext
     {
       public ProjectCatalogWindow.XmlEntry xmlEntry;
+
+      // The catalog entry of the same name.
+      public bool ddk(ProjectCatalogWindow.XmlEntry entry)
+      {
+        return entry.name == this.xmlEntry.name;
+      }
     }
 
     public sealed partial class ProductItem
@@ -2219,6 +2257,66 @@ namespace App.Export
         {
           this.selected = value;
         }
+      }
+
+      public string dfq()
+      {
+        return this.dds;
+      }
+
+      public void dfq(string value)
+      {
+        this.dds = value;
+      }
+
+      public string dfr()
+      {
+        return this.dec;
+      }
+
+      public void dfr(string value)
+      {
+        this.dec = value;
+      }
+
+      public string dfs()
+      {
+        return this.des;
+      }
+
+      public void dfs(string value)
+      {
+        this.des = value;
+      }
+
+      public string dft()
+      {
+        return this.deu;
+      }
+
+      public void dft(string value)
+      {
+        this.deu = value;
+      }
+
+      public string dfu()
+      {
+        return this.dew;
+      }
+
+      public void dfu(string value)
+      {
+        this.dew = value;
+      }
+
+      public string dfv()
+      {
+        return this.dey;
+      }
+
+      public void dfv(string value)
+      {
+        this.dey = value;
       }
 
       public string Bezeichnung
@@ -2779,6 +2877,16 @@ namespace App.Export
           this.entryName = value;
         }
       }
+
+      public XElement dfz()
+      {
+        return this.dfy;
+      }
+
+      public void dfz(XElement value)
+      {
+        this.dfy = value;
+      }
     }
 
     public sealed partial class FileEntry
@@ -2810,6 +2918,30 @@ namespace App.Export
         {
           this.fileName = value;
         }
+      }
+
+      // The folder the file lies in.
+      public string folder
+      {
+        get
+        {
+          return this.ddm;
+        }
+        set
+        {
+          this.ddm = value;
+        }
+      }
+
+      // The full path of the file.
+      public string ddq()
+      {
+        return this.ddo;
+      }
+
+      public void ddq(string value)
+      {
+        this.ddo = value;
       }
     }
   }

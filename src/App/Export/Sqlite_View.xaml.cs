@@ -13,8 +13,6 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow, System.Windows.Markup.IComponentConnector
     {
-        [DllImport("user32.dll", EntryPoint = "SetClassLongPtr")]
-        public static extern IntPtr SetClassLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
 
         /// <summary>
         /// Writes one row per article into the existing "artikel" table of the SQLite file at the

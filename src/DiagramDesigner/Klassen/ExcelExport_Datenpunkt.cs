@@ -75,6 +75,14 @@ namespace DiagramDesigner.Klassen
         public string Signal { get { return _Signal; } set { _Signal = value; } }
         public string Funktion_Funktionsliste { get { return _Funktion_Funktionsliste; } set { _Funktion_Funktionsliste = value; } }
         public string Zusatzfeld { get { return _Zusatzfeld; } set { _Zusatzfeld = value; } }
+        /// <summary>
+        /// Names the export windows use for the same fields: the function text of the point, and the tag
+        /// and description of its equipment (the Betriebsmittel_ copies).
+        /// </summary>
+        public string Funktionstext { get { return _Funktion; } set { _Funktion = value; } }
+        public string Betriebsmittel { get { return _Betriebsmittel_Vorzeichen; } set { _Betriebsmittel_Vorzeichen = value; } }
+        public string Betriebsmittelkennzeichen { get { return _Betriebsmittel_Vorzeichen; } set { _Betriebsmittel_Vorzeichen = value; } }
+        public string Betriebsmittelbeschreibung { get { return _Betriebsmittel_Funktionstext; } set { _Betriebsmittel_Funktionstext = value; } }
 
     }
 }

@@ -54,6 +54,10 @@ namespace DiagramDesigner.Klassen
         /// value for its equipment.
         /// </summary>
         string _Betriebsmittel_Artikel;
+        string _L_Anlage;
+        string _KabelKennzeichen;
+        string _K1;
+        string _K2;
 
         public ExcelExport_Kabel()
         {
@@ -85,6 +89,13 @@ namespace DiagramDesigner.Klassen
         public string Betriebsmittel_Graviertext { get { return _Betriebsmittel_Graviertext; } set { _Betriebsmittel_Graviertext = value; } }
         public string Betriebsmittel_Montageort { get { return _Betriebsmittel_Montageort; } set { _Betriebsmittel_Montageort = value; } }
         public string Betriebsmittel_Artikel { get { return _Betriebsmittel_Artikel; } set { _Betriebsmittel_Artikel = value; } }
+        /// <summary>
+        /// L_Anlage is the plant suffix of the cable; K1 and K2 the tags of the two ends.
+        /// </summary>
+        public string L_Anlage { get { return _L_Anlage; } set { _L_Anlage = value; } }
+        public string KabelKennzeichen { get { return _KabelKennzeichen; } set { _KabelKennzeichen = value; } }
+        public string K1 { get { return _K1; } set { _K1 = value; } }
+        public string K2 { get { return _K2; } set { _K2 = value; } }
 
     }
 }

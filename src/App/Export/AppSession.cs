@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Die Sitzung unter ihrem zweiten Namen. Alle Werte liegen in der einen cu von
+    /// AppEnvironment2; hier wird nur weitergereicht. Eigen ist nur die Liste der Dateien, die als
+    /// RecentFile gemerkt werden.
+    /// </summary>
+    public sealed class AppSession
+    {
+        private static readonly AppSession _instanz = new AppSession();
+        private List<RecentFile> _zuletztVerwendet = new List<RecentFile>();
+
+        private AppSession()
+        {
+        }
+
+        public static AppSession nt() { return _instanz; }
+        public static AppSession Instance() { return _instanz; }
+        public static AppSession GetInstance() { return _instanz; }
+        public static AppSession Current() { return _instanz; }
+        public static AppSession GetCurrent() { return _instanz; }
+
+        #region Projektordner
+        public string gbf() { return AppEnvironment2.nt().gbf(); }
+        public void bdg(string value) { AppEnvironment2.nt().bdg(value); }
+
+        public string GetProjectFolder() { return gbf(); }
+        public string GetProjectDirectory() { return gbf(); }
+        public string GetProjectPath() { return gbf(); }
+        public string GetDataFolder() { return gbf(); }
+        public string GetAppDirectory() { return gbf(); }
+        public string GetApplicationFolderPath() { return gbf(); }
+        public string GetDocumentFolder() { return gbf(); }
+        public string GetDownloadFolder() { return gbf(); }
+        #endregion
+
+        public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.nt().GetSelectedItem(); }
+
+        public List<RecentFile> gbj() { return _zuletztVerwendet; }
+        public List<RecentFile> GetRecentFiles() { return _zuletztVerwendet; }
+
+        #region BMK
+        public string gbs() { return AppEnvironment2.nt().gbs(); }
+        public string gbu() { return AppEnvironment2.nt().gbu(); }
+        public string gbv() { return AppEnvironment2.nt().gbv(); }
+        public string gbw() { return AppEnvironment2.nt().gbw(); }
+
+        public void bdi(string value) { AppEnvironment2.nt().bdi(value); }
+        public void bdj(string value) { AppEnvironment2.nt().bdj(value); }
+        public void bdk(string value) { AppEnvironment2.nt().bdk(value); }
+        public void bdl(string value) { AppEnvironment2.nt().bdl(value); }
+
+        public void SetVorBmk(string value) { bdi(value); }
+        public void SetBmk(string value) { bdj(value); }
+        public void SetAnlageBmk(string value) { bdk(value); }
+        public void SetAnlageGewerk(string value) { bdl(value); }
+        #endregion
+
+        #region Benennungsregeln
+        public List<TemplateToken> GetAllAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Alt(); }
+        public List<TemplateToken> GetAllBildAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Funktion(); }
+        public List<TemplateToken> GetAllTextAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Schaltzeichen(); }
+        public List<TemplateToken> GetAllErweiterteAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Schaltzeichen_Unter(); }
+        #endregion
+    }
+}

@@ -1,6 +1,0 @@
-namespace App.Export
-{
-    public class CableDraft
-    {
-    }
-}

@@ -1,0 +1,76 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Verbindungspunkt für farbige Linien. Die Anschlüsse oben, unten, links und rechts lassen
+    /// sich einzeln ein- und ausblenden.
+    /// </summary>
+    public sealed class ColoredElement : DiagramElement
+    {
+        private Color farbe = Colors.Gray;
+
+        private Visibility isTop = Visibility.Visible;
+
+        private Visibility isBottom = Visibility.Visible;
+
+        private Visibility isLeft = Visibility.Visible;
+
+        private Visibility isRight = Visibility.Visible;
+
+        public ColoredElement(Guid id)
+            : base(id)
+        {
+        }
+
+        public ColoredElement()
+        {
+        }
+
+        public Color Farbe
+        {
+            get { return farbe; }
+            set
+            {
+                farbe = value;
+                InvalidateVisual();
+            }
+        }
+
+        public Visibility IsTop
+        {
+            get { return isTop; }
+            set { isTop = value; }
+        }
+
+        public Visibility IsBottom
+        {
+            get { return isBottom; }
+            set { isBottom = value; }
+        }
+
+        public Visibility IsLeft
+        {
+            get { return isLeft; }
+            set { isLeft = value; }
+        }
+
+        public Visibility IsRight
+        {
+            get { return isRight; }
+            set { isRight = value; }
+        }
+
+        /// <summary>
+        /// Der Punkt wird als gefüllter Kreis in seiner Farbe gezeichnet.
+        /// </summary>
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            Brush brush = new SolidColorBrush(farbe);
+            drawingContext.DrawEllipse(brush, IsSelected ? new Pen(Brushes.DodgerBlue, 1.0) : null, new Point(ActualWidth / 2, ActualHeight / 2), ActualWidth / 2, ActualHeight / 2);
+        }
+    }
+}

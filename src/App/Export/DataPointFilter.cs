@@ -1,0 +1,22 @@
+using System;
+using System.Reflection;
+using DiagramDesigner.Klassen;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one column filter of a property expression and the data point property it names;
+    /// IsDifferentValue is true for the rows whose value differs from the filter value, which
+    /// the caller then drops.
+    /// </summary>
+    public sealed class DataPointFilter
+    {
+        public ExportWindow2.ColumnFilter Holder;
+        public PropertyInfo Property;
+
+        public bool IsDifferentValue(ExcelExport_Datenpunkt row)
+        {
+            return Convert.ToString(Property.GetValue(row, null)) != Holder.Value2();
+        }
+    }
+}

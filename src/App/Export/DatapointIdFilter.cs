@@ -1,0 +1,18 @@
+using DiagramDesigner.Klassen;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one piece of equipment, to find its data points: a data point row carries the ID of
+    /// the block it belongs to as its DatenpunktID.
+    /// </summary>
+    public sealed class DatapointIdFilter
+    {
+        public ExcelExport_Betriebsmittel Item;
+
+        public bool MatchesDatapoint(ExcelExport_Datenpunkt row)
+        {
+            return row.DatenpunktID == Item.BetriebsmittelID;
+        }
+    }
+}

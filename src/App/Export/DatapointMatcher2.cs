@@ -1,0 +1,18 @@
+using DiagramDesigner.Klassen;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one piece of equipment, to find its data points: a data point row carries the ID of
+    /// the block it belongs to as its DatenpunktID.
+    /// </summary>
+    public sealed class DatapointMatcher2
+    {
+        public ExcelExport_Betriebsmittel eih;
+
+        public bool eii(ExcelExport_Datenpunkt row)
+        {
+            return row.DatenpunktID == eih.BetriebsmittelID;
+        }
+    }
+}

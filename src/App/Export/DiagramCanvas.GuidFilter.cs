@@ -1,0 +1,47 @@
+using System;
+using System.Windows.Controls;
+
+namespace App.Export
+{
+    public sealed partial class DiagramCanvas : Canvas
+    {
+        /// <summary>
+        /// Hält die ID eines Rahmens; die fka-Überladungen lassen nur Datensätze durch, die zu
+        /// diesem Rahmen gehören.
+        /// </summary>
+        private sealed class GuidFilter
+        {
+            public Guid fjz;
+
+            public bool fka(Cable record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+
+            public bool fka(DataPoint record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+
+            public bool fka(Article record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+
+            public bool fka(AdditionalArticle record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+
+            public bool fka(CounterRecord record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+
+            public bool fka(DocumentItem record)
+            {
+                return record.GetId() == fjz.ToString();
+            }
+        }
+    }
+}

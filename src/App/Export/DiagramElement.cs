@@ -1,0 +1,186 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Gemeinsame Basis aller Elemente auf der Zeichenfläche (Blöcke, Markierungen, Punkte,
+    /// Funktionsgruppen, Gehäuse). Trägt ID, Gruppenzugehörigkeit, Auswahl und Position.
+    /// </summary>
+    public class DiagramElement : ContentControl, ISelectable, IHierarchyItem, INotifyPropertyChanged
+    {
+        private Guid id;
+
+        private Guid parentID;
+
+        private bool isGroup;
+
+        private bool isSelected;
+
+        private Point position;
+
+        /// <summary>
+        /// Vorlage, die ein Symbol (Inhalt) für seinen Anschlussrahmen mitbringt.
+        /// </summary>
+        public static readonly DependencyProperty ConnectorDecoratorTemplateProperty = DependencyProperty.RegisterAttached("ConnectorDecoratorTemplate", typeof(ControlTemplate), typeof(DiagramElement));
+
+        /// <summary>
+        /// Vorlage, die ein Symbol (Inhalt) für seinen Ziehgriff mitbringt.
+        /// </summary>
+        public static readonly DependencyProperty DragThumbTemplateProperty = DependencyProperty.RegisterAttached("DragThumbTemplate", typeof(ControlTemplate), typeof(DiagramElement));
+
+        /// <summary>
+        /// Grundvorlage aller Elemente: Ziehgriff (SnapThumb) unter dem Inhalt, darüber der
+        /// Anschlussrahmen und die beiden Anschlussleisten. Die Teile tragen die Namen, unter
+        /// denen DiagramCanvas sie sucht.
+        /// </summary>
+        private const string DefaultTemplate =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App'>" +
+            "<Grid DataContext='{Binding RelativeSource={RelativeSource TemplatedParent}}'>" +
+            "<s:SnapThumb x:Name='PART_DragThumb' Cursor='SizeAll'><s:SnapThumb.Template><ControlTemplate TargetType='s:SnapThumb'><Rectangle Fill='Transparent'/></ControlTemplate></s:SnapThumb.Template></s:SnapThumb>" +
+            "<ContentPresenter Content='{TemplateBinding Content}'/>" +
+            "<Control x:Name='PART_ConnectorDecorator'/>" +
+            "<Control x:Name='PART_LeftConnectorsGrid'/>" +
+            "<Control x:Name='PART_RightConnectorsGrid'/>" +
+            "</Grid></ControlTemplate>";
+
+        static DiagramElement()
+        {
+            TemplateProperty.OverrideMetadata(typeof(DiagramElement), new FrameworkPropertyMetadata((ControlTemplate)XamlReader.Parse(DefaultTemplate)));
+        }
+
+        public static ControlTemplate GetConnectorDecoratorTemplate(UIElement element)
+        {
+            return (ControlTemplate)element.GetValue(ConnectorDecoratorTemplateProperty);
+        }
+
+        public static ControlTemplate DragThumbTemplate(UIElement element)
+        {
+            return (ControlTemplate)element.GetValue(DragThumbTemplateProperty);
+        }
+
+        public DiagramElement(Guid id)
+        {
+            this.id = id;
+        }
+
+        /// <summary>
+        /// Ohne Angabe bekommt das Element eine neue ID.
+        /// </summary>
+        public DiagramElement()
+            : this(Guid.NewGuid())
+        {
+        }
+
+        public Guid ID
+        {
+            get { return id; }
+        }
+
+        public Guid GetId()
+        {
+            return id;
+        }
+
+        /// <summary>
+        /// Guid.Empty heißt: das Element gehört zu keiner Gruppe.
+        /// </summary>
+        public Guid ParentID
+        {
+            get { return parentID; }
+            set { parentID = value; }
+        }
+
+        public bool IsGroup
+        {
+            get { return isGroup; }
+            set { isGroup = value; }
+        }
+
+        public bool IsSelected
+        {
+            get { return isSelected; }
+            set
+            {
+                if (isSelected != value)
+                {
+                    isSelected = value;
+                    OnPropertyChanged("IsSelected");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Position auf der Zeichenfläche; wird neben Canvas.Left/Top mitgeführt, damit
+        /// Verbindungen (ConnectorPath) neu gezeichnet werden.
+        /// </summary>
+        public Point Position
+        {
+            get { return position; }
+            set
+            {
+                position = value;
+                OnPropertyChanged("Position");
+            }
+        }
+
+        /// <summary>
+        /// Rang für die Ebenenreihenfolge der Auswahl: der Z-Index des Elements.
+        /// </summary>
+        public int Order
+        {
+            get { return Panel.GetZIndex(this); }
+        }
+
+        public UIElement UIElement
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Auswahl per Klick: mit Strg oder Umschalt wird umgeschaltet, sonst nur dieses Element
+        /// ausgewählt.
+        /// </summary>
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseDown(e);
+            DiagramCanvas canvas = VisualTreeHelper.GetParent(this) as DiagramCanvas;
+            if (canvas != null)
+            {
+                if ((Keyboard.Modifiers & (ModifierKeys.Shift | ModifierKeys.Control)) != ModifierKeys.None)
+                {
+                    if (IsSelected)
+                    {
+                        canvas.GetModelManager().RemoveFromSelection(this);
+                    }
+                    else
+                    {
+                        canvas.GetModelManager().AddToSelection(this);
+                    }
+                }
+                else if (!IsSelected)
+                {
+                    canvas.GetModelManager().SelectItem(this);
+                }
+                Focus();
+            }
+            e.Handled = false;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler propertyChanged = PropertyChanged;
+            if (propertyChanged != null)
+            {
+                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one imported article, to find what belongs to it: a stored product with the same ID,
+    /// and the imported cables, data points and additional articles whose first column holds that
+    /// ID.
+    /// </summary>
+    public sealed class ElementTypeMatcher
+    {
+        public Article Record;
+
+        public bool MatchesElementType(Article article)
+        {
+            return article.aaf() == Record.aaf();
+        }
+
+        public bool MatchesElementType(Cable cable)
+        {
+            return cable.nr() == Record.aaf();
+        }
+
+        public bool MatchesElementType(DataPoint dataPoint)
+        {
+            return dataPoint.mi() == Record.aaf();
+        }
+
+        public bool MatchesElementType(AdditionalArticle additionalArticle)
+        {
+            return additionalArticle.aoc() == Record.aaf();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using DiagramDesigner.Klassen;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one child of a plant section, to find the equipment placed on its page.
+    /// </summary>
+    public sealed class ItemCountScope
+    {
+        public DocumentTreeItem Source;
+
+        public bool MatchesSeitenId(ExcelExport_Betriebsmittel item)
+        {
+            return item.SeitenID == Source.GuidItem.ToString();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using DiagramDesigner.Klassen;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Keeps one child of a plant node, to find the equipment placed on its page.
+    /// </summary>
+    public sealed class ItemFilter4
+    {
+        public DocumentTreeItem elz;
+
+        public bool ema(ExcelExport_Betriebsmittel item)
+        {
+            return item.SeitenID == elz.GuidItem.ToString();
+        }
+    }
+}

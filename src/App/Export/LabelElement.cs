@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Media;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Funktionsgruppe: ein Punkt mit Reihenfolge, Gruppenname und Beschreibung rechts daneben.
+    /// Über ApparatusSymbol-Verbindungen gehören Betriebsmittel zur Gruppe.
+    /// </summary>
+    public sealed class LabelElement : DiagramElement
+    {
+        private int reihenfolge;
+
+        private string funktionsgruppe = string.Empty;
+
+        private string beschreibung = string.Empty;
+
+        private string text = string.Empty;
+
+        public LabelElement(Guid id)
+            : base(id)
+        {
+        }
+
+        public LabelElement()
+        {
+        }
+
+        public int Reihenfolge
+        {
+            get { return reihenfolge; }
+            set
+            {
+                reihenfolge = value;
+                InvalidateVisual();
+            }
+        }
+
+        public string Funktionsgruppe
+        {
+            get { return funktionsgruppe; }
+            set
+            {
+                funktionsgruppe = value;
+                InvalidateVisual();
+            }
+        }
+
+        public string Beschreibung
+        {
+            get { return beschreibung; }
+            set
+            {
+                beschreibung = value;
+                InvalidateVisual();
+            }
+        }
+
+        public string Text
+        {
+            get { return text; }
+            set { text = value; }
+        }
+
+        /// <summary>
+        /// Reihenfolge, Funktionsgruppe und Beschreibung stehen untereinander rechts vom Punkt, in
+        /// Verdana 10 wie in DiagramCanvas.MeasureTextWidth.
+        /// </summary>
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            drawingContext.DrawEllipse(null, new Pen(IsSelected ? Brushes.DodgerBlue : Brushes.Black, 1.0), new Point(ActualWidth / 2, ActualHeight / 2), ActualWidth / 2, ActualHeight / 2);
+            double top = 0;
+            foreach (string line in new string[] { reihenfolge.ToString(), funktionsgruppe, beschreibung })
+            {
+                if (!string.IsNullOrEmpty(line))
+                {
+                    FormattedText formattedText = new FormattedText(line, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), 10, Brushes.Black, 1.0);
+                    drawingContext.DrawText(formattedText, new Point(ActualWidth + 3, top));
+                    top += formattedText.Height;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,195 @@
+using System.Collections.Generic;
+
+namespace App.Export
+{
+    /// <summary>
+    /// Zustand der laufenden Sitzung: Projektordner, Raster, Ansicht, die BMK-Werte des gerade
+    /// geladenen Blatts und die Listen der Benennungsregeln. Es gibt eine Instanz, die
+    /// AppEnvironment2 hält; alle anderen Namen (AppSession, Default, ...) lesen und schreiben hier.
+    /// </summary>
+    public sealed class cu
+    {
+        private string _projektPfad;
+        private int _raster;
+        private double _markerOpacity;
+        private List<RecentFileEntry> _zuletztVerwendet;
+        private DocumentTreeItem _auswahl;
+
+        // BMK-Werte des Blatts, das als Nächstes geladen wird.
+        private string _vorBmk;
+        private string _bmk;
+        private string _anlageBmk;
+        private string _anlageGewerk;
+
+        private bool _detailsSichtbar;
+        private bool _knotenBearbeiten;
+        private bool _linienBearbeiten;
+        private bool _alleZeigen;
+        private bool _alleAusblenden;
+        private int _ansicht;
+        private double _textGroesse;
+
+        // Leer, bis LoadTree die Regeln aus dem Projekt liest; ohne Regeln bleibt die Benennung leer.
+        private List<TemplateToken> _extXmlAlt = new List<TemplateToken>();
+        private List<TemplateToken> _extXmlFunktion = new List<TemplateToken>();
+        private List<TemplateToken> _extXmlSchaltzeichen = new List<TemplateToken>();
+        private List<TemplateToken> _extXmlSchaltzeichenUnter = new List<TemplateToken>();
+
+        public cu()
+        {
+            // Leerer Konstruktor
+        }
+
+        #region Projektordner
+        public string gbf()
+        {
+            return _projektPfad;
+        }
+        public void bdg(string value)
+        {
+            _projektPfad = value;
+        }
+
+        public string GetProjectFolder() { return gbf(); }
+        public string GetProjectDirectory() { return gbf(); }
+        public string GetProjectPath() { return gbf(); }
+        public string ProjectPath() { return gbf(); }
+        public string GetProjektPfad() { return gbf(); }
+        public string GetDataPath() { return gbf(); }
+        public string GetDataFolder() { return gbf(); }
+        public string GetDataDirectory() { return gbf(); }
+        public string GetFolder() { return gbf(); }
+        public string GetWorkingDirectory() { return gbf(); }
+        public string GetExportPath() { return gbf(); }
+        #endregion
+
+        #region Raster
+        public int bdg()
+        {
+            return _raster;
+        }
+        public void bdg(int value)
+        {
+            _raster = value;
+        }
+
+        public int GridSizeM
+        {
+            get { return _raster; }
+        }
+
+        // Die Pfeiltasten schieben um eine Rasterweite.
+        public int GetNudgeStep() { return _raster; }
+        #endregion
+
+        #region Marker
+        public void bdg(double value)
+        {
+            _markerOpacity = value;
+        }
+        public double GetMarkerOpacity() { return _markerOpacity; }
+        public void SetMarkerOpacity(double value) { _markerOpacity = value; }
+        #endregion
+
+        #region Zuletzt verwendete Dateien
+        public List<RecentFileEntry> gbj()
+        {
+            return _zuletztVerwendet;
+        }
+        public void bdg(List<RecentFileEntry> value)
+        {
+            _zuletztVerwendet = value;
+        }
+        public List<RecentFileEntry> GetRecentFiles() { return gbj(); }
+        public List<RecentFileEntry> GetPdfFiles() { return gbj(); }
+        #endregion
+
+        #region Auswahl
+        public void bdg(DocumentTreeItem value)
+        {
+            _auswahl = value;
+        }
+        public DocumentTreeItem GetSelectedItem() { return _auswahl; }
+        #endregion
+
+        #region BMK
+        public string gbs() { return _vorBmk; }
+        public string gbu() { return _bmk; }
+        public string gbv() { return _anlageBmk; }
+        public string gbw() { return _anlageGewerk; }
+
+        public void bdi(string value) { _vorBmk = value; }
+        public void bdj(string value) { _bmk = value; }
+        public void bdk(string value) { _anlageBmk = value; }
+        public void bdl(string value) { _anlageGewerk = value; }
+
+        public string oef_Projektkennung
+        {
+            get { return _vorBmk; }
+            set { _vorBmk = value; }
+        }
+        public string oef_Projektname
+        {
+            get { return _bmk; }
+            set { _bmk = value; }
+        }
+        public string oef_ModellSteckkarte
+        {
+            get { return _anlageBmk; }
+            set { _anlageBmk = value; }
+        }
+        public string oef_ModellElement
+        {
+            get { return _anlageGewerk; }
+            set { _anlageGewerk = value; }
+        }
+        #endregion
+
+        #region Ansicht
+        public void bdm(bool value)
+        {
+            _detailsSichtbar = value;
+        }
+        public bool DetailsVisible() { return _detailsSichtbar; }
+        public void DetailsVisible(bool value) { _detailsSichtbar = value; }
+        public bool ShowLabels() { return _detailsSichtbar; }
+
+        public bool NodeEditMode() { return _knotenBearbeiten; }
+        public void NodeEditMode(bool value) { _knotenBearbeiten = value; }
+        public bool LinkEditMode() { return _linienBearbeiten; }
+        public void LinkEditMode(bool value) { _linienBearbeiten = value; }
+
+        // "Alle zeigen" und "Alle ausblenden" heißen beim Zurücksetzen SelectMode und HighlightMode.
+        public bool GetShowAll() { return _alleZeigen; }
+        public void SetShowAll(bool value) { _alleZeigen = value; }
+        public void SelectMode(bool value) { _alleZeigen = value; }
+        public bool GetHideAll() { return _alleAusblenden; }
+        public void SetHideAll(bool value) { _alleAusblenden = value; }
+        public void HighlightMode(bool value) { _alleAusblenden = value; }
+
+        // Die Zeichenfläche fragt dieselben vier Schalter ab; ist keiner an, bleiben die Elemente verborgen.
+        public bool IsConnectMode() { return _knotenBearbeiten; }
+        public bool IsCableMode() { return _linienBearbeiten; }
+        public bool IsDataPointMode() { return _alleZeigen; }
+        public bool IsRouteMode() { return _alleAusblenden; }
+
+        public int GetViewMode() { return _ansicht; }
+        public void SetViewMode(int value) { _ansicht = value; }
+
+        public double TextSize() { return _textGroesse; }
+        public double GetTextSize() { return _textGroesse; }
+        public void SetTextSize(double value) { _textGroesse = value; }
+        #endregion
+
+        #region Benennungsregeln
+        public List<TemplateToken> Ext_Xml_Alt() { return _extXmlAlt; }
+        public void Ext_Xml_Alt(List<TemplateToken> value) { _extXmlAlt = value; }
+        public List<TemplateToken> Ext_Xml_Funktion() { return _extXmlFunktion; }
+        public void Ext_Xml_Funktion(List<TemplateToken> value) { _extXmlFunktion = value; }
+        public List<TemplateToken> Ext_Xml_Schaltzeichen() { return _extXmlSchaltzeichen; }
+        public void Ext_Xml_Schaltzeichen(List<TemplateToken> value) { _extXmlSchaltzeichen = value; }
+        public List<TemplateToken> Ext_Xml_Schaltzeichen_Unter() { return _extXmlSchaltzeichenUnter; }
+        public void Ext_Xml_Schaltzeichen_Unter(List<TemplateToken> value) { _extXmlSchaltzeichenUnter = value; }
+        #endregion
+    }
+}

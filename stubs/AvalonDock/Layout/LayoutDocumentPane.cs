@@ -1,0 +1,7 @@
+// Stand-in for AvalonDock.Layout.LayoutDocumentPane: a tab group of documents.
+namespace AvalonDock.Layout
+{
+    public class LayoutDocumentPane : LayoutGroup
+    {
+    }
+}
