@@ -532,320 +532,69 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
             return Owner.entries.FirstOrDefault(entry => entry.xo() == ValueType);
         }
 
-        public bool awc(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awc(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awc(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awc(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awc(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awd(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awd(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awd(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awd(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awd(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awe(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awe(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awe(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awe(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awe(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awf(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awf(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awf(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awf(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awf(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awg(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awg(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awg(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awg(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awh(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awh(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awh(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awh(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awh(ColoredElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awi(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awi(LabelElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awi(CanvasChild element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awj(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awj(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awk(BlockElement element)
-        {
-            return element.ID == Current().xm();
-        }
-
-        public bool awl(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awn(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awq(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool aws(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awv(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool aww(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awy(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axa(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axd(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axf(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axi(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axj(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axl(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axn(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axq(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axs(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axv(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axw(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool axy(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool aya(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayc(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayd(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayf(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayh(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayj(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayk(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool ayl(ProcessValue entry)
-        {
-            return entry.xo() == ValueType;
-        }
-
-        public bool awc(TimedText snapshot)
-        {
-            return snapshot.GetText() == ValueType;
-        }
+        public bool awc(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awc(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awc(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awc(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awc(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awd(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awd(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awd(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awd(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awd(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awe(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awe(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awe(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awe(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awe(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awf(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awf(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awf(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awf(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awf(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awg(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awg(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awg(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awg(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awh(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awh(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awh(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awh(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awh(ColoredElement element) { return element.ID == Current().xm(); }
+        public bool awi(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awi(LabelElement element) { return element.ID == Current().xm(); }
+        public bool awi(CanvasChild element) { return element.ID == Current().xm(); }
+        public bool awj(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awj(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awk(BlockElement element) { return element.ID == Current().xm(); }
+        public bool awl(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awn(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awq(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool aws(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awv(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool aww(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awy(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axa(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axd(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axf(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axi(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axj(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axl(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axn(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axq(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axs(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axv(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axw(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool axy(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool aya(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayc(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayd(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayf(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayh(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayj(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayk(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool ayl(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awc(TimedText snapshot) { return snapshot.GetText() == ValueType; }
     }
 
 }

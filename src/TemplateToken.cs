@@ -6,7 +6,7 @@ using App.Export;
 /// One configurable rule: GetText names the source field, Vorzeichen and Nachzeichen wrap that
 /// field's value when it is appended.
 /// </summary>
-public sealed class TemplateToken
+public sealed partial class TemplateToken
 {
     private string _operator;
     private string _vorzeichen;

@@ -758,6 +758,33 @@ namespace App.Export
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
+            if (_funktion == "Text")
+            {
+                // Textfeld: Hintergrund, Rahmen und Text mit Umbruch in der Blockbreite.
+                drawingContext.DrawRectangle(new SolidColorBrush(_textFarbeHintergrund), _textRahmen > 0 ? new Pen(new SolidColorBrush(_textFarbeRahmen), _textRahmen) : null, new Rect(0, 0, ActualWidth, ActualHeight));
+                if (!string.IsNullOrEmpty(_textInhalt) && _textSize > 0 && ActualWidth > 6)
+                {
+                    FormattedText text = new FormattedText(_textInhalt, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface(_textSchriftart, _textStyle, _textWeigth, FontStretches.Normal), _textSize, new SolidColorBrush(_textFarbe), 1.0);
+                    text.MaxTextWidth = ActualWidth - 6;
+                    text.TextAlignment = _textAlignment;
+                    if (_textWarp == TextWrapping.NoWrap)
+                    {
+                        text.MaxLineCount = 1;
+                    }
+                    drawingContext.DrawText(text, new Point(3, 3));
+                }
+                return;
+            }
+            if (_funktion == "Bitmap" && !string.IsNullOrEmpty(_iMG))
+            {
+                // Das Bild steht als Base64-Text in IMG.
+                ImageSource image = new Base64ImageConverter().Convert(_iMG, typeof(ImageSource), null, CultureInfo.CurrentCulture) as ImageSource;
+                if (image != null)
+                {
+                    drawingContext.DrawImage(image, new Rect(0, 0, ActualWidth, ActualHeight));
+                }
+                return;
+            }
             if (_funktion != "Hardware")
             {
                 return;

@@ -14,6 +14,11 @@ namespace App.Export
 {
 	public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector
 	{
+		private void OnStepJClicked(object sender, RoutedEventArgs e)
+		{
+		    ExportSelectedItem();
+		}
+
 		public void ExportSelectedItem()
 		{
 			try

@@ -199,6 +199,8 @@ namespace App.Export
             List<ConnectionElement> children = Children.OfType<ConnectionElement>().ToList();
             foreach (ConnectionElement connection in children)
             {
+                // Without both ports (not found in the element templates) there is nothing to write.
+                if (connection.Source == null || connection.Sink == null) continue;
                 XElement connectionXml = new XElement(StringTable.GetString(1641614338));
                 connectionXml.Add(new XElement(StringTable.GetString(1641614387), connection.Source.ParentDesignerItem.ID));
                 connectionXml.Add(new XElement(StringTable.GetString(1641614370), connection.Sink.ParentDataPointItem.GetId()));
@@ -240,7 +242,7 @@ namespace App.Export
             object content = XamlReader.Load(XmlReader.Create(new StringReader(itemXml.Element(StringTable.GetString(1641614975)).Value)));
             item.Content = content;
             item.ImgPathString = itemXml.Element(StringTable.GetString(1641614951)).Value;
-            item.ImgPathString = itemXml.Element(StringTable.GetString(1641615243)).Value;
+            item.Format = itemXml.Element(StringTable.GetString(1641615243)).Value;
             return item;
         }
 
@@ -309,6 +311,7 @@ namespace App.Export
             }
             foreach (ColoredLine line in lineList)
             {
+                if (line.Source == null || line.Sink == null) continue;
                 XElement lineXml = new XElement(StringTable.GetString(1641614338));
                 lineXml.Add(new XElement(StringTable.GetString(1641614387), line.Source.ParentDesignerItem.ID));
                 lineXml.Add(new XElement(StringTable.GetString(1641614370), line.Sink.ParentDesignerItem.ID));

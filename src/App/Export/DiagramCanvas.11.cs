@@ -62,6 +62,7 @@ namespace App.Export {
 			}
 			foreach (ApparatusSymbol connection in connections)
 			{
+				if (connection.Source == null || connection.Sink == null) continue;
 				XElement element = new XElement(StringTable.sj(1641614338));
 				element.Add(new XElement(StringTable.sj(1641614387), connection.Source.ParentFunkItem.ID));
 				element.Add(new XElement(StringTable.sj(1641614370), connection.Sink.ParentDesignerItem.ID));

@@ -159,10 +159,8 @@ namespace App.Export
             if (dragObject != null && !String.IsNullOrEmpty(dragObject.pfadXml))
             {
                 InsertTemplate(dragObject.pfadXml, null, e.GetPosition(this));
-                // The drop is marked handled and markers refreshed even when loading failed part
-                // way.
+                // The drop is marked handled even when loading failed part way.
                 e.Handled = true;
-                UpdateMarkerVisibility();
             }
         }
 
@@ -172,229 +170,234 @@ namespace App.Export
         /// </summary>
         private void InsertTemplate(string path, XElement template, Point dropPoint)
         {
-            try
+            if (template != null || !String.IsNullOrEmpty(path))
             {
-                // These start at double.MaxValue, so a template with no blocks, labels or
-                // graphics gives huge negative offsets. Nothing is placed in that case,
-                // though, because the loops that use the offsets are empty too.
-                double minLeft = double.MaxValue;
-                double minTop = double.MaxValue;
-                // The template is read from the path carried by the drag, not from the drag
-                // data itself.
-                XElement root = template ?? XElement.Load(path);
-                IEnumerable<XElement> blockNodes = root.Elements(StringTable.Get(1641614540)).Elements(StringTable.Get(1641614532));
-                IEnumerable<XElement> labelNodes = root.Elements(StringTable.Get(1641614433)).Elements(StringTable.Get(1641615309));
-                IEnumerable<XElement> graphicNodes = root.Elements(StringTable.Get(1641614735)).Elements(StringTable.Get(1641615288));
-                foreach (XElement node in blockNodes)
+                try
                 {
-                    // Invariant culture matches how XElement writes doubles in the writers
-                    // below, so a template saved under one locale parses under another.
-                    double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
-                    // A NaN Left resets the running minimum to 0 at that node, but later nodes
-                    // can still lower it through Math.Min, so negative coordinates after a NaN
-                    // still win.
-                    minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
-                    double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
-                    minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
-                }
-                foreach (XElement node in labelNodes)
-                {
-                    double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
-                    minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
-                    double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
-                    minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
-                }
-                foreach (XElement node in graphicNodes)
-                {
-                    double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
-                    minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
-                    double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
-                    minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
-                }
-                // The offset moves the template's top-left corner onto the drop point.
-                // Example: smallest template Left 40 and Top 30 with a drop at (200, 150)
-                // gives offsets 160 and 120, so an item stored at (40, 30) lands exactly at
-                // (200, 150).
-                double offsetX = dropPoint.X - minLeft;
-                double offsetY = dropPoint.Y - minTop;
-
-                // One map holds the new IDs for blocks, graphics and labels. Dictionary.Add
-                // throws on a repeated template ID, even across these kinds, and the catch
-                // below then ends the drop with items already on the canvas.
-                Dictionary<Guid, Guid> idMap = new Dictionary<Guid, Guid>();
-                List<DiagramElement> blocks = new List<DiagramElement>();
-                List<DiagramElement> markers = new List<DiagramElement>();
-                foreach (XElement node in root.Elements(StringTable.Get(1641614540)).Elements(StringTable.Get(1641614532)))
-                {
-                    Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
-                    Guid newId = Guid.NewGuid();
-                    idMap.Add(oldId, newId);
-                    BlockElement block = LoadElement(node, newId, offsetX, offsetY, NodeStyleName, LinkStyleName);
-                    Children.Add((UIElement)block);
-                    // The block's kind is stored as an attribute, the same one the block
-                    // writers below emit. If the attribute is missing, the null reference is
-                    // caught and the drop ends.
-                    if (node.Attribute(StringTable.Get(1641613623)).Value.ToString() == StringTable.Get(1641614848))
+                    // These start at double.MaxValue, so a template with no blocks, labels or
+                    // graphics gives huge negative offsets. Nothing is placed in that case,
+                    // though, because the loops that use the offsets are empty too.
+                    double minLeft = double.MaxValue;
+                    double minTop = double.MaxValue;
+                    // The template is the given XML, or is read from the path carried by the drag,
+                    // not from the drag data itself.
+                    XElement root = template ?? XElement.Load(path);
+                    IEnumerable<XElement> blockNodes = root.Elements(StringTable.Get(1641614540)).Elements(StringTable.Get(1641614532));
+                    IEnumerable<XElement> labelNodes = root.Elements(StringTable.Get(1641614433)).Elements(StringTable.Get(1641615309));
+                    IEnumerable<XElement> graphicNodes = root.Elements(StringTable.Get(1641614735)).Elements(StringTable.Get(1641615288));
+                    foreach (XElement node in blockNodes)
                     {
-                        double markerOffsetX = double.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614568)).Value, CultureInfo.InvariantCulture);
-                        double markerOffsetY = double.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614560)).Value, CultureInfo.InvariantCulture);
-                        double blockLeft = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
-                        double blockTop = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
-                        // The marker keeps its stored offset from the block's template
-                        // position, then gets the same drop shift. Example: block Left 50,
-                        // marker offset 10 and offsetX 160 gives markerX 220.
-                        double markerX = blockLeft + markerOffsetX + offsetX;
-                        double markerY = blockTop + markerOffsetY + offsetY;
-                        CanvasChild markerItem = CreateMarker(markerX, markerY, block);
-                        Children.Add((UIElement)markerItem);
-                        markers.Add((DiagramElement)markerItem);
-                        ConnectorPath markerPath = new ConnectorPath(block, markerItem);
-                        // The marker path takes its Z index from the template rather than from
-                        // GetNextZIndex.
-                        SetZIndex((UIElement)markerPath, int.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614360)).Value, CultureInfo.InvariantCulture));
-                        Children.Add((UIElement)markerPath);
+                        // Invariant culture matches how XElement writes doubles in the writers
+                        // below, so a template saved under one locale parses under another.
+                        double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
+                        // A NaN Left resets the running minimum to 0 at that node, but later nodes
+                        // can still lower it through Math.Min, so negative coordinates after a NaN
+                        // still win.
+                        minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
+                        double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
+                        minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
                     }
-                    ApplyConnectorTemplates(block);
-                    blocks.Add((DiagramElement)block);
+                    foreach (XElement node in labelNodes)
+                    {
+                        double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
+                        minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
+                        double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
+                        minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
+                    }
+                    foreach (XElement node in graphicNodes)
+                    {
+                        double left = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
+                        minLeft = double.IsNaN(left) ? 0.0 : Math.Min(left, minLeft);
+                        double top = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
+                        minTop = double.IsNaN(top) ? 0.0 : Math.Min(top, minTop);
+                    }
+                    // The offset moves the template's top-left corner onto the drop point.
+                    // Example: smallest template Left 40 and Top 30 with a drop at (200, 150)
+                    // gives offsets 160 and 120, so an item stored at (40, 30) lands exactly at
+                    // (200, 150).
+                    double offsetX = dropPoint.X - minLeft;
+                    double offsetY = dropPoint.Y - minTop;
+
+                    // One map holds the new IDs for blocks, graphics and labels. Dictionary.Add
+                    // throws on a repeated template ID, even across these kinds, and the catch
+                    // below then ends the drop with items already on the canvas.
+                    Dictionary<Guid, Guid> idMap = new Dictionary<Guid, Guid>();
+                    List<DiagramElement> blocks = new List<DiagramElement>();
+                    List<DiagramElement> markers = new List<DiagramElement>();
+                    foreach (XElement node in root.Elements(StringTable.Get(1641614540)).Elements(StringTable.Get(1641614532)))
+                    {
+                        Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
+                        Guid newId = Guid.NewGuid();
+                        idMap.Add(oldId, newId);
+                        BlockElement block = LoadElement(node, newId, offsetX, offsetY, NodeStyleName, LinkStyleName);
+                        Children.Add((UIElement)block);
+                        // The block's kind is stored as an attribute, the same one the block
+                        // writers below emit. If the attribute is missing, the null reference is
+                        // caught and the drop ends.
+                        if (node.Attribute(StringTable.Get(1641613623)).Value.ToString() == StringTable.Get(1641614848))
+                        {
+                            double markerOffsetX = double.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614568)).Value, CultureInfo.InvariantCulture);
+                            double markerOffsetY = double.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614560)).Value, CultureInfo.InvariantCulture);
+                            double blockLeft = double.Parse(node.Element(StringTable.Get(1641612003)).Value, CultureInfo.InvariantCulture);
+                            double blockTop = double.Parse(node.Element(StringTable.Get(1641614943)).Value, CultureInfo.InvariantCulture);
+                            // The marker keeps its stored offset from the block's template
+                            // position, then gets the same drop shift. Example: block Left 50,
+                            // marker offset 10 and offsetX 160 gives markerX 220.
+                            double markerX = blockLeft + markerOffsetX + offsetX;
+                            double markerY = blockTop + markerOffsetY + offsetY;
+                            CanvasChild markerItem = CreateMarker(markerX, markerY, block);
+                            Children.Add((UIElement)markerItem);
+                            markers.Add((DiagramElement)markerItem);
+                            ConnectorPath markerPath = new ConnectorPath(block, markerItem);
+                            // The marker path takes its Z index from the template rather than from
+                            // GetNextZIndex.
+                            SetZIndex((UIElement)markerPath, int.Parse(node.Element(StringTable.Get(1641614589)).Attribute(StringTable.Get(1641614360)).Value, CultureInfo.InvariantCulture));
+                            Children.Add((UIElement)markerPath);
+                        }
+                        ApplyConnectorTemplates(block);
+                        blocks.Add((DiagramElement)block);
+                    }
+                    UpdateMarkerVisibility();
+                    // Parents are remapped only after every block is loaded, because a group may
+                    // appear after its members in the file. At this point the map holds only block
+                    // IDs, so a block whose parent is not a template block throws
+                    // KeyNotFoundException.
+                    foreach (BlockElement block in blocks)
+                    {
+                        if (block.ParentID != Guid.Empty)
+                        {
+                            block.ParentID = idMap[block.ParentID];
+                        }
+                    }
+
+                    List<DiagramElement> graphics = new List<DiagramElement>();
+                    foreach (XElement node in root.Elements(StringTable.Get(1641614735)).Elements(StringTable.Get(1641615288)))
+                    {
+                        Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
+                        Guid newId = Guid.NewGuid();
+                        idMap.Add(oldId, newId);
+                        ColoredElement graphic = DeserializeGroupItem(node, newId, offsetX, offsetY);
+                        Children.Add((UIElement)graphic);
+                        ApplyRouteTemplate(graphic);
+                        graphics.Add((DiagramElement)graphic);
+                    }
+                    // By now the map holds block and graphic IDs, so a graphic's parent may be
+                    // either kind.
+                    foreach (ColoredElement graphic in graphics)
+                    {
+                        if (graphic.ParentID != Guid.Empty)
+                        {
+                            graphic.ParentID = idMap[graphic.ParentID];
+                        }
+                    }
+
+                    // These connections are read before the labels are loaded, so an end that
+                    // names a label is not in the map yet. Connections whose ends are not both in
+                    // the map are skipped silently.
+                    foreach (XElement node in root.Elements(StringTable.Get(1641614781)).Elements(StringTable.Get(1641614338)))
+                    {
+                        Guid sourceId = new Guid(node.Element(StringTable.Get(1641614387)).Value);
+                        Guid targetId = new Guid(node.Element(StringTable.Get(1641614370)).Value);
+                        if (idMap.ContainsKey(sourceId) && idMap.ContainsKey(targetId))
+                        {
+                            Guid sourceBlockId = idMap[sourceId];
+                            Guid targetBlockId = idMap[targetId];
+                            string sourceName = node.Element(StringTable.Get(1641614431)).Value;
+                            string targetName = node.Element(StringTable.Get(1641614457)).Value;
+                            ConnectionPoint source = FindConnectionPoint(sourceBlockId, sourceName);
+                            ConnectionPoint target = FindConnectionPoint(targetBlockId, targetName);
+                            ColoredLine line = new ColoredLine(source, target);
+                            line.Farbe = (Color)ColorConverter.ConvertFromString(node.Element(StringTable.Get(1641615284)).Value.ToString());
+                            line.Breite = double.Parse(node.Element(StringTable.Get(1641614757)).Value, CultureInfo.InvariantCulture);
+                            line.ArtInt = int.Parse(node.Element(StringTable.Get(1641614802)).Value, CultureInfo.InvariantCulture);
+                            line.Text = node.Element(StringTable.Get(1641613156)).Value.ToString();
+                            SetZIndex((UIElement)line, int.Parse(node.Element(StringTable.Get(1641614914)).Value));
+                            Children.Add((UIElement)line);
+                        }
+                    }
+
+                    List<DiagramElement> labels = new List<DiagramElement>();
+                    foreach (XElement node in root.Elements(StringTable.Get(1641614433)).Elements(StringTable.Get(1641615309)))
+                    {
+                        Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
+                        Guid newId = Guid.NewGuid();
+                        idMap.Add(oldId, newId);
+                        LabelElement label = ReadItem(node, newId, offsetX, offsetY);
+                        Children.Add((UIElement)label);
+                        ApplyBorderTemplate(label);
+                        labels.Add((DiagramElement)label);
+                    }
+                    foreach (LabelElement label in labels)
+                    {
+                        if (label.ParentID != Guid.Empty)
+                        {
+                            label.ParentID = idMap[label.ParentID];
+                        }
+                    }
+
+                    // This second connection set runs after the labels, so its ends may name
+                    // blocks, graphics or labels. The source block's group is passed along with
+                    // both ports.
+                    foreach (XElement node in root.Elements(StringTable.Get(1641614745)).Elements(StringTable.Get(1641614338)))
+                    {
+                        Guid sourceId = new Guid(node.Element(StringTable.Get(1641614387)).Value);
+                        Guid targetId = new Guid(node.Element(StringTable.Get(1641614370)).Value);
+                        if (idMap.ContainsKey(sourceId) && idMap.ContainsKey(targetId))
+                        {
+                            Guid sourceBlockId = idMap[sourceId];
+                            Guid targetBlockId = idMap[targetId];
+                            string sourceName = node.Element(StringTable.Get(1641614431)).Value;
+                            string targetName = node.Element(StringTable.Get(1641614457)).Value;
+                            ConnectorPort sourcePort = FindConnectorPort(sourceBlockId, sourceName);
+                            ConnectorPort targetPort = FindConnectorPortOnBlock(targetBlockId, targetName);
+                            ApparatusSymbol symbol = new ApparatusSymbol(sourcePort, targetPort, FindGroupById(sourceBlockId));
+                            SetZIndex((UIElement)symbol, int.Parse(node.Element(StringTable.Get(1641614914)).Value));
+                            Children.Add((UIElement)symbol);
+                        }
+                    }
+
+                    UpdateCommandVisibility();
+                    ConnectCommand.Execute(null, this);
+                    GetModelManager().ClearSelection();
+                    // Only markers and top-level items are selected. Members with a remapped
+                    // ParentID are never added on their own.
+                    foreach (CanvasChild marker in markers)
+                    {
+                        GetModelManager().AddToSelection((DiagramElement)marker);
+                    }
+                    foreach (BlockElement block in blocks)
+                    {
+                        if (block.ParentID == Guid.Empty)
+                        {
+                            GetModelManager().AddToSelection((DiagramElement)block);
+                        }
+                    }
+                    foreach (ColoredElement graphic in graphics)
+                    {
+                        if (graphic.ParentID == Guid.Empty)
+                        {
+                            GetModelManager().AddToSelection((DiagramElement)graphic);
+                        }
+                    }
+                    foreach (LabelElement label in labels)
+                    {
+                        if (label.ParentID == Guid.Empty)
+                        {
+                            GetModelManager().AddToSelection((DiagramElement)label);
+                        }
+                    }
+                    // Layout is forced before the second ConnectCommand, so that run sees measured
+                    // sizes and positions.
+                    UpdateLayout();
+                    ConnectCommand.Execute(null, this);
+                    GC.Collect();
                 }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
+                }
+                // Markers are refreshed even when loading failed part way.
                 UpdateMarkerVisibility();
-                // Parents are remapped only after every block is loaded, because a group may
-                // appear after its members in the file. At this point the map holds only block
-                // IDs, so a block whose parent is not a template block throws
-                // KeyNotFoundException.
-                foreach (BlockElement block in blocks)
-                {
-                    if (block.ParentID != Guid.Empty)
-                    {
-                        block.ParentID = idMap[block.ParentID];
-                    }
-                }
-
-                List<DiagramElement> graphics = new List<DiagramElement>();
-                foreach (XElement node in root.Elements(StringTable.Get(1641614735)).Elements(StringTable.Get(1641615288)))
-                {
-                    Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
-                    Guid newId = Guid.NewGuid();
-                    idMap.Add(oldId, newId);
-                    ColoredElement graphic = DeserializeGroupItem(node, newId, offsetX, offsetY);
-                    Children.Add((UIElement)graphic);
-                    ApplyRouteTemplate(graphic);
-                    graphics.Add((DiagramElement)graphic);
-                }
-                // By now the map holds block and graphic IDs, so a graphic's parent may be
-                // either kind.
-                foreach (ColoredElement graphic in graphics)
-                {
-                    if (graphic.ParentID != Guid.Empty)
-                    {
-                        graphic.ParentID = idMap[graphic.ParentID];
-                    }
-                }
-
-                // These connections are read before the labels are loaded, so an end that
-                // names a label is not in the map yet. Connections whose ends are not both in
-                // the map are skipped silently.
-                foreach (XElement node in root.Elements(StringTable.Get(1641614781)).Elements(StringTable.Get(1641614338)))
-                {
-                    Guid sourceId = new Guid(node.Element(StringTable.Get(1641614387)).Value);
-                    Guid targetId = new Guid(node.Element(StringTable.Get(1641614370)).Value);
-                    if (idMap.ContainsKey(sourceId) && idMap.ContainsKey(targetId))
-                    {
-                        Guid sourceBlockId = idMap[sourceId];
-                        Guid targetBlockId = idMap[targetId];
-                        string sourceName = node.Element(StringTable.Get(1641614431)).Value;
-                        string targetName = node.Element(StringTable.Get(1641614457)).Value;
-                        ConnectionPoint source = FindConnectionPoint(sourceBlockId, sourceName);
-                        ConnectionPoint target = FindConnectionPoint(targetBlockId, targetName);
-                        ColoredLine line = new ColoredLine(source, target);
-                        line.Farbe = (Color)ColorConverter.ConvertFromString(node.Element(StringTable.Get(1641615284)).Value.ToString());
-                        line.Breite = double.Parse(node.Element(StringTable.Get(1641614757)).Value, CultureInfo.InvariantCulture);
-                        line.ArtInt = int.Parse(node.Element(StringTable.Get(1641614802)).Value, CultureInfo.InvariantCulture);
-                        line.Text = node.Element(StringTable.Get(1641613156)).Value.ToString();
-                        SetZIndex((UIElement)line, int.Parse(node.Element(StringTable.Get(1641614914)).Value));
-                        Children.Add((UIElement)line);
-                    }
-                }
-
-                List<DiagramElement> labels = new List<DiagramElement>();
-                foreach (XElement node in root.Elements(StringTable.Get(1641614433)).Elements(StringTable.Get(1641615309)))
-                {
-                    Guid oldId = new Guid(node.Element(StringTable.Get(1641614921)).Value);
-                    Guid newId = Guid.NewGuid();
-                    idMap.Add(oldId, newId);
-                    LabelElement label = ReadItem(node, newId, offsetX, offsetY);
-                    Children.Add((UIElement)label);
-                    ApplyBorderTemplate(label);
-                    labels.Add((DiagramElement)label);
-                }
-                foreach (LabelElement label in labels)
-                {
-                    if (label.ParentID != Guid.Empty)
-                    {
-                        label.ParentID = idMap[label.ParentID];
-                    }
-                }
-
-                // This second connection set runs after the labels, so its ends may name
-                // blocks, graphics or labels. The source block's group is passed along with
-                // both ports.
-                foreach (XElement node in root.Elements(StringTable.Get(1641614745)).Elements(StringTable.Get(1641614338)))
-                {
-                    Guid sourceId = new Guid(node.Element(StringTable.Get(1641614387)).Value);
-                    Guid targetId = new Guid(node.Element(StringTable.Get(1641614370)).Value);
-                    if (idMap.ContainsKey(sourceId) && idMap.ContainsKey(targetId))
-                    {
-                        Guid sourceBlockId = idMap[sourceId];
-                        Guid targetBlockId = idMap[targetId];
-                        string sourceName = node.Element(StringTable.Get(1641614431)).Value;
-                        string targetName = node.Element(StringTable.Get(1641614457)).Value;
-                        ConnectorPort sourcePort = FindConnectorPort(sourceBlockId, sourceName);
-                        ConnectorPort targetPort = FindConnectorPortOnBlock(targetBlockId, targetName);
-                        ApparatusSymbol symbol = new ApparatusSymbol(sourcePort, targetPort, FindGroupById(sourceBlockId));
-                        SetZIndex((UIElement)symbol, int.Parse(node.Element(StringTable.Get(1641614914)).Value));
-                        Children.Add((UIElement)symbol);
-                    }
-                }
-
-                UpdateCommandVisibility();
-                ConnectCommand.Execute(null, this);
-                GetModelManager().ClearSelection();
-                // Only markers and top-level items are selected. Members with a remapped
-                // ParentID are never added on their own.
-                foreach (CanvasChild marker in markers)
-                {
-                    GetModelManager().AddToSelection((DiagramElement)marker);
-                }
-                foreach (BlockElement block in blocks)
-                {
-                    if (block.ParentID == Guid.Empty)
-                    {
-                        GetModelManager().AddToSelection((DiagramElement)block);
-                    }
-                }
-                foreach (ColoredElement graphic in graphics)
-                {
-                    if (graphic.ParentID == Guid.Empty)
-                    {
-                        GetModelManager().AddToSelection((DiagramElement)graphic);
-                    }
-                }
-                foreach (LabelElement label in labels)
-                {
-                    if (label.ParentID == Guid.Empty)
-                    {
-                        GetModelManager().AddToSelection((DiagramElement)label);
-                    }
-                }
-                // Layout is forced before the second ConnectCommand, so that run sees measured
-                // sizes and positions.
-                UpdateLayout();
-                ConnectCommand.Execute(null, this);
-                GC.Collect();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
 

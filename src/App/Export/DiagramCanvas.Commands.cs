@@ -47,7 +47,6 @@ namespace App.Export
             if (root != null)
             {
                 InsertTemplate(null, root, Mouse.GetPosition(this));
-                UpdateMarkerVisibility();
             }
         }
 

@@ -27,7 +27,7 @@ namespace App.Export {
 		/// 51.
 		/// </summary>
 		private Color strokeColor = Color.FromArgb(255, 51, 51, 51);
-		private AnlageNameResolver bmkFormatter = new AnlageNameResolver();
+		private TemplateToken bmkFormatter = new TemplateToken();
 		/// <summary>
 		/// A null value means no drag start has been recorded.
 		/// </summary>

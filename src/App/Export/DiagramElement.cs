@@ -37,22 +37,18 @@ namespace App.Export
         /// <summary>
         /// Grundvorlage aller Elemente: Ziehgriff (SnapThumb) unter dem Inhalt, darüber der
         /// Anschlussrahmen und die beiden Anschlussleisten. Die Teile tragen die Namen, unter
-        /// denen DiagramCanvas sie sucht.
+        /// denen DiagramCanvas sie sucht. Die Leisten sind leer: die benannten Anschlüsse der
+        /// Symbolvorlagen gehören zu den fehlenden Ressourcen des Programms.
         /// </summary>
-        private const string DefaultTemplate =
-            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App'>" +
+        private static readonly ControlTemplate DefaultTemplate = (ControlTemplate)XamlReader.Parse(
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App' TargetType='ContentControl'>" +
             "<Grid DataContext='{Binding RelativeSource={RelativeSource TemplatedParent}}'>" +
             "<s:SnapThumb x:Name='PART_DragThumb' Cursor='SizeAll'><s:SnapThumb.Template><ControlTemplate TargetType='s:SnapThumb'><Rectangle Fill='Transparent'/></ControlTemplate></s:SnapThumb.Template></s:SnapThumb>" +
-            "<ContentPresenter Content='{TemplateBinding Content}'/>" +
+            "<ContentPresenter Content='{TemplateBinding Content}' IsHitTestVisible='False'/>" +
             "<Control x:Name='PART_ConnectorDecorator'/>" +
-            "<Control x:Name='PART_LeftConnectorsGrid'/>" +
-            "<Control x:Name='PART_RightConnectorsGrid'/>" +
-            "</Grid></ControlTemplate>";
-
-        static DiagramElement()
-        {
-            TemplateProperty.OverrideMetadata(typeof(DiagramElement), new FrameworkPropertyMetadata((ControlTemplate)XamlReader.Parse(DefaultTemplate)));
-        }
+            "<Control x:Name='PART_LeftConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
+            "<Control x:Name='PART_RightConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
+            "</Grid></ControlTemplate>");
 
         public static ControlTemplate GetConnectorDecoratorTemplate(UIElement element)
         {
@@ -67,6 +63,8 @@ namespace App.Export
         public DiagramElement(Guid id)
         {
             this.id = id;
+            // Als lokaler Wert, damit die Vorlage vor dem Designstil für ContentControl gilt.
+            Template = DefaultTemplate;
         }
 
         /// <summary>
@@ -111,6 +109,7 @@ namespace App.Export
                 {
                     isSelected = value;
                     OnPropertyChanged("IsSelected");
+                    InvalidateVisual();
                 }
             }
         }
@@ -170,6 +169,20 @@ namespace App.Export
                 Focus();
             }
             e.Handled = false;
+        }
+
+        /// <summary>
+        /// Ausgewählte Elemente bekommen einen gestrichelten Rahmen.
+        /// </summary>
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            if (isSelected)
+            {
+                Pen pen = new Pen(Brushes.DodgerBlue, 1.0);
+                pen.DashStyle = DashStyles.Dash;
+                drawingContext.DrawRectangle(null, pen, new Rect(-2, -2, ActualWidth + 4, ActualHeight + 4));
+            }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

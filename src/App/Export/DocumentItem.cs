@@ -45,6 +45,7 @@ namespace App.Export
         public string Gilt { get { return _Gilt; } set { _Gilt = value; } }
         public string tn() { return _SeitenID; }
         public void tn(string value) { _SeitenID = value; }
+        public void tn(bool value) { _Aktiv = value; }
         public string to() { return _ID; }
         public void to(string value) { _ID = value; }
         public string tp() { return _Link; }

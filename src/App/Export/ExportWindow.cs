@@ -8,7 +8,7 @@ namespace App.Export
     {
         #region "Variabeln"
         private string CurrentFileName;
-        private ComponentDraft exportState = new ComponentDraft();
+        private DeviceData exportState = new DeviceData();
         private List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> dataPoints = new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>();
         private List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> datapointsBackup = new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>();
         private DocumentTreeItem bmkSource = new DocumentTreeItem();

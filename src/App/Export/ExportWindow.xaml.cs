@@ -1,6 +1,5 @@
 namespace App.Export
 {
-    using DiagramDesigner.FunktionsTreeview;
     using DiagramDesigner.Klassen;
     using MahApps.Metro.Controls;
     using Microsoft.Win32;

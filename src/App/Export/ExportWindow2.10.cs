@@ -10,6 +10,11 @@ namespace App.Export
     public sealed partial class ExportWindow2 : MetroWindow
     {
 	  #region Stromlaufplan BE - FE / FE - BE - PGP
+	  private void OnStepHClicked(object sender, System.Windows.RoutedEventArgs e)
+	  {
+	      GenerateDocuments();
+	  }
+
 	  /// <summary>
 	  /// Builds the summary sheets for the selected document. Each sibling plant under the parent
 	  /// of the selected item becomes one summary row. The rows are then spread over numbered page

@@ -266,7 +266,7 @@ namespace App.Export
             counterData.SetValue(string.Empty);
             // Unlike the cable export, this dialog yields only a counter format; no section gap is
             // read here.
-            var editDialog = new ItemEditDialog(ref counterData);
+            var editDialog = new NumericInputWindow(ref counterData);
             editDialog.ShowDialog();
 
             string counterFormat = counterData.Name;

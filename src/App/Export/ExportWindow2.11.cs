@@ -27,6 +27,11 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow
     {
+        private void OnStepIClicked(object sender, RoutedEventArgs e)
+        {
+            GenerateExport();
+        }
+
         public void GenerateExport()
         {
             // The wait cursor covers the whole run and is cleared at the end, whether or not an

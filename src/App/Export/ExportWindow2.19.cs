@@ -80,7 +80,7 @@ namespace App.Export
                 string aipath2 = AppEnvironment2.GetInstance().GetProjectFolder();
                 string text2 = StringTable.Get(1641615171);
                 guidItem = code.GuidItem;
-                // articleItems must be loaded before the part lookup further down reads it. Every
+                // dir must be loaded before the part lookup further down reads it. Every
                 // loader gets the same project-folder path built from the section guid.
                 this.LoadArticles(aipath2 + text2 + guidItem.ToString() + StringTable.Get(1641615227));
                 string aipath3 = AppEnvironment2.GetInstance().GetProjectFolder();

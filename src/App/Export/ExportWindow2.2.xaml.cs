@@ -23,7 +23,6 @@ namespace App.Export
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
     using System.Xml.Linq;
-    using AF_FileAssociations;
     using MsgBox = Xceed.Wpf.Toolkit.MessageBox;
 
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector

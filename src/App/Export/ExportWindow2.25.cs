@@ -312,7 +312,7 @@ namespace App.Export
 			itemData.Beschreibung = string.Empty;
 			itemData.BMK = string.Empty;
 			itemData.pt(string.Empty);
-			ItemEditDialog itemEditDialog = new ItemEditDialog(ref itemData);
+			NumericInputWindow itemEditDialog = new NumericInputWindow(ref itemData);
 			itemEditDialog.ShowDialog();
 			// The digits text is read after the dialog closes, however it was closed.
 			string name = itemData.Name;
@@ -392,7 +392,7 @@ namespace App.Export
 			itemData.Beschreibung = string.Empty;
 			itemData.BMK = string.Empty;
 			itemData.pt(string.Empty);
-			ItemEditDialog itemEditDialog = new ItemEditDialog(ref itemData);
+			NumericInputWindow itemEditDialog = new NumericInputWindow(ref itemData);
 			itemEditDialog.ShowDialog();
 			string name = itemData.Name;
 			try

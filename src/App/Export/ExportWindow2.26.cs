@@ -39,7 +39,7 @@ namespace App.Export
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
 			l.pt(string.Empty);
-			ItemEditDialog itemEditDialog = new ItemEditDialog(ref l);
+			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			// The name entered in the dialog is passed to FormatCounter for every counter this
 			// export produces.
@@ -165,7 +165,7 @@ namespace App.Export
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
 			l.pt(string.Empty);
-			ItemEditDialog itemEditDialog = new ItemEditDialog(ref l);
+			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			string name = l.Name;
 			_ = l.Beschreibung;
@@ -277,7 +277,7 @@ namespace App.Export
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
 			l.pt(string.Empty);
-			ItemEditDialog itemEditDialog = new ItemEditDialog(ref l);
+			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			string name = l.Name;
 			_ = l.Beschreibung;

@@ -41,13 +41,13 @@ namespace App.Export {
 
             SearchText = string.Empty;
 
-            ItemInfo itemInfo = new ItemInfo();
+            EditItemData itemInfo = new EditItemData();
             itemInfo.Name = "+Name";
             itemInfo.Beschreibung = string.Empty;
             itemInfo.BMK = string.Empty;
             itemInfo.SetGewerk(string.Empty);
 
-            ItemEditDialog editDialog = new ItemEditDialog(ref itemInfo);
+            NumericInputWindow editDialog = new NumericInputWindow(ref itemInfo);
             editDialog.ShowDialog();
 
             // The prefix is read after the dialog closes. If the user leaves the name unchanged,
@@ -180,7 +180,7 @@ namespace App.Export {
                 try {
                     // div is replaced before the connection opens, so if opening or reading fails,
                     // callers see an empty list instead of stale records.
-                    div = new List<Attachment>();
+                    div = new List<DocumentItem>();
                     connection.Open();
 
                     using (SQLiteCommand command = new SQLiteCommand(connection)) {
@@ -191,7 +191,7 @@ namespace App.Export {
                             // committed while the reader is still attached to the command.
                             SQLiteDataReader reader = command.ExecuteReader();
                             while (reader.Read()) {
-                                Attachment record = new Attachment { Anlage = string.Empty, AnlageBeschreibung = string.Empty };
+                                DocumentItem record = new DocumentItem { Anlage = string.Empty, AnlageBeschreibung = string.Empty };
                                 record.SetGewerk(string.Empty);
                                 record.SetGuid(reader.GetString(0));
                                 record.SetIdGuid(reader.GetString(1));
@@ -251,7 +251,7 @@ namespace App.Export {
             }
         }
 
-        public void InsertItems(string databasePath, List<Attachment> records) {
+        public void InsertItems(string databasePath, List<DocumentItem> records) {
             using (SQLiteConnection connection = new SQLiteConnection(string.Format("Data Source={0}; Version=3;", (object)databasePath))) {
                 connection.ParseViaFramework = true;
 
@@ -263,7 +263,7 @@ namespace App.Export {
                         // together.
                         using (SQLiteTransaction transaction = connection.BeginTransaction()) {
                             string commandText;
-                            foreach (Attachment record in records) {
+                            foreach (DocumentItem record in records) {
                                 commandText = "";
                                 commandText += "INSERT INTO ExcelExport_Config (";
                                 commandText += "Guid,";
@@ -362,7 +362,7 @@ namespace App.Export {
                                 // A record is matched to a tree node by comparing the node Guid as
                                 // a string with the stored Guid. Unmatched records keep an empty
                                 // Anlage and are not renamed below.
-                                foreach (Attachment record in div) {
+                                foreach (DocumentItem record in div) {
                                     if (childItem.GuidItem.ToString() == record.GetGuid()) {
                                         record.Anlage = functionItem.NameItem;
                                         record.AnlageBeschreibung = functionItem.BeschreibungItem;
@@ -373,7 +373,7 @@ namespace App.Export {
                         }
                     }
 
-                    foreach (Attachment record in div) {
+                    foreach (DocumentItem record in div) {
                         // "%GLOPATH%" expands to the project's "Vorlagen" folder, and "%LOCPATH%"
                         // expands to the application's "Vorlagen" folder.
                         if (record.Pfad.Contains("%GLOPATH%")) {
@@ -421,7 +421,7 @@ namespace App.Export {
                         }
                     }
 
-                    foreach (Attachment record in div) {
+                    foreach (DocumentItem record in div) {
                         // The non-short-circuit "&" evaluates every operand. A path of length 2 or
                         // less counts as no file assigned.
                         if (record.Pfad.Length > 2 & record.DateiNameAnfuegen == false & record.DateiNameErsetzen == false) {
@@ -471,7 +471,7 @@ namespace App.Export {
 
                 LoadFileRecords(AppSession.GetInstance().GetApplicationFolderPath() + "l1Il" + selectedItem.GuidItem.ToString() + ".l1il");
 
-                foreach (Attachment record in div) {
+                foreach (DocumentItem record in div) {
                     if (record.Pfad.Contains("%GLOPATH%")) {
                         String templateFolder = ContextHolder.GetCurrent().GetProjectFolderPath() + "Vorlagen\\";
                         record.Pfad = record.Pfad.Replace("%GLOPATH%", templateFolder);
@@ -483,9 +483,9 @@ namespace App.Export {
                     }
                 }
 
-                List<Attachment> copiedRecords = new List<Attachment>();
+                List<DocumentItem> copiedRecords = new List<DocumentItem>();
 
-                foreach (Attachment record in div) {
+                foreach (DocumentItem record in div) {
                     // Records whose file does not exist are skipped here. Because only
                     // copiedRecords are written back, those records are removed from the table.
                     if (record.Pfad.Length > 2 & System.IO.File.Exists(record.Pfad)) {
@@ -527,7 +527,7 @@ namespace App.Export {
                 foreach (DocumentTreeItem functionItem in selectedItem.Items) {
                     if (functionItem.FunktionItem == "Funktion") {
                         foreach (DocumentTreeItem childItem in functionItem.Items) {
-                            foreach (Attachment record in div) {
+                            foreach (DocumentItem record in div) {
                                 if (childItem.GuidItem.ToString() == record.GetGuid()) {
                                     record.Anlage = functionItem.NameItem;
                                     record.AnlageBeschreibung = functionItem.BeschreibungItem;
@@ -538,7 +538,7 @@ namespace App.Export {
                     }
                 }
 
-                foreach (Attachment record in div) {
+                foreach (DocumentItem record in div) {
                     if (record.Pfad.Contains("%GLOPATH%")) {
                         String templateFolder = ContextHolder.GetCurrent().GetProjectFolderPath() + "Vorlagen\\";
                         record.Pfad = record.Pfad.Replace("%GLOPATH%", templateFolder);
@@ -552,7 +552,7 @@ namespace App.Export {
 
                 // Name is overwritten with a status text for display only. These records are not
                 // written back to the database.
-                foreach (Attachment record in div) {
+                foreach (DocumentItem record in div) {
                     if (record.Pfad.Length > 2 & System.IO.File.Exists(record.Pfad)) {
                         record.Name = "Datei gefunden";
                     } else {

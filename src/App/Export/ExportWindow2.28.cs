@@ -265,6 +265,13 @@ namespace App.Export {
         }
 
         /// <summary>
+        /// Keeps the selected drawing-tree item in the session, where the data pages read it.
+        /// </summary>
+        private void OnDocumentTreeSelectionChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
+            AppEnvironment2.nt().bdg(this.ItemTree.SelectedItem as DocumentTreeItem);
+        }
+
+        /// <summary>
         /// The tree item under the mouse, or null when the click hit no item.
         /// </summary>
         private TreeViewItem GetClickedItem(TreeView tree, MouseButtonEventArgs e) {

@@ -1,4 +1,3 @@
-using DiagramDesigner.Kabelplan;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using Spire.Pdf;

@@ -56,7 +56,7 @@ namespace App.Export
                             while (sQLiteDataReader.Read())
                             {
                                 Article article = new Article();
-                                article.Id(sQLiteDataReader.GetString(1));
+                                article.SetId(sQLiteDataReader.GetString(1));
                                 article.Produktgruppe = sQLiteDataReader.GetString(2);
                                 article.Bezeichnung = sQLiteDataReader.GetString(3);
                                 article.Beschreibung = sQLiteDataReader.GetString(4);
@@ -144,7 +144,7 @@ namespace App.Export
                                 if (list.Any(itemNameMatcher.MatchesName))
                                 {
                                     CatalogGroup group = new CatalogGroup();
-                                    group.Identifier2(list.First(itemNameMatcher.MatchesNameAlt).Id());
+                                    group.Identifier2(list.First(itemNameMatcher.MatchesNameAlt).GetId());
                                     group.Bezeichnung = list.First(itemNameMatcher.MatchesNameOther).Bezeichnung;
                                     ProjectGroups.Add(group);
                                 }
@@ -156,7 +156,7 @@ namespace App.Export
                                     // article is accepted; the outer catch handles that and the
                                     // loading stops.
                                     CatalogGroup unnamedGroup = new CatalogGroup();
-                                    unnamedGroup.Identifier2(list.First(itemNameMatcher.MatchesNameExtra).Id());
+                                    unnamedGroup.Identifier2(list.First(itemNameMatcher.MatchesNameExtra).GetId());
                                     unnamedGroup.Bezeichnung = StringTable.Get(1641666092);
                                     ProjectGroups.Add(unnamedGroup);
                                 }
@@ -182,7 +182,7 @@ namespace App.Export
                                 while (sQLiteDataReader3.Read())
                                 {
                                     Article product = new Article();
-                                    product.Id(sQLiteDataReader3.GetString(1));
+                                    product.SetId(sQLiteDataReader3.GetString(1));
                                     product.Produktgruppe = sQLiteDataReader3.GetString(2);
                                     product.Bezeichnung = sQLiteDataReader3.GetString(3);
                                     product.Beschreibung = sQLiteDataReader3.GetString(4);
@@ -244,7 +244,7 @@ namespace App.Export
                                 while (sQLiteDataReader4.Read())
                                 {
                                     DataPoint dataPoint = new DataPoint();
-                                    dataPoint.Id(sQLiteDataReader4.GetString(1));
+                                    dataPoint.SetId(sQLiteDataReader4.GetString(1));
                                     // ParentId is stored as read. Nothing here checks that it
                                     // refers to a loaded article.
                                     dataPoint.ParentId(sQLiteDataReader4.GetString(2));
@@ -270,7 +270,7 @@ namespace App.Export
                                 while (sQLiteDataReader5.Read())
                                 {
                                     Cable cable = new Cable();
-                                    cable.Id(sQLiteDataReader5.GetString(1));
+                                    cable.SetId(sQLiteDataReader5.GetString(1));
                                     cable.Vorzeichen = sQLiteDataReader5.GetString(2);
                                     cable.Zähler = sQLiteDataReader5.GetString(3);
                                     cable.Funktion = sQLiteDataReader5.GetString(4);
@@ -296,7 +296,7 @@ namespace App.Export
                                 while (sQLiteDataReader6.Read())
                                 {
                                     AdditionalArticle additionalArticle = new AdditionalArticle();
-                                    additionalArticle.Id(sQLiteDataReader6.GetString(1));
+                                    additionalArticle.SetId(sQLiteDataReader6.GetString(1));
                                     additionalArticle.Produktgruppe = sQLiteDataReader6.GetString(2);
                                     additionalArticle.Bezeichnung = sQLiteDataReader6.GetString(3);
                                     additionalArticle.Beschreibung = sQLiteDataReader6.GetString(4);
@@ -456,7 +456,7 @@ namespace App.Export
             Article article = new Article();
             // A fresh GUID is used, so entering the same data twice gives two separate articles
             // with different identifiers.
-            article.Id(Guid.NewGuid().ToString());
+            article.SetId(Guid.NewGuid().ToString());
             article.Bezeichnung = deviceData.Bezeichnung;
             article.Beschreibung = deviceData.Beschreibung;
             article.Produktgruppe = deviceData.Produktgruppe;

@@ -312,7 +312,7 @@ namespace App.Export
 								{
 									// The three boolean columns, 6 through 8, use the exact-match
 									// marker rule. The Gilt field is left empty here.
-									files.Add(new Attachment
+									files.Add(new DocumentItem
 									{
 										Anlage = string.Empty,
 										AnlageBeschreibung = string.Empty,

@@ -22,6 +22,11 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow, IComponentConnector
     {
+        private void OnStepEClicked(object sender, RoutedEventArgs e)
+        {
+            ExportSelected();
+        }
+
         public void ExportSelected()
         {
             DocumentTreeItem until = ItemTree.SelectedItem as DocumentTreeItem;
@@ -224,6 +229,11 @@ namespace App.Export
             Canvas.ResetDiagram();
             SearchText = string.Empty;
             Mouse.OverrideCursor = null;
+        }
+
+        private void OnTreeMenu5Click(object sender, RoutedEventArgs e)
+        {
+            DeleteSelected();
         }
 
         public void DeleteSelected()

@@ -6,12 +6,10 @@ using System.IO;
 using DiagramDesigner;
 using System.Windows;
 using System.Windows.Controls;
-using DiagramDesigner.Helpers;
 using System.Windows.Input;
 using System.Xml.XPath;
 using Rhetos.Utilities;
 using System.Windows.Markup;
-using DiagramDesigner.Properties;
 using System.Windows.Media.Effects;
 using System.Windows.Documents;
 using Xceed.Wpf.Toolkit;
@@ -28,6 +26,11 @@ namespace App.Export
 {
     public sealed partial class ExportWindow2 : MetroWindow, IComponentConnector
     {
+        private void OnStepFClicked(object sender, RoutedEventArgs e)
+        {
+            ExportLabels();
+        }
+
         /// <summary>
         /// Builds the overview pages for the selected document in four stages. It collects
         /// equipment rows per function group, copies their installation data onto matching devices,

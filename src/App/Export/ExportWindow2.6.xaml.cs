@@ -12,13 +12,8 @@ using System.Windows.Input;
 using Xceed.Wpf.Toolkit;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using DiagramDesigner.Sonstige.ToleranzAssistent;
-using DiagramDesigner.Sonstige.Adressgenerator;
-using DiagramDesigner.DragnDrop;
-using DiagramDesigner.DragnDrop.Headless;
 using Rhetos.Utilities;
 using Newtonsoft.Json;
-using DiagramDesigner.Controls;
 using DiagramDesigner.Klassen;
 using System.Printing;
 using DocumentFormat.OpenXml;
@@ -46,6 +41,11 @@ namespace App.Export
     {
 
         #region "ExcelExportFunktionen"
+
+        private void OnStepGClicked(object sender, RoutedEventArgs e)
+        {
+            ExportLabelSheets();
+        }
 
         /// <summary>
         /// Builds one label sheet per page for every plant under the selected tree item and adds

@@ -1,4 +1,3 @@
-using DiagramDesigner.Hilfsfunktionen;
 using DiagramDesigner.Klassen;
 using MahApps.Metro.Controls;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -48,9 +48,9 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Opens the selected page on the canvas. The page file lies in the folder of the page's
-        /// grandparent (the layout OnAddItemClick writes), and SearchText keeps its name for the
-        /// next save.
+        /// Opens the selected page on the canvas, the way OnGenerateClick loads each sheet: the
+        /// session gets the BMK values of the page's plant and document first. The page file lies
+        /// in the folder of the page's grandparent, and SearchText keeps its name for the next save.
         /// </summary>
         private void drq()
         {
@@ -58,6 +58,11 @@ namespace App.Export
             DocumentTreeItem plant = page.Parent as DocumentTreeItem;
             DocumentTreeItem isp = plant.Parent as DocumentTreeItem;
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
+            AppSession.nt().bdi(isp.VorBmkItem);
+            AppSession.nt().bdj(isp.BmkItem);
+            AppSession.nt().bdl(plant.AnlageGewerk);
+            AppSession.nt().bdk(plant.BmkItem);
+            Canvas.ResetDiagram();
             SearchText = page.GuidItem.ToString();
             Canvas.LoadDiagram(SearchText, page, plant, isp);
             System.Windows.Input.Mouse.OverrideCursor = null;
@@ -131,7 +136,7 @@ namespace App.Export
             data.Beschreibung = item.BeschreibungItem;
             // The returned values are copied back whether the dialog was confirmed or cancelled,
             // so a cancel writes the unchanged values again.
-            EditDialog dialog = new EditDialog(ref data);
+            ItemEditorWindow2 dialog = new ItemEditorWindow2(ref data);
             dialog.ShowDialog();
             item.NameItem = data.Name;
             item.BeschreibungItem = data.Beschreibung;

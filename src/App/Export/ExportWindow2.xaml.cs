@@ -32,7 +32,7 @@ namespace App.Export
         private double savedZoomScale;
         private bool canRestoreZoom;
 
-        private AnlageNameResolver anlageResolver = new AnlageNameResolver();
+        private TemplateToken anlageResolver = new TemplateToken();
         private List<ExcelExport_Kabel> cables = new List<ExcelExport_Kabel>();
         private List<ExcelExport_Datenpunkt> dataPoints = new List<ExcelExport_Datenpunkt>();
         private List<ExcelExport_Artikel> articles = new List<ExcelExport_Artikel>();
@@ -49,7 +49,7 @@ namespace App.Export
         private List<ExcelExport_Betriebsmittel> equipmentItems = new List<ExcelExport_Betriebsmittel>();
         private List<CategoryRecord> filteredBoItems = new List<CategoryRecord>();
         private List<DocumentItem> documentRows = new List<DocumentItem>();
-        private List<Attachment> div = new List<Attachment>();
+        private List<DocumentItem> div = new List<DocumentItem>();
         private List<Cable> cables2 = new List<Cable>();
         private List<DataPoint> Functions = new List<DataPoint>();
         private List<Article> products = new List<Article>();

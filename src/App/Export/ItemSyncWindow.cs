@@ -1,4 +1,3 @@
-using AF_FileAssociations;
 using MahApps.Metro.Controls;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System;

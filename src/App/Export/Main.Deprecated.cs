@@ -10,8 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Xml.Linq;
 using DiagramDesigner;
-using DiagramDesigner.Controls;
-using DiagramDesigner.Helper;
 using DiagramDesigner.Klassen;
 using MahApps.Metro.Controls;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -1,5 +1,4 @@
 using DiagramDesigner;
-using DiagramDesigner.Helper;
 using DiagramDesigner.Klassen;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Dialogs;
@@ -15,7 +14,6 @@ using System.Data;
 using System.Diagnostics;
 using Xceed.Wpf.Toolkit;
 
-using AF_RRTunnel;
 
 using System.Windows.Controls;
 

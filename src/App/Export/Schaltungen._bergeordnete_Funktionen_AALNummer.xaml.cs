@@ -218,7 +218,7 @@ namespace App.Export
             // Fields with a looked-up default start from string table entries. All other text
             // fields start empty rather than null, so the editor and any later XML export get
             // non-null strings.
-            FunctionDraft draft = new FunctionDraft()
+            FunctionData draft = new FunctionData()
             {
                 Vorzeichen = string.Empty,
                 Zähler = StringTable.GetString(1641615105),
@@ -269,7 +269,7 @@ namespace App.Export
                 // address the entry by this index, not by the selected object.
                 int index = Functions.IndexOf((DataPoint)FunctionGrid.SelectedItem);
                 DataPoint dataPoint = FunctionGrid.SelectedItem as DataPoint;
-                FunctionDraft draft = new FunctionDraft()
+                FunctionData draft = new FunctionData()
                 {
                     Vorzeichen = dataPoint.Vorzeichen,
                     Zähler = StringTable.GetString(1641615105),
@@ -564,7 +564,7 @@ namespace App.Export
         /// </summary>
         public void AddCableItem()
         {
-            CableDraft cableDraft = new CableDraft()
+            CableData cableDraft = new CableData()
             {
                 Vorzeichen = StringTable.GetString(1641624184),
                 Zähler = StringTable.GetString(1641615105),
@@ -619,7 +619,7 @@ namespace App.Export
             {
                 int index = cables2.IndexOf((Cable)CableGrid.SelectedItem);
                 Cable cable = CableGrid.SelectedItem as Cable;
-                CableDraft cableDraft = new CableDraft()
+                CableData cableDraft = new CableData()
                 {
                     Vorzeichen = cable.Vorzeichen,
                     Zähler = StringTable.GetString(1641615105),
@@ -698,7 +698,7 @@ namespace App.Export
         /// </summary>
         public void AddProduct()
         {
-            ComponentDraft componentDraft = new ComponentDraft()
+            DeviceData componentDraft = new DeviceData()
             {
                 Bauseits = false,
                 Produktgruppe = string.Empty,
