@@ -521,6 +521,36 @@ namespace App.Export
         }
 
 
+        // Kennzeichnung der Anlage, mit der die Exporte Betriebsmittel und Geräte zuordnen.
+        public string Projektkennzeichen { get; set; }
+        public string BestimmungsmerkmalKennbuchstabeSelvinex { get; set; }
+        public string BestimmungsmerkmalGanzeszahlSelvinex { get; set; }
+        public string BestimmungsmerkmalLaufendeNummer { get; set; }
+        public string BestimmungsmerkmalGenerationskennziffer { get; set; }
+        public string BestimmungsmerkmalSchildKennung1 { get; set; }
+        public string BestimmungsmerkmalGeraeteKennung1 { get; set; }
+        public string BestimmungsmerkmalKennbuchstabeProduktion { get; set; }
+        public string BestimmungsmerkmalGanzeszahlProduktion { get; set; }
+        public string BestimmungsmerkmalFirmenident { get; set; }
+        public string BestimmungsmerkmalBestehend { get; set; }
+        public string BestimmungsmerkmalAndereKennung { get; set; }
+        public string BestimmungsmerkmalBestehendVari { get; set; }
+        public string Anlagennummer { get; set; }
+        public string AnlageItem { get; set; }
+        public string LanlageItem { get; set; }
+        public string GewerkItem { get; set; }
+        public string Kurzbezeichnung { get; set; }
+        public DocumentTreeItem AnlagenItem { get; set; }
+
+        /// <summary>
+        /// Der Wert der Eigenschaft mit diesem Namen, null wenn es sie nicht gibt.
+        /// </summary>
+        public object czf(string name)
+        {
+            System.Reflection.PropertyInfo property = GetType().GetProperty(name);
+            return property == null ? null : property.GetValue(this, null);
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
         /// The name passed in should match the CLR property name, because listeners compare that

@@ -1255,6 +1255,17 @@ namespace App.Export
 		System.Windows.Input.Mouse.OverrideCursor = null;
 	  }
 
+	  /// <summary>
+	  /// Loads the equipment and the data points stored for the node into equipmentItems and
+	  /// dataPoints2, so the documents built after this call read the node's current page data.
+	  /// </summary>
+	  public void GenerateDocuments(DocumentTreeItem node)
+	  {
+		string databasePath = AppEnvironment2.Current().GetProjectFolder() + StringTable.Get(1641615171) + node.GuidItem.ToString() + StringTable.Get(1641615227);
+		LoadItems(databasePath);
+		LoadDatapoints(databasePath);
+	  }
+
 	  #endregion
     }
 }

@@ -445,5 +445,38 @@ namespace App.Export
         {
             return value == null ? null : value.Replace("'", "''");
         }
+
+        /// <summary>
+        /// Stores the edits of the opened item: its stored rows are replaced by the four lists
+        /// loaded for ProjectKey. The key is then released, so lists loaded later for the whole
+        /// catalogue are never written under it. Without an opened item nothing happens.
+        /// </summary>
+        public void ApplyPendingChanges()
+        {
+            if (ProjectKey == string.Empty)
+            {
+                return;
+            }
+            ResetProjectTables();
+            SaveProjectData();
+            ProjectKey = string.Empty;
+        }
+
+        /// <summary>
+        /// Takes the values of the opened item into the database before another item is loaded.
+        /// </summary>
+        public void GetItemWerte()
+        {
+            ApplyPendingChanges();
+        }
+
+        /// <summary>
+        /// Stores the opened item before LoadProducts clears the lists, so its edits reach the
+        /// rebuilt tree.
+        /// </summary>
+        public void SyncProducts()
+        {
+            ApplyPendingChanges();
+        }
     }
 }

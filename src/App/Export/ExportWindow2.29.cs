@@ -306,6 +306,50 @@ namespace App.Export
 		}
 
 		/// <summary>
+		/// Opens the selected product for editing: the item opened before is stored first, then
+		/// the data points, cables and additional articles of this one are read under its id and
+		/// shown in their grids.
+		/// </summary>
+		public void OpenSelectedDocument()
+		{
+			DocumentTreeItem selectedItem = this.CatalogTree.SelectedItem as DocumentTreeItem;
+			if (selectedItem == null)
+			{
+				return;
+			}
+			Mouse.OverrideCursor = Cursors.Wait;
+			ApplyPendingChanges();
+			ProjectKey = selectedItem.GuidItem.ToString();
+			ReloadCatalog();
+			FunctionGrid.ItemsSource = null;
+			FunctionGrid.ItemsSource = Functions;
+			CableGrid.ItemsSource = null;
+			CableGrid.ItemsSource = cables2;
+			AccessoryGrid.ItemsSource = null;
+			AccessoryGrid.ItemsSource = OptionalProducts;
+			TargetGrid.ItemsSource = null;
+			TargetGrid.ItemsSource = ProjectGroups;
+			Mouse.OverrideCursor = null;
+		}
+
+		/// <summary>
+		/// Edits the lists of the selected product in the list editor and stores them when it
+		/// closes. The editor changes the lists in place.
+		/// </summary>
+		private void OnCatalogMenu8Click(object sender, RoutedEventArgs e)
+		{
+			OpenSelectedDocument();
+			if (ProjectKey == string.Empty)
+			{
+				return;
+			}
+			SelectionDefaults defaults = new SelectionDefaults();
+			ListEditorWindow editor = new ListEditorWindow(ref defaults, ref Functions, ref products, ref OptionalProducts, ref cables2);
+			editor.ShowDialog();
+			ApplyPendingChanges();
+		}
+
+		/// <summary>
 		/// Collects capture group 1 of every match, in the order they appear in the text. Both
 		/// markers are escaped, so they match literally even if they contain regex metacharacters.
 		/// Text with no match returns an empty list; null text makes Regex.Matches throw.

@@ -585,6 +585,24 @@ namespace App.Export
             #endregion
         }
 
+
+        /// <summary>
+        /// Adds the standard info header to the node: one CommonTreeItem page with a fresh Guid,
+        /// described like the node. The PDF export bookmarks it as "Projektinformationskopf".
+        /// </summary>
+        public void addCommonTreeItemInfoStandar(DocumentTreeItem treeNode)
+        {
+            DocumentTreeItem infoNode = new DocumentTreeItem();
+            infoNode.NameItem = "Projektinformationskopf";
+            infoNode.BeschreibungItem = treeNode.BeschreibungItem;
+            infoNode.HinweisItem = treeNode.BeschreibungItem;
+            infoNode.FunktionItem = "CommonTreeItem";
+            infoNode.GuidItem = Guid.NewGuid();
+            infoNode.BmkItem = treeNode.BmkItem;
+            infoNode.ImgItem = "Images/page_word.png";
+            treeNode.Items.Add(infoNode);
+        }
+
         #endregion
         #region Bearbeitung der Anlage {Sortieren, Reihenfolge}
         /// <summary>

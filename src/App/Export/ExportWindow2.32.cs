@@ -385,6 +385,8 @@ namespace App.Export
 
                 ProjectKey = mItem.GuidItem.ToString();
                 LoadCatalog2();
+                // The lists now merge the item with its groups; they are no opened item to store.
+                ProjectKey = string.Empty;
 
                 foreach (BlockElement element in Canvas.GetModelManager().GetElements().OfType<BlockElement>())
                 {

@@ -21,6 +21,8 @@ namespace App.Export
 
 			try
 			{
+				// The lists hold the whole database from here on, no longer an opened item.
+				ProjectKey = string.Empty;
 				OptionalProducts.Clear();
 				Functions.Clear();
 				cables2.Clear();

@@ -73,14 +73,14 @@ namespace App.Export {
                     // article sheet. Cables, data points and additional articles are gathered per
                     // article in this order.
                     articles = SortArticles (articles);
-                    // Related items are matched to an article by the pair of Rl and Pl. An item
-                    // that matches no article is not exported. An item whose Rl and Pl match
-                    // several articles is added once for each of them. Within one article, items
-                    // keep their order in the source collection.
+                    // Related items are matched to an article by Rl. An item that matches no
+                    // article is not exported. An item whose Rl matches several articles is added
+                    // once for each of them. Within one article, items keep their order in the
+                    // source collection.
                     foreach (var article in articles) {
-                        cables.AddRange (cables2.Where (cable => cable.Rl == article.GetRl () && cable.Pl == article.GetPl ()));
-                        dataPoints.AddRange (Functions.Where (dataPoint => dataPoint.Rl == article.GetRl () && dataPoint.Pl == article.GetPl ()));
-                        additionalArticles.AddRange (OptionalProducts.Where (additionalArticle => additionalArticle.Rl == article.GetRl () && additionalArticle.Pl == article.GetPl ()));
+                        cables.AddRange (cables2.Where (cable => cable.Rl == article.GetRl ()));
+                        dataPoints.AddRange (Functions.Where (dataPoint => dataPoint.Rl == article.GetRl ()));
+                        additionalArticles.AddRange (OptionalProducts.Where (additionalArticle => additionalArticle.Rl == article.GetRl ()));
                     }
                     // Each sheet gets its own ExcelPackage on the same file, which is saved and
                     // disposed before the next one opens. Each later package therefore loads the
@@ -132,9 +132,7 @@ namespace App.Export {
                                 articleSheet.Cells[StringTable.GetString (1641628537) + ((articleIndex + articleRowOffset).ToString ())].Value = string.Empty;
                                 articleSheet.Cells[StringTable.GetString (1641613101) + ((articleIndex + articleRowOffset).ToString ())].Value = articles[articleIndex].Sonstiges;
                                 articleSheet.Cells[StringTable.GetString (1641624184) + ((articleIndex + articleRowOffset).ToString ())].Value = articles[articleIndex].Bemerkung;
-                                // The Pl value sits in a later column than Rl, even though both
-                                // identify the article. The related items on the other sheets are
-                                // gathered by the same pair.
+                                // The Pl value sits in a later column than Rl.
                                 articleSheet.Cells[StringTable.GetString (1641614560) + ((articleIndex + articleRowOffset).ToString ())].Value = articles[articleIndex].GetPl ();
                                 articleSheet.Cells[StringTable.GetString (1641614360) + ((articleIndex + articleRowOffset).ToString ())].Value = articles[articleIndex].Datei1Pfad;
                                 articleSheet.Cells[StringTable.GetString (1641628529) + ((articleIndex + articleRowOffset).ToString ())].Value = articles[articleIndex].GetDatei2Name ();

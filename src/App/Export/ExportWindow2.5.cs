@@ -441,5 +441,22 @@ namespace App.Export {
 
             }
         }
+
+        /// <summary>
+        /// Closes the open page before another project folder is chosen: the canvas is emptied and
+        /// the page name in SearchText cleared, as the delete and print paths do.
+        /// </summary>
+        private void drn() {
+            Canvas.ResetDiagram();
+            SearchText = string.Empty;
+        }
+
+        /// <summary>
+        /// Opens the project of the folder just stored in the session: its naming rules are read
+        /// from the project path, so the pages loaded next are labelled with them.
+        /// </summary>
+        private void dro() {
+            LoadTree();
+        }
     }
 }

@@ -40,6 +40,26 @@ namespace App.Export
             GC.Collect();
         }
 
+        /// <summary>
+        /// Compares the project's catalogue with the main catalogue, built the same way as the data
+        /// window above, and reloads the view after it closes.
+        /// </summary>
+        private void OnRenumberClicked(object sender, RoutedEventArgs e)
+        {
+            ProjectCatalogWindow catalogWindow = new ProjectCatalogWindow(AppEnvironment2.GetInstance().GetProjectDirectory());
+            catalogWindow.ShowDialog();
+            this.LoadData();
+        }
+
+        /// <summary>
+        /// Shows the export page for the item selected in the tree; the page reads that selection
+        /// from the session.
+        /// </summary>
+        private void OnGenerateRequested(object sender, RoutedEventArgs e)
+        {
+            new Window { Content = new ExportPage(), Owner = this }.ShowDialog();
+        }
+
         public void ResetTable(string key, string databasePath)
         {
             // Single quotes are doubled because the key is concatenated into the SQL text rather

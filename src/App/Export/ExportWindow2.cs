@@ -249,6 +249,22 @@ namespace App.Export
             RefreshThumbnails();
         }
 
+        /// <summary>
+        /// Shows the catalogue page beside the catalogue tree.
+        /// </summary>
+        private void OnToolButton14Click(object sender, RoutedEventArgs e)
+        {
+            new Window { Content = new CatalogPage(), Owner = this }.ShowDialog();
+        }
+
+        /// <summary>
+        /// Shows the listings of the data tables for the data panel.
+        /// </summary>
+        private void OnToolButton41Click(object sender, RoutedEventArgs e)
+        {
+            new Window { Content = new DataGridPage(), Owner = this }.ShowDialog();
+        }
+
         private void BrowseFolderClick(object sender, RoutedEventArgs e)
         {
             CommonOpenFileDialog dialog = new CommonOpenFileDialog();

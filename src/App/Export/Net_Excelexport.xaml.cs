@@ -145,6 +145,80 @@ namespace App.Export
 		}
 
 		/// <summary>
+		/// Reads the data points of a page into bmItems, one DeviceItem per row, with the same query
+		/// as LoadDatapoints. The equipment and installation fields start empty; the export methods
+		/// fill them from their equipment rows, and the counts and VDI columns from the catalogue.
+		/// </summary>
+		public void LoadEquipments(string databasePath)
+		{
+			using (SQLiteConnection sQLiteConnection = new SQLiteConnection(string.Format(StringTable.sj(1641614835), databasePath)))
+			{
+				sQLiteConnection.ParseViaFramework = true;
+				this.bmItems = new List<DeviceItem>();
+				try
+				{
+					sQLiteConnection.Open();
+					using (SQLiteCommand sQLiteCommand = new SQLiteCommand(sQLiteConnection))
+					{
+						using (SQLiteTransaction sQLiteTransaction = sQLiteConnection.BeginTransaction())
+						{
+							sQLiteCommand.CommandText = StringTable.sj(1641627911);
+							SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader();
+							while (sQLiteDataReader.Read())
+							{
+								DeviceItem deviceItem = new DeviceItem();
+								// Same ordinals as LoadDatapoints. The relation to the equipment
+								// stands in the Kennzeichen column of the device.
+								deviceItem.SeitenID = sQLiteDataReader.GetString(0);
+								deviceItem.Kennzeichen = sQLiteDataReader.GetString(2);
+								deviceItem.Art = sQLiteDataReader.GetString(3);
+								deviceItem.Kommunikation = sQLiteDataReader.GetString(4);
+								deviceItem.Funktion = sQLiteDataReader.GetString(5);
+								deviceItem.FunktionKurz = sQLiteDataReader.GetString(6);
+								deviceItem.Signal = sQLiteDataReader.GetString(7);
+								deviceItem.Vorzeichen = sQLiteDataReader.GetString(8);
+								deviceItem.Zähler = sQLiteDataReader.GetString(9);
+								deviceItem.Typ = sQLiteDataReader.GetString(10);
+								deviceItem.Sonstiges = sQLiteDataReader.GetString(11);
+								deviceItem.Bemerkung = sQLiteDataReader.GetString(12);
+								deviceItem.Funktion_Funktionsliste = sQLiteDataReader.GetString(13);
+								deviceItem.Zusatzfeld = sQLiteDataReader.GetString(14);
+								// Not in the page data. Empty strings, so the matches of the
+								// callers never meet null.
+								deviceItem.Anlage = "";
+								deviceItem.AnlageBeschreibung = "";
+								deviceItem.Gewerk = "";
+								deviceItem.Betriebsmittel_Vorzeichen = "";
+								deviceItem.Betriebsmittel_Zähler = "";
+								deviceItem.Betriebsmittel_Funktionstext = "";
+								deviceItem.Graviertext = "";
+								deviceItem.Betriebsmittel_Montageort = "";
+								deviceItem.TechnischeAngabe = "";
+								deviceItem.Kommunikation_Ebene = "";
+								deviceItem.Kommunikation_Geraet = "";
+								this.bmItems.Add(deviceItem);
+							}
+							sQLiteDataReader.Close();
+							sQLiteTransaction.Commit();
+						}
+					}
+					sQLiteConnection.Close();
+				}
+				catch (Exception ex)
+				{
+					Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
+				}
+				try
+				{
+					sQLiteConnection.Close();
+				}
+				catch
+				{
+				}
+			}
+		}
+
+		/// <summary>
 		/// Runs a single statement from the string table inside its own transaction. On failure the
 		/// transaction is rolled back when disposed, and the error is shown rather than thrown, so
 		/// callers cannot tell from here whether anything was removed.

@@ -5,6 +5,8 @@ namespace App.Export
     /// <summary>
     /// The program's hidden strings. Their texts are not part of this source: every key
     /// answers with a placeholder made from the key itself, so distinct keys stay distinct.
+    /// The placeholder is a valid XML name, so documents that the program writes with these
+    /// names read back.
     /// </summary>
     public static class StringTable
     {
@@ -13,7 +15,7 @@ namespace App.Export
 
         public static string Get(int key)
         {
-            return "#" + key.ToString(CultureInfo.InvariantCulture);
+            return "_" + key.ToString(CultureInfo.InvariantCulture);
         }
 
         public static string Get(string key)
