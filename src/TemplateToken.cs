@@ -468,10 +468,9 @@ public sealed partial class TemplateToken
     }
 
     /// <summary>
-    /// ersatzMaennlich sits between feld03 and feld07 in the parameter list; this variant uses
-    /// feld19 instead of feld17.
+    /// ersatzMaennlich sits between feld03 and feld07 in the parameter list.
     /// </summary>
-    public string RenderTokensFullDefaulted(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich, string feld01, string feld02, string feld04, string feld05, string feld06, string feld03, string ersatzMaennlich, string feld07, string feld08, string feld09, string feld10, string feld11, string feld13, string feld14, string feld12, string feld15, string feld16, string feld19, string feld18)
+    public string RenderTokensFullDefaulted(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich, string feld01, string feld02, string feld04, string feld05, string feld06, string feld03, string ersatzMaennlich, string feld07, string feld08, string feld09, string feld10, string feld11, string feld13, string feld14, string feld12, string feld15, string feld16, string feld17, string feld18)
     {
         string wert = string.Empty;
         string wert2 = string.Empty;
@@ -549,10 +548,8 @@ public sealed partial class TemplateToken
                 case "feld16":
                     wert2 = feld16;
                     break;
-                // The "feld17" name does not match here, so such a rule yields an empty value and
-                // is skipped.
-                case "feld19":
-                    wert2 = feld19;
+                case "feld17":
+                    wert2 = feld17;
                     break;
                 case "feld18":
                     wert2 = feld18;

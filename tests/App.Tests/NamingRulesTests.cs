@@ -64,6 +64,12 @@ namespace App.Tests
                 "f7", "f8", "f9", "f10", "f11", "f13", "f14", "f12", "f15", "f16", "f17", "f18");
 
             Assert.Equal("f3/f12/f13/f14/f17/f18", tag);
+
+            // The canvas (DiagramCanvas.2) renders the same rules with ersatzMaennlich after feld03.
+            string canvasTag = new TemplateToken().RenderTokensFullDefaulted("S", "SA", "A", "G", "f1", "f2", "f4", "f5", "f6", "f3", "E",
+                "f7", "f8", "f9", "f10", "f11", "f13", "f14", "f12", "f15", "f16", "f17", "f18");
+
+            Assert.Equal(tag, canvasTag);
         }
 
         [Theory]
