@@ -5,6 +5,11 @@ using System.Windows.Controls;
 using Microsoft.WindowsAPICodePack.Dialogs.Controls;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.IO.Compression;
+
+// The default styles of the types that override DefaultStyleKey lie in themes/generic.xaml of this
+// assembly.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace App.Export
 {
     /// <summary>

@@ -268,21 +268,21 @@ namespace App.Export
                 {
                     string tempPfad = Pfad + "\\";
                     File = File.Replace("temp", tempPfad);
-                    System.Diagnostics.Process.Start(File);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(File) { UseShellExecute = true });
                 }
 
                 if (File.Contains("DB"))
                 {
                     string tempPfad = AppEnvironment2.GetInstance().GetFolder() + "\\";
                     File = File.Replace("DB", tempPfad);
-                    System.Diagnostics.Process.Start(File);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(File) { UseShellExecute = true });
                 }
 
                 // Tested on the value after the replacements above. Paths that still contain "DB"
                 // or "temp" after rewriting are not started here.
                 if (!File.Contains("DB") && !File.Contains("temp"))
                 {
-                    System.Diagnostics.Process.Start(File);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(File) { UseShellExecute = true });
                 }
 
 

@@ -72,8 +72,9 @@ namespace App.Export {
         private void OnRecentFilesMenuOpening(object sender, System.Windows.RoutedEventArgs e) {
             System.Collections.Generic.List<RecentFileEntry> recentFiles = new System.Collections.Generic.List<RecentFileEntry>();
             // Entries are sorted newest first by Zeit, so slot 1 always holds the most recent
-            // file. Only the first five entries are ever shown.
-            recentFiles = AppEnvironment2.nt().gbj().OrderByDescending((entry) => entry.Zeit).ToList();
+            // file. Only the first five entries are ever shown. Exports note their files either in
+            // the session (RecentFileEntry) or in AppSession (RecentFile), so both lists are read.
+            recentFiles = AppEnvironment2.nt().gbj().Concat(AppSession.nt().gbj()).OrderByDescending((entry) => entry.Zeit).ToList();
             if ((recentFiles != null)) {
                 // Each slot is made visible only when the list has an entry for it. For example,
                 // with 3 entries, slots 4 and 5 are collapsed, so headers left from an earlier
@@ -130,7 +131,7 @@ namespace App.Export {
                     // program associated with the file type. Any exception, such as one for a
                     // moved or deleted file, is caught and ignored, so the click does nothing in
                     // that case.
-                    System.Diagnostics.Process.Start(MenuItem01.Header.ToString());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(MenuItem01.Header.ToString()) { UseShellExecute = true });
                 }
                 catch {
                 }
@@ -140,7 +141,7 @@ namespace App.Export {
         private void OnOpenRecentFile2(object sender, System.Windows.RoutedEventArgs e) {
             if ((MenuItem02.Header != null)) {
                 try {
-                    System.Diagnostics.Process.Start(MenuItem02.Header.ToString());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(MenuItem02.Header.ToString()) { UseShellExecute = true });
                 }
                 catch {
                 }
@@ -150,7 +151,7 @@ namespace App.Export {
         private void OnOpenRecentFile3(object sender, System.Windows.RoutedEventArgs e) {
             if ((MenuItem03.Header != null)) {
                 try {
-                    System.Diagnostics.Process.Start(MenuItem03.Header.ToString());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(MenuItem03.Header.ToString()) { UseShellExecute = true });
                 }
                 catch {
                 }
@@ -160,7 +161,7 @@ namespace App.Export {
         private void OnOpenRecentFile4(object sender, System.Windows.RoutedEventArgs e) {
             if ((MenuItem04.Header != null)) {
                 try {
-                    System.Diagnostics.Process.Start(MenuItem04.Header.ToString());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(MenuItem04.Header.ToString()) { UseShellExecute = true });
                 }
                 catch {
                 }
@@ -170,7 +171,7 @@ namespace App.Export {
         private void OnOpenRecentFile5(object sender, System.Windows.RoutedEventArgs e) {
             if ((MenuItem05.Header != null)) {
                 try {
-                    System.Diagnostics.Process.Start(MenuItem05.Header.ToString());
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(MenuItem05.Header.ToString()) { UseShellExecute = true });
                 }
                 catch {
                 }

@@ -474,17 +474,17 @@ namespace App.Export
                     target = target.Replace(global::Resources.sj(1641649891), prefix);
                     // Process.Start opens the document with its associated program. An empty or
                     // missing target throws, and the catch below only restores focus.
-                    Process.Start(target);
+                    Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
                 }
                 else if (target.Contains(global::Resources.sj(1641650539)))
                 {
                     string prefix = repositoryPath + global::Resources.sj(1641650556);
                     target = target.Replace(global::Resources.sj(1641650539), prefix);
-                    Process.Start(target);
+                    Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
                 }
                 else
                 {
-                    Process.Start(target);
+                    Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
                 }
                 Focus();
                 Activate();

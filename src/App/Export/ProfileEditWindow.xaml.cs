@@ -241,7 +241,7 @@ namespace App.Export
                     string quellpfad = AppSession.GetInstance().GetDownloadFolder() + global::Resources.GetString(1641649509);
                     zustellerkonfiguration = zustellerkonfiguration.Replace(global::Resources.GetString(1641650539), quellpfad);
                 }
-                Process.Start(zustellerkonfiguration);
+                Process.Start(new ProcessStartInfo(zustellerkonfiguration) { UseShellExecute = true });
                 this.Focus();
                 this.Activate();
             }
