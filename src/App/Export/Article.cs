@@ -6,7 +6,7 @@ namespace App.Export
     /// file functions) are reached through several method names; each name reads or writes the one
     /// field of its column, so a value set under one name is read under all the others.
     /// </summary>
-    public sealed class Article
+    public class Article
     {
         string _ID;
         string _Produktgruppe;

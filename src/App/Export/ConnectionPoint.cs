@@ -1,85 +1,16 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media;
-
 namespace App.Export
 {
     /// <summary>
     /// Anschluss eines Verbindungspunkts, an dem farbige Linien (ColoredLine) enden.
     /// </summary>
-    public sealed class ConnectionPoint : Control, INotifyPropertyChanged
+    public sealed class ConnectionPoint : PortBase<ColoredLine>
     {
-        private Point position;
-
-        private List<ColoredLine> connections = new List<ColoredLine>();
-
-        public ConnectionPoint()
-        {
-            // Die Lage auf der Zeichenfläche wird nach jedem Layoutdurchlauf neu bestimmt, damit
-            // die angeschlossenen Verbindungen mitwandern.
-            LayoutUpdated += OnLayoutUpdated;
-        }
-
-        /// <summary>
-        /// Mittelpunkt des Anschlusses in Koordinaten der Zeichenfläche.
-        /// </summary>
-        public Point Position
-        {
-            get { return position; }
-            set
-            {
-                if (position != value)
-                {
-                    position = value;
-                    OnPropertyChanged("Position");
-                }
-            }
-        }
-
-        public List<ColoredLine> Connections
-        {
-            get { return connections; }
-        }
-
         /// <summary>
         /// Der Verbindungspunkt, in dessen Vorlage der Anschluss liegt.
         /// </summary>
         public ColoredElement ParentDesignerItem
         {
             get { return FindAncestor<ColoredElement>(); }
-        }
-
-        private T FindAncestor<T>() where T : DependencyObject
-        {
-            DependencyObject current = VisualTreeHelper.GetParent(this);
-            while (current != null && !(current is T))
-            {
-                current = VisualTreeHelper.GetParent(current);
-            }
-            return current as T;
-        }
-
-        private void OnLayoutUpdated(object sender, EventArgs e)
-        {
-            DiagramCanvas canvas = FindAncestor<DiagramCanvas>();
-            if (canvas != null)
-            {
-                Position = TransformToAncestor(canvas).Transform(new Point(ActualWidth / 2, ActualHeight / 2));
-            }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler propertyChanged = PropertyChanged;
-            if (propertyChanged != null)
-            {
-                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
-            }
         }
     }
 }

@@ -2,173 +2,63 @@ namespace App.Export
 {
     /// <summary>
     /// The working copy of an article that ProductWindow edits: the caller fills it, passes it by ref and
-    /// copies the fields back after the dialog. The identifier, column 11 and the four file functions carry
-    /// several names, each pointing at the one field of its column.
+    /// copies the fields back after the dialog. The columns are those of Article; the names below are the
+    /// ones ProductWindow and its callers use, each on the one field of its column.
     /// </summary>
-    public sealed class DeviceData
+    public sealed class DeviceData : Article
     {
-        string _ID;
-        string _Produktgruppe;
-        string _Bezeichnung;
-        string _Beschreibung;
-        string _Menge;
-        string _Hersteller;
-        string _HerstellerKurz;
-        string _Lieferant;
-        string _Bestellnummer;
-        string _EAN;
-        string _Datenblatt;
-        bool _Bauseits;
-        string _LvKurz;
-        string _LvLang;
-        string _ZF1;
-        string _ZF2;
-        string _Bemerkung;
-        string _Sonstiges;
-        bool _Schein;
-        string _Einheit;
-        string _EP;
-        string _Bereich;
-        string _Positionsart;
-        string _Datei1Funktion;
-        string _Datei1Pfad;
-        string _Datei2Funktion;
-        string _Datei2Pfad;
-        string _Datei3Funktion;
-        string _Datei3Pfad;
-        string _Datei4Funktion;
-        string _Datei4Pfad;
-        string _Funktion;
-        string _Spannung;
-        string _Strom;
-        string _Leistung;
-        string _FX1;
-        string _FX2;
-        string _FX3;
-        string _FX4;
-        string _FX5;
-        string _FX6;
-        string _FX7;
-        string _FX8;
-        string _FX9;
-        string _FX10;
-        string _FX11;
-        string _FX12;
-        string _FX13;
-        string _FX14;
-        string _FX15;
-        string _BMK;
-        string _Datenart;
-        string _Datei1_Byte;
-        string _Datei2_Byte;
-        string _Datei3_Byte;
-        string _Datei4_Byte;
-
         public DeviceData()
         {
 
         }
         /// <summary>
-        /// The article identifier; ExtraValue1, Avd01 and Number are the same field.
+        /// The article identifier (Article.Id); ExtraValue1, Avd01 and Number are the same field.
         /// </summary>
-        public string EralId { get { return _ID; } set { _ID = value; } }
-        public string ExtraValue1 { get { return _ID; } set { _ID = value; } }
+        public string EralId { get { return Id; } set { Id = value; } }
+        public string ExtraValue1 { get { return Id; } set { Id = value; } }
         /// <summary>
-        /// Column 11 of the article (Datenblatt); Code, Avd02 and bbe use the same field.
+        /// Column 11 of the article (Article.Nummer); Code, Avd02 and bbe use the same field.
         /// </summary>
-        public string ExtraValue2 { get { return _Datenblatt; } set { _Datenblatt = value; } }
+        public string ExtraValue2 { get { return Nummer; } set { Nummer = value; } }
         /// <summary>
         /// The equipment tag of the article row (Article.BMK).
         /// </summary>
-        public string BmkId { get { return _BMK; } set { _BMK = value; } }
-        public string Produktgruppe { get { return _Produktgruppe; } set { _Produktgruppe = value; } }
-        public string Bezeichnung { get { return _Bezeichnung; } set { _Bezeichnung = value; } }
-        public string Beschreibung { get { return _Beschreibung; } set { _Beschreibung = value; } }
-        public string Menge { get { return _Menge; } set { _Menge = value; } }
-        public string Hersteller { get { return _Hersteller; } set { _Hersteller = value; } }
-        public string HerstellerKurz { get { return _HerstellerKurz; } set { _HerstellerKurz = value; } }
-        public string Lieferant { get { return _Lieferant; } set { _Lieferant = value; } }
-        public string Bestellnummer { get { return _Bestellnummer; } set { _Bestellnummer = value; } }
-        public string EAN { get { return _EAN; } set { _EAN = value; } }
-        public bool Bauseits { get { return _Bauseits; } set { _Bauseits = value; } }
-        public string LvKurz { get { return _LvKurz; } set { _LvKurz = value; } }
-        public string LvLang { get { return _LvLang; } set { _LvLang = value; } }
-        public string ZF1 { get { return _ZF1; } set { _ZF1 = value; } }
-        public string ZF2 { get { return _ZF2; } set { _ZF2 = value; } }
-        public string Bemerkung { get { return _Bemerkung; } set { _Bemerkung = value; } }
-        public string Sonstiges { get { return _Sonstiges; } set { _Sonstiges = value; } }
-        public bool Schein { get { return _Schein; } set { _Schein = value; } }
-        public string Einheit { get { return _Einheit; } set { _Einheit = value; } }
-        public string EP { get { return _EP; } set { _EP = value; } }
-        public string Bereich { get { return _Bereich; } set { _Bereich = value; } }
-        public string Positionsart { get { return _Positionsart; } set { _Positionsart = value; } }
-        public string Datei1Pfad { get { return _Datei1Pfad; } set { _Datei1Pfad = value; } }
-        public string Datei2Pfad { get { return _Datei2Pfad; } set { _Datei2Pfad = value; } }
-        public string Datei3Pfad { get { return _Datei3Pfad; } set { _Datei3Pfad = value; } }
-        public string Datei4Pfad { get { return _Datei4Pfad; } set { _Datei4Pfad = value; } }
-        public string Funktion { get { return _Funktion; } set { _Funktion = value; } }
-        public string Spannung { get { return _Spannung; } set { _Spannung = value; } }
-        public string Strom { get { return _Strom; } set { _Strom = value; } }
-        public string Leistung { get { return _Leistung; } set { _Leistung = value; } }
-        public string FX1 { get { return _FX1; } set { _FX1 = value; } }
-        public string FX2 { get { return _FX2; } set { _FX2 = value; } }
-        public string FX3 { get { return _FX3; } set { _FX3 = value; } }
-        public string FX4 { get { return _FX4; } set { _FX4 = value; } }
-        public string FX5 { get { return _FX5; } set { _FX5 = value; } }
-        public string FX6 { get { return _FX6; } set { _FX6 = value; } }
-        public string FX7 { get { return _FX7; } set { _FX7 = value; } }
-        public string FX8 { get { return _FX8; } set { _FX8 = value; } }
-        public string FX9 { get { return _FX9; } set { _FX9 = value; } }
-        public string FX10 { get { return _FX10; } set { _FX10 = value; } }
-        public string FX11 { get { return _FX11; } set { _FX11 = value; } }
-        public string FX12 { get { return _FX12; } set { _FX12 = value; } }
-        public string FX13 { get { return _FX13; } set { _FX13 = value; } }
-        public string FX14 { get { return _FX14; } set { _FX14 = value; } }
-        public string FX15 { get { return _FX15; } set { _FX15 = value; } }
-        public string Datenart { get { return _Datenart; } set { _Datenart = value; } }
-        public string Datei1_Byte { get { return _Datei1_Byte; } set { _Datei1_Byte = value; } }
-        public string Datei2_Byte { get { return _Datei2_Byte; } set { _Datei2_Byte = value; } }
-        public string Datei3_Byte { get { return _Datei3_Byte; } set { _Datei3_Byte = value; } }
-        public string Datei4_Byte { get { return _Datei4_Byte; } set { _Datei4_Byte = value; } }
+        public string BmkId { get { return BMK; } set { BMK = value; } }
         /// <summary>
-        /// The file functions, shown in the category boxes of ProductWindow (bbf to bbi).
+        /// The file functions (Article.Datei1URL to Datei4URL), shown in the category boxes of
+        /// ProductWindow (bbf to bbi).
         /// </summary>
-        public string Datei1Info { get { return _Datei1Funktion; } set { _Datei1Funktion = value; } }
-        public string Datei2Info { get { return _Datei2Funktion; } set { _Datei2Funktion = value; } }
-        public string Datei3Info { get { return _Datei3Funktion; } set { _Datei3Funktion = value; } }
-        public string Datei4Info { get { return _Datei4Funktion; } set { _Datei4Funktion = value; } }
-        public string Avd01() { return _ID; }
-        public void Avd01(string value) { _ID = value; }
-        public string Code() { return _Datenblatt; }
-        public void Code(string value) { _Datenblatt = value; }
-        public string Avd02() { return _Datenblatt; }
-        public void Avd02(string value) { _Datenblatt = value; }
-        public string Datei1Name() { return _Datei1Funktion; }
-        public void Datei1Name(string value) { _Datei1Funktion = value; }
-        public string Datei2Name() { return _Datei2Funktion; }
-        public void Datei2Name(string value) { _Datei2Funktion = value; }
-        public string Datei3Name() { return _Datei3Funktion; }
-        public void Datei3Name(string value) { _Datei3Funktion = value; }
-        public string Datei4Name() { return _Datei4Funktion; }
-        public void Datei4Name(string value) { _Datei4Funktion = value; }
-        public string FileText1() { return _Datei1Funktion; }
-        public void FileText1(string value) { _Datei1Funktion = value; }
-        public string FileText2() { return _Datei2Funktion; }
-        public void FileText2(string value) { _Datei2Funktion = value; }
-        public string FileText3() { return _Datei3Funktion; }
-        public void FileText3(string value) { _Datei3Funktion = value; }
-        public string FileText4() { return _Datei4Funktion; }
-        public void FileText4(string value) { _Datei4Funktion = value; }
-        public string bbf() { return _Datei1Funktion; }
-        public void bbf(string value) { _Datei1Funktion = value; }
-        public string bbg() { return _Datei2Funktion; }
-        public void bbg(string value) { _Datei2Funktion = value; }
-        public string bbh() { return _Datei3Funktion; }
-        public void bbh(string value) { _Datei3Funktion = value; }
-        public string bbi() { return _Datei4Funktion; }
-        public void bbi(string value) { _Datei4Funktion = value; }
-        public void Number(string value) { _ID = value; }
-        public void bbe(string value) { _Datenblatt = value; }
+        public string Datei1Info { get { return Datei1URL; } set { Datei1URL = value; } }
+        public string Datei2Info { get { return Datei2URL; } set { Datei2URL = value; } }
+        public string Datei3Info { get { return Datei3URL; } set { Datei3URL = value; } }
+        public string Datei4Info { get { return Datei4URL; } set { Datei4URL = value; } }
+        public string Avd01() { return Id; }
+        public void Avd01(string value) { Id = value; }
+        public string Code() { return Nummer; }
+        public string Avd02() { return Nummer; }
+        public void Avd02(string value) { Nummer = value; }
+        public string Datei1Name() { return Datei1URL; }
+        public string Datei2Name() { return Datei2URL; }
+        public string Datei3Name() { return Datei3URL; }
+        public string Datei4Name() { return Datei4URL; }
+        public string FileText1() { return Datei1URL; }
+        public void FileText1(string value) { Datei1URL = value; }
+        public string FileText2() { return Datei2URL; }
+        public void FileText2(string value) { Datei2URL = value; }
+        public string FileText3() { return Datei3URL; }
+        public void FileText3(string value) { Datei3URL = value; }
+        public string FileText4() { return Datei4URL; }
+        public void FileText4(string value) { Datei4URL = value; }
+        public string bbf() { return Datei1URL; }
+        public void bbf(string value) { Datei1URL = value; }
+        public string bbg() { return Datei2URL; }
+        public void bbg(string value) { Datei2URL = value; }
+        public string bbh() { return Datei3URL; }
+        public void bbh(string value) { Datei3URL = value; }
+        public string bbi() { return Datei4URL; }
+        public void bbi(string value) { Datei4URL = value; }
+        public void Number(string value) { Id = value; }
+        public void bbe(string value) { Nummer = value; }
 
     }
 }

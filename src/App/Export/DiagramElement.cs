@@ -148,27 +148,36 @@ namespace App.Export
         protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
             base.OnPreviewMouseDown(e);
-            DiagramCanvas canvas = VisualTreeHelper.GetParent(this) as DiagramCanvas;
+            SelectOnClick(this, this);
+            e.Handled = false;
+        }
+
+        /// <summary>
+        /// Klickauswahl für Elemente und Verbindungen: nur direkt auf der Zeichenfläche; Strg oder
+        /// Umschalt schaltet item um, sonst wird nur item ausgewählt. Danach hat element den Fokus.
+        /// </summary>
+        internal static void SelectOnClick(UIElement element, ISelectable item)
+        {
+            DiagramCanvas canvas = VisualTreeHelper.GetParent(element) as DiagramCanvas;
             if (canvas != null)
             {
                 if ((Keyboard.Modifiers & (ModifierKeys.Shift | ModifierKeys.Control)) != ModifierKeys.None)
                 {
-                    if (IsSelected)
+                    if (item.IsSelected)
                     {
-                        canvas.GetModelManager().RemoveFromSelection(this);
+                        canvas.GetModelManager().RemoveFromSelection(item);
                     }
                     else
                     {
-                        canvas.GetModelManager().AddToSelection(this);
+                        canvas.GetModelManager().AddToSelection(item);
                     }
                 }
-                else if (!IsSelected)
+                else if (!item.IsSelected)
                 {
-                    canvas.GetModelManager().SelectItem(this);
+                    canvas.GetModelManager().SelectItem(item);
                 }
-                Focus();
+                element.Focus();
             }
-            e.Handled = false;
         }
 
         /// <summary>
