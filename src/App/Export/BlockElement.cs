@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 using DiagramDesigner;
 
@@ -112,13 +113,20 @@ namespace App.Export
         private bool _beschriftungLinksInnenRechtsAussenOben = false;
         private bool _beschriftungRechtsInnenLinksAussenOben = false;
 
+        /// <summary>
+        /// Vorlage mit dem Anschluss, an dem ConfirmAndArrangeMarkers die Leitung zur Klemme beginnt.
+        /// </summary>
+        private static readonly ControlTemplate ContactTemplate = WithContact(1641623531);
+
         public BlockElement(Guid id)
             : base(id)
         {
+            Template = ContactTemplate;
         }
 
         public BlockElement()
         {
+            Template = ContactTemplate;
         }
 
         /// <summary>

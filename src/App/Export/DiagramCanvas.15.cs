@@ -349,6 +349,8 @@ namespace App.Export
         private ContactRef FindPortControl(Guid id, string name)
         {
             BlockElement StandardplugItem = this.Children.OfType<BlockElement>().Where(e => e.ID == id).FirstOrDefault();
+            // Only Hardware blocks get their template applied while loading (ApplyConnectorTemplates).
+            StandardplugItem.ApplyTemplate();
             Control control = StandardplugItem.Template.FindName("PART_LeftConnectorsGrid", StandardplugItem) as Control;
             control.ApplyTemplate();
             return control.Template.FindName(name, control) as ContactRef;

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -37,18 +38,37 @@ namespace App.Export
         /// <summary>
         /// Grundvorlage aller Elemente: Ziehgriff (SnapThumb) unter dem Inhalt, darüber der
         /// Anschlussrahmen und die beiden Anschlussleisten. Die Teile tragen die Namen, unter
-        /// denen DiagramCanvas sie sucht. Die Leisten sind leer: die benannten Anschlüsse der
-        /// Symbolvorlagen gehören zu den fehlenden Ressourcen des Programms.
+        /// denen DiagramCanvas sie sucht. Die Leisten sind hier leer; Blöcke und Gehäuse bringen
+        /// ihre Anschlüsse mit (WithContact).
         /// </summary>
-        private static readonly ControlTemplate DefaultTemplate = (ControlTemplate)XamlReader.Parse(
-            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App' TargetType='ContentControl'>" +
-            "<Grid DataContext='{Binding RelativeSource={RelativeSource TemplatedParent}}'>" +
-            "<s:SnapThumb x:Name='PART_DragThumb' Cursor='SizeAll'><s:SnapThumb.Template><ControlTemplate TargetType='s:SnapThumb'><Rectangle Fill='Transparent'/></ControlTemplate></s:SnapThumb.Template></s:SnapThumb>" +
-            "<ContentPresenter Content='{TemplateBinding Content}' IsHitTestVisible='False'/>" +
-            "<Control x:Name='PART_ConnectorDecorator'/>" +
-            "<Control x:Name='PART_LeftConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
-            "<Control x:Name='PART_RightConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
-            "</Grid></ControlTemplate>");
+        private static readonly ControlTemplate DefaultTemplate = CreateTemplate(string.Empty);
+
+        private static ControlTemplate CreateTemplate(string leftPorts)
+        {
+            return (ControlTemplate)XamlReader.Parse(
+                "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App' TargetType='ContentControl'>" +
+                "<Grid DataContext='{Binding RelativeSource={RelativeSource TemplatedParent}}'>" +
+                "<s:SnapThumb x:Name='PART_DragThumb' Cursor='SizeAll'><s:SnapThumb.Template><ControlTemplate TargetType='s:SnapThumb'><Rectangle Fill='Transparent'/></ControlTemplate></s:SnapThumb.Template></s:SnapThumb>" +
+                "<ContentPresenter Content='{TemplateBinding Content}' IsHitTestVisible='False'/>" +
+                "<Control x:Name='PART_ConnectorDecorator'/>" +
+                "<Control x:Name='PART_LeftConnectorsGrid'><Control.Template><ControlTemplate><Grid>" + leftPorts + "</Grid></ControlTemplate></Control.Template></Control>" +
+                "<Control x:Name='PART_RightConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
+                "</Grid></ControlTemplate>");
+        }
+
+        /// <summary>
+        /// Grundvorlage mit einem Leitungsanschluss (ContactRef) in der linken Leiste. Er heißt wie
+        /// der Schlüssel, unter dem DiagramCanvas ihn sucht (FindPortControl,
+        /// FindPortControlOnHousing), und sitzt an der Seite, die die Ausrichtungskonverter diesem
+        /// Namen geben.
+        /// </summary>
+        protected static ControlTemplate WithContact(int key)
+        {
+            string name = StringTable.Get(key);
+            object horizontal = new AlignmentConverter().Convert(name, typeof(HorizontalAlignment), null, CultureInfo.InvariantCulture);
+            object vertical = new VerticalAlignmentConverter().Convert(name, typeof(VerticalAlignment), null, CultureInfo.InvariantCulture);
+            return CreateTemplate("<s:ContactRef x:Name='" + name + "' Width='8' Height='8' HorizontalAlignment='" + horizontal + "' VerticalAlignment='" + vertical + "'/>");
+        }
 
         public static ControlTemplate GetConnectorDecoratorTemplate(UIElement element)
         {

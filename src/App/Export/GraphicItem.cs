@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Controls;
 using System.Windows.Shapes;
 
 namespace App.Export
@@ -11,13 +12,20 @@ namespace App.Export
     {
         private Path pathData;
 
+        /// <summary>
+        /// Vorlage mit der Klemme, an der ConfirmAndArrangeMarkers die Leitung vom Block enden lässt.
+        /// </summary>
+        private static readonly ControlTemplate ContactTemplate = WithContact(1641614943);
+
         public GraphicItem(Guid id)
             : base(id)
         {
+            Template = ContactTemplate;
         }
 
         public GraphicItem()
         {
+            Template = ContactTemplate;
         }
 
         public Path PathData
