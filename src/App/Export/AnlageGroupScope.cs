@@ -6,7 +6,7 @@ namespace App.Export
     /// Keeps one sign, to find the cables of that sign: once for the highest counter, once for the
     /// cables to number.
     /// </summary>
-    public sealed class AnlageGroupScope
+    public class AnlageGroupScope
     {
         public string Sign;
 

@@ -1,17 +1,10 @@
-using DiagramDesigner.Klassen;
-
 namespace App.Export
 {
     /// <summary>
     /// Keeps one plant section, to find its group cables.
+    /// The same test as AnlageKeyScope.
     /// </summary>
-    public sealed class AnlageKeyGroupScope
+    public sealed class AnlageKeyGroupScope : AnlageKeyScope
     {
-        public string Anlage;
-
-        public bool Matches(ExcelExport_Kabel cable)
-        {
-            return cable.Anlage == Anlage;
-        }
     }
 }

@@ -5,7 +5,7 @@ namespace App.Export
     /// <summary>
     /// Keeps one plant section, to find its group cables.
     /// </summary>
-    public sealed class AnlageKeyScope
+    public class AnlageKeyScope
     {
         public string Anlage;
 

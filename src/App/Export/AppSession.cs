@@ -4,13 +4,11 @@ namespace App.Export
 {
     /// <summary>
     /// Die Sitzung unter ihrem zweiten Namen. Alle Werte liegen in der einen cu von
-    /// AppEnvironment2; hier wird nur weitergereicht. Eigen ist nur die Liste der Dateien, die als
-    /// RecentFile gemerkt werden.
+    /// AppEnvironment2; hier wird nur weitergereicht.
     /// </summary>
     public sealed class AppSession
     {
         private static readonly AppSession _instanz = new AppSession();
-        private List<RecentFile> _zuletztVerwendet = new List<RecentFile>();
 
         private AppSession()
         {
@@ -38,8 +36,8 @@ namespace App.Export
 
         public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.nt().GetSelectedItem(); }
 
-        public List<RecentFile> gbj() { return _zuletztVerwendet; }
-        public List<RecentFile> GetRecentFiles() { return _zuletztVerwendet; }
+        public List<RecentFileEntry> gbj() { return AppEnvironment2.nt().gbj(); }
+        public List<RecentFileEntry> GetRecentFiles() { return gbj(); }
 
         #region BMK
         public string gbs() { return AppEnvironment2.nt().gbs(); }

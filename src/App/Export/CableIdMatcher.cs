@@ -6,7 +6,7 @@ namespace App.Export
     /// Keeps one piece of equipment, to find its cables outside the marked cable group: a cable row
     /// carries the ID of the block it belongs to as its KabelID.
     /// </summary>
-    public sealed class CableIdMatcher
+    public class CableIdMatcher
     {
         public ExcelExport_Betriebsmittel Item;
 

@@ -135,7 +135,7 @@ namespace App.Export
                     // The entry is added to the shared list returned by the session; it is not
                     // checked for an existing entry with the same path, so exporting twice to one
                     // file adds it twice.
-                    List<RecentFile> recentFiles = AppSession.GetInstance().GetRecentFiles();
+                    List<RecentFileEntry> recentFiles = AppSession.GetInstance().GetRecentFiles();
                     RecentFile recentFile = new RecentFile() { Pfad = dialog.FileName };
                     recentFile.SetLastUsed(DateTime.Now);
                     recentFiles.Add(recentFile);

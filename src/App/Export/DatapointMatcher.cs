@@ -6,7 +6,7 @@ namespace App.Export
     /// Keeps one piece of equipment, to find its data points: a data point row carries the ID of
     /// the block it belongs to as its DatenpunktID.
     /// </summary>
-    public sealed class DatapointMatcher
+    public class DatapointMatcher
     {
         public ExcelExport_Betriebsmittel Item;
 

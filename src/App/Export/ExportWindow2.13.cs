@@ -66,7 +66,7 @@ namespace App.Export
           fileName = Path.GetDirectoryName(dialog.FileName) + global::Resources.GetString(1641615171) + fileName;
           // The same index picks the template and decides on a VBA project inside WriteWorkbook.
           this.WriteWorkbook(item, fileName, dialog.SelectedFileTypeIndex);
-          List<RecentFile> recentFiles = AppSession.GetInstance().GetRecentFiles();
+          List<RecentFileEntry> recentFiles = AppSession.GetInstance().GetRecentFiles();
           RecentFile entry = new RecentFile();
           entry.Pfad = fileName;
           entry.SetLastOpened(DateTime.Now);

@@ -209,7 +209,7 @@ namespace App.Export
 
                     // The entry is appended to the list held by the session, stamped with the time
                     // of the export.
-                    List<RecentFile> until1 = AppSession.Instance().GetRecentFiles();
+                    List<RecentFileEntry> until1 = AppSession.Instance().GetRecentFiles();
                     RecentFile item1 = new RecentFile
                     {
                         Pfad = fileName

@@ -5,7 +5,7 @@ namespace App.Export
     /// <summary>
     /// Keeps one child of a function group, to find the equipment placed on its page.
     /// </summary>
-    public sealed class FunctionNodeContext
+    public class FunctionNodeContext
     {
         public DocumentTreeItem Source;
 

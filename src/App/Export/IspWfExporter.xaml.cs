@@ -338,7 +338,7 @@ namespace App.Export
           
           // The entry is added to the session list in memory; this handler adds it even if the
           // export failed silently.
-          List<RecentFile> Ps = AppSession.GetInstance().GetRecentFiles();
+          List<RecentFileEntry> Ps = AppSession.GetInstance().GetRecentFiles();
           RecentFile pad = new RecentFile();
           pad.Pfad = Pfad;
           pad.SetTimestamp(DateTime.Now);

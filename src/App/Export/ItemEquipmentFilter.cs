@@ -1,17 +1,10 @@
-using DiagramDesigner.Klassen;
-
 namespace App.Export
 {
     /// <summary>
     /// Keeps one child of a function node, to find the equipment placed on its page.
+    /// The same test as FunctionNodeContext.
     /// </summary>
-    public sealed class ItemEquipmentFilter
+    public sealed class ItemEquipmentFilter : FunctionNodeContext
     {
-        public DocumentTreeItem Source;
-
-        public bool MatchesSeitenId(ExcelExport_Betriebsmittel item)
-        {
-            return item.SeitenID == Source.GuidItem.ToString();
-        }
     }
 }

@@ -1,17 +1,10 @@
-using DiagramDesigner.Klassen;
-
 namespace App.Export
 {
     /// <summary>
     /// Keeps one child of a plant section, to find the equipment placed on its page.
+    /// The same test as FunctionNodeContext.
     /// </summary>
-    public sealed class ItemFilterScope
+    public sealed class ItemFilterScope : FunctionNodeContext
     {
-        public DocumentTreeItem Source;
-
-        public bool MatchesSeitenId(ExcelExport_Betriebsmittel item)
-        {
-            return item.SeitenID == Source.GuidItem.ToString();
-        }
     }
 }
