@@ -154,7 +154,7 @@ namespace App.Export
         /// </summary>
         private void LockSelection(object sender, ExecutedRoutedEventArgs e)
         {
-            foreach (DiagramElement element in GetModelManager().GetSelectedItems())
+            foreach (DiagramElement element in GetModelManager().GetSelectedItems().OfType<DiagramElement>())
             {
                 element.IsHitTestVisible = !element.IsHitTestVisible;
             }

@@ -13,7 +13,7 @@ namespace App.Export
     /// Gemeinsame Basis aller Elemente auf der Zeichenfläche (Blöcke, Markierungen, Punkte,
     /// Funktionsgruppen, Gehäuse). Trägt ID, Gruppenzugehörigkeit, Auswahl und Position.
     /// </summary>
-    public class DiagramElement : ContentControl, ISelectable, IHierarchyItem, INotifyPropertyChanged
+    public class DiagramElement : ContentControl, ICanvasItem, IHierarchyItem, INotifyPropertyChanged
     {
         private Guid id;
 

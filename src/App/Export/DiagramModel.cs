@@ -50,11 +50,11 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Nur die ausgewählten Elemente, ohne Verbindungen.
+        /// Die ausgewählten Elemente und Verbindungen.
         /// </summary>
-        public List<DiagramElement> GetSelectedItems()
+        public List<ICanvasItem> GetSelectedItems()
         {
-            return currentSelection.OfType<DiagramElement>().ToList();
+            return currentSelection.OfType<ICanvasItem>().ToList();
         }
 
         /// <summary>

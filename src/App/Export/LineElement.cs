@@ -11,7 +11,7 @@ namespace App.Export
     /// ApparatusSymbol): zwei Anschlüsse vom Typ TPort, die gerade Linie dazwischen und die Auswahl.
     /// TLine ist die Verbindung selbst; unter diesem Typ trägt sie sich bei den Anschlüssen ein.
     /// </summary>
-    public abstract class LineElement<TPort, TLine> : Control, ISelectable
+    public abstract class LineElement<TPort, TLine> : Control, ICanvasItem
         where TPort : PortBase<TLine>
         where TLine : LineElement<TPort, TLine>
     {
@@ -22,6 +22,19 @@ namespace App.Export
         private PathGeometry pathGeometry;
 
         private bool isSelected;
+
+        /// <summary>
+        /// Rang für die Ebenenreihenfolge der Auswahl: der Z-Index der Verbindung.
+        /// </summary>
+        public int Order
+        {
+            get { return Panel.GetZIndex(this); }
+        }
+
+        public UIElement UIElement
+        {
+            get { return this; }
+        }
 
         /// <summary>
         /// Anfang der Verbindung.
