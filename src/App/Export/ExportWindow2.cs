@@ -304,7 +304,7 @@ namespace App.Export
                 this.FolderList.Children.Clear();
                 // Passing -1 for both sizes asks Windows to trim the working set of this process.
                 // This releases pages held by the thumbnails that were just cleared.
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, new IntPtr(-1), new IntPtr(-1));
                 List<FolderEntry> folders = new List<FolderEntry>();
                 foreach (string directory in Directory.GetDirectories(AppEnvironment.GetCurrent().GetDataPath() + StringTable.Get(1641622540)))
                 {

@@ -66,7 +66,7 @@ namespace App.Export
         private Point anchorPoint;
 
         [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
+        private static extern bool SetProcessWorkingSetSize(IntPtr process, IntPtr minimumSize, IntPtr maximumSize);
 
         [DllImport("user32.dll", EntryPoint = "SetClassLong")]
         public static extern uint SetClassLong(IntPtr hWnd, int index, uint newLong);
