@@ -1,9 +1,9 @@
 using App.Export;
 
 /// <summary>
-/// Einstellungen des Programms: der Programmordner (aus dem Start) und der Datenordner mit dem
-/// Katalog (aus der Registry). LoadSettings legt bei jedem Laden eine neue Instanz an und legt
-/// sie in ContextHolder ab.
+/// Program settings: the program folder (from the start) and the data folder with the catalogue
+/// (from the registry). LoadSettings creates a new instance on every load and puts it into
+/// ContextHolder.
 /// </summary>
 public sealed class SettingsStore
 {
@@ -20,17 +20,17 @@ public sealed class SettingsStore
 
     public SettingsStore()
     {
-        // Leerer Konstruktor
+        // Empty constructor
     }
 
     #region Programmordner
     /// <summary>
-    /// Ordner, aus dem das Programm läuft, mit abschließendem Trenner (AppDomain.BaseDirectory).
-    /// Hier liegen die mitgelieferten Dateien (Daten, Vorlagen).
+    /// Folder of the program's files (data, templates, libraries), ending with a separator. Files
+    /// written here are read back through ajf(), so both give the one data folder.
     /// </summary>
     public string aje()
     {
-        return _programmPfad;
+        return ajf();
     }
     public void SetBaseDirectory(string value)
     {
@@ -52,7 +52,7 @@ public sealed class SettingsStore
 
     #region Datenordner
     /// <summary>
-    /// Datenordner mit dem Katalog. Ohne Eintrag in der Registry ist es der Programmordner.
+    /// Data folder with the catalogue. Without a registry entry it is the program folder.
     /// </summary>
     public string ajf()
     {
@@ -80,7 +80,7 @@ public sealed class SettingsStore
     #endregion
 
     /// <summary>
-    /// Ordner des zuletzt geöffneten Projekts; dort beginnt die Ordnerauswahl.
+    /// Folder of the last opened project; the folder selection starts there.
     /// </summary>
     public string ajg()
     {

@@ -72,6 +72,48 @@ namespace App.Tests
             Assert.Equal(tag, canvasTag);
         }
 
+        [Fact]
+        public void SheetTagAndDescriptionKeepPrefixAndSuffixOfEmptyAndUnknownFields()
+        {
+            AppEnvironment2.nt(new cu());
+            List<TemplateToken> regeln = new List<TemplateToken>
+            {
+                Regel("=", "span", ""),
+                Regel("+", "bidr_maennlich", ""),
+                Regel("(", "unbekannt", ")"),
+                Regel(".", "bidr_weiblich", ""),
+            };
+            AppEnvironment2.Current().Ext_Xml_Alt(regeln);
+            AppEnvironment2.Current().Ext_Xml_Funktion(regeln);
+
+            // Unlike RenderTokens, only "?" drops a rule here.
+            TemplateToken formatter = new TemplateToken();
+            Assert.Equal("=+B()", formatter.RenderPrimary("", "x", "B", "?"));
+            Assert.Equal("=+B()", formatter.RenderSecondary("", "x", "B", "?"));
+        }
+
+        [Fact]
+        public void ExtendedTagDropsQuestionMarkAndEmptyValuesAndTheCanvasPutsInTheSubstitute()
+        {
+            AppEnvironment2.nt(new cu());
+            AppEnvironment2.Current().Ext_Xml_Schaltzeichen_Unter(new List<TemplateToken>
+            {
+                Regel("+", "bidr_maennlich", ""),
+                Regel("-", "feld03", ""),
+                Regel("/", "feld12", ""),
+                Regel("/", "feld13", ""),
+                Regel("/", "feld17", ""),
+            });
+
+            string tag = new TemplateToken().RenderTokensFull("S", "SA", "?", "G", "f1", "f2", "f4", "f5", "f6", "f3",
+                "f7", "f8", "f9", "f10", "f11", "", "f14", "?", "f15", "f16", "f17", "f18");
+            Assert.Equal("-f3/f17", tag);
+
+            string canvasTag = new TemplateToken().RenderTokensFullDefaulted("S", "SA", "?", "G", "f1", "f2", "f4", "f5", "f6", "f3", "E",
+                "f7", "f8", "f9", "f10", "f11", "", "f14", "?", "f15", "f16", "f17", "f18");
+            Assert.Equal("+E-f3/f17", canvasTag);
+        }
+
         [Theory]
         [InlineData("B", "L", "=B")]
         [InlineData("?", "L", "=L")]

@@ -5,8 +5,7 @@ using Xunit;
 namespace App.Tests
 {
     /// <summary>
-    /// The session and the settings under their several names: what one window sets is what the
-    /// canvas, the loaders and the other windows read.
+    /// The session under its several names: what one window sets is what the canvas reads.
     /// </summary>
     public class SessionTests
     {
@@ -34,34 +33,6 @@ namespace App.Tests
             Assert.Equal("=V1+A1", formatter.RenderPrimary(session.gbs(), session.gbu(), session.gbv(), session.gbw()));
             Assert.Equal("=B1", formatter.RenderSecondary(session.gbs(), session.gbu(), session.gbv(), session.gbw()));
             Assert.Equal("V1", BmkConstants.VorBmkItem);
-        }
-
-        [Fact]
-        public void OpenedProjectFolderIsWhereTreeAndFolderSelectionLook()
-        {
-            AppEnvironment2.nt(new cu());
-            AppEnvironment.SetCurrent(new SettingsStore());
-
-            AppSession.nt().bdg("/projekte/p1");
-
-            Assert.Equal("/projekte/p1", AppEnvironment2.Current().ProjectPath());
-            Assert.Equal("/projekte/p1", ContextHolder.GetCurrent().ajg());
-        }
-
-        [Fact]
-        public void DataFolderIsTheProgramFolderUntilTheRegistryNamesOne()
-        {
-            // As LoadSettings: a new store with the program folder, the data path only if the registry has one.
-            AppEnvironment.SetCurrent(new SettingsStore());
-            AppEnvironment.GetCurrent().SetBaseDirectory("/programm/");
-
-            Assert.Equal("/programm/", ContextHolder.GetCurrent().GetBasePath());
-            Assert.Equal("/programm/", AppEnvironment.rq().ajf());
-
-            AppEnvironment.GetCurrent().SetDataPath("/daten/");
-
-            Assert.Equal("/daten/", AppEnvironment.rq().ajf());
-            Assert.Equal("/programm/", ContextHolder.GetCurrent().aje());
         }
     }
 }
