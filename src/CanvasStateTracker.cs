@@ -524,8 +524,8 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         }
 
         /// <summary>
-        /// Der Eintrag, den dieser Durchlauf zurückschreibt: der erste mit dem Schlüssel des
-        /// Schnappschusses. Alle Filter unten wählen ihn oder das Element mit seiner ID.
+        /// The entry this pass writes back: the first with the snapshot's
+        /// key. All filters below select it or the element with its ID.
         /// </summary>
         private ProcessValue Current()
         {

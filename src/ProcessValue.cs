@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Ein Eintrag im Änderungsprotokoll der Zeichenfläche: welcher Wert (Element) welches Objekts
-/// (Typ, ID) vor einer Änderung galt, und zu welchem Schnappschuss (Schlüssel) er gehört.
+/// An entry in the canvas change log: which value (Element) of which object
+/// (type, ID) held before a change, and which snapshot (key) it belongs to.
 /// </summary>
 public sealed class ProcessValue
 {
@@ -36,7 +36,7 @@ public sealed class ProcessValue
     }
 
     /// <summary>
-    /// Name des Werts, etwa X, Y, Höhe, Breite oder Z-Index.
+    /// Name of the value, such as X, Y, Höhe, Breite or Z-Index.
     /// </summary>
     public string gah()
     {

@@ -351,7 +351,7 @@ public sealed partial class TemplateToken
     }
 
     /// <summary>
-    /// RenderTokensFull unter dem Namen, den das Exportfenster verwendet.
+    /// RenderTokensFull under the name the export window uses.
     /// </summary>
     public string rm(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich, string feld01, string feld02, string feld04, string feld05, string feld06, string feld03, string feld07, string feld08, string feld09, string feld10, string feld11, string feld13, string feld14, string feld12, string feld15, string feld16, string feld17, string feld18)
     {

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Zugriff auf die Einstellungen (SettingsStore). Der Platz dafür ist ContextHolder; was hier
-    /// gesetzt wird, liest ContextHolder.GetCurrent() und umgekehrt.
+    /// Access to the settings (SettingsStore). Their slot is ContextHolder; what is set here
+    /// ContextHolder.GetCurrent() reads, and the other way round.
     /// </summary>
     public static class AppEnvironment
     {

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Hält die eine Sitzung (cu). ExportWindow2 legt sie im Konstruktor mit nt(new cu()) an;
-    /// alle anderen Zugriffe (Instance, GetInstance, Current, Default, ...) liefern dieselbe.
+    /// Holds the one session (cu). ExportWindow2 creates it in its constructor with nt(new cu());
+    /// all other accessors (Instance, GetInstance, Current, Default, ...) return the same one.
     /// </summary>
     public static class AppEnvironment2
     {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace App.Export
 {
     /// <summary>
-    /// Die Sitzung unter ihrem zweiten Namen. Alle Werte liegen in der einen cu von
-    /// AppEnvironment2; hier wird nur weitergereicht.
+    /// The session under its second name. All values are held in the one cu of
+    /// AppEnvironment2; this class only passes them on.
     /// </summary>
     public sealed class AppSession
     {

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Baut den Kennzeichnungsschlüssel nach den Benennungsregeln der Sitzung, wie
-    /// TemplateToken.rm, ohne eigenes Objekt.
+    /// Builds the labelling key from the session's naming rules, like
+    /// TemplateToken.rm, without an object of its own.
     /// </summary>
     public static class BmkBuilder
     {

@@ -1,7 +1,7 @@
 namespace App.Export
 {
     /// <summary>
-    /// Vor-BMK und BMK des Projekts, die die Sitzung zuletzt gesetzt hat (SetVorBmk/SetBmk).
+    /// Vor-BMK and BMK of the project, as the session last set them (SetVorBmk/SetBmk).
     /// </summary>
     public static class BmkConstants
     {

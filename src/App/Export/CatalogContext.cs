@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace App.Export
 {
     /// <summary>
-    /// Die Auswahllisten aus RH.xml und die Funktionsliste aus RG.xml. LoadData und LoadCatalog
-    /// legen bei jedem Einlesen eine neue Instanz an (CatalogStore.SetContext / DataRepository.uq)
-    /// und füllen sie; die Fenster lesen dieselben Listen unter ihren Namen.
+    /// The selection lists from RH.xml and the function list from RG.xml. LoadData and LoadCatalog
+    /// create a new instance on every read (CatalogStore.SetContext / DataRepository.uq)
+    /// and fill it; the windows read the same lists under their names.
     /// </summary>
     public sealed class CatalogContext
     {
@@ -49,14 +49,14 @@ namespace App.Export
         private List<string> _rdsAudit;
         private List<string> _licenceRpex;
         private List<string> _software;
-        // Die Kostenstellen setzt keiner der Einleser neu; sie sammeln sich in dieser Liste.
+        // No reader resets the Kostenstellen; they collect in this list.
         private List<string> _kostenstellen = new List<string>();
         private List<FeatureRecord> _produktgruppen;
         private List<VdiRecord> _funktionsliste;
 
         public CatalogContext()
         {
-            // Leerer Konstruktor
+            // Empty constructor
         }
 
         public void aqa(List<string> value) { _allgemein = value; }
@@ -278,7 +278,7 @@ namespace App.Export
         public List<FeatureRecord> GetProductGroups() { return _produktgruppen; }
         public List<FeatureRecord> GetFeatureRecords() { return _produktgruppen; }
 
-        // LoadData übergibt eine neue, leere Liste; die Einträge landen in derselben Liste wie bei gax.
+        // LoadData passes a new, empty list; the entries end up in the same list as with gax.
         public void SetProductGroups(List<ProductGroupItem> value)
         {
             _produktgruppen = new List<FeatureRecord>(value);

@@ -1,7 +1,7 @@
 namespace App.Export
 {
     /// <summary>
-    /// Der Eintrag der Funktionsliste (VdiRecord) unter dem Namen, mit dem LoadData ihn anlegt.
+    /// The function list entry (VdiRecord) under the name LoadData creates it with.
     /// </summary>
     public sealed class CatalogEntry : VdiRecord
     {

@@ -1,7 +1,7 @@
 namespace App.Export
 {
     /// <summary>
-    /// Der Katalog unter dem Namen, den LoadData verwendet; er liegt in DataRepository.
+    /// The catalogue under the name LoadData uses; it is held in DataRepository.
     /// </summary>
     public static class CatalogStore
     {

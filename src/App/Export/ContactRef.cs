@@ -1,12 +1,12 @@
 namespace App.Export
 {
     /// <summary>
-    /// Anschluss eines Blocks oder Gehäuses (Klemme), an dem Leitungen (ConnectionElement) enden.
+    /// Connection point of a block or housing (Klemme) where lines (ConnectionElement) end.
     /// </summary>
     public sealed class ContactRef : PortBase<ConnectionElement>
     {
         /// <summary>
-        /// Der Block, in dessen Vorlage der Anschluss liegt.
+        /// The block whose template holds the connection point.
         /// </summary>
         public BlockElement ParentDesignerItem
         {
@@ -14,7 +14,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Das Gehäuse (Klemmleiste), in dessen Vorlage der Anschluss liegt.
+        /// The housing (Klemmleiste) whose template holds the connection point.
         /// </summary>
         public GraphicItem ParentDataPointItem
         {

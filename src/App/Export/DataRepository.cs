@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Hält den zuletzt eingelesenen Katalog (CatalogContext). CatalogStore ist derselbe Platz
-    /// unter anderem Namen.
+    /// Holds the catalogue read last (CatalogContext). CatalogStore is the same slot
+    /// under another name.
     /// </summary>
     public static class DataRepository
     {

@@ -4,8 +4,8 @@ using DiagramDesigner.Klassen;
 namespace App.Export
 {
     /// <summary>
-    /// Hält einen IO-Platz des Modells; seine Art bestimmt, welche Datenpunkte auf ihn passen.
-    /// Der zuletzt gefundene Datenpunkt wird gemerkt, damit genau er danach entfernt wird.
+    /// Holds an IO slot of the model; its Art decides which Datenpunkte fit it.
+    /// The Datenpunkt found last is remembered so that exactly it is removed afterwards.
     /// </summary>
     public sealed class ElementHolder
     {

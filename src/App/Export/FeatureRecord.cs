@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Eine Produktgruppe mit den Bezeichnungen ihrer fünfzehn Merkmale FX1 bis FX15. Gesucht wird
-    /// sie über ihren Namen, der auch als ID und Code abgefragt wird.
+    /// A product group with the names of its fifteen features FX1 to FX15. It is looked up
+    /// by its name, which is also queried as ID and Code.
     /// </summary>
     public class FeatureRecord
     {
@@ -25,7 +25,7 @@ namespace App.Export
 
         public FeatureRecord()
         {
-            // Leerer Konstruktor
+            // Empty constructor
         }
 
         public string Produktgruppe

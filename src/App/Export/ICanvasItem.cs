@@ -3,8 +3,8 @@ using System.Windows;
 namespace App.Export
 {
     /// <summary>
-    /// Was auf der Zeichenfläche ausgewählt werden kann, Elemente wie Verbindungen: mit seinem
-    /// Rang für die Ebenenreihenfolge und sich selbst als UIElement.
+    /// What can be selected on the canvas, elements as well as connections: with its
+    /// rank for the layer order and itself as UIElement.
     /// </summary>
     public interface ICanvasItem : ISelectable
     {

@@ -3,8 +3,8 @@ using DiagramDesigner.Klassen;
 namespace App.Export
 {
     /// <summary>
-    /// Hält eine Spalte (Kommunikation) und eine Datenpunktart; ejy lässt nur die Datenpunkte
-    /// durch, die zu beiden passen.
+    /// Holds a column (Kommunikation) and a Datenpunkt kind; ejy lets through only the Datenpunkte
+    /// that match both.
     /// </summary>
     public sealed class LabelGroup
     {

@@ -6,8 +6,8 @@ using System.Text.RegularExpressions;
 namespace App.Export
 {
     /// <summary>
-    /// Sortierschlüssel der Funktionsgruppen: Reihenfolge, dann Funktionsgruppe, jeweils in
-    /// Zahl- und Textstücke zerlegt, damit "10" nach "9" kommt.
+    /// Sort key of the Funktionsgruppen: Reihenfolge, then Funktionsgruppe, each split into
+    /// number and text pieces so that "10" comes after "9".
     /// </summary>
     public sealed class ObjectSelectorHolder
     {

@@ -1,7 +1,7 @@
 namespace App.Export
 {
     /// <summary>
-    /// Die Produktgruppe (FeatureRecord) unter dem Namen, mit dem LoadData sie anlegt.
+    /// The product group (FeatureRecord) under the name LoadData creates it with.
     /// </summary>
     public sealed class ProductGroupItem : FeatureRecord
     {

@@ -1,7 +1,7 @@
 namespace App.Export
 {
     /// <summary>
-    /// Der Eintrag der zuletzt verwendeten Dateien unter dem Namen, den AppSession verwendet.
+    /// The recent-files entry under the name AppSession uses.
     /// </summary>
     public sealed class RecentFile : RecentFileEntry
     {

@@ -3,8 +3,8 @@ using System;
 namespace App.Export
 {
     /// <summary>
-    /// Eine zuletzt verwendete Datei: Pfad und Zeitpunkt. Die Setter unter den verschiedenen
-    /// Namen setzen alle denselben Zeitpunkt, nach dem das Menü sortiert.
+    /// A recently used file: path and time. The setters under the various
+    /// names all set the same time, by which the menu sorts.
     /// </summary>
     public class RecentFileEntry
     {
@@ -13,7 +13,7 @@ namespace App.Export
 
         public RecentFileEntry()
         {
-            // Leerer Konstruktor
+            // Empty constructor
         }
 
         public string Pfad

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Vorgaben der Listenbearbeitung (Vorzeichen, Zähler, Art, Protokoll, Typ, Gruppe), die das
-    /// Fenster beim Schließen zurückschreibt.
+    /// Defaults of the list editing (Vorzeichen, Zähler, Art, Protokoll, Typ, Gruppe) that the
+    /// window writes back on closing.
     /// </summary>
     public sealed class SelectionDefaults
     {

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Welche Signalattribute übernommen werden (Vorzeichen, Kabel, sieben weitere Optionen) und
-    /// die vorgegebene Funktion.
+    /// Which signal attributes are taken over (Vorzeichen, Kabel, seven further options) and
+    /// the preset function.
     /// </summary>
     public sealed class SignalSettings
     {

@@ -8,14 +8,14 @@ using System.Windows.Media.Imaging;
 namespace App.Export
 {
     /// <summary>
-    /// Schriftfeld der Seite: Projekt-, Anlagen- und Änderungsangaben, unten rechts im
-    /// Zeichnungsrahmen. OffsetX/OffsetY verschieben es je nach Blattformat.
+    /// Title block of the page: project, Anlage and revision details, bottom right in the
+    /// drawing frame. OffsetX/OffsetY move it according to the sheet format.
     /// </summary>
     public sealed class TitleBlock : DiagramElement
     {
         /// <summary>
-        /// Die Werte in der Reihenfolge der Eigenschaften unten; so zeichnet OnRender sie Zeile
-        /// für Zeile.
+        /// The values in the order of the properties below; OnRender draws them line
+        /// by line in this order.
         /// </summary>
         private readonly string[] values = new string[28];
 
@@ -213,8 +213,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Zeichnet das Logo und die Angaben als Spalte über der rechten unteren Ecke. Leere
-        /// Angaben und die beiden Logopfade werden nicht als Text gezeichnet.
+        /// Draws the logo and the details as a column above the bottom right corner. Empty
+        /// details and the two logo paths are not drawn as text.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {

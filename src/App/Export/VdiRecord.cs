@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Ein Eintrag der Funktionsliste (VDI): Bezeichnung, Bemerkung und die Werte VDI11 bis VDI50.
-    /// Die Bezeichnung ist zugleich der Schlüssel, unter dem die Geräte ihn suchen.
+    /// An entry of the function list (VDI): Bezeichnung, Bemerkung and the values VDI11 to VDI50.
+    /// The Bezeichnung is also the key under which the devices look it up.
     /// </summary>
     public class VdiRecord
     {
@@ -51,7 +51,7 @@ namespace App.Export
 
         public VdiRecord()
         {
-            // Leerer Konstruktor
+            // Empty constructor
         }
 
         public string Bezeichnung
@@ -265,7 +265,7 @@ namespace App.Export
             set { _vdi50 = value; }
         }
 
-        // Schlüssel, Kurzform und Adr sind die Bezeichnung unter den Namen der Abfragen.
+        // Schlüssel, Kurzform and Adr are the Bezeichnung under the names the queries use.
         public string Schlüssel
         {
             get { return _bezeichnung; }

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Feste Kennungen der Bäume im Exportfenster: Arten der Einträge (FunktionItem), Datentypen
-    /// der Datenpunkte (Art) und die Marke für entfernte Einträge.
+    /// Fixed identifiers of the trees in the export window: kinds of entries (FunktionItem), data types
+    /// of the Datenpunkte (Art) and the mark for removed entries.
     /// </summary>
     public static class clsConstants
     {

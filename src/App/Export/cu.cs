@@ -3,9 +3,9 @@ using System.Collections.Generic;
 namespace App.Export
 {
     /// <summary>
-    /// Zustand der laufenden Sitzung: Projektordner, Raster, Ansicht, die BMK-Werte des gerade
-    /// geladenen Blatts und die Listen der Benennungsregeln. Es gibt eine Instanz, die
-    /// AppEnvironment2 hält; alle anderen Namen (AppSession, Default, ...) lesen und schreiben hier.
+    /// State of the running session: project folder, grid, view, the BMK values of the sheet just
+    /// loaded and the lists of naming rules. There is one instance, held by
+    /// AppEnvironment2; all other names (AppSession, Default, ...) read and write here.
     /// </summary>
     public sealed class cu
     {
@@ -15,7 +15,7 @@ namespace App.Export
         private List<RecentFileEntry> _zuletztVerwendet;
         private DocumentTreeItem _auswahl;
 
-        // BMK-Werte des Blatts, das als Nächstes geladen wird.
+        // BMK values of the sheet loaded next.
         private string _vorBmk;
         private string _bmk;
         private string _anlageBmk;
@@ -29,7 +29,7 @@ namespace App.Export
         private int _ansicht;
         private double _textGroesse;
 
-        // Leer, bis LoadTree die Regeln aus dem Projekt liest; ohne Regeln bleibt die Benennung leer.
+        // Empty until LoadTree reads the rules from the project; without rules the naming stays empty.
         private List<TemplateToken> _extXmlAlt = new List<TemplateToken>();
         private List<TemplateToken> _extXmlFunktion = new List<TemplateToken>();
         private List<TemplateToken> _extXmlSchaltzeichen = new List<TemplateToken>();
@@ -37,7 +37,7 @@ namespace App.Export
 
         public cu()
         {
-            // Leerer Konstruktor
+            // Empty constructor
         }
 
         #region Projektordner
@@ -78,7 +78,7 @@ namespace App.Export
             get { return _raster; }
         }
 
-        // Die Pfeiltasten schieben um eine Rasterweite.
+        // The arrow keys move by one grid step.
         public int GetNudgeStep() { return _raster; }
         #endregion
 
@@ -159,7 +159,7 @@ namespace App.Export
         public bool LinkEditMode() { return _linienBearbeiten; }
         public void LinkEditMode(bool value) { _linienBearbeiten = value; }
 
-        // "Alle zeigen" und "Alle ausblenden" heißen beim Zurücksetzen SelectMode und HighlightMode.
+        // "Alle zeigen" and "Alle ausblenden" are called SelectMode and HighlightMode when reset.
         public bool GetShowAll() { return _alleZeigen; }
         public void SetShowAll(bool value) { _alleZeigen = value; }
         public void SelectMode(bool value) { _alleZeigen = value; }
@@ -167,7 +167,7 @@ namespace App.Export
         public void SetHideAll(bool value) { _alleAusblenden = value; }
         public void HighlightMode(bool value) { _alleAusblenden = value; }
 
-        // Die Zeichenfläche fragt dieselben vier Schalter ab; ist keiner an, bleiben die Elemente verborgen.
+        // The canvas queries the same four switches; if none is on, the elements stay hidden.
         public bool IsConnectMode() { return _knotenBearbeiten; }
         public bool IsCableMode() { return _linienBearbeiten; }
         public bool IsDataPointMode() { return _alleZeigen; }
