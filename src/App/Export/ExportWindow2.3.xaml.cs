@@ -707,17 +707,20 @@ namespace App.Export
 
         /// <summary>
         /// Redraws a node after its children or texts changed, so the change shows at once and
-        /// the node stays open. Without a node the whole tree is redrawn.
+        /// the node stays open, then saves the whole tree to the project file. Without a node the
+        /// whole tree is redrawn.
         /// </summary>
         public void RefreshItem(DocumentTreeItem item)
         {
             if (item == null)
             {
                 ShowTreeView();
+                SaveTree();
                 return;
             }
             item.Items.Refresh();
             item.IsExpanded = true;
+            SaveTree();
         }
 
         public void ShowTreeView()

@@ -4,6 +4,10 @@ using System.Windows;
 using System.IO;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Data.SQLite;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Xml.Linq;
 
 namespace App.Export {
     public sealed partial class ExportWindow2 : MahApps.Metro.Controls.MetroWindow {
@@ -452,11 +456,66 @@ namespace App.Export {
         }
 
         /// <summary>
-        /// Opens the project of the folder just stored in the session: its naming rules are read
-        /// from the project path, so the pages loaded next are labelled with them.
+        /// Opens the project of the folder just stored in the session: its tree is read from the
+        /// project file into ItemTree, and its naming rules from the project path, so the pages
+        /// loaded next are labelled with them.
         /// </summary>
         private void dro() {
+            // The project file holds the tree: one element per node, nested as the tree is.
+            ItemTree.Items.Clear();
+            foreach (XElement element in ProjectFile.Load(AppSession.nt().gbf() + Resources.sj(1641657682))) {
+                ItemTree.Items.Add(ReadTreeItem(element));
+            }
             LoadTree();
+        }
+
+        /// <summary>
+        /// One tree node from its element in the project file, with its children.
+        /// </summary>
+        private DocumentTreeItem ReadTreeItem(XElement element) {
+            DocumentTreeItem item = new DocumentTreeItem();
+            foreach (KeyValuePair<string, string> field in ProjectFile.ReadNode(element)) {
+                PropertyInfo property = typeof(DocumentTreeItem).GetProperty(field.Key);
+                property.SetValue(item, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(field.Value), null);
+            }
+            foreach (XElement child in element.Elements()) {
+                item.Items.Add(ReadTreeItem(child));
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// One element of the project file for the node, with its children.
+        /// </summary>
+        private XElement WriteTreeItem(DocumentTreeItem item) {
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            values[ProjectFile.Art] = item.FunktionItem;
+            for (int i = 0; i < ProjectFile.Felder.GetLength(0); i++) {
+                object value = item.czf(ProjectFile.Felder[i, 0]);
+                values[ProjectFile.Felder[i, 0]] = value == null ? null : value.ToString();
+            }
+            XElement element = ProjectFile.WriteNode(values);
+            foreach (DocumentTreeItem child in item.Items) {
+                element.Add(WriteTreeItem(child));
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// Writes the whole tree back to the project file of the open project, with the keys dro
+        /// reads.
+        /// </summary>
+        public void SaveTree() {
+            try {
+                List<XElement> nodes = new List<XElement>();
+                foreach (DocumentTreeItem item in ItemTree.Items) {
+                    nodes.Add(WriteTreeItem(item));
+                }
+                ProjectFile.Save(AppSession.nt().gbf() + Resources.sj(1641657682), nodes);
+            }
+            catch (Exception e) {
+                Xceed.Wpf.Toolkit.MessageBox.Show(e.StackTrace, e.Message, MessageBoxButton.OK, MessageBoxImage.Error);
+            }
         }
     }
 }
