@@ -457,6 +457,8 @@ namespace App.Export
             {
                 return;
             }
+            // The article form goes into the opened article before the lists are written.
+            TakeArticle();
             ResetProjectTables();
             SaveProjectData();
             ProjectKey = string.Empty;

@@ -1,5 +1,6 @@
 namespace App.Export {
     using global::System;
+    using global::System.Linq;
     using global::System.Windows;
     using global::System.Windows.Controls;
     using global::System.Windows.Input;
@@ -192,6 +193,8 @@ namespace App.Export {
         }
 
         public void ResetFilters() {
+            // The opened article is stored with its form before the form is cleared.
+            this.ApplyPendingChanges();
             this.ExactMatchCheck.IsChecked = new bool?(false);
             this.CategoryCombo.Text = string.Empty;
             this.ModeCombo.Text = string.Empty;
@@ -239,6 +242,135 @@ namespace App.Export {
             this.StatusCombo.ItemsSource = DataRepository.GetInstance().GetStatuses();
             // Rebuilding the tree is the last step, after all filter values and lists are set.
             this.RebuildTree();
+        }
+
+        /// <summary>
+        /// Fills the article form from the opened article (its row in products), the fields that
+        /// ProductWindow edits, and ProjectGroups from the links in its Funktion text, read with
+        /// the markers of LoadCatalog2 and named as in AddManufacturerNodes.
+        /// </summary>
+        public void ShowArticle() {
+            Article article = this.products.Find((Article x) => x.GetId() == this.ProjectKey);
+            if (article == null) {
+                return;
+            }
+
+            this.ExactMatchCheck.IsChecked = article.Bauseits;
+            this.CategoryCombo.Text = article.Produktgruppe;
+            this.CategoryText.Text = article.Bezeichnung;
+            this.textBoxC.Text = article.Beschreibung;
+            this.StatusCombo.Text = article.Spannung;
+            this.textBoxD.Text = article.Strom;
+            this.textBoxE.Text = article.Leistung;
+            this.NameText.Text = article.Menge;
+            this.GroupCombo.Text = article.Einheit;
+            this.GroupText.Text = article.EP;
+            this.ModeCombo.Text = article.Hersteller;
+            this.SubtypeCombo.Text = article.HerstellerKurz;
+            this.RegionCombo.Text = article.Lieferant;
+            this.RegionText.Text = article.Bestellnummer;
+            this.SourceText.Text = article.EAN;
+            this.VersionCombo.Text = article.Bemerkung;
+            this.LanguageCombo.Text = article.ZF1;
+            this.PlatformCombo.Text = article.Sonstiges;
+            this.ModeCombo2.Text = article.ZF2;
+            this.FileCombo1.Text = article.GetIM1();
+            this.FilePathBox1.Text = article.Datei1Pfad;
+            this.ChannelCombo.Text = article.GetIM2();
+            this.ChannelText.Text = article.Datei2Pfad;
+            this.FileCombo3.Text = article.GetIM3();
+            this.FilePathBox3.Text = article.Datei3Pfad;
+            this.FileCombo4.Text = article.GetIM4();
+            this.FilePathBox4.Text = article.Datei4Pfad;
+            this.textBoxN.Text = article.FX1;
+            this.textBoxO.Text = article.FX2;
+            this.textBoxP.Text = article.FX3;
+            this.textBoxQ.Text = article.FX4;
+            this.textBoxR.Text = article.FX5;
+            this.textBoxS.Text = article.FX6;
+            this.textBoxT.Text = article.FX7;
+            this.textBoxU.Text = article.FX8;
+            this.textBoxV.Text = article.FX9;
+            this.textBoxW.Text = article.FX10;
+            this.textBoxX.Text = article.FX11;
+            this.textBoxY.Text = article.FX12;
+            this.textBoxZ.Text = article.FX13;
+            this.textBoxAa.Text = article.FX14;
+            this.textBoxAb.Text = article.FX15;
+            this.dot.Text = article.Bereich;
+            this.KindCombo.Text = article.Positionsart;
+            this.KindText.Text = article.LvKurz;
+            this.TagText.Text = article.LvLang;
+            this.ShowProduct(article.Produktgruppe);
+            this.ProjectGroups.Clear();
+            foreach (string id in ExtractBetween2(article.Funktion, StringTable.Get(1641666076), StringTable.Get(1641659942))) {
+                CatalogGroup group = new CatalogGroup();
+                group.Identifier2(id);
+                group.Bezeichnung = this.Accessories.Any((Article x) => x.GetId() == id) ? this.Accessories.First((Article x) => x.GetId() == id).Bezeichnung : StringTable.Get(1641666092);
+                this.ProjectGroups.Add(group);
+            }
+        }
+
+        /// <summary>
+        /// Writes the article form back to the opened article, and its linked groups into its
+        /// Funktion text in the form ShowArticle and LoadCatalog2 read.
+        /// </summary>
+        public void TakeArticle() {
+            Article article = this.products.Find((Article x) => x.GetId() == this.ProjectKey);
+            if (article == null) {
+                return;
+            }
+
+            article.Bauseits = this.ExactMatchCheck.IsChecked == true;
+            article.Produktgruppe = this.CategoryCombo.Text;
+            article.Bezeichnung = this.CategoryText.Text;
+            article.Beschreibung = this.textBoxC.Text;
+            article.Spannung = this.StatusCombo.Text;
+            article.Strom = this.textBoxD.Text;
+            article.Leistung = this.textBoxE.Text;
+            article.Menge = this.NameText.Text;
+            article.Einheit = this.GroupCombo.Text;
+            article.EP = this.GroupText.Text;
+            article.Hersteller = this.ModeCombo.Text;
+            article.HerstellerKurz = this.SubtypeCombo.Text;
+            article.Lieferant = this.RegionCombo.Text;
+            article.Bestellnummer = this.RegionText.Text;
+            article.EAN = this.SourceText.Text;
+            article.Bemerkung = this.VersionCombo.Text;
+            article.ZF1 = this.LanguageCombo.Text;
+            article.Sonstiges = this.PlatformCombo.Text;
+            article.ZF2 = this.ModeCombo2.Text;
+            article.Datei1Name(this.FileCombo1.Text);
+            article.Datei1Pfad = this.FilePathBox1.Text;
+            article.Datei2Name(this.ChannelCombo.Text);
+            article.Datei2Pfad = this.ChannelText.Text;
+            article.Datei3Name(this.FileCombo3.Text);
+            article.Datei3Pfad = this.FilePathBox3.Text;
+            article.Datei4Name(this.FileCombo4.Text);
+            article.Datei4Pfad = this.FilePathBox4.Text;
+            article.FX1 = this.textBoxN.Text;
+            article.FX2 = this.textBoxO.Text;
+            article.FX3 = this.textBoxP.Text;
+            article.FX4 = this.textBoxQ.Text;
+            article.FX5 = this.textBoxR.Text;
+            article.FX6 = this.textBoxS.Text;
+            article.FX7 = this.textBoxT.Text;
+            article.FX8 = this.textBoxU.Text;
+            article.FX9 = this.textBoxV.Text;
+            article.FX10 = this.textBoxW.Text;
+            article.FX11 = this.textBoxX.Text;
+            article.FX12 = this.textBoxY.Text;
+            article.FX13 = this.textBoxZ.Text;
+            article.FX14 = this.textBoxAa.Text;
+            article.FX15 = this.textBoxAb.Text;
+            article.Bereich = this.dot.Text;
+            article.Positionsart = this.KindCombo.Text;
+            article.LvKurz = this.KindText.Text;
+            article.LvLang = this.TagText.Text;
+            article.Funktion = string.Empty;
+            foreach (CatalogGroup group in this.ProjectGroups) {
+                article.Funktion += StringTable.Get(1641666076) + group.Identifier2() + StringTable.Get(1641659942);
+            }
         }
 
         private void OnItemTreeMouseDown(object sender, MouseButtonEventArgs e) {

@@ -321,6 +321,7 @@ namespace App.Export
 			ApplyPendingChanges();
 			ProjectKey = selectedItem.GuidItem.ToString();
 			ReloadCatalog();
+			ShowArticle();
 			FunctionGrid.ItemsSource = null;
 			FunctionGrid.ItemsSource = Functions;
 			CableGrid.ItemsSource = null;
@@ -329,6 +330,9 @@ namespace App.Export
 			AccessoryGrid.ItemsSource = OptionalProducts;
 			TargetGrid.ItemsSource = null;
 			TargetGrid.ItemsSource = ProjectGroups;
+			// The pane Daten is hidden at the start; an opened article shows it.
+			anchorableD.Show();
+			anchorableD.IsActive = true;
 			Mouse.OverrideCursor = null;
 		}
 
@@ -346,7 +350,26 @@ namespace App.Export
 			SelectionDefaults defaults = new SelectionDefaults();
 			ListEditorWindow editor = new ListEditorWindow(ref defaults, ref Functions, ref products, ref OptionalProducts, ref cables2);
 			editor.ShowDialog();
+			// The editor may have changed the article itself, so the form takes it up again
+			// before it is stored.
+			ShowArticle();
 			ApplyPendingChanges();
+		}
+
+		/// <summary>
+		/// Deletes the selected article with its stored lists. The opened item is stored first,
+		/// so the rebuild that follows does not write the deleted article back.
+		/// </summary>
+		private void OnCatalogMenu7Click(object sender, RoutedEventArgs e)
+		{
+			DocumentTreeItem selectedItem = this.CatalogTree.SelectedItem as DocumentTreeItem;
+			if (selectedItem == null)
+			{
+				return;
+			}
+			ApplyPendingChanges();
+			DeleteProjectRecords(selectedItem.GuidItem.ToString());
+			RebuildTree();
 		}
 
 		/// <summary>
