@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Dynamic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -83,14 +82,14 @@ namespace App.Export
             DataGridTextColumn nameColumn;
             nameColumn = new DataGridTextColumn();
             nameColumn.Header = "Name";
-            nameColumn.Binding = new Binding("Name");
+            nameColumn.Binding = new Binding("[Name]");
             nameColumn.MinWidth = 120d;
             CableGrid.Columns.Add(nameColumn);
 
             DataGridTextColumn descriptionColumn;
             descriptionColumn = new DataGridTextColumn();
             descriptionColumn.Header = "Beschreibung";
-            descriptionColumn.Binding = new Binding("Beschreibung");
+            descriptionColumn.Binding = new Binding("[Beschreibung]");
             descriptionColumn.MinWidth = 200d;
             CableGrid.Columns.Add(descriptionColumn);
 
@@ -99,7 +98,7 @@ namespace App.Export
                 DataGridTextColumn voltageColumn;
                 voltageColumn = new DataGridTextColumn();
                 voltageColumn.Header = voltage;
-                voltageColumn.Binding = new Binding("[" + voltage);
+                voltageColumn.Binding = new Binding("[" + voltage + "]");
                 voltageColumn.MinWidth = 120d;
                 CableGrid.Columns.Add(voltageColumn);
             }
@@ -138,34 +137,32 @@ namespace App.Export
                     }
                 }
 
-                // ExpandoObject lets each row take the voltage keys, which are only known at run
-                // time.
-                dynamic row = new ExpandoObject();
-                var rowValues = row as IDictionary<string, object>;
+                // A dictionary lets each row take the voltage keys, which are only known at run
+                // time; bindings reach its values through the indexer.
+                var rowValues = new Dictionary<string, object>();
                 rowValues["Name"] = anlageRow.Name;
                 rowValues["Beschreibung"] = anlageRow.Beschreibung;
 
                 for (int idx = 0; idx < voltageColumns.Count; idx++)
                 {
-                    rowValues["[" + voltageColumns[idx]] = rowSums[idx].ToString() + " W";
+                    rowValues[voltageColumns[idx]] = rowSums[idx].ToString() + " W";
                 }
 
                 // Rows go straight into Items because ItemsSource was cleared above.
-                CableGrid.Items.Add(row);
+                CableGrid.Items.Add(rowValues);
             }
 
             // The totals row is added last, so it always shows below every Anlage.
-            dynamic totalRow = new ExpandoObject();
-            var totalValues = totalRow as IDictionary<string, object>;
+            var totalValues = new Dictionary<string, object>();
             totalValues["Name"] = "Summe:";
             totalValues["Beschreibung"] = string.Empty;
 
             for (int idx = 0; idx < voltageColumns.Count; idx++)
             {
-                totalValues["[" + voltageColumns[idx]] = totals[idx].ToString() + " W";
+                totalValues[voltageColumns[idx]] = totals[idx].ToString() + " W";
             }
 
-            CableGrid.Items.Add(totalRow);
+            CableGrid.Items.Add(totalValues);
         }
 
         public sealed class AnlageRow
