@@ -20,30 +20,6 @@ namespace Xceed.Wpf.Toolkit
         public static readonly DependencyProperty NoButtonContentProperty =
             DependencyProperty.Register("NoButtonContent", typeof(object), typeof(MessageBox), new PropertyMetadata("No"));
 
-        public object OkButtonContent
-        {
-            get { return GetValue(OkButtonContentProperty); }
-            set { SetValue(OkButtonContentProperty, value); }
-        }
-
-        public object CancelButtonContent
-        {
-            get { return GetValue(CancelButtonContentProperty); }
-            set { SetValue(CancelButtonContentProperty, value); }
-        }
-
-        public object YesButtonContent
-        {
-            get { return GetValue(YesButtonContentProperty); }
-            set { SetValue(YesButtonContentProperty, value); }
-        }
-
-        public object NoButtonContent
-        {
-            get { return GetValue(NoButtonContentProperty); }
-            set { SetValue(NoButtonContentProperty, value); }
-        }
-
         public static MessageBoxResult Show(string messageText)
         {
             return Show(messageText, string.Empty, MessageBoxButton.OK, MessageBoxImage.None);

@@ -13,17 +13,5 @@ namespace Xceed.Wpf.Toolkit.Primitives
 
         public static readonly DependencyProperty WindowBackgroundProperty =
             DependencyProperty.Register("WindowBackground", typeof(Brush), typeof(WindowControl), new PropertyMetadata(null));
-
-        public Brush CaptionForeground
-        {
-            get { return (Brush) GetValue(CaptionForegroundProperty); }
-            set { SetValue(CaptionForegroundProperty, value); }
-        }
-
-        public Brush WindowBackground
-        {
-            get { return (Brush) GetValue(WindowBackgroundProperty); }
-            set { SetValue(WindowBackgroundProperty, value); }
-        }
     }
 }

@@ -47,18 +47,6 @@ namespace ZoomAndPan
             set { SetValue(ContentScaleProperty, value); }
         }
 
-        public double MinContentScale
-        {
-            get { return (double) GetValue(MinContentScaleProperty); }
-            set { SetValue(MinContentScaleProperty, value); }
-        }
-
-        public double MaxContentScale
-        {
-            get { return (double) GetValue(MaxContentScaleProperty); }
-            set { SetValue(MaxContentScaleProperty, value); }
-        }
-
         public double ContentOffsetX
         {
             get { return (double) GetValue(ContentOffsetXProperty); }
@@ -193,8 +181,8 @@ namespace ZoomAndPan
 
         private static object CoerceContentScale(DependencyObject d, object value)
         {
-            ZoomAndPanControl control = (ZoomAndPanControl) d;
-            return Math.Min(Math.Max((double) value, control.MinContentScale), control.MaxContentScale);
+            return Math.Min(Math.Max((double) value, (double) d.GetValue(MinContentScaleProperty)),
+                (double) d.GetValue(MaxContentScaleProperty));
         }
     }
 }

@@ -1,26 +1,23 @@
 namespace App.Export
 {
     /// <summary>
-    /// Keeps one catalog article, to find the cables, data points and optional products whose first
-    /// column holds its ID.
+    /// The matches of ElementTypeMatcher under the name that the catalog export uses.
     /// </summary>
-    public sealed class ElementMatcher
+    public sealed class ElementMatcher : ElementTypeMatcher
     {
-        public Article Record;
-
         public bool MatchesElement(Cable cable)
         {
-            return cable.nr() == Record.aaf();
+            return MatchesElementType(cable);
         }
 
         public bool MatchesElement(DataPoint dataPoint)
         {
-            return dataPoint.mi() == Record.aaf();
+            return MatchesElementType(dataPoint);
         }
 
         public bool MatchesElement(AdditionalArticle additionalArticle)
         {
-            return additionalArticle.aoc() == Record.aaf();
+            return MatchesElementType(additionalArticle);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace App.Export
     /// and the imported cables, data points and additional articles whose first column holds that
     /// ID.
     /// </summary>
-    public sealed class ElementTypeMatcher
+    public class ElementTypeMatcher
     {
         public Article Record;
 

@@ -9,7 +9,7 @@ namespace App.Export
         /// key as the article merge of OnArticleListClick (Funktion, Positionsart,
         /// Produktgruppe, Bezeichnung and Gewerk).
         /// </summary>
-        public sealed class ArticleMerger
+        public class ArticleMerger
         {
             public ExcelExport_Artikel Item;
 

@@ -5,34 +5,26 @@ namespace App.Export
     public sealed partial class ExportWindow2
     {
         /// <summary>
-        /// Keeps one article row, to find the row already kept for the same article: the same
-        /// key as the article merge of OnArticleListClick (Funktion, Positionsart,
-        /// Produktgruppe, Bezeichnung and Gewerk).
+        /// The article merge of ArticleMerger under the names that the merge of
+        /// ExportWindow2.22 uses.
         /// </summary>
-        public sealed class ItemMatcher
+        public sealed class ItemMatcher : ArticleMerger
         {
-            public ExcelExport_Artikel eme;
+            public ExcelExport_Artikel eme { get { return Item; } set { Item = value; } }
 
             public bool emf(ExcelExport_Artikel article)
             {
-                return IsSameArticle(article);
+                return MatchesArtikel(article);
             }
 
             public bool emg(ExcelExport_Artikel article)
             {
-                return IsSameArticle(article);
+                return MatchesArtikelAlt(article);
             }
 
             public bool emh(ExcelExport_Artikel article)
             {
-                return IsSameArticle(article);
-            }
-
-            private bool IsSameArticle(ExcelExport_Artikel article)
-            {
-                return article.Funktion == eme.Funktion && article.Positionsart == eme.Positionsart
-                    && article.Produktgruppe == eme.Produktgruppe && article.Bezeichnung == eme.Bezeichnung
-                    && article.Gewerk == eme.Gewerk;
+                return MatchesArtikelOther(article);
             }
         }
     }
