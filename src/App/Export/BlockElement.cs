@@ -114,9 +114,11 @@ namespace App.Export
         private bool _beschriftungRechtsInnenLinksAussenOben = false;
 
         /// <summary>
-        /// Vorlage mit dem Anschluss, an dem ConfirmAndArrangeMarkers die Leitung zur Klemme beginnt.
+        /// Vorlage mit dem Anschluss, an dem ConfirmAndArrangeMarkers die Leitung zur Klemme beginnt,
+        /// rechts dem Anschluss für die Verbindung von der Funktionsgruppe (FindConnectorPortOnBlock);
+        /// der Inhalt folgt ContentVisibility.
         /// </summary>
-        private static readonly ControlTemplate ContactTemplate = WithContact(1641623531);
+        private static readonly ControlTemplate ContactTemplate = CreateTemplate(PortXaml("ContactRef", 1641623531, string.Empty), PortXaml("ConnectorPort", 1641611806, string.Empty), " Visibility='{Binding ContentVisibility, RelativeSource={RelativeSource TemplatedParent}}'");
 
         public BlockElement(Guid id)
             : base(id)
@@ -162,7 +164,7 @@ namespace App.Export
         public Visibility ContentVisibility
         {
             get { return _contentVisibility; }
-            set { _contentVisibility = value; InvalidateVisual(); }
+            set { _contentVisibility = value; InvalidateVisual(); OnPropertyChanged("ContentVisibility"); }
         }
 
         public double Roatate

@@ -47,6 +47,15 @@ namespace App.Export
             get { return ConnectorId; }
         }
 
+        /// <summary>
+        /// Name, unter dem PositionElement die Markierung ihres Blocks findet: der Schlüssel und
+        /// der Zähler des Blocks, immer mit dessen aktuellem Stand.
+        /// </summary>
+        public new string Name
+        {
+            get { return StringTable.sj(1641614509) + (block != null ? block.BmkZähler : string.Empty); }
+        }
+
         public double TextSize
         {
             get { return textSize; }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace App.Export
@@ -20,13 +21,25 @@ namespace App.Export
 
         private Visibility isRight = Visibility.Visible;
 
+        /// <summary>
+        /// Vorlage mit den vier Anschlüssen oben, unten, links und rechts, an denen farbige Linien
+        /// enden (FindConnectionPoint); jeder folgt seiner Sichtbarkeit.
+        /// </summary>
+        private static readonly ControlTemplate PointTemplate = CreateTemplate(
+            PortXaml("ConnectionPoint", 1641614943, " Visibility='{Binding IsTop}'") +
+            PortXaml("ConnectionPoint", 1641623531, " Visibility='{Binding IsBottom}'") +
+            PortXaml("ConnectionPoint", 1641627557, " Visibility='{Binding IsLeft}'") +
+            PortXaml("ConnectionPoint", 1641627607, " Visibility='{Binding IsRight}'"), string.Empty, string.Empty);
+
         public ColoredElement(Guid id)
             : base(id)
         {
+            Template = PointTemplate;
         }
 
         public ColoredElement()
         {
+            Template = PointTemplate;
         }
 
         public Color Farbe

@@ -6,11 +6,11 @@ namespace App.Export
     public sealed class ConnectorPort : PortBase<ApparatusSymbol>
     {
         /// <summary>
-        /// Der Block, in dessen Vorlage der Anschluss liegt.
+        /// Das Element (Block oder Funktionsgruppe), in dessen Vorlage der Anschluss liegt.
         /// </summary>
-        public BlockElement ParentDesignerItem
+        public DiagramElement ParentDesignerItem
         {
-            get { return FindAncestor<BlockElement>(); }
+            get { return FindAncestor<DiagramElement>(); }
         }
 
         /// <summary>

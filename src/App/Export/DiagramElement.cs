@@ -38,36 +38,44 @@ namespace App.Export
         /// <summary>
         /// Grundvorlage aller Elemente: Ziehgriff (SnapThumb) unter dem Inhalt, darüber der
         /// Anschlussrahmen und die beiden Anschlussleisten. Die Teile tragen die Namen, unter
-        /// denen DiagramCanvas sie sucht. Die Leisten sind hier leer; Blöcke und Gehäuse bringen
-        /// ihre Anschlüsse mit (WithContact).
+        /// denen DiagramCanvas sie sucht. Die Leisten sind hier leer; die Elemente bringen ihre
+        /// Anschlüsse mit (WithContact, PortXaml). contentAttributes kommen an den Inhalt.
         /// </summary>
-        private static readonly ControlTemplate DefaultTemplate = CreateTemplate(string.Empty);
+        private static readonly ControlTemplate DefaultTemplate = CreateTemplate(string.Empty, string.Empty, string.Empty);
 
-        private static ControlTemplate CreateTemplate(string leftPorts)
+        protected static ControlTemplate CreateTemplate(string leftPorts, string rightPorts, string contentAttributes)
         {
             return (ControlTemplate)XamlReader.Parse(
                 "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' xmlns:s='clr-namespace:App.Export;assembly=App' TargetType='ContentControl'>" +
                 "<Grid DataContext='{Binding RelativeSource={RelativeSource TemplatedParent}}'>" +
                 "<s:SnapThumb x:Name='PART_DragThumb' Cursor='SizeAll'><s:SnapThumb.Template><ControlTemplate TargetType='s:SnapThumb'><Rectangle Fill='Transparent'/></ControlTemplate></s:SnapThumb.Template></s:SnapThumb>" +
-                "<ContentPresenter Content='{TemplateBinding Content}' IsHitTestVisible='False'/>" +
+                "<ContentPresenter Content='{TemplateBinding Content}' IsHitTestVisible='False'" + contentAttributes + "/>" +
                 "<Control x:Name='PART_ConnectorDecorator'/>" +
                 "<Control x:Name='PART_LeftConnectorsGrid'><Control.Template><ControlTemplate><Grid>" + leftPorts + "</Grid></ControlTemplate></Control.Template></Control>" +
-                "<Control x:Name='PART_RightConnectorsGrid'><Control.Template><ControlTemplate><Grid/></ControlTemplate></Control.Template></Control>" +
+                "<Control x:Name='PART_RightConnectorsGrid'><Control.Template><ControlTemplate><Grid>" + rightPorts + "</Grid></ControlTemplate></Control.Template></Control>" +
                 "</Grid></ControlTemplate>");
         }
 
         /// <summary>
-        /// Grundvorlage mit einem Leitungsanschluss (ContactRef) in der linken Leiste. Er heißt wie
-        /// der Schlüssel, unter dem DiagramCanvas ihn sucht (FindPortControl,
-        /// FindPortControlOnHousing), und sitzt an der Seite, die die Ausrichtungskonverter diesem
-        /// Namen geben.
+        /// Grundvorlage mit einem Leitungsanschluss (ContactRef) in der linken Leiste
+        /// (FindPortControl, FindPortControlOnHousing).
         /// </summary>
         protected static ControlTemplate WithContact(int key)
+        {
+            return CreateTemplate(PortXaml("ContactRef", key, string.Empty), string.Empty, string.Empty);
+        }
+
+        /// <summary>
+        /// Ein Anschluss vom Typ type (ContactRef, ConnectorPort, ConnectionPoint). Er heißt wie der
+        /// Schlüssel, unter dem DiagramCanvas ihn sucht und speichert, und sitzt an der Seite, die
+        /// die Ausrichtungskonverter diesem Namen geben.
+        /// </summary>
+        protected static string PortXaml(string type, int key, string attributes)
         {
             string name = StringTable.Get(key);
             object horizontal = new AlignmentConverter().Convert(name, typeof(HorizontalAlignment), null, CultureInfo.InvariantCulture);
             object vertical = new VerticalAlignmentConverter().Convert(name, typeof(VerticalAlignment), null, CultureInfo.InvariantCulture);
-            return CreateTemplate("<s:ContactRef x:Name='" + name + "' Width='8' Height='8' HorizontalAlignment='" + horizontal + "' VerticalAlignment='" + vertical + "'/>");
+            return "<s:" + type + " x:Name='" + name + "' Width='8' Height='8' HorizontalAlignment='" + horizontal + "' VerticalAlignment='" + vertical + "'" + attributes + "/>";
         }
 
         public static ControlTemplate GetConnectorDecoratorTemplate(UIElement element)

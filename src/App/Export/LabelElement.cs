@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Media;
 
 namespace App.Export
@@ -19,13 +20,21 @@ namespace App.Export
 
         private string text = string.Empty;
 
+        /// <summary>
+        /// Vorlage mit dem Anschluss in der Mitte des Punkts, an dem die Verbindungen zu den
+        /// Betriebsmitteln beginnen (FindConnectorPort).
+        /// </summary>
+        private static readonly ControlTemplate PortTemplate = CreateTemplate(string.Empty, PortXaml("ConnectorPort", 1641611806, string.Empty), string.Empty);
+
         public LabelElement(Guid id)
             : base(id)
         {
+            Template = PortTemplate;
         }
 
         public LabelElement()
         {
+            Template = PortTemplate;
         }
 
         public int Reihenfolge

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -124,15 +125,23 @@ namespace App.Export
 
         /// <summary>
         /// Wird die Verbindung von der Zeichenfläche genommen, meldet sie sich bei beiden
-        /// Anschlüssen ab.
+        /// Anschlüssen ab. Erst danach, damit die Schleife, die sie gerade über die Liste eines
+        /// Anschlusses entfernt (RemoveDiagramElements), weiterlaufen kann; und nur, wenn sie
+        /// dann noch nicht wieder eingefügt ist.
         /// </summary>
         protected override void OnVisualParentChanged(DependencyObject oldParent)
         {
             base.OnVisualParentChanged(oldParent);
             if (VisualParent == null)
             {
-                Source = null;
-                Sink = null;
+                Dispatcher.BeginInvoke(new Action(delegate
+                {
+                    if (VisualParent == null)
+                    {
+                        Source = null;
+                        Sink = null;
+                    }
+                }));
             }
         }
 
