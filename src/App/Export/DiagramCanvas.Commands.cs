@@ -10,7 +10,7 @@ namespace App.Export
 {
     /// <summary>
     /// Handler der Befehle, die der Konstruktor bindet und die in keinem anderen Teil stehen:
-    /// Zwischenablage, Löschen, Drucken, Zoom, Sperren, Rückgängig.
+    /// Zwischenablage, Löschen, Drucken, Zoom, Sperren, Rückgängig, Dateiregel.
     /// </summary>
     public sealed partial class DiagramCanvas : Canvas
     {
@@ -172,6 +172,36 @@ namespace App.Export
         private void CanUndo(object sender, CanExecuteRoutedEventArgs e)
         {
             e.CanExecute = GetBindingRegistry().HasSnapshots();
+        }
+
+        /// <summary>
+        /// Bearbeitet die Dateiregel (F_*) des ausgewählten Blocks in ProfileEditWindow.
+        /// </summary>
+        private void EditFileAction(object sender, ExecutedRoutedEventArgs e)
+        {
+            BlockElement block = GetModelManager().ajm().OfType<BlockElement>().FirstOrDefault();
+            if (block == null)
+            {
+                return;
+            }
+            FileAction action = new FileAction();
+            action.Name = block.F_Name;
+            action.Beschreibung = block.F_Beschreibung;
+            action.Pfad = block.F_Pfad;
+            action.Funktion = block.F_Funktion;
+            action.DateiNameErsetzen = block.F_DateiNameErsetzen;
+            action.DateiNameAnfuegen = block.F_DateiNameAnfuegen;
+            action.SetInsertElements(block.F_ElementeEinsetzen);
+            action.SetFileType(block.F_DateiTyp);
+            new ProfileEditWindow(ref action).ShowDialog();
+            block.F_Name = action.Name;
+            block.F_Beschreibung = action.Beschreibung;
+            block.F_Pfad = action.Pfad;
+            block.F_Funktion = action.Funktion;
+            block.F_DateiNameErsetzen = action.DateiNameErsetzen;
+            block.F_DateiNameAnfuegen = action.DateiNameAnfuegen;
+            block.F_ElementeEinsetzen = action.GetInsertElements();
+            block.F_DateiTyp = action.GetFileType();
         }
     }
 }

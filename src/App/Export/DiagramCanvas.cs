@@ -108,6 +108,7 @@ namespace App.Export {
 		public static RoutedCommand NudgeDownCommand = new RoutedCommand();
 		public static RoutedCommand NudgeRightCommand = new RoutedCommand();
 		public static RoutedCommand NudgeLeftCommand = new RoutedCommand();
+		public static RoutedCommand FileActionCommand = new RoutedCommand();
 
 		// Dependency properties
 		public static readonly DependencyProperty PointMousePositionXProperty = DependencyProperty.Register(StringTable.GetString(1641615161), typeof(int), typeof(DiagramCanvas));
@@ -170,6 +171,7 @@ namespace App.Export {
 			CommandBindings.Add(new CommandBinding(NudgeDownCommand, OnNudgeRight));
 			CommandBindings.Add(new CommandBinding(NudgeRightCommand, OnNudgeDown));
 			CommandBindings.Add(new CommandBinding(NudgeLeftCommand, OnNudgeUp));
+			CommandBindings.Add(new CommandBinding(FileActionCommand, EditFileAction));
 			// InputGestures belongs to the static command, so every constructed canvas appends
 			// another copy of each gesture.
 			SelectAllCommand.InputGestures.Add(new KeyGesture(Key.A, ModifierKeys.Control));
