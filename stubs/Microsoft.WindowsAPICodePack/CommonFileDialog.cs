@@ -68,7 +68,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
             ApplyCommon(dialog);
             dialog.FileName = DefaultFileName ?? string.Empty;
             dialog.DefaultExt = DefaultExtension ?? string.Empty;
-            dialog.CheckFileExists = EnsureFileExists;
             dialog.CheckPathExists = EnsurePathExists;
             if (filters.Count > 0)
             {

@@ -31,6 +31,8 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
             }
             OpenFileDialog dialog = new OpenFileDialog();
             Apply(dialog);
+            // Only an open dialog asks for an existing file; a save dialog takes a new name.
+            dialog.CheckFileExists = EnsureFileExists;
             dialog.Multiselect = Multiselect;
             dialog.ReadOnlyChecked = EnsureReadOnly;
             if (dialog.ShowDialog() != true)

@@ -16,6 +16,12 @@ namespace Spire.Pdf
             }
         }
 
+        /// <summary>Takes a page added to the PDFsharp document later, e.g. from XPS.</summary>
+        internal void Add(PdfSharp.Pdf.PdfPage page)
+        {
+            pages.Add(new PdfPageBase(page));
+        }
+
         public PdfPageBase this[int index]
         {
             get { return pages[index]; }
