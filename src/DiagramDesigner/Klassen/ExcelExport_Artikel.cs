@@ -78,7 +78,6 @@ namespace DiagramDesigner.Klassen
         string _FX14;
         string _FX15;
         string _L_Anlage;
-        Guid _GuidBetriebsmittel;
         string _TagVerabeitung;
         string _Firma;
         string _Bezeichnung1;
@@ -168,11 +167,11 @@ namespace DiagramDesigner.Klassen
         public string FX14 { get { return _FX14; } set { _FX14 = value; } }
         public string FX15 { get { return _FX15; } set { _FX15 = value; } }
         /// <summary>
-        /// L_Anlage is the plant suffix, GuidBetriebsmittel the guid of the equipment the part belongs to;
+        /// L_Anlage is the plant suffix, GuidBetriebsmittel the guid of the equipment the part belongs to (ArtikelID);
         /// the other four are the sort columns of the property list.
         /// </summary>
         public string L_Anlage { get { return _L_Anlage; } set { _L_Anlage = value; } }
-        public Guid GuidBetriebsmittel { get { return _GuidBetriebsmittel; } set { _GuidBetriebsmittel = value; } }
+        public Guid GuidBetriebsmittel { get { Guid guid; Guid.TryParse(_ArtikelID, out guid); return guid; } set { _ArtikelID = value.ToString(); } }
         public string TagVerabeitung { get { return _TagVerabeitung; } set { _TagVerabeitung = value; } }
         public string Firma { get { return _Firma; } set { _Firma = value; } }
         public string Bezeichnung1 { get { return _Bezeichnung1; } set { _Bezeichnung1 = value; } }

@@ -22,9 +22,6 @@ namespace DiagramDesigner.Klassen
         string _L_Anlage;
         string _L_Anlagenbeschreibung;
         string _GuidItem;
-        Guid _GuidGeraetTraeger;
-        Guid _GuidBetriebsmittel;
-        string _BmkItem;
         string _DMT_Kennzeichen;
         string _Projektkennzeichen;
         string _Bestimmungsmerkmal_Kennbuchstabe_Selvinex;
@@ -91,9 +88,13 @@ namespace DiagramDesigner.Klassen
         /// import compares the device values with.
         /// </summary>
         public string GuidItem { get { return _GuidItem; } set { _GuidItem = value; } }
-        public Guid GuidGeraetTraeger { get { return _GuidGeraetTraeger; } set { _GuidGeraetTraeger = value; } }
-        public Guid GuidBetriebsmittel { get { return _GuidBetriebsmittel; } set { _GuidBetriebsmittel = value; } }
-        public string BmkItem { get { return _BmkItem; } set { _BmkItem = value; } }
+        /// <summary>
+        /// The carrier is the page (SeitenID), the equipment guid and BmkItem are BetriebsmittelID: the
+        /// columns the rows are read with.
+        /// </summary>
+        public Guid GuidGeraetTraeger { get { Guid guid; Guid.TryParse(_SeitenID, out guid); return guid; } set { _SeitenID = value.ToString(); } }
+        public Guid GuidBetriebsmittel { get { Guid guid; Guid.TryParse(_BetriebsmittelID, out guid); return guid; } set { _BetriebsmittelID = value.ToString(); } }
+        public string BmkItem { get { return _BetriebsmittelID; } set { _BetriebsmittelID = value; } }
         public string DMT_Kennzeichen { get { return _DMT_Kennzeichen; } set { _DMT_Kennzeichen = value; } }
         public string Projektkennzeichen { get { return _Projektkennzeichen; } set { _Projektkennzeichen = value; } }
         public string Bestimmungsmerkmal_Kennbuchstabe_Selvinex { get { return _Bestimmungsmerkmal_Kennbuchstabe_Selvinex; } set { _Bestimmungsmerkmal_Kennbuchstabe_Selvinex = value; } }

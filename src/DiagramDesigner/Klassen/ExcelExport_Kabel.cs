@@ -56,8 +56,6 @@ namespace DiagramDesigner.Klassen
         string _Betriebsmittel_Artikel;
         string _L_Anlage;
         string _KabelKennzeichen;
-        string _K1;
-        string _K2;
 
         public ExcelExport_Kabel()
         {
@@ -90,12 +88,13 @@ namespace DiagramDesigner.Klassen
         public string Betriebsmittel_Montageort { get { return _Betriebsmittel_Montageort; } set { _Betriebsmittel_Montageort = value; } }
         public string Betriebsmittel_Artikel { get { return _Betriebsmittel_Artikel; } set { _Betriebsmittel_Artikel = value; } }
         /// <summary>
-        /// L_Anlage is the plant suffix of the cable; K1 and K2 the tags of the two ends.
+        /// L_Anlage is the plant suffix of the cable; K1 and K2 the two ends: K1 the equipment the cable
+        /// is stored under (KabelID), K2 its start point.
         /// </summary>
         public string L_Anlage { get { return _L_Anlage; } set { _L_Anlage = value; } }
         public string KabelKennzeichen { get { return _KabelKennzeichen; } set { _KabelKennzeichen = value; } }
-        public string K1 { get { return _K1; } set { _K1 = value; } }
-        public string K2 { get { return _K2; } set { _K2 = value; } }
+        public string K1 { get { return _KabelID; } set { _KabelID = value; } }
+        public string K2 { get { return _StartPunkt; } set { _StartPunkt = value; } }
 
     }
 }
