@@ -151,70 +151,41 @@ namespace App.Export
 		/// </summary>
 		public void LoadEquipments(string databasePath)
 		{
-			using (SQLiteConnection sQLiteConnection = new SQLiteConnection(string.Format(StringTable.sj(1641614835), databasePath)))
+			// Reads the rows through LoadDatapoints, so dataPoints2 holds the same page afterwards.
+			LoadDatapoints(databasePath);
+			this.bmItems = new List<DeviceItem>();
+			foreach (ExcelExport_Datenpunkt point in this.dataPoints2)
 			{
-				sQLiteConnection.ParseViaFramework = true;
-				this.bmItems = new List<DeviceItem>();
-				try
-				{
-					sQLiteConnection.Open();
-					using (SQLiteCommand sQLiteCommand = new SQLiteCommand(sQLiteConnection))
-					{
-						using (SQLiteTransaction sQLiteTransaction = sQLiteConnection.BeginTransaction())
-						{
-							sQLiteCommand.CommandText = StringTable.sj(1641627911);
-							SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader();
-							while (sQLiteDataReader.Read())
-							{
-								DeviceItem deviceItem = new DeviceItem();
-								// Same ordinals as LoadDatapoints. The relation to the equipment
-								// stands in the Kennzeichen column of the device.
-								deviceItem.SeitenID = sQLiteDataReader.GetString(0);
-								deviceItem.Kennzeichen = sQLiteDataReader.GetString(2);
-								deviceItem.Art = sQLiteDataReader.GetString(3);
-								deviceItem.Kommunikation = sQLiteDataReader.GetString(4);
-								deviceItem.Funktion = sQLiteDataReader.GetString(5);
-								deviceItem.FunktionKurz = sQLiteDataReader.GetString(6);
-								deviceItem.Signal = sQLiteDataReader.GetString(7);
-								deviceItem.Vorzeichen = sQLiteDataReader.GetString(8);
-								deviceItem.Zähler = sQLiteDataReader.GetString(9);
-								deviceItem.Typ = sQLiteDataReader.GetString(10);
-								deviceItem.Sonstiges = sQLiteDataReader.GetString(11);
-								deviceItem.Bemerkung = sQLiteDataReader.GetString(12);
-								deviceItem.Funktion_Funktionsliste = sQLiteDataReader.GetString(13);
-								deviceItem.Zusatzfeld = sQLiteDataReader.GetString(14);
-								// Not in the page data. Empty strings, so the matches of the
-								// callers never meet null.
-								deviceItem.Anlage = "";
-								deviceItem.AnlageBeschreibung = "";
-								deviceItem.Gewerk = "";
-								deviceItem.Betriebsmittel_Vorzeichen = "";
-								deviceItem.Betriebsmittel_Zähler = "";
-								deviceItem.Betriebsmittel_Funktionstext = "";
-								deviceItem.Graviertext = "";
-								deviceItem.Betriebsmittel_Montageort = "";
-								deviceItem.TechnischeAngabe = "";
-								deviceItem.Kommunikation_Ebene = "";
-								deviceItem.Kommunikation_Geraet = "";
-								this.bmItems.Add(deviceItem);
-							}
-							sQLiteDataReader.Close();
-							sQLiteTransaction.Commit();
-						}
-					}
-					sQLiteConnection.Close();
-				}
-				catch (Exception ex)
-				{
-					Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
-				}
-				try
-				{
-					sQLiteConnection.Close();
-				}
-				catch
-				{
-				}
+				DeviceItem deviceItem = new DeviceItem();
+				// The relation to the equipment stands in the Kennzeichen column of the device.
+				deviceItem.SeitenID = point.SeitenID;
+				deviceItem.Kennzeichen = point.RelationID;
+				deviceItem.Art = point.Art;
+				deviceItem.Kommunikation = point.Kommunikation;
+				deviceItem.Funktion = point.Funktion;
+				deviceItem.FunktionKurz = point.FunktionKurz;
+				deviceItem.Signal = point.Signal;
+				deviceItem.Vorzeichen = point.Vorzeichen;
+				deviceItem.Zähler = point.Zähler;
+				deviceItem.Typ = point.Typ;
+				deviceItem.Sonstiges = point.Sonstiges;
+				deviceItem.Bemerkung = point.Bemerkung;
+				deviceItem.Funktion_Funktionsliste = point.Funktion_Funktionsliste;
+				deviceItem.Zusatzfeld = point.Zusatzfeld;
+				// Not in the page data. Empty strings, so the matches of the
+				// callers never meet null.
+				deviceItem.Anlage = "";
+				deviceItem.AnlageBeschreibung = "";
+				deviceItem.Gewerk = "";
+				deviceItem.Betriebsmittel_Vorzeichen = "";
+				deviceItem.Betriebsmittel_Zähler = "";
+				deviceItem.Betriebsmittel_Funktionstext = "";
+				deviceItem.Graviertext = "";
+				deviceItem.Betriebsmittel_Montageort = "";
+				deviceItem.TechnischeAngabe = "";
+				deviceItem.Kommunikation_Ebene = "";
+				deviceItem.Kommunikation_Geraet = "";
+				this.bmItems.Add(deviceItem);
 			}
 		}
 
