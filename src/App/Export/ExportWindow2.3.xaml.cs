@@ -189,7 +189,8 @@ namespace App.Export
                     PageOrientation = PageOrientation.Landscape
                 };
                 MemoryStream oMemoryStream = new MemoryStream();
-                XpsDocument oXpsDocument = new XpsDocument(System.IO.Packaging.Package.Open(oMemoryStream, FileMode.Create));
+                System.IO.Packaging.Package oPackage = System.IO.Packaging.Package.Open(oMemoryStream, FileMode.Create);
+                XpsDocument oXpsDocument = new XpsDocument(oPackage);
                 XpsDocumentWriter oxpsDocumentWriter = XpsDocument.CreateXpsDocumentWriter(oXpsDocument);
                 SerializerWriterCollator writer = oxpsDocumentWriter.CreateVisualsCollator(); //Sammelsurium
                 writer.BeginBatchWrite();
@@ -307,11 +308,12 @@ namespace App.Export
                     allBookMarks.GetChildren().Add(allBookMarks1);
                 }
                 // The batch must be ended before the package is closed. Closing the package
-                // flushes the XPS parts into oMemoryStream, and only then can Spire read the
-                // stream.
+                // writes the XPS parts into oMemoryStream (the document only flushes them), and
+                // only then can Spire read the stream.
                 writer.EndBatchWrite();
                 #endregion
                 oXpsDocument.Close();
+                oPackage.Close();
                 Spire.Pdf.PdfDocument oPdfDocument = new Spire.Pdf.PdfDocument();
                 // The PDF is built from the in-memory XPS. Its page order matches the order of
                 // writer.Write calls, which is what makes the Index2 values valid page indexes.

@@ -105,7 +105,8 @@ namespace App.Export
                     }
                     Console.WriteLine(fileName);
                     MemoryStream memoryStream = new MemoryStream();
-                    XpsDocument xpsDocument = new XpsDocument(Package.Open(memoryStream, FileMode.Create));
+                    Package package = Package.Open(memoryStream, FileMode.Create);
+                    XpsDocument xpsDocument = new XpsDocument(package);
                     SerializerWriterCollator serializerWriterCollator = XpsDocument.CreateXpsDocumentWriter(xpsDocument).CreateVisualsCollator();
                     // Between BeginBatchWrite and EndBatchWrite, each Write adds one page to the
                     // same XPS document. If no plant or contract has categories, the document has
@@ -173,6 +174,7 @@ namespace App.Export
                     // Close the XPS package before reading the stream, so the package contents are
                     // finished before the PDF conversion reads them.
                     xpsDocument.Close();
+                    package.Close();
 
                     PdfDocument pdfDocument = new PdfDocument();
                     pdfDocument.LoadFromXPS(memoryStream);
