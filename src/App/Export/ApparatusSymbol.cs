@@ -4,13 +4,13 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Symbolverbindung von einer Funktionsgruppe (LabelElement) zu einem Block: zeigt, welche Betriebsmittel zur Gruppe gehören.
+    /// Symbol connection from a function group (LabelElement) to a block: shows which Betriebsmittel belong to the group.
     /// </summary>
     public sealed class ApparatusSymbol : LineElement<ConnectorPort, ApparatusSymbol>
     {
         /// <summary>
-        /// Die Funktionsgruppe, zu der die Verbindung gehört; ihre Ebene bestimmt die der
-        /// Verbindung.
+        /// The function group the connection belongs to; its layer decides that of the
+        /// connection.
         /// </summary>
         private readonly LabelElement group;
 
@@ -22,7 +22,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Berechnet die Linie neu, etwa nach dem Laden, wenn die Anschlüsse ihre Lage kennen.
+        /// Recomputes the line, e.g. after loading, once the ports know their position.
         /// </summary>
         public void eqz()
         {
@@ -30,8 +30,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Übernimmt die Ebene der Funktionsgruppe, damit die Verbindung mit ihr nach vorn oder
-        /// hinten wandert.
+        /// Takes the layer of the function group, so the connection moves with it to the front or
+        /// back.
         /// </summary>
         public void UpdateZIndex()
         {

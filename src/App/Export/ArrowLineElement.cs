@@ -4,7 +4,7 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Verbindung mit wählbaren Spitzen (Pfeil oder Raute) an Anfang und Ende.
+    /// Connection with selectable heads (arrow or diamond) at start and end.
     /// </summary>
     public abstract class ArrowLineElement<TPort, TLine> : LineElement<TPort, TLine>
         where TPort : PortBase<TLine>
@@ -49,7 +49,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Pfeil oder Raute an der Spitze (tip), ausgerichtet entlang der Linie von from aus.
+        /// Arrow or diamond at the head (tip), aligned along the line from from.
         /// </summary>
         private static PathFigure CreateArrowHead(ArrowHeadStyle style, Point from, Point tip)
         {

@@ -9,9 +9,9 @@ using DiagramDesigner;
 namespace App.Export
 {
     /// <summary>
-    /// Ein Block auf der Zeichenfläche: Betriebsmittel (Hardware) mit Kennzeichnung und Daten,
-    /// Textfeld, Zeichnung, Bild, Dateiverweis oder Gruppe. Die fünf Beschriftungen werden um
-    /// den Block herum gezeichnet.
+    /// A block on the canvas: Betriebsmittel (hardware) with designation and data,
+    /// text box, drawing, image, file link or group. The five labels are drawn around
+    /// the block.
     /// </summary>
     public sealed class BlockElement : DiagramElement
     {
@@ -114,9 +114,9 @@ namespace App.Export
         private bool _beschriftungRechtsInnenLinksAussenOben = false;
 
         /// <summary>
-        /// Vorlage mit dem Anschluss, an dem ConfirmAndArrangeMarkers die Leitung zur Klemme beginnt,
-        /// rechts dem Anschluss für die Verbindung von der Funktionsgruppe (FindConnectorPortOnBlock);
-        /// der Inhalt folgt ContentVisibility.
+        /// Template with the port where ConfirmAndArrangeMarkers starts the wire to the Klemme,
+        /// on the right the port for the connection from the function group (FindConnectorPortOnBlock);
+        /// the content follows ContentVisibility.
         /// </summary>
         private static readonly ControlTemplate ContactTemplate = CreateTemplate(PortXaml("ContactRef", 1641623531, string.Empty), PortXaml("ConnectorPort", 1641611806, string.Empty), " Visibility='{Binding ContentVisibility, RelativeSource={RelativeSource TemplatedParent}}'");
 
@@ -132,7 +132,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Art des Blocks (z. B. Hardware, Text, Drawing, Bitmap, Gruppe); bestimmt, was gespeichert und angezeigt wird.
+        /// Kind of block (e.g. Hardware, Text, Drawing, Bitmap, Gruppe); decides what is saved and shown.
         /// </summary>
         public string Funktion
         {
@@ -147,7 +147,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Bildpfad oder Bild als Base64-Text.
+        /// Image path or image as Base64 text.
         /// </summary>
         public string IMG
         {
@@ -504,7 +504,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Datenpunkte, Kabel und Artikel des Betriebsmittels (nur bei Hardware).
+        /// Datenpunkte, Kabel and articles of the Betriebsmittel (hardware only).
         /// </summary>
         public List<DataPoint> Datenpunkte
         {
@@ -531,7 +531,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Textfeld: Inhalt und Darstellung.
+        /// Text box: content and appearance.
         /// </summary>
         public string TextInhalt
         {
@@ -612,7 +612,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Zeichnung: Rahmen, Füllung und Deckkraft.
+        /// Drawing: border, fill and opacity.
         /// </summary>
         public double ZeichnungRahmenbreite
         {
@@ -645,7 +645,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Verlinkte Datei (Funktion "Funktion"): Name, Pfad und Einfügeoptionen.
+        /// Linked file (function "Funktion"): name, path and insert options.
         /// </summary>
         public string F_Name
         {
@@ -696,7 +696,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Vor-BMK und BMK der Anlage, aus denen die Kennzeichnung gebildet wird.
+        /// Vor-BMK and BMK of the Anlage, from which the designation is built.
         /// </summary>
         public string FunktionstextDefaultValue
         {
@@ -711,7 +711,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Vorgaben, wo die fünf Beschriftungen am Block stehen.
+        /// Settings for where the five labels sit on the block.
         /// </summary>
         public bool BeschriftungMitte
         {
@@ -755,7 +755,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Zeichnet den Block neu, nachdem seine Listen oder Texte von außen geändert wurden.
+        /// Redraws the block after its lists or texts were changed from outside.
         /// </summary>
         public void Refresh()
         {
@@ -763,14 +763,14 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Zeichnet die Beschriftungen des Betriebsmittels an ihren Andockpunkten.
+        /// Draws the labels of the Betriebsmittel at their anchor points.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
             if (_funktion == "Text")
             {
-                // Textfeld: Hintergrund, Rahmen und Text mit Umbruch in der Blockbreite.
+                // Text box: background, border and text wrapped to the block width.
                 drawingContext.DrawRectangle(new SolidColorBrush(_textFarbeHintergrund), _textRahmen > 0 ? new Pen(new SolidColorBrush(_textFarbeRahmen), _textRahmen) : null, new Rect(0, 0, ActualWidth, ActualHeight));
                 if (!string.IsNullOrEmpty(_textInhalt) && _textSize > 0 && ActualWidth > 6)
                 {
@@ -787,7 +787,7 @@ namespace App.Export
             }
             if (_funktion == "Bitmap" && !string.IsNullOrEmpty(_iMG))
             {
-                // Das Bild steht als Base64-Text in IMG.
+                // The image is held as Base64 text in IMG.
                 ImageSource image = new Base64ImageConverter().Convert(_iMG, typeof(ImageSource), null, CultureInfo.CurrentCulture) as ImageSource;
                 if (image != null)
                 {
@@ -807,9 +807,9 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Der Andockpunkt liegt auf dem Rand des Blocks (oben, Mitte, unten; links, Mitte,
-        /// rechts), X und Y verschieben den Text von dort. Bei rechtsbündigen Texten liegt der
-        /// Text rechts vom Punkt, sonst endet er dort.
+        /// The anchor point lies on the edge of the block (top, middle, bottom; left, middle,
+        /// right), X and Y move the text from there. Right-aligned texts lie
+        /// to the right of the point, otherwise they end there.
         /// </summary>
         private void DrawLabel(DrawingContext drawingContext, string text, double size, FontStyle style, FontWeight weight, Color color, FontFamily family, DockingPosition dock, HorizontalAlignment alignment, double x, double y)
         {

@@ -6,13 +6,13 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Markierung eines Betriebsmittels: ein kleiner Kreis neben dem Block, an dem dessen
-    /// Kennzeichnung (BMK) steht. Ein ConnectorPath verbindet Block und Markierung.
+    /// Marker of a Betriebsmittel: a small circle next to the block, showing its
+    /// designation (BMK). A ConnectorPath connects block and marker.
     /// </summary>
     public sealed class CanvasChild : DiagramElement
     {
         /// <summary>
-        /// Lage der Beschriftungen am Bildzeichenrahmen.
+        /// Position of the labels on the symbol frame.
         /// </summary>
         public enum l1Il1lliI1ii1
         {
@@ -35,7 +35,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// ID des Blocks, zu dem die Markierung gehört.
+        /// ID of the block the marker belongs to.
         /// </summary>
         public Guid ConnectorId
         {
@@ -48,8 +48,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Name, unter dem PositionElement die Markierung ihres Blocks findet: der Schlüssel und
-        /// der Zähler des Blocks, immer mit dessen aktuellem Stand.
+        /// Name under which PositionElement finds the marker of its block: the key and
+        /// the counter of the block, always at their current state.
         /// </summary>
         public new string Name
         {
@@ -73,7 +73,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Liest die Kennzeichnung des Blocks neu.
+        /// Rereads the designation of the block.
         /// </summary>
         public void Refresh()
         {
@@ -81,7 +81,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Verschiebbar ist die Markierung nur, solange Knoten oder Linien bearbeitet werden.
+        /// The marker can be moved only while nodes or lines are being edited.
         /// </summary>
         public void UpdateEditState()
         {
@@ -90,7 +90,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// "Alle ausblenden" verbirgt die Markierung, "Alle zeigen" holt sie zurück.
+        /// "Hide all" hides the marker, "Show all" brings it back.
         /// </summary>
         public void UpdateAppearance()
         {

@@ -6,8 +6,8 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Verbindungspunkt für farbige Linien. Die Anschlüsse oben, unten, links und rechts lassen
-    /// sich einzeln ein- und ausblenden.
+    /// Connection point for colored lines. The ports at top, bottom, left and right can
+    /// be shown and hidden one by one.
     /// </summary>
     public sealed class ColoredElement : DiagramElement
     {
@@ -22,8 +22,8 @@ namespace App.Export
         private Visibility isRight = Visibility.Visible;
 
         /// <summary>
-        /// Vorlage mit den vier Anschlüssen oben, unten, links und rechts, an denen farbige Linien
-        /// enden (FindConnectionPoint); jeder folgt seiner Sichtbarkeit.
+        /// Template with the four ports at top, bottom, left and right, where colored lines
+        /// end (FindConnectionPoint); each follows its visibility.
         /// </summary>
         private static readonly ControlTemplate PointTemplate = CreateTemplate(
             PortXaml("ConnectionPoint", 1641614943, " Visibility='{Binding IsTop}'") +
@@ -77,7 +77,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Der Punkt wird als gefüllter Kreis in seiner Farbe gezeichnet.
+        /// The point is drawn as a filled circle in its color.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {

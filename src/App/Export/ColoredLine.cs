@@ -5,7 +5,7 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Farbige Linie zwischen zwei Verbindungspunkten (ColoredElement), mit Breite, Linienart und Beschriftung.
+    /// Colored line between two connection points (ColoredElement), with width, line style and label.
     /// </summary>
     public sealed class ColoredLine : ArrowLineElement<ConnectionPoint, ColoredLine>
     {
@@ -44,7 +44,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Linienart: 0 durchgezogen, 1 gestrichelt, 2 gepunktet, 3 Strich-Punkt.
+        /// Line style: 0 solid, 1 dashed, 2 dotted, 3 dash-dot.
         /// </summary>
         public int ArtInt
         {
@@ -86,7 +86,7 @@ namespace App.Export
                     pen.DashStyle = DashStyles.DashDot;
                 }
                 drawingContext.DrawGeometry(brush, pen, PathGeometry);
-                // Die Beschriftung steht in der Mitte der Linie.
+                // The label stands in the middle of the line.
                 if (!string.IsNullOrEmpty(text) && Source != null && Sink != null)
                 {
                     FormattedText formattedText = new FormattedText(text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), 10, brush, VisualTreeHelper.GetDpi(this).PixelsPerDip);

@@ -3,12 +3,12 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Leitung von einem Blockanschluss (ContactRef) zu einer Klemme eines Gehäuses.
+    /// Wire from a block port (ContactRef) to a Klemme of a housing.
     /// </summary>
     public sealed class ConnectionElement : ArrowLineElement<ContactRef, ConnectionElement>
     {
         /// <summary>
-        /// Block, zu dem die Leitung gehört; sie übernimmt dessen Deckkraft als Ausgangswert.
+        /// Block the wire belongs to; it takes the block's opacity as its starting value.
         /// </summary>
         private readonly BlockElement block;
 
@@ -26,7 +26,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Deckkraft, mit der die Leitung gezeichnet wird (siehe RefreshMarkerOpacity).
+        /// Opacity with which the wire is drawn (see RefreshMarkerOpacity).
         /// </summary>
         public double OpacityX
         {

@@ -1,12 +1,12 @@
 namespace App.Export
 {
     /// <summary>
-    /// Anschluss eines Verbindungspunkts, an dem farbige Linien (ColoredLine) enden.
+    /// Port of a connection point where colored lines (ColoredLine) end.
     /// </summary>
     public sealed class ConnectionPoint : PortBase<ColoredLine>
     {
         /// <summary>
-        /// Der Verbindungspunkt, in dessen Vorlage der Anschluss liegt.
+        /// The connection point whose template holds the port.
         /// </summary>
         public ColoredElement ParentDesignerItem
         {

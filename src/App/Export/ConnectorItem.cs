@@ -3,8 +3,8 @@ using System;
 namespace App.Export
 {
     /// <summary>
-    /// Freier Anschlusspunkt auf der Zeichenfläche; wird mit der Auswahl verschoben wie Blöcke und
-    /// Markierungen.
+    /// Free connector point on the canvas; moved with the selection like blocks and
+    /// markers.
     /// </summary>
     public sealed class ConnectorItem : DiagramElement
     {

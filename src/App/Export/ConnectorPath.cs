@@ -88,7 +88,7 @@ namespace App.Export
 		}
 
 		/// <summary>
-		/// ID des Ausgangselements (Blocks) der Verbindung
+		/// ID of the source element (block) of the connection
 		/// </summary>
 		public Guid VonConnectorId
 		{
@@ -178,7 +178,7 @@ namespace App.Export
 		}
 
 		/// <summary>
-		/// Zeichnet die Verbindungslinie zur Markierung.
+		/// Draws the connection line to the marker.
 		/// </summary>
 		protected override void OnRender(DrawingContext drawingContext)
 		{

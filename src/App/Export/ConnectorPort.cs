@@ -1,12 +1,12 @@
 namespace App.Export
 {
     /// <summary>
-    /// Anschluss einer Funktionsgruppe oder eines Blocks, an dem Symbolverbindungen (ApparatusSymbol) enden.
+    /// Port of a function group or a block where symbol connections (ApparatusSymbol) end.
     /// </summary>
     public sealed class ConnectorPort : PortBase<ApparatusSymbol>
     {
         /// <summary>
-        /// Das Element (Block oder Funktionsgruppe), in dessen Vorlage der Anschluss liegt.
+        /// The element (block or function group) whose template holds the port.
         /// </summary>
         public DiagramElement ParentDesignerItem
         {
@@ -14,7 +14,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Die Funktionsgruppe, in deren Vorlage der Anschluss liegt.
+        /// The function group whose template holds the port.
         /// </summary>
         public LabelElement ParentFunkItem
         {

@@ -466,8 +466,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Raster, Bild und Verbindungspunkt: dieselben Schlüssel, die DeserializeContentItem,
-        /// DeserializeImageItem und DeserializeGroupItem lesen.
+        /// Grid, image and connection point: the same keys that DeserializeContentItem,
+        /// DeserializeImageItem and DeserializeGroupItem read.
         /// </summary>
         private XElement ToXmlGraphic(Pair<RasterContainer, string> item)
         {

@@ -9,8 +9,8 @@ using System.Xml.Linq;
 namespace App.Export
 {
     /// <summary>
-    /// Handler der Befehle, die der Konstruktor bindet und die in keinem anderen Teil stehen:
-    /// Zwischenablage, Löschen, Drucken, Zoom, Sperren, Rückgängig, Dateiregel.
+    /// Handlers of the commands that the constructor binds and that are in no other part:
+    /// clipboard, delete, print, zoom, lock, undo, file rule.
     /// </summary>
     public sealed partial class DiagramCanvas : Canvas
     {
@@ -25,7 +25,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Ausschneiden: kopieren, dann die Auswahl löschen.
+        /// Cut: copy, then delete the selection.
         /// </summary>
         private void CutSelection(object sender, ExecutedRoutedEventArgs e)
         {
@@ -39,7 +39,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Fügt den Inhalt der Zwischenablage mit neuen IDs an der Mausposition ein.
+        /// Pastes the clipboard content with new IDs at the mouse position.
         /// </summary>
         private void PasteSelection(object sender, ExecutedRoutedEventArgs e)
         {
@@ -76,7 +76,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Die Befehle zum Drehen, Verbinden und Umordnen gelten, sobald etwas auf der Fläche liegt.
+        /// The commands to rotate, connect and reorder apply as soon as something is on the canvas.
         /// </summary>
         private void CanTransform(object sender, CanExecuteRoutedEventArgs e)
         {
@@ -84,7 +84,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Dreht das ausgewählte Symbol um 90 Grad nach links, also dreimal nach rechts.
+        /// Rotates the selected symbol 90 degrees to the left, i.e. three times to the right.
         /// </summary>
         private void RotateLeft(object sender, ExecutedRoutedEventArgs e)
         {
@@ -96,7 +96,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Zieht alle Verbindungen nach dem Layout an die aktuelle Lage ihrer Anschlüsse.
+        /// After layout, moves all connections to the current position of their ports.
         /// </summary>
         private void ConnectItems(object sender, ExecutedRoutedEventArgs e)
         {
@@ -138,7 +138,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Blendet das Raster der Rasterflächen ein oder aus.
+        /// Shows or hides the grid of the grid areas.
         /// </summary>
         private void ToggleToolbox(object sender, ExecutedRoutedEventArgs e)
         {
@@ -149,8 +149,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Sperrt die ausgewählten Elemente gegen Maus (Auswählen, Ziehen) oder gibt gesperrte
-        /// wieder frei.
+        /// Locks the selected elements against the mouse (selecting, dragging) or unlocks locked
+        /// ones.
         /// </summary>
         private void LockSelection(object sender, ExecutedRoutedEventArgs e)
         {
@@ -162,7 +162,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Nimmt die letzte protokollierte Änderung (Schnappschuss) zurück.
+        /// Undoes the last recorded change (snapshot).
         /// </summary>
         private void UndoLastChange(object sender, ExecutedRoutedEventArgs e)
         {
@@ -175,7 +175,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Bearbeitet die Dateiregel (F_*) des ausgewählten Blocks in ProfileEditWindow.
+        /// Edits the file rule (F_*) of the selected block in ProfileEditWindow.
         /// </summary>
         private void EditFileAction(object sender, ExecutedRoutedEventArgs e)
         {

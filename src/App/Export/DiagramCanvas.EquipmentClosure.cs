@@ -5,7 +5,7 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Hält ein Symbol; fkr lässt nur den Block durch, an dem das Symbol endet.
+        /// Holds a symbol; fkr lets through only the block where the symbol ends.
         /// </summary>
         private sealed class EquipmentClosure
         {

@@ -5,7 +5,7 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Hält eine Funktionsgruppe; fkk lässt nur die Symbole durch, die von ihr ausgehen.
+        /// Holds a function group; fkk lets through only the symbols that start from it.
         /// </summary>
         private sealed class FunctionGroupClosure
         {

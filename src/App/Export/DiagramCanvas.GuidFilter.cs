@@ -6,8 +6,8 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Hält die ID eines Rahmens; die fka-Überladungen lassen nur Datensätze durch, die zu
-        /// diesem Rahmen gehören.
+        /// Holds the ID of a frame; the fka overloads let through only records that belong to
+        /// this frame.
         /// </summary>
         private sealed class GuidFilter
         {

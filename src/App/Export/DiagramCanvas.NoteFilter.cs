@@ -6,7 +6,7 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Hält die ID einer Funktionsgruppe; fju lässt nur deren Einträge durch.
+        /// Holds the ID of a function group; fju lets through only its entries.
         /// </summary>
         private sealed class NoteFilter
         {

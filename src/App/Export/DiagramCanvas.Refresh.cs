@@ -5,13 +5,13 @@ using System.Windows.Controls;
 namespace App.Export
 {
     /// <summary>
-    /// Aufrufe des Hauptfensters (Tastenkürzel, Druck, Vorlagenbibliothek).
+    /// Calls from the main window (shortcuts, print, template library).
     /// </summary>
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Markierungen und Funktionsgruppen nach den aktuellen Schaltern zeigen und das Layout
-        /// abschließen, bevor die Seite gedruckt wird.
+        /// Show markers and function groups according to the current switches and finish the layout
+        /// before the page is printed.
         /// </summary>
         public void RefreshLayout()
         {
@@ -21,7 +21,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Vertragsseiten werden ebenso aufgefrischt wie Anlagenseiten.
+        /// Contract pages are refreshed just like Anlage pages.
         /// </summary>
         public void RefreshContractLayout()
         {
@@ -29,7 +29,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Taste E: Eigenschaften der Vorlagen in der Auswahl auf die übrigen Blöcke übertragen.
+        /// Key E: copy the properties of the templates in the selection to the other blocks.
         /// </summary>
         public void EditSelection()
         {
@@ -37,7 +37,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Strg+B: Anschlüsse der ausgewählten Blöcke ein- oder ausblenden.
+        /// Ctrl+B: show or hide the ports of the selected blocks.
         /// </summary>
         public void ToggleSelectionStyle()
         {
@@ -48,8 +48,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Speichert die Auswahl als Vorlage (XML und Bild) in der Bibliothek; das Hauptfenster
-        /// liest deren Vorschaubilder danach neu ein.
+        /// Saves the selection as a template (XML and image) in the library; the main window
+        /// then reloads its preview images.
         /// </summary>
         public void ClearThumbnails()
         {

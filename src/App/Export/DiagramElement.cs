@@ -10,8 +10,8 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Gemeinsame Basis aller Elemente auf der Zeichenfläche (Blöcke, Markierungen, Punkte,
-    /// Funktionsgruppen, Gehäuse). Trägt ID, Gruppenzugehörigkeit, Auswahl und Position.
+    /// Common base of all elements on the canvas (blocks, markers, points,
+    /// function groups, housings). Carries ID, group membership, selection and position.
     /// </summary>
     public class DiagramElement : ContentControl, ICanvasItem, IHierarchyItem, INotifyPropertyChanged
     {
@@ -26,20 +26,20 @@ namespace App.Export
         private Point position;
 
         /// <summary>
-        /// Vorlage, die ein Symbol (Inhalt) für seinen Anschlussrahmen mitbringt.
+        /// Template that a symbol (content) brings for its connector frame.
         /// </summary>
         public static readonly DependencyProperty ConnectorDecoratorTemplateProperty = DependencyProperty.RegisterAttached("ConnectorDecoratorTemplate", typeof(ControlTemplate), typeof(DiagramElement));
 
         /// <summary>
-        /// Vorlage, die ein Symbol (Inhalt) für seinen Ziehgriff mitbringt.
+        /// Template that a symbol (content) brings for its drag thumb.
         /// </summary>
         public static readonly DependencyProperty DragThumbTemplateProperty = DependencyProperty.RegisterAttached("DragThumbTemplate", typeof(ControlTemplate), typeof(DiagramElement));
 
         /// <summary>
-        /// Grundvorlage aller Elemente: Ziehgriff (SnapThumb) unter dem Inhalt, darüber der
-        /// Anschlussrahmen und die beiden Anschlussleisten. Die Teile tragen die Namen, unter
-        /// denen DiagramCanvas sie sucht. Die Leisten sind hier leer; die Elemente bringen ihre
-        /// Anschlüsse mit (WithContact, PortXaml). contentAttributes kommen an den Inhalt.
+        /// Base template of all elements: drag thumb (SnapThumb) below the content, above it the
+        /// connector frame and the two port bars. The parts carry the names under
+        /// which DiagramCanvas looks for them. The bars are empty here; the elements bring their
+        /// ports (WithContact, PortXaml). contentAttributes go on the content.
         /// </summary>
         private static readonly ControlTemplate DefaultTemplate = CreateTemplate(string.Empty, string.Empty, string.Empty);
 
@@ -57,7 +57,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Grundvorlage mit einem Leitungsanschluss (ContactRef) in der linken Leiste
+        /// Base template with a wire port (ContactRef) in the left bar
         /// (FindPortControl, FindPortControlOnHousing).
         /// </summary>
         protected static ControlTemplate WithContact(int key)
@@ -66,9 +66,9 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Ein Anschluss vom Typ type (ContactRef, ConnectorPort, ConnectionPoint). Er heißt wie der
-        /// Schlüssel, unter dem DiagramCanvas ihn sucht und speichert, und sitzt an der Seite, die
-        /// die Ausrichtungskonverter diesem Namen geben.
+        /// A port of type type (ContactRef, ConnectorPort, ConnectionPoint). It is named like the
+        /// key under which DiagramCanvas looks for it and saves it, and sits on the side that
+        /// the alignment converters give this name.
         /// </summary>
         protected static string PortXaml(string type, int key, string attributes)
         {
@@ -91,12 +91,12 @@ namespace App.Export
         public DiagramElement(Guid id)
         {
             this.id = id;
-            // Als lokaler Wert, damit die Vorlage vor dem Designstil für ContentControl gilt.
+            // As a local value, so the template wins over the theme style for ContentControl.
             Template = DefaultTemplate;
         }
 
         /// <summary>
-        /// Ohne Angabe bekommt das Element eine neue ID.
+        /// Without an ID the element gets a new one.
         /// </summary>
         public DiagramElement()
             : this(Guid.NewGuid())
@@ -114,7 +114,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Guid.Empty heißt: das Element gehört zu keiner Gruppe.
+        /// Guid.Empty means: the element belongs to no group.
         /// </summary>
         public Guid ParentID
         {
@@ -143,8 +143,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Position auf der Zeichenfläche; wird neben Canvas.Left/Top mitgeführt, damit
-        /// Verbindungen (ConnectorPath) neu gezeichnet werden.
+        /// Position on the canvas; kept alongside Canvas.Left/Top so that
+        /// connections (ConnectorPath) are redrawn.
         /// </summary>
         public Point Position
         {
@@ -157,7 +157,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Rang für die Ebenenreihenfolge der Auswahl: der Z-Index des Elements.
+        /// Rank for the layer order of the selection: the Z-index of the element.
         /// </summary>
         public int Order
         {
@@ -170,8 +170,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Auswahl per Klick: mit Strg oder Umschalt wird umgeschaltet, sonst nur dieses Element
-        /// ausgewählt.
+        /// Selection by click: Ctrl or Shift toggles, otherwise only this element
+        /// is selected.
         /// </summary>
         protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
@@ -181,8 +181,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Klickauswahl für Elemente und Verbindungen: nur direkt auf der Zeichenfläche; Strg oder
-        /// Umschalt schaltet item um, sonst wird nur item ausgewählt. Danach hat element den Fokus.
+        /// Click selection for elements and connections: only directly on the canvas; Ctrl or
+        /// Shift toggles item, otherwise only item is selected. Then element has the focus.
         /// </summary>
         internal static void SelectOnClick(UIElement element, ISelectable item)
         {
@@ -209,7 +209,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Ausgewählte Elemente bekommen einen gestrichelten Rahmen.
+        /// Selected elements get a dashed frame.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {

@@ -6,8 +6,8 @@ using System.Windows.Controls;
 namespace App.Export
 {
     /// <summary>
-    /// Verwaltet die Auswahl auf der Zeichenfläche (Elemente und Verbindungen). Gruppen werden
-    /// immer als Ganzes ausgewählt: wer ein Mitglied wählt, wählt die Gruppe ab ihrer Wurzel.
+    /// Manages the selection on the canvas (elements and connections). Groups are
+    /// always selected as a whole: selecting a member selects the group from its root.
     /// </summary>
     internal sealed class DiagramModel
     {
@@ -21,8 +21,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Die aktuelle Auswahl. GetSelection, GetItems, GetChildren und GetElements lesen
-        /// dieselbe Liste.
+        /// The current selection. GetSelection, GetItems, GetChildren and GetElements read
+        /// the same list.
         /// </summary>
         public List<ISelectable> ajm()
         {
@@ -50,7 +50,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Die ausgewählten Elemente und Verbindungen.
+        /// The selected elements and connections.
         /// </summary>
         public List<ICanvasItem> GetSelectedItems()
         {
@@ -58,7 +58,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Wählt nur dieses Element (mit seiner Gruppe) aus.
+        /// Selects only this element (with its group).
         /// </summary>
         public void SelectItem(ISelectable item)
         {
@@ -107,7 +107,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Beendet einen Werkzeugmodus: die Auswahl wird aufgehoben.
+        /// Ends a tool mode: the selection is cleared.
         /// </summary>
         public void ResetMode()
         {
@@ -115,7 +115,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Wählt alle Elemente und Verbindungen der Zeichenfläche aus (Strg+A).
+        /// Selects all elements and connections of the canvas (Ctrl+A).
         /// </summary>
         public void CommitLayout()
         {
@@ -138,8 +138,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Alle Elemente, die mit dem Element zur selben Gruppe gehören (ab der Wurzel), das
-        /// Element selbst eingeschlossen.
+        /// All elements that belong to the same group as the element (from the root), the
+        /// element itself included.
         /// </summary>
         public List<DiagramElement> GetMoveGroup(DiagramElement item)
         {
@@ -154,7 +154,7 @@ namespace App.Export
                 if (!members.Contains(next))
                 {
                     members.Add(next);
-                    // Nur Gruppen haben Mitglieder.
+                    // Only groups have members.
                     if (next.IsGroup)
                     {
                         open.AddRange(elements.Where(element => element.ParentID == next.ID));
@@ -169,13 +169,13 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Die oberste Gruppe über dem Element, oder das Element selbst.
+        /// The topmost group above the element, or the element itself.
         /// </summary>
         public IHierarchyItem gao(IHierarchyItem item)
         {
             List<IHierarchyItem> elements = canvas.Children.OfType<IHierarchyItem>().ToList();
             IHierarchyItem root = item;
-            // Die Tiefe ist durch die Zahl der Elemente begrenzt, so endet auch ein Ring.
+            // The depth is bounded by the number of elements, so a cycle ends too.
             for (int depth = 0; root.ParentID != Guid.Empty && depth < elements.Count; depth++)
             {
                 IHierarchyItem parent = elements.FirstOrDefault(element => element.ID == root.ParentID);

@@ -526,7 +526,7 @@ namespace App.Export
         }
 
 
-        // Kennzeichnung der Anlage, mit der die Exporte Betriebsmittel und Geräte zuordnen.
+        // Designation of the Anlage, by which the exports assign Betriebsmittel and devices.
         public string Projektkennzeichen { get; set; }
         public string BestimmungsmerkmalKennbuchstabeSelvinex { get; set; }
         public string BestimmungsmerkmalGanzeszahlSelvinex { get; set; }
@@ -548,7 +548,7 @@ namespace App.Export
         public DocumentTreeItem AnlagenItem { get; set; }
 
         /// <summary>
-        /// Der Wert der Eigenschaft mit diesem Namen, null wenn es sie nicht gibt.
+        /// The value of the property with this name, null if there is none.
         /// </summary>
         public object czf(string name)
         {

@@ -5,15 +5,15 @@ using System.Windows.Shapes;
 namespace App.Export
 {
     /// <summary>
-    /// Gehäuse (Klemmleiste) aus einer ISP-Gruppe. Die Umrisslinie wird als Pfad mitgeführt und
-    /// mit der Seite gespeichert.
+    /// Housing (terminal strip) from an ISP group. The outline is kept as a path and
+    /// saved with the page.
     /// </summary>
     public sealed class GraphicItem : DiagramElement
     {
         private Path pathData;
 
         /// <summary>
-        /// Vorlage mit der Klemme, an der ConfirmAndArrangeMarkers die Leitung vom Block enden lässt.
+        /// Template with the Klemme where ConfirmAndArrangeMarkers ends the wire from the block.
         /// </summary>
         private static readonly ControlTemplate ContactTemplate = WithContact(1641614943);
 

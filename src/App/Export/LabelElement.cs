@@ -7,8 +7,8 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Funktionsgruppe: ein Punkt mit Reihenfolge, Gruppenname und Beschreibung rechts daneben.
-    /// Über ApparatusSymbol-Verbindungen gehören Betriebsmittel zur Gruppe.
+    /// Function group: a dot with order, group name and description to its right.
+    /// Betriebsmittel belong to the group through ApparatusSymbol connections.
     /// </summary>
     public sealed class LabelElement : DiagramElement
     {
@@ -21,8 +21,8 @@ namespace App.Export
         private string text = string.Empty;
 
         /// <summary>
-        /// Vorlage mit dem Anschluss in der Mitte des Punkts, an dem die Verbindungen zu den
-        /// Betriebsmitteln beginnen (FindConnectorPort).
+        /// Template with the port in the middle of the dot, where the connections to the
+        /// Betriebsmittel start (FindConnectorPort).
         /// </summary>
         private static readonly ControlTemplate PortTemplate = CreateTemplate(string.Empty, PortXaml("ConnectorPort", 1641611806, string.Empty), string.Empty);
 
@@ -74,8 +74,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Reihenfolge, Funktionsgruppe und Beschreibung stehen untereinander rechts vom Punkt, in
-        /// Verdana 10 wie in DiagramCanvas.MeasureTextWidth.
+        /// Order, function group and description stand one below the other right of the dot, in
+        /// Verdana 10 as in DiagramCanvas.MeasureTextWidth.
         /// </summary>
         protected override void OnRender(DrawingContext drawingContext)
         {

@@ -8,9 +8,9 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Gemeinsamer Teil der Verbindungen auf der Zeichenfläche (ColoredLine, ConnectionElement,
-    /// ApparatusSymbol): zwei Anschlüsse vom Typ TPort, die gerade Linie dazwischen und die Auswahl.
-    /// TLine ist die Verbindung selbst; unter diesem Typ trägt sie sich bei den Anschlüssen ein.
+    /// Common part of the connections on the canvas (ColoredLine, ConnectionElement,
+    /// ApparatusSymbol): two ports of type TPort, the straight line between them and the selection.
+    /// TLine is the connection itself; under this type it registers with the ports.
     /// </summary>
     public abstract class LineElement<TPort, TLine> : Control, ICanvasItem
         where TPort : PortBase<TLine>
@@ -25,7 +25,7 @@ namespace App.Export
         private bool isSelected;
 
         /// <summary>
-        /// Rang für die Ebenenreihenfolge der Auswahl: der Z-Index der Verbindung.
+        /// Rank for the layer order of the selection: the Z-index of the connection.
         /// </summary>
         public int Order
         {
@@ -38,7 +38,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Anfang der Verbindung.
+        /// Start of the connection.
         /// </summary>
         public TPort Source
         {
@@ -47,7 +47,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Ende der Verbindung.
+        /// End of the connection.
         /// </summary>
         public TPort Sink
         {
@@ -56,8 +56,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Setzt ein Ende: die Verbindung meldet sich beim alten Anschluss ab, beim neuen an und
-        /// zeichnet die Linie neu.
+        /// Sets an end: the connection unregisters from the old port, registers with the new one and
+        /// redraws the line.
         /// </summary>
         private void SetPort(ref TPort port, TPort value)
         {
@@ -99,7 +99,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Gerade Linie von Anschluss zu Anschluss. Fehlt ein Ende, bleibt die alte Linie stehen.
+        /// Straight line from port to port. If an end is missing, the old line stays.
         /// </summary>
         protected void UpdatePathGeometry()
         {
@@ -117,17 +117,17 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Weitere Figuren an den Enden (Pfeilspitzen); die Grundform hat keine.
+        /// Further figures at the ends (arrow heads); the base form has none.
         /// </summary>
         protected virtual void AddEndFigures(PathGeometry geometry, Point start, Point end)
         {
         }
 
         /// <summary>
-        /// Wird die Verbindung von der Zeichenfläche genommen, meldet sie sich bei beiden
-        /// Anschlüssen ab. Erst danach, damit die Schleife, die sie gerade über die Liste eines
-        /// Anschlusses entfernt (RemoveDiagramElements), weiterlaufen kann; und nur, wenn sie
-        /// dann noch nicht wieder eingefügt ist.
+        /// When the connection is taken off the canvas, it unregisters from both
+        /// ports. Only afterwards, so that the loop that is removing it via the list of a
+        /// port (RemoveDiagramElements) can go on; and only if it
+        /// has not been added again by then.
         /// </summary>
         protected override void OnVisualParentChanged(DependencyObject oldParent)
         {
@@ -146,7 +146,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Auswahl per Klick wie bei den Elementen: Strg oder Umschalt schaltet um.
+        /// Selection by click as for the elements: Ctrl or Shift toggles.
         /// </summary>
         protected override void OnMouseDown(MouseButtonEventArgs e)
         {

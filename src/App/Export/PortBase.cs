@@ -8,8 +8,8 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Gemeinsamer Teil der Anschlüsse (ConnectorPort, ContactRef, ConnectionPoint): Lage auf der
-    /// Zeichenfläche und die Liste der dort endenden Verbindungen vom Typ TConnection.
+    /// Common part of the ports (ConnectorPort, ContactRef, ConnectionPoint): position on the
+    /// canvas and the list of connections of type TConnection that end there.
     /// </summary>
     public abstract class PortBase<TConnection> : Control, INotifyPropertyChanged
     {
@@ -19,13 +19,13 @@ namespace App.Export
 
         protected PortBase()
         {
-            // Die Lage auf der Zeichenfläche wird nach jedem Layoutdurchlauf neu bestimmt, damit
-            // die angeschlossenen Verbindungen mitwandern.
+            // The position on the canvas is recomputed after each layout pass, so that
+            // the attached connections move along.
             LayoutUpdated += OnLayoutUpdated;
         }
 
         /// <summary>
-        /// Mittelpunkt des Anschlusses in Koordinaten der Zeichenfläche.
+        /// Center of the port in canvas coordinates.
         /// </summary>
         public Point Position
         {
@@ -46,7 +46,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Nächster Vorfahr vom Typ T im visuellen Baum, sonst null.
+        /// Nearest ancestor of type T in the visual tree, otherwise null.
         /// </summary>
         protected T FindAncestor<T>() where T : DependencyObject
         {

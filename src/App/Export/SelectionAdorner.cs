@@ -7,8 +7,8 @@ using System.Windows.Media;
 namespace App.Export
 {
     /// <summary>
-    /// Auswahlrahmen: wird beim Ziehen auf freier Fläche aufgezogen und wählt alle Elemente und
-    /// Verbindungen aus, die ganz darin liegen.
+    /// Selection rectangle: drawn when dragging on empty space; selects all elements and
+    /// connections that lie wholly inside it.
     /// </summary>
     public sealed class SelectionAdorner : Adorner
     {
@@ -65,7 +65,7 @@ namespace App.Export
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
-            // Ohne Hintergrund bekäme der Rahmen keine Mausbewegungen.
+            // Without a background the rectangle would get no mouse moves.
             drawingContext.DrawRectangle(Brushes.Transparent, null, new Rect(RenderSize));
             if (startPoint.HasValue && endPoint.HasValue)
             {
@@ -74,7 +74,7 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Gruppenmitglieder kommen über ihre Wurzel in die Auswahl, nicht einzeln.
+        /// Group members enter the selection through their root, not one by one.
         /// </summary>
         private void UpdateSelection()
         {
