@@ -306,7 +306,8 @@ namespace App.Export {
             foreach (string id in ExtractBetween2(article.Funktion, StringTable.Get(1641666076), StringTable.Get(1641659942))) {
                 CatalogGroup group = new CatalogGroup();
                 group.Identifier2(id);
-                group.Bezeichnung = this.Accessories.Any((Article x) => x.GetId() == id) ? this.Accessories.First((Article x) => x.GetId() == id).Bezeichnung : StringTable.Get(1641666092);
+                Article linked = this.Accessories.FirstOrDefault((Article x) => x.GetId() == id);
+                group.Bezeichnung = linked != null ? linked.Bezeichnung : StringTable.Get(1641666092);
                 this.ProjectGroups.Add(group);
             }
         }
