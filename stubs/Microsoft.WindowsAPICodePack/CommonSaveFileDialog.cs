@@ -11,7 +11,9 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         {
             SaveFileDialog dialog = new SaveFileDialog();
             Apply(dialog);
-            dialog.AddExtension = AlwaysAppendDefaultExtension;
+            // A name typed without an extension gets the default one, whatever this flag says;
+            // the callers only set it false.
+            dialog.AddExtension = true;
             if (dialog.ShowDialog() != true)
             {
                 return false;

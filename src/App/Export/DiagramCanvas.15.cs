@@ -338,6 +338,7 @@ namespace App.Export
         private ConnectorPort FindConnectorPortOnBlock(Guid id, string name)
         {
             BlockElement block = this.Children.OfType<BlockElement>().Where(e => e.ID == id).FirstOrDefault();
+            block.ApplyTemplate();
             Control control = block.Template.FindName("PART_RightConnectorsGrid", block) as Control;
             control.ApplyTemplate();
             return control.Template.FindName(name, control) as ConnectorPort;

@@ -527,6 +527,10 @@ namespace App.Export
                 new XElement(StringTable.Get(1641614921), item.First().ID),
                 new XElement(StringTable.Get(1641614914), GetZIndex((UIElement)item.First())),
                 new XElement(StringTable.Get(1641614975), item.Second()),
+                new XElement(StringTable.Get(1641615302), item.First().Reihenfolge),
+                new XElement(StringTable.Get(1641615336), item.First().Funktionsgruppe),
+                new XElement(StringTable.Get(1641615134), item.First().Beschreibung),
+                new XElement(StringTable.Get(1641613156), item.First().Text),
                 AddItemRecord(item.First())
             });
         }

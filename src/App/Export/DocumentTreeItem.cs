@@ -542,8 +542,6 @@ namespace App.Export
         public string BestimmungsmerkmalBestehendVari { get; set; }
         public string Anlagennummer { get; set; }
         public string AnlageItem { get; set; }
-        public string LanlageItem { get; set; }
-        public string GewerkItem { get; set; }
         public string Kurzbezeichnung { get; set; }
         public DocumentTreeItem AnlagenItem { get; set; }
 

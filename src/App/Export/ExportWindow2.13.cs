@@ -117,13 +117,11 @@ namespace App.Export
             List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> groupRows = new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>();
             foreach (DocumentTreeItem source in anlageItem.Items)
             {
-              // A row is matched on three fields at once. If a row matches more than one source
-              // child, it is added once per match and shows up more than once in the sheet.
-              Predicate<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> matchesSeitenId = row => row.BetriebsmittelID == source.BmkItem && row.L_Anlage == source.LanlageItem && row.Gewerk == source.GewerkItem;
+              // A row belongs to the source child whose page it stands on.
+              Predicate<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> matchesSeitenId = row => row.SeitenID == source.GuidItem.ToString();
               groupRows.AddRange(this.equipmentItems.FindAll(matchesSeitenId));
             }
             // These assignments change the shared objects in equipmentItems, including Gewerk.
-            // Matching has to finish first because the predicate compares the original Gewerk.
             foreach (DiagramDesigner.Klassen.ExcelExport_Betriebsmittel exportBetriebsmittel in groupRows)
             {
               exportBetriebsmittel.Anlage = anlageItem.BmkItem;

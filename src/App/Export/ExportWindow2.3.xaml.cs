@@ -717,7 +717,6 @@ namespace App.Export
             if (item == null)
             {
                 ShowTreeView();
-                SaveTree();
                 return;
             }
             item.Items.Refresh();
@@ -725,9 +724,11 @@ namespace App.Export
             SaveTree();
         }
 
+        /// <summary>Redraws the whole tree and saves it to the project file.</summary>
         public void ShowTreeView()
         {
             this.ItemTree.Items.Refresh();
+            SaveTree();
         }
         #endregion
     }

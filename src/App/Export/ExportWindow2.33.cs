@@ -21,8 +21,8 @@ namespace App.Export
 
 			try
 			{
-				// The lists hold the whole database from here on, no longer an opened item.
-				ProjectKey = string.Empty;
+				// The opened item is stored first; the lists hold the whole database from here on.
+				ApplyPendingChanges();
 				OptionalProducts.Clear();
 				Functions.Clear();
 				cables2.Clear();

@@ -135,8 +135,9 @@ namespace App.Export
                             {
                                 // Every column is read with GetString, so a NULL or non-text value
                                 // in any of the first ten columns throws and ends the read with
-                                // the rows loaded so far. Anlage, AnlageBeschreibung and Gewerk
-                                // are not stored in this table and are always set to empty.
+                                // the rows loaded so far. Anlage, AnlageBeschreibung, Gewerk and
+                                // DMT_Kennzeichen are not stored in this table and are always set
+                                // to empty.
                                 this.equipmentItems.Add(new ExcelExport_Betriebsmittel()
                                 {
                                     SeitenID = sqlite_datareader.GetString(0),
@@ -153,7 +154,8 @@ namespace App.Export
 
                                     Anlage = String.Empty,
                                     AnlageBeschreibung = String.Empty,
-                                    Gewerk = String.Empty
+                                    Gewerk = String.Empty,
+                                    DMT_Kennzeichen = String.Empty
                                 });
                             }
                             sqlite_datareader.Close();

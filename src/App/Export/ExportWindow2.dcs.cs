@@ -326,8 +326,8 @@ namespace App.Export
 			try
 			{
 				sqliteconnection.ParseViaFramework = true;
-				// The lists hold the whole catalogue from here on, no longer an opened item.
-				this.ProjectKey = string.Empty;
+				// The opened item is stored first; the lists hold the whole catalogue from here on.
+				this.ApplyPendingChanges();
 				this.cables2.Clear();
 				this.Functions.Clear();
 				this.products.Clear();

@@ -21,7 +21,6 @@ namespace DiagramDesigner.Klassen
         string _Gewerk;
         string _L_Anlage;
         string _L_Anlagenbeschreibung;
-        string _GuidItem;
         string _DMT_Kennzeichen;
         string _Projektkennzeichen;
         string _Bestimmungsmerkmal_Kennbuchstabe_Selvinex;
@@ -83,11 +82,11 @@ namespace DiagramDesigner.Klassen
         public string L_Anlage { get { return _L_Anlage; } set { _L_Anlage = value; } }
         public string L_Anlagenbeschreibung { get { return _L_Anlagenbeschreibung; } set { _L_Anlagenbeschreibung = value; } }
         /// <summary>
-        /// The rest belongs to the equipment sheet: the page, carrier and guid of the row, its tag, the
-        /// identification parts, the cassette, the data point columns and the *_Rhetos columns that the
-        /// import compares the device values with.
+        /// The rest belongs to the equipment sheet: the page (GuidItem is SeitenID), carrier and guid of
+        /// the row, its tag, the identification parts, the cassette, the data point columns and the
+        /// *_Rhetos columns that the import compares the device values with.
         /// </summary>
-        public string GuidItem { get { return _GuidItem; } set { _GuidItem = value; } }
+        public string GuidItem { get { return _SeitenID; } set { _SeitenID = value; } }
         /// <summary>
         /// The carrier is the page (SeitenID), the equipment guid and BmkItem are BetriebsmittelID: the
         /// columns the rows are read with.
