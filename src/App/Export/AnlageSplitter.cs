@@ -1,22 +1,16 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 using DiagramDesigner.Klassen;
 
 namespace App.Export
 {
     /// <summary>
-    /// Splits the plant designation of a cable into its text and number runs, each run
-    /// converted by Selector, for the natural sort.
+    /// Splits the plant designation of a cable for the natural sort, as DatapointSplitter does.
     /// </summary>
-    public sealed class AnlageSplitter
+    public sealed class AnlageSplitter : DatapointSplitter
     {
-        public Func<string, object> Selector;
-
         public IEnumerable<object> SplitAnlage(ExcelExport_Kabel cable)
         {
-            return Regex.Split(cable.Anlage ?? string.Empty, "([0-9]+)").Select(Selector);
+            return SortKeySelector.Split(cable.Anlage, Selector);
         }
     }
 }

@@ -63,7 +63,6 @@ namespace App.Export
         string _Datei1_Byte;
         string _Datei2_Byte;
         string _Datei3_Byte;
-        string _Datei4_Byte;
 
         public Article()
         {
@@ -127,7 +126,6 @@ namespace App.Export
         public string Datei1_Byte { get { return _Datei1_Byte; } set { _Datei1_Byte = value; } }
         public string Datei2_Byte { get { return _Datei2_Byte; } set { _Datei2_Byte = value; } }
         public string Datei3_Byte { get { return _Datei3_Byte; } set { _Datei3_Byte = value; } }
-        public string Datei4_Byte { get { return _Datei4_Byte; } set { _Datei4_Byte = value; } }
         /// <summary>
         /// The function text of the first file; it sits in the Datei1 name column of the sheets.
         /// </summary>

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 using DiagramDesigner.Klassen;
 
 namespace App.Export
@@ -14,17 +12,13 @@ namespace App.Export
     {
         public Func<string, object> Selector;
 
-        public ArticleSortKeys()
-        {
-
-        }
         public IEnumerable<object> SplitArea(ExcelExport_Artikel article)
         {
-            return Regex.Split(article.Bereich ?? string.Empty, "([0-9]+)").Select(Selector);
+            return SortKeySelector.Split(article.Bereich, Selector);
         }
         public IEnumerable<object> SplitProductGroup(ExcelExport_Artikel article)
         {
-            return Regex.Split(article.Produktgruppe ?? string.Empty, "([0-9]+)").Select(Selector);
+            return SortKeySelector.Split(article.Produktgruppe, Selector);
         }
 
     }

@@ -52,7 +52,6 @@ namespace App.Export
         public string GetId() { return _NR; }
         public string GetNumber() { return _NR; }
         public string GetRl() { return _NR; }
-        public void Id(string value) { _NR = value; }
         public void SetId(string value) { _NR = value; }
         public void SetExportId(string value) { _NR = value; }
         public void SetKey(string value) { _NR = value; }

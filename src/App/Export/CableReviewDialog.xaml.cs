@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows;
 using System.Windows.Input;
 using DiagramDesigner.Klassen;
 using MahApps.Metro.Controls;
@@ -11,20 +12,23 @@ namespace App.Export
     /// </summary>
     public sealed partial class CableReviewDialog : MetroWindow
     {
-        private List<ExcelExport_Kabel> cables = new List<ExcelExport_Kabel>();
-
         public CableReviewDialog(ref List<ExcelExport_Kabel> source)
         {
             InitializeComponent();
-            cables = source;
-            CableGrid.ItemsSource = cables;
+            CableGrid.ItemsSource = source;
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
+            CloseOnEscape(this, e);
+        }
+
+        /// <summary>The list windows close on Escape.</summary>
+        internal static void CloseOnEscape(Window window, KeyEventArgs e)
+        {
             if (e.Key == Key.Escape)
             {
-                this.Close();
+                window.Close();
             }
         }
     }

@@ -60,7 +60,6 @@ namespace App.Export
         public string GetRl() { return _ID; }
         public string GetParentId() { return _ZugehoerigeID; }
         public string getProjekt() { return _ZugehoerigeID; }
-        public void Id(string value) { _ID = value; }
         public void SetId(string value) { _ID = value; }
         public void SetExportId(string value) { _ID = value; }
         public void SetKey(string value) { _ID = value; }

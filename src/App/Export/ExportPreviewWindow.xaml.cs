@@ -11,21 +11,15 @@ namespace App.Export
     /// </summary>
     public sealed partial class ExportPreviewWindow : MetroWindow
     {
-        private List<ExcelExport_Artikel> articles = new List<ExcelExport_Artikel>();
-
         public ExportPreviewWindow(ref List<ExcelExport_Artikel> source)
         {
             InitializeComponent();
-            articles = source;
-            ArticleGrid.ItemsSource = articles;
+            ArticleGrid.ItemsSource = source;
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Escape)
-            {
-                this.Close();
-            }
+            CableReviewDialog.CloseOnEscape(this, e);
         }
     }
 }

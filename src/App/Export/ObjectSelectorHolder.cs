@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace App.Export
 {
@@ -15,12 +13,12 @@ namespace App.Export
 
         public IEnumerable<object> efu(ExportGroup group)
         {
-            return Regex.Split(group.ww() ?? string.Empty, "([0-9]+)").Select(Selector);
+            return SortKeySelector.Split(group.ww(), Selector);
         }
 
         public IEnumerable<object> efv(ExportGroup group)
         {
-            return Regex.Split(group.wv() ?? string.Empty, "([0-9]+)").Select(Selector);
+            return SortKeySelector.Split(group.wv(), Selector);
         }
     }
 }

@@ -15,32 +15,33 @@ namespace App.Export
 
         public IEnumerable<object> SelectFirstKey(DeviceItem item)
         {
-            return Split(item.Anlage);
+            return Split(item.Anlage, KeyConverter);
         }
 
         public IEnumerable<object> SelectSecondKey(DeviceItem item)
         {
-            return Split(item.Betriebsmittel_Vorzeichen);
+            return Split(item.Betriebsmittel_Vorzeichen, KeyConverter);
         }
 
         public IEnumerable<object> SelectThirdKey(DeviceItem item)
         {
-            return Split(item.Zaehler);
+            return Split(item.Zaehler, KeyConverter);
         }
 
         public IEnumerable<object> SelectFourthKey(DeviceItem item)
         {
-            return Split(item.Betriebsmittel_Funktionstext);
+            return Split(item.Betriebsmittel_Funktionstext, KeyConverter);
         }
 
         public IEnumerable<object> SelectFifthKey(DeviceItem item)
         {
-            return Split(item.Betriebsmittel_Montageort);
+            return Split(item.Betriebsmittel_Montageort, KeyConverter);
         }
 
-        private IEnumerable<object> Split(string value)
+        /// <summary>The text and number runs of value, each converted, for the natural sort.</summary>
+        internal static IEnumerable<object> Split(string value, Func<string, object> converter)
         {
-            return Regex.Split(value ?? string.Empty, "([0-9]+)").Select(KeyConverter);
+            return Regex.Split(value ?? string.Empty, "([0-9]+)").Select(converter);
         }
     }
 }
