@@ -11,8 +11,7 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         {
             SaveFileDialog dialog = new SaveFileDialog();
             Apply(dialog);
-            // A name typed without an extension gets the default one, whatever this flag says;
-            // the callers only set it false.
+            // A name typed without an extension gets the default one.
             dialog.AddExtension = true;
             if (dialog.ShowDialog() != true)
             {
