@@ -62,15 +62,19 @@ namespace App.Export
             LoadFromXml (settingsFilePath);
             ExtraGrid.ItemsSource = null;
             ExtraGrid.CanUserAddRows = false;
+            ExtraGrid.CanUserSortColumns = false;
             ExtraGrid.ItemsSource = extraEntries;
             OtherGrid.ItemsSource = null;
             OtherGrid.CanUserAddRows = false;
+            OtherGrid.CanUserSortColumns = false;
             OtherGrid.ItemsSource = otherEntries;
             SignedGrid.ItemsSource = null;
             SignedGrid.CanUserAddRows = false;
+            SignedGrid.CanUserSortColumns = false;
             SignedGrid.ItemsSource = signedEntries;
             ListedGrid.ItemsSource = null;
             ListedGrid.CanUserAddRows = false;
+            ListedGrid.CanUserSortColumns = false;
             ListedGrid.ItemsSource = listedEntries;
             Mouse.OverrideCursor = null;
         }
@@ -619,7 +623,7 @@ namespace App.Export
                 dialog.InitialDirectory = StringTable.sj (1641622296);
                 dialog.AddToMostRecentlyUsedList = false;
                 dialog.DefaultDirectory = StringTable.sj (1641622296);
-                dialog.EnsureFileExists = true;
+                dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
                 dialog.EnsureValidNames = true;
@@ -636,8 +640,9 @@ namespace App.Export
                     SaveToXml (dialog.FileName);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Xceed.Wpf.Toolkit.MessageBox.Show (ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             Activate ();
         }
