@@ -23,7 +23,7 @@ namespace App.Export
 
             ItemsGrid.CanUserAddRows = false;
             ItemsGrid.AutoGenerateColumns = false;
-            ItemsGrid.CanUserSortColumns = true;
+            ItemsGrid.CanUserSortColumns = false;
         }
 
         public void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -80,11 +80,13 @@ namespace App.Export
 
         private void OnSortClick(object sender, RoutedEventArgs e)
         {
-            // SortItems returns a new list, so after sorting this field no longer points at the
-            // caller's list, and later moves change only the sorted copy.
-            items = SortItems(items);
+            // SortItems returns a new list, so its contents are copied back into this field's
+            // list, which stays the caller's list for later moves.
+            var sorted = SortItems(items);
+            items.Clear();
+            items.AddRange(sorted);
 
-            // Clearing ItemsSource first makes the grid rebind to the new list.
+            // Clearing ItemsSource first makes the grid rebind to the reordered list.
             ItemsGrid.ItemsSource = null;
             ItemsGrid.ItemsSource = items;
         }
