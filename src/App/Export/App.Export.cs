@@ -168,7 +168,7 @@ namespace App.Export {
                     }
                     // Worksheets and cells are found by name. If the template lacks a sheet, the
                     // indexer yields null, the next access throws, and the outer catch ends the
-                    // export, leaving the unfilled template copy on disk.
+                    // export, removes the unfilled template copy and passes the error on.
                     ExcelWorksheet infoSheet = package.Workbook.Worksheets[StringTable.sj(1641646477)];
                     infoSheet.Cells[StringTable.sj(1641646513)].Value = item.IspErstellerFirma;
                     infoSheet.Cells[StringTable.sj(1641646506)].Value = item.IspKunde;
@@ -366,6 +366,13 @@ namespace App.Export {
                 // the large workbook work.
                 System.GC.Collect();
             } catch {
+                if (File.Exists(path)) {
+                    try {
+                        File.Delete(path);
+                    } catch (Exception) {
+                    }
+                }
+                throw;
             }
         }
     }
