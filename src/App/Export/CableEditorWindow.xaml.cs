@@ -81,6 +81,7 @@ namespace App.Export
 			// which raises no change notifications.
 			EntriesGrid.ItemsSource = null;
 			EntriesGrid.CanUserAddRows = false;
+			EntriesGrid.CanUserSortColumns = false;
 			EntriesGrid.ItemsSource = entries;
 		}
 		/// <summary>
@@ -104,7 +105,7 @@ namespace App.Export
 		}
 		/// <summary>
 		/// Rewrites the whole file from entries every time. Any failure, such as an unwritable path
-		/// or a null attribute value, is swallowed silently, so edits can be lost without notice.
+		/// or a null attribute value, is reported in a message box.
 		/// </summary>
 		public void SaveToXml()
 		{
@@ -139,8 +140,9 @@ namespace App.Export
 				}
 				xElement.Save(AppEnvironment.GetCurrent().GetDataPath() + StringTable.Get(1641651181));
 			}
-			catch 
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
 			}
 		}
 		/// <summary>
@@ -200,9 +202,8 @@ namespace App.Export
 		{
 			Cable item = EntriesGrid.SelectedItem as Cable;
 			int num = entries.IndexOf(item);
-			// When nothing is selected, num is -1 and the guard passes. Remove then does nothing
-			// and Insert(0, null) adds a null row.
-			if (num < entries.Count - 1)
+			// When nothing is selected, num is -1 and the guard skips the move.
+			if (num >= 0 && num < entries.Count - 1)
 			{
 				entries.Remove(item);
 				entries.Insert(num + 1, item);
@@ -230,9 +231,9 @@ namespace App.Export
 				dialog.InitialDirectory = StringTable.Get(1641622296);
 				dialog.AddToMostRecentlyUsedList = false;
 				dialog.DefaultDirectory = StringTable.Get(1641622296);
-				// EnsureFileExists on a save dialog is kept as it stands. The existing-file case
-				// is handled by the delete below.
-				dialog.EnsureFileExists = true;
+				// EnsureFileExists is off so that a new file name can be chosen. The existing-file
+				// case is handled by the delete below.
+				dialog.EnsureFileExists = false;
 				dialog.EnsurePathExists = true;
 				dialog.EnsureReadOnly = false;
 				dialog.EnsureValidNames = true;
@@ -376,10 +377,10 @@ namespace App.Export
 				if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
 				{
 					Mouse.OverrideCursor = Cursors.Wait;
-					// The list is replaced as soon as a file is chosen, before the workbook is
-					// read. A failure partway through leaves only the rows read so far, and
-					// targetEntries still points at whatever it held before.
-					entries = new List<Cable>();
+					// Rows are collected into a new list, which replaces entries only after the
+					// whole workbook is read. targetEntries still points at whatever it held
+					// before.
+					List<Cable> imported = new List<Cable>();
 					int num3;
 					using (ExcelPackage package = new ExcelPackage(new FileInfo(dialog.FileName)))
 					{
@@ -494,7 +495,7 @@ namespace App.Export
 									Sonstiges = other
 								};
 								cable.SetId(string.Empty);
-								entries.Add(cable);
+								imported.Add(cable);
 								num4 = 0;
 							}
 							else
@@ -504,6 +505,7 @@ namespace App.Export
 							num2++;
 						}
 					}
+					entries = imported;
 				}
 				// The grid is rebound even when the dialog is cancelled; entries is then
 				// unchanged, so the view stays the same.
