@@ -36,7 +36,7 @@ namespace App.Export
                 dialog.InitialDirectory = Resources.GetString(1641622296);
                 dialog.AddToMostRecentlyUsedList = false;
                 dialog.DefaultDirectory = Resources.GetString(1641622296);
-                dialog.EnsureFileExists = true;
+                dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
                 dialog.EnsureValidNames = true;
