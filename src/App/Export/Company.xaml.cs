@@ -35,7 +35,7 @@ namespace App.Export
 				commonSaveFileDialog.InitialDirectory = AppEnvironment2.GetInstance().GetProjectPath() + "\\";
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
 				commonSaveFileDialog.DefaultDirectory = AppEnvironment2.GetInstance().GetProjectPath() + "\\";
-				commonSaveFileDialog.EnsureFileExists = true;
+				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;
 				commonSaveFileDialog.EnsureValidNames = true;
@@ -142,7 +142,7 @@ namespace App.Export
 						List<DeviceItem> list6 = new List<DeviceItem>();
 						// Devices match on the plant, description and trade values just assigned
 						// from the export rows. A device matching several export rows is added to
-						// list3 once per match, and the last match decides its copied fields.
+						// list3 once, and the last match decides its copied fields.
 						list6.AddRange(this.bmItems.FindAll((DeviceItem e) => e.Anlage == exportItem.Anlage && e.AnlageBeschreibung == exportItem.AnlageBeschreibung && e.Gewerk == exportItem.Gewerk));
 						foreach (DeviceItem deviceItem in list6)
 						{
@@ -156,7 +156,7 @@ namespace App.Export
 							deviceItem.Betriebsmittel_Montageort = exportItem.Montageort;
 							deviceItem.TechnischeAngabe = exportItem.TechnischeAngabe;
 						}
-						list3.AddRange(list6);
+						list3.AddRange(list6.Except(list3).ToList());
 					}
 					foreach (DeviceItem deviceItem in list3)
 					{
@@ -773,8 +773,7 @@ namespace App.Export
 						excelWorksheet.Cells[StringTable.Get(1641646441)].Value = documentTreeItem.BmkItem;
 						excelWorksheet.Cells[StringTable.Get(1641646435)].Value = documentTreeItem.VorBmkItem;
 						// Each count covers all exported devices with that exact Art and
-						// Kommunikation, so devices counted twice in list3 are counted twice here
-						// too.
+						// Kommunikation; list3 holds each device once.
 						for (int n = 0; n < kommunikationen.Count; n++)
 						{
 							string kommunikation = kommunikationen[n];
