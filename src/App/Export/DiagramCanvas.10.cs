@@ -75,7 +75,7 @@ namespace App.Export
                     dialog.InitialDirectory = AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.GetString(1641622540);
                     dialog.AddToMostRecentlyUsedList = false;
                     dialog.DefaultDirectory = AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.GetString(1641622540);
-                    dialog.EnsureFileExists = true;
+                    dialog.EnsureFileExists = false;
                     dialog.EnsurePathExists = true;
                     dialog.EnsureReadOnly = false;
                     dialog.EnsureValidNames = true;
@@ -115,7 +115,11 @@ namespace App.Export
             canvas.Background = Brushes.Transparent;
             RenderTargetBitmap bitmap = new RenderTargetBitmap((int)canvas.RenderSize.Width * 2, (int)canvas.RenderSize.Height * 2, 192d, 192d, PixelFormats.Default);
             bitmap.Render(canvas);
-            CroppedBitmap cropped = new CroppedBitmap(bitmap, new Int32Rect(left * 2, top * 2, width * 2, height * 2));
+            int x = Math.Max(0, left * 2);
+            int y = Math.Max(0, top * 2);
+            int w = Math.Max(0, Math.Min(left * 2 + width * 2, bitmap.PixelWidth) - x);
+            int h = Math.Max(0, Math.Min(top * 2 + height * 2, bitmap.PixelHeight) - y);
+            CroppedBitmap cropped = new CroppedBitmap(bitmap, new Int32Rect(x, y, w, h));
             BitmapEncoder encoder = new PngBitmapEncoder();
             encoder.Frames.Add(BitmapFrame.Create(cropped));
             using (FileStream stream = File.OpenWrite(fileName))
@@ -196,7 +200,7 @@ namespace App.Export
         private XElement ConnectionsToXml(IEnumerable<ConnectionElement> connections)
         {
             XElement connectionsXml = new XElement(StringTable.GetString(1641614352));
-            List<ConnectionElement> children = Children.OfType<ConnectionElement>().ToList();
+            List<ConnectionElement> children = connections.ToList();
             foreach (ConnectionElement connection in children)
             {
                 // Without both ports (not found in the element templates) there is nothing to write.
