@@ -25,7 +25,7 @@ namespace App.Export {
 			Canvas.SetTop(item, Double.Parse(element.Element(StringTable.sj(1641614943)).Value, CultureInfo.InvariantCulture) + iAddY);
 			Canvas.SetZIndex(item, Int32.Parse(element.Element(StringTable.sj(1641614914)).Value));
 			object content = XamlReader.Load(
-				XmlReader.Create(new StringReader(element.Element(StringTable.sj(1641614975)).Value)));
+				XmlReader.Create(new StringReader(CheckedMarkup(element.Element(StringTable.sj(1641614975)).Value))));
 			item.Content = content;
 			item.Reihenfolge = Int32.Parse(element.Element(StringTable.sj(1641615302)).Value);
 			item.Funktionsgruppe = element.Element(StringTable.sj(1641615336)).Value.ToString();
