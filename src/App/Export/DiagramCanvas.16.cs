@@ -483,7 +483,8 @@ namespace App.Export {
 		/// </summary>
 		private void ApplyConnectorTemplates(BlockElement UI)
 		{
-			if (UI.ApplyTemplate())
+			bool templateApplied = UI.ApplyTemplate();
+			if (templateApplied)
 			{
 				if (UI.Content is UIElement)
 				{
@@ -497,7 +498,7 @@ namespace App.Export {
 					}
 				}
 			}
-			if (UI.ApplyTemplate())
+			if (templateApplied)
 			{
 				if (UI.Content is UIElement)
 				{
