@@ -86,7 +86,7 @@ namespace App.Export
 						// The column list and the VALUES list must have the same number of
 						// entries, otherwise SQLite rejects the statement. There are fifteen
 						// placeholders plus one literal for each of the remaining columns.
-						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\")";
+						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\")";
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item2.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item2.GetParentId());
