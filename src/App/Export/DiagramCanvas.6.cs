@@ -60,18 +60,16 @@ namespace App.Export
                 var targetIndex = Math.Max(index, zIndex - 1);
                 if (zIndex != targetIndex)
                 {
-                    // The new z-index is the target plus 10, so the element lands in the band
-                    // above 10 that ApplyFrontOrder renumbers, not at the target itself.
-                    Panel.SetZIndex(selectedElements[index], targetIndex + 10);
+                    // The element takes the target z-index itself.
+                    Panel.SetZIndex(selectedElements[index], targetIndex);
                     // Only a child sitting exactly at the target layer and at or below 10 can
-                    // swap; the first one that is not the moved element takes the old z-index plus
-                    // 10.
+                    // swap; the first one that is not the moved element takes the old z-index.
                     var swapCandidates = Children.OfType<UIElement>().Where(child => Panel.GetZIndex(child) == targetIndex && Panel.GetZIndex(child) <= 10);
                     foreach (var element in swapCandidates)
                     {
                         if (element != selectedElements[index])
                         {
-                            Panel.SetZIndex(element, zIndex + 10);
+                            Panel.SetZIndex(element, zIndex);
                             break;
                         }
                     }
@@ -90,8 +88,8 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Renumbers only children whose z-index is above 10: selected ones first from 10 upward in
-        /// Order, then the rest after them. Children at or below 10 keep their z-index.
+        /// Renumbers unselected children whose z-index is above 10 from 10 upward, then places every
+        /// selected child above them. Unselected children at or below 10 keep their z-index.
         /// </summary>
         public void ApplyFrontOrder()
         {
@@ -101,20 +99,20 @@ namespace App.Export
             var otherIndex = 0;
             var selectedIndex = 0;
 
-            // Only elements above 10 are renumbered
+            // Only selected elements and elements above 10 are renumbered
             foreach (var element in orderedElements)
             {
-                if (Panel.GetZIndex(element) > 10)
+                if (Panel.GetZIndex(element) > 10 || selectedElements.Contains(element))
                 {
                     if (selectedElements.Contains(element))
                     {
-                        // With 2 selected and 3 other children above 10, the selected ones become
-                        // 10 and 11 and the others 12, 13 and 14.
-                        Panel.SetZIndex(element, selectedIndex++ + 10);
+                        // With 5 children, 2 selected and 3 others above 10, the others become
+                        // 10, 11 and 12 and the selected ones 13 and 14.
+                        Panel.SetZIndex(element, orderedElements.Count - selectedElements.Count + selectedIndex++ + 10);
                     }
                     else
                     {
-                        Panel.SetZIndex(element, selectedElements.Count + otherIndex++ + 10);
+                        Panel.SetZIndex(element, otherIndex++ + 10);
                     }
                 }
             }
