@@ -183,9 +183,6 @@ namespace App.Export {
 			NudgeLeftCommand.InputGestures.Add(new KeyGesture(Key.Left));
 			// Without AllowDrop the canvas receives no drag-and-drop events.
 			AllowDrop = true;
-			// This empties the system clipboard whenever a canvas is constructed. Anything copied
-			// before, in this or any other application, is gone and cannot be pasted here.
-			Clipboard.Clear();
 			// OnTimerTick fires every 0.2 seconds once the timer is started. Nothing in the
 			// constructor starts it.
 			clickTimer.Interval = TimeSpan.FromSeconds(0.2);
