@@ -306,7 +306,7 @@ namespace App.Export
                 saveFileDialog.InitialDirectory = @"C:\Users\" + Environment.UserName + @"\Desktop\";
                 saveFileDialog.AddToMostRecentlyUsedList = false;
                 saveFileDialog.DefaultDirectory = @"C:\Users\" + Environment.UserName + @"\Desktop\";
-                saveFileDialog.EnsureFileExists = true;
+                saveFileDialog.EnsureFileExists = false;
                 saveFileDialog.EnsurePathExists = true;
                 saveFileDialog.EnsureReadOnly = false;
                 saveFileDialog.EnsureValidNames = true;
