@@ -463,6 +463,10 @@ namespace App.Export
 			{
 				return;
 			}
+			if (string.IsNullOrEmpty(targetItem.SeitenID))
+			{
+				return;
+			}
 			DeviceTreeItem resultItem = new DeviceTreeItem();
 			resultItem.FunktionItem = "Datenpunkt";
 			resultItem.ImgItem = "";
