@@ -22,7 +22,7 @@ namespace App.Export
                     InitialDirectory = AppEnvironment2.nt().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = AppEnvironment2.nt().gbf() + "\\",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
