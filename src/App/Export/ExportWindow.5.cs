@@ -30,7 +30,7 @@ namespace App.Export
 				// The export location is not added to the shell's recent files list.
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
 				commonSaveFileDialog.DefaultDirectory = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171);
-				commonSaveFileDialog.EnsureFileExists = true;
+				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;
 				commonSaveFileDialog.EnsureValidNames = true;
@@ -300,10 +300,10 @@ namespace App.Export
 								channelElement.Add(numberElement);
 								group.Add(channelElement);
 							}
-							// The second run reads positions 7–11 and writes the numbers 8 to 12
+							// The second run reads positions 8–11 and writes the numbers 9 to 12
 							// with another channel type attribute. The module needs at least 12
 							// children.
-							for (int i = 7; i < 12; i++)
+							for (int i = 8; i < 12; i++)
 							{
 								DeviceTreeItem channel = item.Items[i] as DeviceTreeItem;
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
@@ -348,7 +348,7 @@ namespace App.Export
 								channelElement.Add(numberElement);
 								group.Add(channelElement);
 							}
-							for (int i = 7; i < 12; i++)
+							for (int i = 8; i < 12; i++)
 							{
 								DeviceTreeItem channel = item.Items[i] as DeviceTreeItem;
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
@@ -393,7 +393,7 @@ namespace App.Export
 								channelElement.Add(numberElement);
 								group.Add(channelElement);
 							}
-							for (int i = 7; i < 12; i++)
+							for (int i = 8; i < 12; i++)
 							{
 								DeviceTreeItem channel = item.Items[i] as DeviceTreeItem;
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
