@@ -20,7 +20,7 @@ namespace App.Export
 				commonSaveFileDialog.InitialDirectory = AppSession.nt().gbf() + global::Resources.sj(1641615171);
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
 				commonSaveFileDialog.DefaultDirectory = AppSession.nt().gbf() + global::Resources.sj(1641615171);
-				commonSaveFileDialog.EnsureFileExists = true;
+				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;
 				commonSaveFileDialog.EnsureValidNames = true;
