@@ -15,6 +15,7 @@ namespace App.Export
         private TemplateToken bmkResolver = new TemplateToken();
         private System.Windows.Point StructureDragStart, ComponentDragStart;
         private bool isDragActive = false, isDropPending = false, componentDragging = false, componentDragCompleted = false;
+        private bool datapointLoadFailed = false;
         #endregion
         #region "Form"
         public ExportWindow(string fileName, List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> datapoints, DocumentTreeItem bmkItem)
@@ -47,9 +48,10 @@ namespace App.Export
         private void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            // Closing always writes the export model to the fixed per-project path, overwriting
-            // that file, whether or not anything changed.
-            SaveTreeToXml(AppSession.nt().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
+            // Closing writes the export model to the fixed per-project path, overwriting that
+            // file, whether or not anything changed, unless the last model load failed.
+            if (!datapointLoadFailed)
+                SaveTreeToXml(AppSession.nt().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
             System.Windows.Input.Mouse.OverrideCursor = null;
         }
         // Listbox1 speichern unter
@@ -62,7 +64,7 @@ namespace App.Export
                 dialog.InitialDirectory = ContextHolder.GetCurrent().ajf();
                 dialog.AddToMostRecentlyUsedList = false;
                 dialog.DefaultDirectory = ContextHolder.GetCurrent().ajf();
-                dialog.EnsureFileExists = true;
+                dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
                 dialog.EnsureValidNames = true;
@@ -254,7 +256,7 @@ namespace App.Export
                 dialog.InitialDirectory = AppSession.nt().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
                 dialog.AddToMostRecentlyUsedList = false;
                 dialog.DefaultDirectory = AppSession.nt().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
-                dialog.EnsureFileExists = true;
+                dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
                 dialog.EnsureValidNames = true;
@@ -314,6 +316,7 @@ namespace App.Export
             // Clear before parsing. rootItem is added only after the whole file has been read, so
             // a parse error leaves the tree empty rather than half filled.
             ExportTree.Items.Clear();
+            datapointLoadFailed = false;
             try
             {
                 // The quiet loader shows no message. A missing or unreadable model file just
@@ -343,7 +346,7 @@ namespace App.Export
                     {
                         DeviceTreeItem modelItem = new DeviceTreeItem();
                         // Attribute(...).Value throws if the attribute is absent, which aborts the
-                        // load through the silent catch.
+                        // load through the catch below, which shows the error.
                         modelItem.Art = modelElement.Attribute("Art").Value;
                         modelItem.FunktionItem = "ExportBmkModell.xml";
                         // Model entries carry no image, unlike pages and IO slots.
@@ -370,7 +373,7 @@ namespace App.Export
                                     ioItem.ImgItem = "Images/pin_arrow.png";
                                     // bool.Parse accepts only "True" or "False", in any letter
                                     // case. A missing attribute or any other value throws, and the
-                                    // catch below ends the whole load with no message.
+                                    // catch below ends the whole load with a message.
                                     ioItem.Belegung_AA = bool.Parse(ioElement.Attribute("Belegung_AA").Value);
                                     ioItem.Belegung_AE = bool.Parse(ioElement.Attribute("Belegung_AE").Value);
                                     ioItem.Belegung_BA = bool.Parse(ioElement.Attribute("Belegung_BA").Value);
@@ -453,8 +456,11 @@ namespace App.Export
                     }
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                datapointLoadFailed = true;
+                System.Windows.MessageBox.Show(ex.StackTrace, ex.Message, System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
+            }
             // Runs after every load attempt, including a missing file or a parse error, so the
             // result tree is always rebuilt from whatever ExportTree now holds.
             RebuildResultTree();
