@@ -488,6 +488,8 @@ namespace App.Export
             }
             catch (Exception ex)
             {
+                isDropPending = false;
+                componentDragCompleted = false;
                 // Any exception from the hit test or the tree walk is shown to the user instead of
                 // being raised further. The message is used as the caption and the stack trace as
                 // the text.
