@@ -30,7 +30,7 @@ namespace App.Export
         dialog.InitialDirectory = AppSession.GetInstance().GetProjectDirectory() + global::Resources.GetString(1641615171);
         dialog.AddToMostRecentlyUsedList = false;
         dialog.DefaultDirectory = AppSession.GetInstance().GetProjectDirectory() + global::Resources.GetString(1641615171);
-        dialog.EnsureFileExists = true;
+        dialog.EnsureFileExists = false;
         dialog.EnsurePathExists = true;
         dialog.EnsureReadOnly = false;
         dialog.EnsureValidNames = true;
@@ -235,6 +235,7 @@ namespace App.Export
       }
       catch
       {
+        throw;
       }
     }
 
@@ -365,6 +366,7 @@ namespace App.Export
                 string str = global::Resources.GetString(1641619672);
                 string commandText = str + global::Resources.GetString(1641619553);
                 command.CommandText = commandText;
+                command.Parameters.Clear();
                 command.Parameters.AddWithValue(global::Resources.GetString(1641615913), exportKabel.SeitenID);
                 command.Parameters.AddWithValue(global::Resources.GetString(1641615961), exportKabel.KabelID);
                 command.Parameters.AddWithValue(global::Resources.GetString(1641615957), exportKabel.Vorzeichen);
