@@ -43,7 +43,7 @@ namespace App.Export
                     InitialDirectory = "C:\\Users",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = "C:\\Users",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
@@ -119,6 +119,8 @@ namespace App.Export
         private void ImportCablesFromExcel(object sender, RoutedEventArgs e)
         {
             var selectedItem = ItemTree.SelectedItem as DocumentTreeItem;
+            if (selectedItem == null)
+                return;
             try
             {
                 var commonOpenFileDialog = new CommonOpenFileDialog();
@@ -294,7 +296,7 @@ namespace App.Export
                     InitialDirectory = "C:\\Users",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = "C:\\Users",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
