@@ -82,7 +82,7 @@ namespace App.Export
 					cableList.AddRange(list2);
 				}
 				// After sorting, cableList holds the first pass in sorted order, and the second
-				// pass below appends further entries.
+				// pass below builds the grouped list that replaces it.
 				cableList = this.SortItems(cableList);
 				equipmentList = this.SortArticles(equipmentList);
 				List<ExcelExport_Kabel> groupCables = new List<ExcelExport_Kabel>();
@@ -91,8 +91,8 @@ namespace App.Export
 					ExcelExport_Betriebsmittel eb = eExcelExport_Betriebsmittel;
 					List<ExcelExport_Kabel> list3 = new List<ExcelExport_Kabel>();
 					// The equipment is now sorted, so this pass assigns the same cables again in
-					// the new order. It adds each item's cables as its own sorted group, which
-					// means every matched cable appears in cableList at least twice.
+					// the new order. It adds each item's cables as its own sorted group, and
+					// these groups form the final cableList.
 					list3.AddRange(this.cableRows.FindAll((ExcelExport_Kabel p) => p.K1 == eb.BmkItem||p.K2==eb.BmkItem));
 					foreach (DiagramDesigner.Klassen.ExcelExport_Kabel kabel2 in list3)
 					{
@@ -116,7 +116,7 @@ namespace App.Export
 					list3 = this.SortItems(list3);
 					groupCables.AddRange(list3);
 				}
-				cableList.AddRange(groupCables);
+				cableList = groupCables;
 				Mouse.OverrideCursor = null;
 				// The cursor is reset before ShowDialog because the modal window blocks until it
 				// is closed.
