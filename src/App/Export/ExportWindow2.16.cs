@@ -8,8 +8,8 @@ namespace App.Export
 
         /// <summary>
         /// Fills a copy of the chosen template with the title-block fields and the cable list for
-        /// the given document. Any exception is swallowed by the empty catch, so a failed export
-        /// leaves no message and may leave a partly written or missing file at filePath.
+        /// the given document. Any exception goes to the caller, whose catch shows it; a failed
+        /// export may leave a partly written or missing file at filePath.
         /// </summary>
         private void WriteExcelFile(DocumentTreeItem item, string filePath, int template)
         {
@@ -162,8 +162,8 @@ namespace App.Export
                 }
 
                 // The first pass ends in one list sorted by SortItems. The second pass below keeps
-                // the order given by SortArticles and sorts only within each equipment, then
-                // appends those rows after the first block.
+                // the order given by SortArticles and sorts only within each equipment, and its
+                // rows replace the first block.
                 cables = SortItems(cables);
 
                 equipments = SortArticles(equipments);
@@ -222,7 +222,7 @@ namespace App.Export
                     extraCables.AddRange(equipmentCables);
                 }
 
-                cables.AddRange(extraCables);
+                cables = extraCables;
 
                 // EPPlus opens the copied template in place, and Save writes every change back to
                 // the same path.
@@ -416,7 +416,7 @@ namespace App.Export
             }
             catch
             {
-
+                throw;
             }
 
         }
