@@ -232,7 +232,7 @@ namespace App.Export
 				commonSaveFileDialog.InitialDirectory = AppEnvironment2.Current().GetProjectPath() + StringTable.Get(1641615171);
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
 				commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Current().GetProjectPath() + StringTable.Get(1641615171);
-				commonSaveFileDialog.EnsureFileExists = true;
+				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;
 				commonSaveFileDialog.EnsureValidNames = true;
