@@ -35,13 +35,16 @@ namespace App.Export {
         /// <summary>
         /// Collects equipment for each plant node under the selected tree item, then attaches the
         /// matching data points to each piece of equipment, sorts and filters them, and opens them
-        /// in a modal export window. Throws if nothing is selected, because selected is
-        /// dereferenced without a check.
+        /// in a modal export window. Returns without exporting if nothing is selected.
         /// </summary>
         private void OnExportClick3(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             DatapointMatcher matcher;
             DocumentTreeItem selected = (this.ItemTree.SelectedItem as DocumentTreeItem);
+            if (selected == null) {
+                System.Windows.Input.Mouse.OverrideCursor = ((System.Windows.Input.Cursor)(null));
+                return;
+            }
             System.Collections.Generic.List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> dataPoints;
             DocumentTreeItem anlageItem;
             System.IDisposable disposable;
@@ -338,11 +341,12 @@ namespace App.Export {
                                 while (enumerator.MoveNext()) {
                                     DiagramDesigner.Klassen.ExcelExport_Artikel article = enumerator.Current;
                                     // The command text is assembled from two parts and set again
-                                    // on every pass, but the same command object, along with its
-                                    // parameter collection, is reused for all rows.
+                                    // on every pass. The same command object is reused for all
+                                    // rows, so its parameters are cleared first.
                                     string sql = StringTable.sj(1641617443);
                                     sql = (sql + StringTable.sj(1641619144));
                                     command.CommandText = sql;
+                                    command.Parameters.Clear();
                                     command.Parameters.AddWithValue(StringTable.sj(1641615913), article.SeitenID);
                                     command.Parameters.AddWithValue(StringTable.sj(1641615961), article.ArtikelID);
                                     command.Parameters.AddWithValue(StringTable.sj(1641619266), article.Produktgruppe);
