@@ -348,6 +348,7 @@ namespace App.Export
             }
             catch
             {
+                throw;
             }
         }
     }
