@@ -386,7 +386,7 @@ namespace App.Export
                 }
                 catch (Exception ex)
                 {
-
+                    MessageBox.Show(this, ex.Message);
                 }
             }
         }
