@@ -521,8 +521,8 @@ namespace App.Export
                 return;
             }
 
-            // Each paste is wrapped in its own try block, so a bad clipboard payload fails
-            // silently and leaves the tree unchanged.
+            // Each paste is wrapped in its own try block, so a bad clipboard payload leaves the
+            // tree unchanged.
             if (e.Key == Key.V && (Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control)
             {
                 if (item.FunktionItem == StringTable.GetString(1641645836))
@@ -612,7 +612,7 @@ namespace App.Export
                 root.Add(element);
                 // The XElement is stored as its text form. PasteItem reads it back as a string and
                 // parses it again.
-                Clipboard.SetData(DataFormats.Text, root);
+                Clipboard.SetData(DataFormats.Text, root.ToString());
             }
             catch
             { }
@@ -643,7 +643,7 @@ namespace App.Export
                     root = XElement.Load(new StringReader(text));
                     if (root == null) return;
                     // Returns quietly when the clipboard holds text that is not this item format.
-                    // Text that is not XML at all throws in Load and is swallowed by the catch.
+                    // Text that is not XML at all throws in Load and is reported by the catch.
                     if (root.Elements(StringTable.GetString(1641629649)).Any() == false) return;
 
 
@@ -717,9 +717,9 @@ namespace App.Export
                     pasteCounter = pasteCounter + 1;
 
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    MsgBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
