@@ -24,16 +24,16 @@ namespace App.Export
 		/// <summary>
 		/// Builds the Excel export for one tree item. The steps are: copy the template, load the
 		/// item's article data from its own database, merge and sort the articles, fill in the
-		/// title block, then write one row per article. Any failure is swallowed with no message,
-		/// so the caller cannot tell a failed export from a successful one.
+		/// title block, then write one row per article. Any failure is passed on to the caller,
+		/// which shows it.
 		/// </summary>
 		private void ExportToExcel(DocumentTreeItem item, string filePath, int templateType)
 		{
 			try
 			{
 				// File.Copy below does not overwrite, so an existing file at the target path is
-				// removed first. Without this, the copy would throw and the empty catch would end
-				// the export without any message.
+				// removed first. Without this, the copy would throw and the export would end
+				// with an error message.
 				if (File.Exists(filePath))
 				{
 					File.Delete(filePath);
@@ -164,7 +164,7 @@ namespace App.Export
 					}
 					// The title-block sheet and each of its cells are looked up by name. A renamed
 					// sheet in the template gives a null worksheet, and the resulting exception
-					// ends the export silently.
+					// ends the export with an error message.
 					ExcelWorksheet excelWorksheet = excelPackage.Workbook.Worksheets[Resources.GetString(1641646477)];
 					excelWorksheet.Cells[Resources.GetString(1641646513)].Value = item.IspErstellerFirma;
 					excelWorksheet.Cells[Resources.GetString(1641646506)].Value = item.IspKunde;
@@ -277,6 +277,7 @@ namespace App.Export
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
