@@ -19,6 +19,10 @@ namespace App.Export
             // The database path is built from this item's GuidItem, so the target document must be
             // selected in the tree before the import starts.
             DocumentTreeItem selectedItem = ItemTree.SelectedItem as DocumentTreeItem;
+            if (selectedItem == null)
+            {
+                return;
+            }
             // Only used as the out target of Guid.TryParse. Just the success of the parse matters,
             // and the parsed value is never read.
             System.Guid guid = default(System.Guid);
