@@ -36,8 +36,8 @@ namespace App.Export
                         break;
                 }
                 // All three loaders read the same per-item temp file named after the item's GUID.
-                // That file must already exist, or the export ends in the empty catch below
-                // without writing any rows.
+                // That file must already exist, or the export ends in the catch below, which
+                // passes the error on to the caller, without writing any rows.
                 this.LoadItems(AppSession.nt().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
                 this.LoadArticles(AppSession.nt().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
                 this.LoadArticles2(AppSession.nt().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
@@ -180,8 +180,7 @@ namespace App.Export
                     excelWorksheet.Cells["T40"].Value = item.IspÄnderungName3;
                     excelWorksheet.Cells["G38"].Value = item.NameItem;
                     excelWorksheet.Cells["G40"].Value = item.BeschreibungItem;
-                    excelWorksheet.Cells["R40"].Value = item.BmkItem;
-                    excelWorksheet.Cells["T40"].Value = item.VorBmkItem;
+                    excelWorksheet.Cells["R40"].Value = item.VorBmkItem + item.BmkItem;
                     ExcelWorksheet excelWorksheet2 = excelPackage.Workbook.Worksheets["Installationsliste"];
                     if (list2.Count > 0)
                     {
@@ -272,6 +271,7 @@ namespace App.Export
             }
             catch
             {
+                throw;
             }
         }
     }
