@@ -160,7 +160,7 @@ namespace App.Export
 							{
 								foreach (DocumentTreeItem pageItem in anlageItem.Items)
 								{
-									foreach (ExcelExport_Artikel article in dir)
+									foreach (ExcelExport_Artikel article in articles2)
 									{
 										if (pageItem.GuidItem.ToString() == article.SeitenID)
 										{
@@ -246,9 +246,9 @@ namespace App.Export
 								string manufacturer = string.Empty;
 								string fileFunction = string.Empty;
 								manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641628641) : article.Hersteller);
-								manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : Resources.GetString(1641628641));
+								manufacturer = ((manufacturer.Length > 0) ? manufacturer : Resources.GetString(1641628641));
 								fileFunction = ((article.Datei1Funktion.Length == 1 && article.Datei1Funktion.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641614433) : article.Datei1Funktion);
-								fileFunction = ((article.Datei1Funktion.Length > 0) ? article.Datei1Funktion : Resources.GetString(1641614433));
+								fileFunction = ((fileFunction.Length > 0) ? fileFunction : Resources.GetString(1641614433));
 								// The target path is built from the export folder, then the
 								// manufacturer, then the document purpose, so files end up grouped
 								// first by manufacturer and then by purpose.
@@ -282,9 +282,9 @@ namespace App.Export
 								string manufacturer = string.Empty;
 								string fileFunction = string.Empty;
 								manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641628641) : article.Hersteller);
-								manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : Resources.GetString(1641628641));
+								manufacturer = ((manufacturer.Length > 0) ? manufacturer : Resources.GetString(1641628641));
 								fileFunction = ((article.Datei2Funktion.Length == 1 && article.Datei2Funktion.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641614433) : article.Datei2Funktion);
-								fileFunction = ((article.Datei2Funktion.Length > 0) ? article.Datei2Funktion : Resources.GetString(1641614433));
+								fileFunction = ((fileFunction.Length > 0) ? fileFunction : Resources.GetString(1641614433));
 								string targetFolder = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171);
 								string targetFile = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171) + Path.GetFileName(article.Datei2Pfad);
 								if (!File.Exists(targetFolder))
@@ -307,9 +307,9 @@ namespace App.Export
 								string manufacturer = string.Empty;
 								string fileFunction = string.Empty;
 								manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641628641) : article.Hersteller);
-								manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : Resources.GetString(1641628641));
+								manufacturer = ((manufacturer.Length > 0) ? manufacturer : Resources.GetString(1641628641));
 								fileFunction = ((article.Datei3Funktion.Length == 1 && article.Datei3Funktion.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641614433) : article.Datei3Funktion);
-								fileFunction = ((article.Datei3Funktion.Length > 0) ? article.Datei3Funktion : Resources.GetString(1641614433));
+								fileFunction = ((fileFunction.Length > 0) ? fileFunction : Resources.GetString(1641614433));
 								string targetFolder = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171);
 								string targetFile = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171) + Path.GetFileName(article.Datei3Pfad);
 								if (!File.Exists(targetFolder))
@@ -336,9 +336,9 @@ namespace App.Export
 							string manufacturer = string.Empty;
 							string fileFunction = string.Empty;
 							manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641628641) : article.Hersteller);
-							manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : Resources.GetString(1641628641));
+							manufacturer = ((manufacturer.Length > 0) ? manufacturer : Resources.GetString(1641628641));
 							fileFunction = ((article.Datei4Funktion.Length == 1 && article.Datei4Funktion.Contains(Resources.GetString(1641629598))) ? Resources.GetString(1641614433) : article.Datei4Funktion);
-							fileFunction = ((article.Datei4Funktion.Length > 0) ? article.Datei4Funktion : Resources.GetString(1641614433));
+							fileFunction = ((fileFunction.Length > 0) ? fileFunction : Resources.GetString(1641614433));
 							string targetFolder = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171);
 							string targetFile = exportFolder + manufacturer + Resources.GetString(1641615171) + fileFunction + Resources.GetString(1641615171) + Path.GetFileName(article.Datei4Pfad);
 							if (!File.Exists(targetFolder))
