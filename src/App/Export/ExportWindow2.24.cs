@@ -39,7 +39,7 @@ namespace App.Export
                 // between, so any separator before them has to come from the suffix added here.
                 string exportFolder = AppSession.nt().gbf() + StringTable.sj(1641650667);
                 Guid guid;
-                // Any exception in this pass is swallowed here, so an error in the first list
+                // Any exception in this pass is reported here and not rethrown, so an error in the first list
                 // never keeps the second list from being exported.
                 try
                 {
@@ -126,9 +126,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei1Funktion.Length == 1 && article.Datei1Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei1Funktion);
-                                functionName = ((article.Datei1Funktion.Length > 0) ? article.Datei1Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 // Example: with manufacturer "M", function "F" and source file
                                 // "...\a.pdf", the stored path is the fixed prefix + "M" + sep +
                                 // "F" + sep + "a.pdf". The copy goes to the same relative place
@@ -163,9 +163,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei2Funktion.Length == 1 && article.Datei2Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei2Funktion);
-                                functionName = ((article.Datei2Funktion.Length > 0) ? article.Datei2Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei2Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei2Pfad);
@@ -190,9 +190,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei3Funktion.Length == 1 && article.Datei3Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei3Funktion);
-                                functionName = ((article.Datei3Funktion.Length > 0) ? article.Datei3Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei3Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei3Pfad);
@@ -217,9 +217,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei4Funktion.Length == 1 && article.Datei4Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei4Funktion);
-                                functionName = ((article.Datei4Funktion.Length > 0) ? article.Datei4Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei4Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei4Pfad);
@@ -254,8 +254,9 @@ namespace App.Export
                     // succeeded.
                     InsertItems(insertFolder + insertSeparator + guid.ToString() + StringTable.sj(1641615227), dir);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
                 // The second pass repeats the same steps for the list loaded by LoadArticles2. It
                 // writes into the same export folder, so files already copied in the first pass
@@ -336,9 +337,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei1Funktion.Length == 1 && article.Datei1Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei1Funktion);
-                                functionName = ((article.Datei1Funktion.Length > 0) ? article.Datei1Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei1Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei1Pfad);
@@ -363,9 +364,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei2Funktion.Length == 1 && article.Datei2Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei2Funktion);
-                                functionName = ((article.Datei2Funktion.Length > 0) ? article.Datei2Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei2Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei2Pfad);
@@ -390,9 +391,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei3Funktion.Length == 1 && article.Datei3Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei3Funktion);
-                                functionName = ((article.Datei3Funktion.Length > 0) ? article.Datei3Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei3Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei3Pfad);
@@ -417,9 +418,9 @@ namespace App.Export
                                 string manufacturer = string.Empty;
                                 string functionName = string.Empty;
                                 manufacturer = ((article.Hersteller.Length == 1 && article.Hersteller.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641628641) : article.Hersteller);
-                                manufacturer = ((article.Hersteller.Length > 0) ? article.Hersteller : StringTable.sj(1641628641));
+                                manufacturer = ((manufacturer.Length > 0) ? manufacturer : StringTable.sj(1641628641));
                                 functionName = ((article.Datei4Funktion.Length == 1 && article.Datei4Funktion.Contains(StringTable.sj(1641629598))) ? StringTable.sj(1641614433) : article.Datei4Funktion);
-                                functionName = ((article.Datei4Funktion.Length > 0) ? article.Datei4Funktion : StringTable.sj(1641614433));
+                                functionName = ((functionName.Length > 0) ? functionName : StringTable.sj(1641614433));
                                 string relativePath = StringTable.sj(1641665013) + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei4Pfad);
                                 string targetFolder = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171);
                                 string targetFile = exportFolder + manufacturer + StringTable.sj(1641615171) + functionName + StringTable.sj(1641615171) + Path.GetFileName(article.Datei4Pfad);
@@ -451,8 +452,9 @@ namespace App.Export
                     guid = selectedItem.GuidItem;
                     SaveArticlesToDatabase(saveFolder + saveSeparator + guid.ToString() + StringTable.sj(1641615227), articles2);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
             }
             catch (Exception ex)
