@@ -5,6 +5,7 @@ namespace Spire.Pdf
     {
         PDF,
         XLSX,
+        XPS,
         SVG,
         PCL
     }

@@ -15,7 +15,7 @@ namespace Spire.Pdf
     /// <summary>
     /// Bookmarks and annotations are collected and written into the PDFsharp document when it is
     /// saved. XPS is read and paginated by WPF, each page drawn as an image on a PDF page of its
-    /// size. Writing XLSX, SVG or PCL are conversions PDFsharp does not do: those calls throw
+    /// size. Writing XLSX, XPS, SVG or PCL are conversions PDFsharp does not do: those calls throw
     /// NotSupportedException.
     /// </summary>
     public class PdfDocument

@@ -22,6 +22,11 @@ namespace Spire.Pdf
             pages.Add(new PdfPageBase(page));
         }
 
+        public int Count
+        {
+            get { return pages.Count; }
+        }
+
         public PdfPageBase this[int index]
         {
             get { return pages[index]; }

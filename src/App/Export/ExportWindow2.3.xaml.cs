@@ -34,7 +34,7 @@ namespace App.Export
             oCommonSaveFileDialog.InitialDirectory = "C:/Temp";
             oCommonSaveFileDialog.AddToMostRecentlyUsedList = false;
             oCommonSaveFileDialog.DefaultDirectory = "C:/Temp";
-            oCommonSaveFileDialog.EnsureFileExists = true;
+            oCommonSaveFileDialog.EnsureFileExists = false;
             oCommonSaveFileDialog.EnsurePathExists = true;
             oCommonSaveFileDialog.EnsureReadOnly = false;
             oCommonSaveFileDialog.EnsureValidNames = true;
@@ -59,12 +59,14 @@ namespace App.Export
                         // contents without the folder itself as a top-level entry.
                         System.IO.Compression.ZipFile.CreateFromDirectory(AppEnvironment2.getInstance().GetProjektPfad() + @"\" + treeNode.GuidItem.ToString() + @"\", oCommonSaveFileDialog.FileName, System.IO.Compression.CompressionLevel.Fastest, false);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
             // Runs whether or not the dialog was confirmed, so the wait cursor is always reset.
@@ -92,7 +94,7 @@ namespace App.Export
                 oCommonSaveFileDialog.InitialDirectory = "C:/Temp";
                 oCommonSaveFileDialog.AddToMostRecentlyUsedList = false;
                 oCommonSaveFileDialog.DefaultDirectory = "C:/Temp";
-                oCommonSaveFileDialog.EnsureFileExists = true;
+                oCommonSaveFileDialog.EnsureFileExists = false;
                 oCommonSaveFileDialog.EnsurePathExists = true;
                 oCommonSaveFileDialog.EnsureReadOnly = false;
                 oCommonSaveFileDialog.EnsureValidNames = true;
@@ -125,7 +127,7 @@ namespace App.Export
                             fileName += ".XPS";
                             break;
                         case 3:
-                            fileName += ".*";
+                            fileName += ".SVG";
                             break;
                         default:
                             fileName += ".PDF";
@@ -166,8 +168,7 @@ namespace App.Export
         /// <summary>
         /// Renders every drawing page below p_TreeNode onto the canvas, collects the pages into an
         /// in-memory XPS, converts it with Spire.PDF and adds a three-level bookmark tree: root,
-        /// section, page. Any failure is caught here, so the caller cannot tell whether a file was
-        /// written.
+        /// section, page. Any failure is passed on to the caller.
         /// </summary>
         public void WriteBookmarkedPdf(DocumentTreeItem p_TreeNode, string p_FileName, int p_iFile)
         {
@@ -325,7 +326,7 @@ namespace App.Export
                 Spire.Pdf.General.PdfDestination des1;
                 Spire.Pdf.General.PdfDestination des2;
                 // Pages[0] needs at least one written page. With an empty section this throws, and
-                // the catch below swallows it, so no file is written.
+                // the error is passed on to the caller, so no file is written.
                 des1 = new Spire.Pdf.General.PdfDestination(oPdfDocument.Pages[0], new System.Drawing.PointF(0, 0));
 
                 Spire.Pdf.PdfPageBase singlePage = oPdfDocument.Pages[0];
@@ -337,7 +338,7 @@ namespace App.Export
                 foreach (BookmarkNode item in allBookMarks.GetChildren())
                 {
                     // Second-level bookmarks use the section start page computed during writing.
-                    des1 = new Spire.Pdf.General.PdfDestination(oPdfDocument.Pages[item.Index2], new System.Drawing.PointF(0, 0));
+                    des1 = new Spire.Pdf.General.PdfDestination(oPdfDocument.Pages[Math.Min(item.Index2, oPdfDocument.Pages.Count - 1)], new System.Drawing.PointF(0, 0));
                     bookmark2 = bookmark1.Add(item.Name);
                     bookmark2.Color = System.Drawing.Color.Black;
                     bookmark2.DisplayStyle = Spire.Pdf.Bookmarks.PdfTextStyle.Bold;
@@ -362,7 +363,7 @@ namespace App.Export
                         oPdfDocument.SaveToFile(p_FileName, Spire.Pdf.FileFormat.PDF);
                         break;
                     case 2:
-                        oPdfDocument.SaveToFile(p_FileName, Spire.Pdf.FileFormat.XLSX);
+                        oPdfDocument.SaveToFile(p_FileName, Spire.Pdf.FileFormat.XPS);
                         break;
                     case 3:
                         oPdfDocument.SaveToFile(p_FileName, Spire.Pdf.FileFormat.SVG);
@@ -374,7 +375,7 @@ namespace App.Export
             }
             catch
             {
-
+                throw;
             }
 
         }
@@ -424,8 +425,15 @@ namespace App.Export
                 this.Canvas.ResetDiagram();
                 SearchText = string.Empty;
                 // parentNode comes from Parent cast to TreeViewItem, so the node is removed from
-                // its direct parent's Items.
-                parentNode.Items.Remove(treeNode);
+                // its direct parent's Items, or from the tree's own Items for a top-level node.
+                if (parentNode != null)
+                {
+                    parentNode.Items.Remove(treeNode);
+                }
+                else
+                {
+                    this.ItemTree.Items.Remove(treeNode);
+                }
                 ShowTreeView();
                 this.ItemTree.Focus();
             }
