@@ -119,6 +119,7 @@ namespace App.Export
 							// is still committed without data points.
 							foreach (DataPoint dataPoint in dataPoints)
 							{
+								sQLiteCommand.Parameters.Clear();
 								text = StringTable.sj(1641616368);
 								text += StringTable.sj(1641615831);
 								// CommandText is replaced on every iteration. Values are bound to
@@ -230,6 +231,7 @@ namespace App.Export
 							// cables. Each one uses the same field layout as the main article.
 							foreach (AdditionalArticle additionalArticle in additionalArticles)
 							{
+								sQLiteCommand.Parameters.Clear();
 								text = StringTable.sj(1641620017);
 								text += StringTable.sj(1641619144);
 								sQLiteCommand.CommandText = text;
@@ -296,6 +298,7 @@ namespace App.Export
 							// match those used for articles.
 							foreach (Cable cable in cables)
 							{
+								sQLiteCommand.Parameters.Clear();
 								text = StringTable.sj(1641619672);
 								text += StringTable.sj(1641619553);
 								sQLiteCommand.CommandText = text;
