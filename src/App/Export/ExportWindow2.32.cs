@@ -217,10 +217,12 @@ namespace App.Export
                         System.Windows.MessageBoxResult messageBoxResult2 = Xceed.Wpf.Toolkit.MessageBox.Show(StringTable.Get(1641650468) + mRelPfad, "Datei überschreiben?", MessageBoxButton.YesNo, MessageBoxImage.None, style);
                         if (messageBoxResult2 == System.Windows.MessageBoxResult.Yes)
                         {
-                            // File.Copy without the overwrite flag throws if the target exists, so
-                            // the old file is deleted first.
-                            System.IO.File.Delete(mPfad);
-                            System.IO.File.Copy(od, mPfad);
+                            // The target is overwritten in place, unless it is the picked file
+                            // itself.
+                            if (!string.Equals(System.IO.Path.GetFullPath(od), System.IO.Path.GetFullPath(mPfad), StringComparison.OrdinalIgnoreCase))
+                            {
+                                System.IO.File.Copy(od, mPfad, true);
+                            }
                             mOutPut = mRelPfad;
                         }
                         else
@@ -262,6 +264,7 @@ namespace App.Export
         {
             try
             {
+                string mOriginal = File;
                 // Replaces every occurrence of "temp", not just a leading one. Any name containing
                 // that text elsewhere is rewritten as well.
                 if (File.Contains("temp"))
@@ -278,9 +281,9 @@ namespace App.Export
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(File) { UseShellExecute = true });
                 }
 
-                // Tested on the value after the replacements above. Paths that still contain "DB"
-                // or "temp" after rewriting are not started here.
-                if (!File.Contains("DB") && !File.Contains("temp"))
+                // Tested on the value before the replacements above. Paths that contained "DB"
+                // or "temp" before rewriting are not started here.
+                if (!mOriginal.Contains("DB") && !mOriginal.Contains("temp"))
                 {
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(File) { UseShellExecute = true });
                 }
