@@ -33,7 +33,7 @@ namespace App.Export {
                     InitialDirectory = StringTable.sj(1641622296),
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = StringTable.sj(1641622296),
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
