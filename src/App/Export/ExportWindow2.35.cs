@@ -27,7 +27,7 @@ namespace App.Export {
                 saveDialog.InitialDirectory = StringTable.GetString (1641622296);
                 saveDialog.AddToMostRecentlyUsedList = false;
                 saveDialog.DefaultDirectory = StringTable.GetString (1641622296);
-                saveDialog.EnsureFileExists = true;
+                saveDialog.EnsureFileExists = false;
                 saveDialog.EnsurePathExists = true;
                 saveDialog.EnsureReadOnly = false;
                 saveDialog.EnsureValidNames = true;
