@@ -40,7 +40,7 @@ namespace App.Export
                 ((CommonFileDialog)commonSaveFileDialog).InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 ((CommonFileDialog)commonSaveFileDialog).AddToMostRecentlyUsedList = false;
                 ((CommonFileDialog)commonSaveFileDialog).DefaultDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                ((CommonFileDialog)commonSaveFileDialog).EnsureFileExists = true;
+                ((CommonFileDialog)commonSaveFileDialog).EnsureFileExists = false;
                 ((CommonFileDialog)commonSaveFileDialog).EnsurePathExists = true;
                 ((CommonFileDialog)commonSaveFileDialog).EnsureReadOnly = false;
                 ((CommonFileDialog)commonSaveFileDialog).EnsureValidNames = true;
