@@ -36,6 +36,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641616061);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.SeitenID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.BetriebsmittelID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615957), item.Vorzeichen);
@@ -58,6 +59,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641615831);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.SeitenID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.DatenpunktID);
                                 // A fresh GUID is made for every row on every export, so the same
@@ -175,6 +177,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641619144);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.SeitenID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.ArtikelID);
                                 command.Parameters.AddWithValue(Resources.sj(1641619266), item.Produktgruppe);
@@ -242,6 +245,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641619144);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.SeitenID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.ArtikelID);
                                 command.Parameters.AddWithValue(Resources.sj(1641619266), item.Produktgruppe);
@@ -306,6 +310,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641619553);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.SeitenID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.KabelID);
                                 command.Parameters.AddWithValue(Resources.sj(1641615957), item.Vorzeichen);
@@ -332,6 +337,7 @@ namespace App.Export {
                                 string sql = Resources.sj(1641619812);
                                 sql += Resources.sj(1641621004);
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.tn());
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.to());
                                 command.Parameters.AddWithValue(Resources.sj(1641621380), item.Name);
@@ -351,6 +357,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641620633);
 
                                 command.CommandText = sql;
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.aid());
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.aie());
                                 command.Parameters.AddWithValue(Resources.sj(1641620680), item.aig());
