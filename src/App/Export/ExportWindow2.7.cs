@@ -28,10 +28,9 @@ namespace App.Export
             saveDialog.InitialDirectory = StringTable.Get(1641622296);
             saveDialog.AddToMostRecentlyUsedList = false;
             saveDialog.DefaultDirectory = StringTable.Get(1641622296);
-            // EnsureFileExists applies even though this is a save dialog, so the dialog can only
-            // be confirmed on a file that already exists. The delete before zipping depends on
-            // that existing file being there.
-            saveDialog.EnsureFileExists = true;
+            // EnsureFileExists applies even though this is a save dialog, so it is left off to
+            // allow a new file name as the target. An existing file is removed before zipping.
+            saveDialog.EnsureFileExists = false;
             saveDialog.EnsurePathExists = true;
             saveDialog.EnsureReadOnly = false;
             saveDialog.EnsureValidNames = true;
@@ -389,9 +388,8 @@ namespace App.Export
                     // The manifest is saved inside the staging folder, so it is included in the
                     // archive next to the drawing copies.
                     root.Save(tempPath + StringTable.Get(1641615171) + folderName + StringTable.Get(1641659762));
-                    // ZipFile.CreateFromDirectory throws if the destination file exists. Because
-                    // the dialog required an existing file, the old file is removed first and the
-                    // archive replaces it.
+                    // ZipFile.CreateFromDirectory throws if the destination file exists. If the
+                    // chosen file already exists, it is removed first and the archive replaces it.
                     if (File.Exists(saveDialog.FileName))
                     {
                         File.Delete(saveDialog.FileName);
