@@ -68,9 +68,9 @@ namespace App.Export
                 Directory.CreateDirectory(tempPath + StringTable.sj(1641615171) + tempName);
                 // The archive is extracted into the freshly created folder; ExtractToDirectory
                 // throws if an entry would overwrite an existing file there.
-                ZipFile.ExtractToDirectory(dialog.FileName, tempPath + StringTable.sj(1641615171) + tempName + StringTable.sj(1641615171));
                 try
                 {
+                    ZipFile.ExtractToDirectory(dialog.FileName, tempPath + StringTable.sj(1641615171) + tempName + StringTable.sj(1641615171));
                     XElement root = XElement.Load(tempPath + StringTable.sj(1641615171) + tempName + StringTable.sj(1641659762));
                     if (root == null) return;
                     // A package without the top-level folder element stops here, before any page
@@ -419,8 +419,10 @@ namespace App.Export
                     // already copied out. It runs only after a successful save.
                     Directory.Delete(tempPath + StringTable.sj(1641615171) + tempName, true);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Mouse.OverrideCursor = null;
+                    MessageBox.Show(ex.Message);
                 }
                 finally
                 {
