@@ -25,7 +25,7 @@ namespace App.Export
         {
             // If nothing is selected, or the selection is not a DocumentTreeItem, @or is null.
             // Then the path built from @or.GuidItem throws inside the try, and the catch block
-            // dereferences @or again while building its own path.
+            // skips its restore because there is no page to restore.
             DocumentTreeItem @or = this.ItemTree.SelectedItem as DocumentTreeItem;
             try
             {
@@ -286,11 +286,14 @@ namespace App.Export
                 // The stack trace is shown as the message body and the exception text as the
                 // caption. The restore that follows runs after the user closes this box.
                 Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
-                this.ResetDatabase2(AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
-                // Rollback path: the store is emptied again and refilled from this.dir, the list
-                // LoadArticles read before the import began. If LoadArticles itself threw,
-                // this.dir still holds whatever it held before this call.
-                this.InsertItems(AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.dir);
+                if (@or != null)
+                {
+                    this.ResetDatabase2(AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
+                    // Rollback path: the store is emptied again and refilled from this.dir, the list
+                    // LoadArticles read before the import began. If LoadArticles itself threw,
+                    // this.dir still holds whatever it held before this call.
+                    this.InsertItems(AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.dir);
+                }
             }
             Mouse.OverrideCursor = null;
         }
