@@ -559,7 +559,7 @@ namespace App.Export
                     string folderName = new DirectoryInfo(folderPath).Name;
                     // The zip is written next to the chosen folder, in its parent directory, and
                     // named after the folder. For a drive root, GetParent returns null and this
-                    // throws, which the catch swallows.
+                    // throws, which the catch reports.
                     string zipPath = Directory.GetParent(folderPath).FullName + StringTable.Get(1641615171) + folderName + StringTable.Get(1641658305);
                     if (File.Exists(zipPath))
                     {
@@ -577,8 +577,9 @@ namespace App.Export
                     return;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
             base.Activate();
         }
