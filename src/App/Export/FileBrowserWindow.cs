@@ -79,10 +79,10 @@ namespace App.Export
             {
                 foreach (string path in this.filePaths)
                 {
-                    // Matching is by substring, so a file name contained in another path, or a
-                    // folder name appearing elsewhere in a path, can select the wrong file, and
-                    // several matches each overwrite the result and call Close again.
-                    if (path.Contains(item.BeschreibungItem) && path.Contains(parentItem.BeschreibungItem))
+                    // Matching is by exact file name and immediate parent folder name, the same
+                    // keys the tree was built from; the first match is taken.
+                    if (Path.GetFileName(path) == item.BeschreibungItem
+                        && Path.GetFileName(Path.GetDirectoryName(path)) == parentItem.BeschreibungItem)
                     {
                         this.result.Funktion = parentItem.BeschreibungItem;
                         // Strips the data-folder prefix so Pfad is relative to the searched root.
@@ -91,6 +91,7 @@ namespace App.Export
                             StringTable.sj(1641649891)
                         );
                         this.Close();
+                        break;
                     }
                 }
             }
