@@ -425,7 +425,7 @@ namespace App.Export
             }
             catch
             {
-
+                throw;
             }
 
         }
