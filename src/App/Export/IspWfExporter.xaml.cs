@@ -16,8 +16,8 @@ namespace App.Export
     /// <summary>
     /// Builds the export by copying a template to Pfad and then filling its "Deckblatt" and
     /// "Auflistung" sheets. DokumentArt 2 selects the macro template; 1 and any other value select
-    /// the plain template. Every exception is swallowed, so a failed export leaves no message and
-    /// may leave a partly written or missing file.
+    /// the plain template. Every exception is passed on to the caller, and a failed export may
+    /// leave a partly written or missing file.
     /// </summary>
     private void ExportToExcel2(DocumentTreeItem Schema, string Pfad, int DokumentArt)
     {
@@ -270,7 +270,9 @@ namespace App.Export
         GC.Collect();
       }
       catch
-      {}
+      {
+        throw;
+      }
     }
 
     /// <summary>
@@ -293,9 +295,9 @@ namespace App.Export
         dialog.AddToMostRecentlyUsedList = false;
 
         dialog.DefaultDirectory = AppSession.GetInstance().GetAppDirectory() + @"\";
-        // EnsureFileExists is set on a save dialog; the export itself deletes any existing target
-        // before copying.
-        dialog.EnsureFileExists = true;
+        // EnsureFileExists is off so a new file name is accepted; the export itself deletes any
+        // existing target before copying.
+        dialog.EnsureFileExists = false;
         dialog.EnsurePathExists = true;
         dialog.EnsureReadOnly = false;
         dialog.EnsureValidNames = true;
