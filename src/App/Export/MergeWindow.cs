@@ -87,8 +87,10 @@ namespace App.Export
                             result = Xceed.Wpf.Toolkit.MessageBox.Show(Resources.sj(1641648604) + LstrDesFi, Resources.sj(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, als);
                             if (result == MessageBoxResult.Yes)
                             {
-                                System.IO.File.Delete(LstrDesPp);
-                                System.IO.File.Copy(Adlg.FileName, LstrDesPp);
+                                if (!string.Equals(System.IO.Path.GetFullPath(Adlg.FileName), System.IO.Path.GetFullPath(LstrDesPp), StringComparison.OrdinalIgnoreCase))
+                                {
+                                    System.IO.File.Copy(Adlg.FileName, LstrDesPp, true);
+                                }
                                 // New entries start with both numeric fields at 0. Entries are not
                                 // checked against existing ones, so adding the same template twice
                                 // produces two rows.
@@ -425,7 +427,7 @@ namespace App.Export
                         LAdlg_save.InitialDirectory = Resources.sj(1641622296);
                         LAdlg_save.AddToMostRecentlyUsedList = false;
                         LAdlg_save.DefaultDirectory = Resources.sj(1641622296);
-                        LAdlg_save.EnsureFileExists = true;
+                        LAdlg_save.EnsureFileExists = false;
                         LAdlg_save.EnsurePathExists = true;
                         LAdlg_save.EnsureReadOnly = false;
                         LAdlg_save.EnsureValidNames = true;
@@ -452,6 +454,7 @@ namespace App.Export
                                 // been touched at that point.
                                 Sheet LlstSheet = LwbPart.Workbook.Descendants<Sheet>().Where(i => i.Name == Resources.sj(1641648696)).FirstOrDefault();
                                 WorksheetPart LwsPart = (WorksheetPart)LwbPart.GetPartById(LlstSheet.Id);
+                                SharedStringTable LShared = LwbPart.SharedStringTablePart?.SharedStringTable;
                                 Lint = 0;
                                 Lint1 = 1;
                                 int Lint2 = 0;
@@ -474,58 +477,57 @@ namespace App.Export
                                     Cell LZusatzZelle = LwsPart.Worksheet.Descendants<Cell>().Where(i => i.CellReference == Resources.sj(1641648767) + Lint).FirstOrDefault();
                                     // Each cell is read in its own try so that a missing cell or a
                                     // cell without a value leaves only that field empty. The reads
-                                    // use the raw cell value, not GetCellText. A shared-string
-                                    // cell therefore yields its index into the shared string
-                                    // table, not its text.
+                                    // use GetCellText, so a shared-string cell yields its text
+                                    // from the shared string table.
                                     try
                                     {
-                                        LstrA = LAdr3Adr4Zelle.CellValue.InnerText.ToString();
+                                        LstrA = GetCellText(LAdr3Adr4Zelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrB = LAliasZelle.CellValue.InnerText.ToString();
+                                        LstrB = GetCellText(LAliasZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrC = LAnredeZelle.CellValue.InnerText.ToString();
+                                        LstrC = GetCellText(LAnredeZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrD = LLandZelle.CellValue.InnerText.ToString();
+                                        LstrD = GetCellText(LLandZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
 
                                     try
                                     {
-                                        LstrE = LOrtZelle.CellValue.InnerText.ToString();
+                                        LstrE = GetCellText(LOrtZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrF = LPLZZelle.CellValue.InnerText.ToString();
+                                        LstrF = GetCellText(LPLZZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrG = LStrassZelle.CellValue.InnerText.ToString();
+                                        LstrG = GetCellText(LStrassZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrH = LSpracheZelle.CellValue.InnerText.ToString();
+                                        LstrH = GetCellText(LSpracheZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrI = LTitelZelle.CellValue.InnerText.ToString();
+                                        LstrI = GetCellText(LTitelZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     try
                                     {
-                                        LstrJ = LZusatzZelle.CellValue.InnerText.ToString();
+                                        LstrJ = GetCellText(LZusatzZelle, LShared) ?? string.Empty;
                                     }
                                     catch { }
                                     // A row is kept only when its first column has text. The other
@@ -768,8 +770,9 @@ namespace App.Export
         /// <summary>
         /// Appends the bodies of file[1..n] to the body of file[0] and returns the resulting
         /// package bytes. Only the body XML is copied. Parts that the appended bodies refer to,
-        /// such as images or styles, are not brought over. Each appended body is nested as a child
-        /// element of the first body. The result is read from the stream in finally, so on an
+        /// such as images or styles, are not brought over. The child elements of each appended body,
+        /// without its section properties, are inserted before the section properties of the first
+        /// body. The result is read from the stream in finally, so on an
         /// exception the caller still receives whatever bytes the stream holds, and the exception
         /// propagates.
         /// </summary>
@@ -789,7 +792,9 @@ namespace App.Export
                     {
                         var tempstr = WordprocessingDocument.Open(new System.IO.MemoryStream(file[i]), true);
                         XElement temp = XElement.Parse(tempstr.MainDocumentPart.Document.Body.OuterXml);
-                        element.Add(temp);
+                        XElement LSect = element.Elements().LastOrDefault(x => x.Name.LocalName == "sectPr");
+                        if (LSect != null) LSect.AddBeforeSelf(temp.Elements().Where(x => x.Name.LocalName != "sectPr").ToList());
+                        else element.Add(temp.Elements().Where(x => x.Name.LocalName != "sectPr").ToList());
                         // The body is rebuilt from the accumulated XML and saved on every pass, so
                         // the stream holds the merged state after each appended file.
                         wDoc.MainDocumentPart.Document.Body = new DocumentFormat.OpenXml.Wordprocessing.Body(element.ToString());
