@@ -416,7 +416,7 @@ namespace App.Export
 					// the application's own recent-files list below instead.
 					commonSaveFileDialog.AddToMostRecentlyUsedList = false;
 					commonSaveFileDialog.DefaultDirectory = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171);
-					commonSaveFileDialog.EnsureFileExists = true;
+					commonSaveFileDialog.EnsureFileExists = false;
 					commonSaveFileDialog.EnsurePathExists = true;
 					commonSaveFileDialog.EnsureReadOnly = false;
 					commonSaveFileDialog.EnsureValidNames = true;
