@@ -115,9 +115,9 @@ namespace App.Export {
                         // passes through ToString and TryParse every step.
                         double.TryParse(res, out previous);
 
-                        // countFactor is -1.0 in this branch, so each value is negated. For
-                        // example, Mass "2.5" with factor 2 adds -5 to the total.
-                        value = value * factor * countFactor;
+                        // countFactor only selects this branch, so each value is scaled by factor
+                        // alone. For example, Mass "2.5" with factor 2 adds 5 to the total.
+                        value = value * factor;
 
                         var tot = value + previous;
 
@@ -162,7 +162,7 @@ namespace App.Export {
                         double previous = 0;
                         double.TryParse(res, out previous);
 
-                        value = value * factor * countFactor;
+                        value = value * factor;
 
                         var tot = value + previous;
 
@@ -206,7 +206,7 @@ namespace App.Export {
                         double previous = 0;
                         double.TryParse(res, out previous);
 
-                        value = value * factor * countFactor;
+                        value = value * factor;
 
                         var tot = value + previous;
 
@@ -250,7 +250,7 @@ namespace App.Export {
                         double previous = 0;
                         double.TryParse(res, out previous);
 
-                        value = value * factor * countFactor;
+                        value = value * factor;
 
                         var tot = value + previous;
 
@@ -296,7 +296,7 @@ namespace App.Export {
                         double previous = 0;
                         double.TryParse(res, out previous);
 
-                        value = value * factor * countFactor;
+                        value = value * factor;
 
                         var tot = value + previous;
 
@@ -366,9 +366,8 @@ namespace App.Export {
                 picker.InitialDirectory = AppEnvironment2.Instance().GetWorkingDirectory() + "\\";
                 picker.AddToMostRecentlyUsedList = false;
                 picker.DefaultDirectory = AppEnvironment2.Instance().GetWorkingDirectory() + "\\";
-                // EnsureFileExists requires the chosen file to already exist, so a new name cannot
-                // be entered.
-                picker.EnsureFileExists = true;
+                // EnsureFileExists is off, so a new file name can be entered.
+                picker.EnsureFileExists = false;
                 picker.EnsurePathExists = true;
                 picker.EnsureReadOnly = false;
                 picker.EnsureValidNames = true;
