@@ -293,7 +293,7 @@ namespace App.Export
 
                     // The whole tree is placed on the clipboard under the text format for pasting
                     // into another schema project.
-                    Clipboard.SetData(DataFormats.Text, ApplikationsElement);
+                    Clipboard.SetData(DataFormats.Text, ApplikationsElement.ToString());
                 }
             }
             catch (Exception ex)
