@@ -417,7 +417,7 @@ namespace App.Export
                     {
                         Directory.CreateDirectory(targetDirectory);
                     }
-                    // For an existing target, Yes overwrites it by deleting and then copying. No
+                    // For an existing target, Yes overwrites it in place (unless it is the source). No
                     // keeps the file already in the repository but still returns the relative
                     // path, so the field points to the older copy, not the file just picked.
                     if (File.Exists(targetFile))
@@ -425,8 +425,10 @@ namespace App.Export
                         answer = MessageBox.Show(global::Resources.sj(1641650468) + relativePath, global::Resources.sj(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, messageBoxStyle);
                         if (answer == MessageBoxResult.Yes)
                         {
-                            File.Delete(targetFile);
-                            File.Copy(sourcePath, targetFile);
+                            if (!string.Equals(Path.GetFullPath(sourcePath), Path.GetFullPath(targetFile), StringComparison.OrdinalIgnoreCase))
+                            {
+                                File.Copy(sourcePath, targetFile, true);
+                            }
                             result = relativePath;
                         }
                         else
