@@ -91,10 +91,10 @@ namespace App.Export
                 dialog.ShowPlacesList = true;
                 if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
                 {
-                    // The copy target subfolder comes from the function text, not from the file
-                    // type combo. On refusal the absolute source path is returned, on error an
+                    // The copy target subfolder comes from the file type combo. On refusal the
+                    // absolute source path is returned, on error an
                     // empty string, and either is shown in the path box.
-                    string pfad = CopyFile(ContextHolder.GetCurrent().GetStorageFolder(), dialog.FileName, System.IO.Path.GetFileName(dialog.FileName), FunctionCombo.Text);
+                    string pfad = CopyFile(ContextHolder.GetCurrent().GetStorageFolder(), dialog.FileName, System.IO.Path.GetFileName(dialog.FileName), FolderCombo.Text);
                     PathBox.Text = pfad;
                 }
             }
@@ -183,10 +183,12 @@ namespace App.Export
                         var confirmationResult = Xceed.Wpf.Toolkit.MessageBox.Show(global::Resources.GetString(1641651819) + dateinameKomplett, global::Resources.GetString(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, style);
                         if (confirmationResult == MessageBoxResult.Yes)
                         {
-                            // The target is deleted first because File.Copy without the overwrite
-                            // flag throws when the target exists.
-                            File.Delete(zielPfad);
-                            File.Copy(projektPfad, zielPfad);
+                            // The target is overwritten in place; a source that already is the
+                            // target is left as it is.
+                            if (!string.Equals(System.IO.Path.GetFullPath(projektPfad), System.IO.Path.GetFullPath(zielPfad), StringComparison.OrdinalIgnoreCase))
+                            {
+                                File.Copy(projektPfad, zielPfad, true);
+                            }
                             rueckgabe = dateinameKomplett;
                         }
                         else
