@@ -110,9 +110,9 @@ namespace App.Export
                 int gridSize = Convert.ToInt32(20);
                 AppEnvironment2.nt().bdg();
                 gridSize = AppEnvironment2.nt().bdg();
-                // Clamps the move so the leftmost/topmost element cannot go below 0; these values
-                // are then overwritten by the grid calculation, so only the snap result takes
-                // effect.
+                // Clamps the move so the leftmost/topmost element cannot go below 0; the grid
+                // calculation below replaces these values and applies the same clamp to the snap
+                // result.
                 double deltaX = Math.Max(-minLeft, e.HorizontalChange);
                 double deltaY = Math.Max(-minTop, e.VerticalChange);
                 #region GRID
@@ -121,13 +121,17 @@ namespace App.Export
                 // gives target 47, which snaps to 40, so deltaX is 5.
                 Point target = new Point(minLeft + e.HorizontalChange, minTop + e.VerticalChange);
                 Point snapped = SnapToGrid(target, new Size(gridSize, gridSize));
-                deltaX = snapped.X - minLeft;
-                deltaY = snapped.Y - minTop;
+                deltaX = Math.Max(-minLeft, snapped.X - minLeft);
+                deltaY = Math.Max(-minTop, snapped.Y - minTop);
                 #endregion
                 foreach (BlockElement block in canvas.GetModelManager().ajm().OfType<BlockElement>())
                 {
                     left = Canvas.GetLeft(block);
                     top = Canvas.GetTop(block);
+                    if (Double.IsNaN(left))
+                        left = 0;
+                    if (Double.IsNaN(top))
+                        top = 0;
 
                     double newLeft = left + deltaX;
                     double newTop = top + deltaY;
