@@ -157,7 +157,7 @@ namespace App.Export
                     InitialDirectory = AppSession.nt().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = AppSession.nt().gbf() + "\\",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
@@ -231,7 +231,7 @@ namespace App.Export
                     InitialDirectory = AppSession.nt().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = AppSession.nt().gbf() + "\\",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
@@ -344,10 +344,9 @@ namespace App.Export
 
         private static void CopyAttachment(string folder, string function, string path)
         {
-            // Only paths longer than two characters are copied, so an empty or very short path is
-            // skipped. A null path throws here, before the try block, and the exception reaches
-            // the caller's catch, which ends the whole copy loop.
-            if (path.Length <= 2)
+            // Only paths longer than two characters are copied, so a null, empty or very short
+            // path is skipped.
+            if (path == null || path.Length <= 2)
             {
                 return;
             }
@@ -395,7 +394,7 @@ namespace App.Export
                     InitialDirectory = AppSession.nt().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
                     DefaultDirectory = AppSession.nt().gbf() + "\\",
-                    EnsureFileExists = true,
+                    EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
                     EnsureValidNames = true,
