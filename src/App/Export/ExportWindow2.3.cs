@@ -344,9 +344,9 @@ namespace App.Export
 				xelement.Add(xelement7);
 				xelement.Add(xelement8);
 				xelement.Add(xelement9);
-				// The XElement itself is handed over under the text format. Nothing is placed on
+				// The XElement's text is handed over under the text format. Nothing is placed on
 				// the clipboard unless every step above succeeded.
-				Clipboard.SetData(DataFormats.Text, xelement);
+				Clipboard.SetData(DataFormats.Text, xelement.ToString());
 			}
 			catch (Exception)
 			{
