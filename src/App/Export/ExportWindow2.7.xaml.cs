@@ -298,7 +298,7 @@ namespace App.Export
                 saveDialog.AddToMostRecentlyUsedList = false;
 
                 saveDialog.DefaultDirectory = AppEnvironment2.GetInstance().GetProjectDirectory() + StringTable.Get("off");
-                saveDialog.EnsureFileExists = true;
+                saveDialog.EnsureFileExists = false;
                 saveDialog.EnsurePathExists = true;
                 saveDialog.EnsureReadOnly = false;
                 saveDialog.EnsureValidNames = true;
