@@ -229,7 +229,7 @@ namespace App.Export
                 dialog.InitialDirectory = Resources.sj(1641622296);
                 dialog.AddToMostRecentlyUsedList = false;
                 dialog.DefaultDirectory = Resources.sj(1641622296);
-                dialog.EnsureFileExists = true;
+                dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
                 dialog.EnsureValidNames = true;
