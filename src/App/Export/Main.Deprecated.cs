@@ -360,8 +360,9 @@ namespace App.Export
 				// paste reuses the same suffix.
 				pasteCounter++;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, ex.Message);
 			}
 		}
 	}
