@@ -179,6 +179,7 @@ public sealed class ExcelExportStore
 
                         // Each parameter name must match a placeholder in the statement text above
                         // exactly.
+                        myCMD.Parameters.Clear();
                         myCMD.Parameters.AddWithValue("@SeitenId", Item.SeitenID);
                         myCMD.Parameters.AddWithValue("@BMId", Item.BetriebsmittelID);
                         myCMD.Parameters.AddWithValue("@BMVorzeichen", Item.Vorzeichen);
@@ -378,6 +379,7 @@ public sealed class ExcelExportStore
 
                         myCMD.CommandText = Content;
 
+                        myCMD.Parameters.Clear();
                         myCMD.Parameters.AddWithValue("@SeitenId", Item.SeitenID);
                         myCMD.Parameters.AddWithValue("@KabelId", Item.KabelID);
                         myCMD.Parameters.AddWithValue("@KabelVorzeichen", Item.Vorzeichen);
@@ -652,6 +654,7 @@ public sealed class ExcelExportStore
 
                         myCMD.CommandText = Content;
 
+                        myCMD.Parameters.Clear();
                         myCMD.Parameters.AddWithValue("@SeitenId", Item.SeitenID);
                         myCMD.Parameters.AddWithValue("@DatenpunktId", Item.DatenpunktID);
                         myCMD.Parameters.AddWithValue("@RelationId", Item.RelationID);
@@ -1008,6 +1011,7 @@ public sealed class ExcelExportStore
 
                         myCMD.CommandText = Content;
 
+                        myCMD.Parameters.Clear();
                         myCMD.Parameters.AddWithValue("@SeitenId", Item.SeitenID);
                         myCMD.Parameters.AddWithValue("@ArtikelId", Item.ArtikelID);
                         myCMD.Parameters.AddWithValue("@ArtikelProduktgruppe", Item.Produktgruppe);
@@ -1336,6 +1340,7 @@ public sealed class ExcelExportStore
 
                         myCMD.CommandText = sContent;
 
+                        myCMD.Parameters.Clear();
                         myCMD.Parameters.AddWithValue("@SeitenId", Item.SeitenID);
                         myCMD.Parameters.AddWithValue("@ArtikelId", Item.ArtikelID);
                         myCMD.Parameters.AddWithValue("@ArtikelProduktgruppe", Item.Produktgruppe);

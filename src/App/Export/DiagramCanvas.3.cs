@@ -59,6 +59,7 @@ namespace App.Export
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10);";
 						// The revision string goes into the first column of every table. It is the
 						// key DeleteProjectData uses to find all rows of a revision again.
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item.Vorzeichen);
@@ -87,6 +88,7 @@ namespace App.Export
 						// entries, otherwise SQLite rejects the statement. There are fifteen
 						// placeholders plus one literal for each of the remaining columns.
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\")";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item2.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item2.GetParentId());
@@ -201,6 +203,7 @@ namespace App.Export
 						// to @89 is allowed. Each name in this list must match a name added below,
 						// and the order of the list must follow the order of the columns.
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17,@18,@19,@20,@21,@22,@89,@90,@91,@92,@93,@94,@95,@96,@97,@98,@99,@100,@101,@102,@103,@104,@105,@106,@107,@108,@109,@110,@111,@112,@113,@114,@115,@116,@117);";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item3.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item3.Produktgruppe);
@@ -268,6 +271,7 @@ namespace App.Export
 						sQLiteCommand.CommandText += "'Datei1Typ','Datei1Pfad','Datei2Typ','Datei2Pfad','Datei3Typ','Datei3Pfad','Datei4Typ','Datei4Pfad',";
 						sQLiteCommand.CommandText += "'Funktion','Spannung','Strom','Leistung','FX1','FX2','FX3','FX4','FX5','FX6','FX7','FX8','FX9','FX10','FX11','FX12','FX13','FX14','FX15'";
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17,@18,@19,@20,@21,@22,@89,@90,@91,@92,@93,@94,@95,@96,@97,@98,@99,@100,@101,@102,@103,@104,@105,@106,@107,@108,@109,@110,@111,@112,@113,@114,@115,@116,@117);";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item4.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item4.Produktgruppe);
@@ -328,6 +332,7 @@ namespace App.Export
 						sQLiteCommand.CommandText = "Insert Or Ignore into Leitung (";
 						sQLiteCommand.CommandText += "'Revision','NR','Vorzeichen','Zaehler','Funktion','StartPunkt','Typ','Querschnitt','Spannung','Strom','Leistung','Laenge','Bemerkung','Sonstiges','Gruppe','Verbraucher'";
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16);";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item5.GetNumber());
 						sQLiteCommand.Parameters.AddWithValue("@3", item5.Vorzeichen);
@@ -355,6 +360,7 @@ namespace App.Export
 						sQLiteCommand.CommandText = "Insert Or Ignore into VerlinktesDeckblatt (";
 						sQLiteCommand.CommandText += "'Revision','ID','Name','Beschreibung','Pfad','Funktion','DateinameErsetzen','DateinameAnfuegen','VerlinkungAnlegen','SortierungDesLinks'";
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6,@7,@8,@9,@10);";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item6.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item6.Name);
@@ -376,6 +382,7 @@ namespace App.Export
 						sQLiteCommand.CommandText = "Insert Or Ignore into VerlinktesBlatt (";
 						sQLiteCommand.CommandText += "'Revision','ID','BlattRevision','Produktgruppe','Beschreibung','Einfuegekennzeichen'";
 						sQLiteCommand.CommandText += ") VALUES (@1,@2,@3,@4,@5,@6);";
+						sQLiteCommand.Parameters.Clear();
 						sQLiteCommand.Parameters.AddWithValue("@1", revision);
 						sQLiteCommand.Parameters.AddWithValue("@2", item7.GetId());
 						sQLiteCommand.Parameters.AddWithValue("@3", item7.GetSheetRevision());

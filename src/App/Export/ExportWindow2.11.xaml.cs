@@ -44,12 +44,13 @@ namespace App.Export
                                 string commandText = StringTable.sj(1641616368);
                                 commandText += StringTable.sj(1641615831);
                                 // One command object is reused for every row in all four loops,
-                                // and only CommandText is replaced each time. Each parameter name
-                                // added below must match a placeholder in this text.
+                                // and its CommandText and parameters are replaced each time. Each
+                                // parameter name added below must match a placeholder in this text.
                                 sQLiteCommand.CommandText = commandText;
                                 // ProjectKey is bound under two different parameter names, so the
                                 // statement can use the key in two places. The same pair appears
                                 // first in every loop.
+                                sQLiteCommand.Parameters.Clear();
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617283), item.getProjekt());
@@ -157,6 +158,7 @@ namespace App.Export
                                 string commandText2 = StringTable.sj(1641617443);
                                 commandText2 += StringTable.sj(1641619144);
                                 sQLiteCommand.CommandText = commandText2;
+                                sQLiteCommand.Parameters.Clear();
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619266), item2.Produktgruppe);
@@ -226,6 +228,7 @@ namespace App.Export
                                 string commandText3 = StringTable.sj(1641620017);
                                 commandText3 += StringTable.sj(1641619144);
                                 sQLiteCommand.CommandText = commandText3;
+                                sQLiteCommand.Parameters.Clear();
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619266), item3.Produktgruppe);
@@ -286,6 +289,7 @@ namespace App.Export
                                 string commandText4 = StringTable.sj(1641619672);
                                 commandText4 += StringTable.sj(1641619553);
                                 sQLiteCommand.CommandText = commandText4;
+                                sQLiteCommand.Parameters.Clear();
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), ProjectKey);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615957), item4.Vorzeichen);

@@ -293,6 +293,7 @@ namespace App.Export {
 
                                 command.CommandText = commandText;
 
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue("@guid_s", record.GetGuid());
                                 command.Parameters.AddWithValue("@idguid_s", record.GetIdGuid());
                                 command.Parameters.AddWithValue("@name_s", record.Name);

@@ -508,12 +508,10 @@ namespace App.Export
 						{
 							foreach (Article blfromlist in products)
 							{
-								// Parameters are added again on every pass and never cleared, so
-								// the collection grows by one full set per product; only the names
-								// the command text refers to are bound.
 								string text = StringTable.Get(1641617443);
 								text += StringTable.Get(1641619144);
 								sqliteCommand.CommandText = text;
+								sqliteCommand.Parameters.Clear();
 								// Both key parameters get the same value from GetXBM(), so the
 								// row's two id columns always hold the same id.
 								sqliteCommand.Parameters.AddWithValue(StringTable.Get(1641615913), blfromlist.GetXBM());

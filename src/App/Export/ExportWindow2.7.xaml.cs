@@ -230,8 +230,9 @@ namespace App.Export
                                 aqu_String_SQLQUERY = aqu_String_SQLQUERY + "REPLACE INTO [ExcelExport_Betriebsmittel] ([SeitenID],[BetriebsmittelID],[Vorzeichen],[Zähler],[Funktionstext],[Graviertext],[Montageort],[TechnischeAngabe],[L_Anlage],[L_Anlagenbeschreibung]) VALUES (@SeitenID,@BetriebsmittelID,@Vorzeichen,@Zähler,@Funktionstext,@Graviertext,@Montageort,@TechnischeAngabe,@L_Anlage,@L_Anlagenbeschreibung)";
                                 sqlite_cmd.CommandText = aqu_String_SQLQUERY;
 
-                                // Parameters accumulate on the reused command across loop
-                                // iterations; each call adds another set of the same names.
+                                // The command is reused across loop iterations, so the last
+                                // row's parameters are cleared first.
+                                sqlite_cmd.Parameters.Clear();
                                 sqlite_cmd.Parameters.AddWithValue(StringTable.Get("~yx{|"), aqh_ExcelExport_Betriebsmittel.SeitenID);
                                 sqlite_cmd.Parameters.AddWithValue(StringTable.Get("uPWCYSWR"), aqh_ExcelExport_Betriebsmittel.BetriebsmittelID);
                                 sqlite_cmd.Parameters.AddWithValue(StringTable.Get("uTYC\\e^"), aqh_ExcelExport_Betriebsmittel.Vorzeichen);

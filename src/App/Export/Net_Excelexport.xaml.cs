@@ -256,6 +256,7 @@ namespace App.Export
 								// order here differs from the read order in LoadDatapoints, for
 								// example Bemerkung comes before Sonstiges. That is harmless only
 								// because binding is by name.
+								sQLiteCommand.Parameters.Clear();
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), excelExport_Datenpunkt.SeitenID);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), excelExport_Datenpunkt.DatenpunktID);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617283), excelExport_Datenpunkt.RelationID);

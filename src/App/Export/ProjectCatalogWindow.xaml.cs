@@ -466,6 +466,7 @@ namespace App.Export
               foreach (DataPoint group in dataPoints)
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
+                sqLiteCommand.Parameters.Clear();
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
@@ -566,6 +567,7 @@ namespace App.Export
               foreach (AdditionalArticle article in articles)
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641620017) + global::Resources.sj(1641619144);
+                sqLiteCommand.Parameters.Clear();
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
@@ -622,6 +624,7 @@ namespace App.Export
               foreach (Cable sensor in cables)
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
+                sqLiteCommand.Parameters.Clear();
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);
@@ -1044,6 +1047,7 @@ namespace App.Export
                     foreach (DataPoint group in this.projectDataPoints.FindAll(match))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
@@ -1147,6 +1151,7 @@ namespace App.Export
                     foreach (AdditionalArticle article in this.projectArticles.FindAll(match1))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641655358) + global::Resources.sj(1641619144);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
@@ -1206,6 +1211,7 @@ namespace App.Export
                     foreach (Cable sensor in this.projectCables.FindAll(match2))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);
@@ -1382,6 +1388,7 @@ namespace App.Export
                     foreach (DataPoint group in this.projectDataPoints.FindAll(match))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
@@ -1485,6 +1492,7 @@ namespace App.Export
                     foreach (AdditionalArticle article in this.projectArticles.FindAll(match1))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641620017) + global::Resources.sj(1641619144);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
@@ -1544,6 +1552,7 @@ namespace App.Export
                     foreach (Cable sensor in this.projectCables.FindAll(match2))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
+                      sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);

@@ -55,10 +55,9 @@ namespace App.Export
                                 query += ")";
 
                                 command.CommandText = query;
-                                // Parameters are added to the same command on every pass of the
-                                // loop and never cleared. From the second article on, the
-                                // collection holds repeated names, and which value binds to each
-                                // name depends on how the provider resolves duplicates.
+                                // The same command is used on every pass of the loop, so its
+                                // parameters are cleared before this article's values are added.
+                                command.Parameters.Clear();
                                 command.Parameters.AddWithValue("@SeitenID", item.SeitenID);
                                 command.Parameters.AddWithValue("@ArtikelID", item.ArtikelID);
                                 command.Parameters.AddWithValue("@Produktgruppe", item.Produktgruppe);
