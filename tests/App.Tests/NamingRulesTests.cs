@@ -38,7 +38,7 @@ namespace App.Tests
                 Regel("[", "feld99", "]"),
             });
 
-            // As ExportWindow2.15 calls it: feld03 is the last argument.
+            // As ExportWindow2.CableListView calls it: feld03 is the last argument.
             string tag = new TemplateToken().RenderTokens("P1", "X", "?", "W", "M1", "", "f4", "f5", "f6", "3");
 
             Assert.Equal("=P1-M1.3", tag);
@@ -65,7 +65,7 @@ namespace App.Tests
 
             Assert.Equal("f3/f12/f13/f14/f17/f18", tag);
 
-            // The canvas (DiagramCanvas.2) renders the same rules with ersatzMaennlich after feld03.
+            // The canvas (DiagramCanvas.PageFile) renders the same rules with ersatzMaennlich after feld03.
             string canvasTag = new TemplateToken().RenderTokensFullDefaulted("S", "SA", "A", "G", "f1", "f2", "f4", "f5", "f6", "f3", "E",
                 "f7", "f8", "f9", "f10", "f11", "f13", "f14", "f12", "f15", "f16", "f17", "f18");
 
@@ -136,7 +136,7 @@ namespace App.Tests
         {
             TemplateToken resolver = new TemplateToken();
 
-            // As ExportWindow2.15 fills a cable from its equipment.
+            // As ExportWindow2.CableListView fills a cable from its equipment.
             Assert.Equal(name, resolver.SelectValue(anlage, "L1"));
             Assert.Equal(beschreibung, resolver.SelectAlternate(anlage, "L1", "Anlage", "L-Beschreibung"));
         }

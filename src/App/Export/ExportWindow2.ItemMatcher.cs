@@ -6,7 +6,7 @@ namespace App.Export
     {
         /// <summary>
         /// The article merge of ArticleMerger under the names that the merge of
-        /// ExportWindow2.22 uses.
+        /// ExportWindow2.InstallationListWorkbook uses.
         /// </summary>
         public sealed class ItemMatcher : ArticleMerger
         {
