@@ -14,7 +14,7 @@ namespace App.Export
         /// <summary>
         /// Position of the labels on the symbol frame.
         /// </summary>
-        public enum l1Il1lliI1ii1
+        public enum LabelFramePosition
         {
             Labels_Rechts_oben_Links,
             Labels_Rechts_oben_Rechts,
@@ -26,7 +26,7 @@ namespace App.Export
 
         private double textSize = 8;
 
-        private l1Il1lliI1ii1 bildzeichenRahmenPosition;
+        private LabelFramePosition bildzeichenRahmenPosition;
 
         public CanvasChild(Guid id, BlockElement block)
             : base(id)
@@ -66,7 +66,7 @@ namespace App.Export
             }
         }
 
-        public l1Il1lliI1ii1 BildzeichenRahmenPosition
+        public LabelFramePosition BildzeichenRahmenPosition
         {
             get { return bildzeichenRahmenPosition; }
             set { bildzeichenRahmenPosition = value; }

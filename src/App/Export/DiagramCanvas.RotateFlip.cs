@@ -545,7 +545,7 @@ namespace App.Export
             }
             // Element.Parent is cast to CanvasChild, so a BlockElement that has no parent or a
             // different parent throws here.
-            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.l1Il1lliI1ii1.Labels_Rechts_oben_Links))
+            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.LabelFramePosition.Labels_Rechts_oben_Links))
             {
                 item.BmkVorzeichenVertikal = DockingPosition.Top_Left;
                 item.BmkVorzeichenHorizontal = HorizontalAlignment.Right;
@@ -582,7 +582,7 @@ namespace App.Export
             {
                 return;
             }
-            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.l1Il1lliI1ii1.Labels_Rechts_oben_Rechts))
+            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.LabelFramePosition.Labels_Rechts_oben_Rechts))
             {
                 item.BmkVorzeichenVertikal = DockingPosition.Top_Right;
                 item.BmkVorzeichenHorizontal = HorizontalAlignment.Right;
@@ -619,7 +619,7 @@ namespace App.Export
             {
                 return;
             }
-            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.l1Il1lliI1ii1.Labels_Rechts_unten_Links))
+            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.LabelFramePosition.Labels_Rechts_unten_Links))
             {
                 item.BmkVorzeichenVertikal = DockingPosition.Top_Left;
                 item.BmkVorzeichenHorizontal = HorizontalAlignment.Left;
@@ -655,7 +655,7 @@ namespace App.Export
             {
                 return;
             }
-            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.l1Il1lliI1ii1.Labels_Rechts_unten_Rechts))
+            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.LabelFramePosition.Labels_Rechts_unten_Rechts))
             {
                 item.BmkVorzeichenVertikal = DockingPosition.Bottom_Left;
                 item.BmkVorzeichenHorizontal = HorizontalAlignment.Right;
@@ -692,7 +692,7 @@ namespace App.Export
             {
                 return;
             }
-            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.l1Il1lliI1ii1.Labels_Rechts_unten_Rechts))
+            foreach (BlockElement item in items.Where((BlockElement element) => ((CanvasChild)element.Parent).BildzeichenRahmenPosition == CanvasChild.LabelFramePosition.Labels_Rechts_unten_Rechts))
             {
                 item.BmkVorzeichenVertikal = DockingPosition.Bottom_Right;
                 item.BmkVorzeichenHorizontal = HorizontalAlignment.Right;
