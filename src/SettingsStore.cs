@@ -84,7 +84,7 @@ public sealed class SettingsStore
     /// </summary>
     public string ajg()
     {
-        return AppEnvironment2.nt().gbf();
+        return AppEnvironment2.Instance().gbf();
     }
 
     #region Optionen aus der Registry

@@ -9,8 +9,8 @@ namespace App.Tests
 {
     /// <summary>
     /// The naming rules (TemplateToken): the main window sets up the session with
-    /// AppEnvironment2.nt(new cu()), LoadTree fills the rule lists, and the exports render tags
-    /// through AppSession's Get*Einstellungen.
+    /// AppEnvironment2.SetInstance(new SessionState()), LoadTree fills the rule lists, and the
+    /// exports render tags through AppSession's Get*Einstellungen.
     /// </summary>
     public class NamingRulesTests
     {
@@ -27,7 +27,7 @@ namespace App.Tests
         [Fact]
         public void CableTagFollowsTheTextRulesAndDropsEmptyAndQuestionMarkValues()
         {
-            AppEnvironment2.nt(new cu());
+            AppEnvironment2.SetInstance(new SessionState());
             AppEnvironment2.Current().Ext_Xml_Schaltzeichen(new List<TemplateToken>
             {
                 Regel("=", "span", ""),
@@ -47,7 +47,7 @@ namespace App.Tests
         [Fact]
         public void DataPointTagTakesTheOutOfOrderFieldsByNameFromTheExtendedRules()
         {
-            AppEnvironment2.nt(new cu());
+            AppEnvironment2.SetInstance(new SessionState());
             AppEnvironment2.Current().Ext_Xml_Schaltzeichen(new List<TemplateToken> { Regel("!", "feld01", "") });
             AppEnvironment2.Current().Ext_Xml_Schaltzeichen_Unter(new List<TemplateToken>
             {
@@ -75,7 +75,7 @@ namespace App.Tests
         [Fact]
         public void SheetTagAndDescriptionKeepPrefixAndSuffixOfEmptyAndUnknownFields()
         {
-            AppEnvironment2.nt(new cu());
+            AppEnvironment2.SetInstance(new SessionState());
             List<TemplateToken> regeln = new List<TemplateToken>
             {
                 Regel("=", "span", ""),
@@ -95,7 +95,7 @@ namespace App.Tests
         [Fact]
         public void ExtendedTagDropsQuestionMarkAndEmptyValuesAndTheCanvasPutsInTheSubstitute()
         {
-            AppEnvironment2.nt(new cu());
+            AppEnvironment2.SetInstance(new SessionState());
             AppEnvironment2.Current().Ext_Xml_Schaltzeichen_Unter(new List<TemplateToken>
             {
                 Regel("+", "bidr_maennlich", ""),
@@ -120,7 +120,7 @@ namespace App.Tests
         [InlineData("?", "?", "")]
         public void CanvasEquipmentTagReplacesAQuestionMarkPlantByItsSuffix(string anlageBmk, string lAnlage, string expected)
         {
-            AppEnvironment2.nt(new cu());
+            AppEnvironment2.SetInstance(new SessionState());
             AppEnvironment2.Current().Ext_Xml_Schaltzeichen(new List<TemplateToken> { Regel("=", "bidr_maennlich", "") });
 
             // As DiagramCanvas exports a block: the plant tag, then the block's L_Anlage last.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace App.Export
 {
     /// <summary>
-    /// The session under its second name. All values are held in the one cu of
+    /// The session under its second name. All values are held in the one SessionState of
     /// AppEnvironment2; this class only passes them on.
     /// </summary>
     public sealed class AppSession
@@ -14,15 +14,14 @@ namespace App.Export
         {
         }
 
-        public static AppSession nt() { return _instanz; }
         public static AppSession Instance() { return _instanz; }
         public static AppSession GetInstance() { return _instanz; }
         public static AppSession Current() { return _instanz; }
         public static AppSession GetCurrent() { return _instanz; }
 
         #region Projektordner
-        public string gbf() { return AppEnvironment2.nt().gbf(); }
-        public void bdg(string value) { AppEnvironment2.nt().bdg(value); }
+        public string gbf() { return AppEnvironment2.Instance().gbf(); }
+        public void bdg(string value) { AppEnvironment2.Instance().bdg(value); }
 
         public string GetProjectFolder() { return gbf(); }
         public string GetProjectDirectory() { return gbf(); }
@@ -34,21 +33,21 @@ namespace App.Export
         public string GetDownloadFolder() { return gbf(); }
         #endregion
 
-        public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.nt().GetSelectedItem(); }
+        public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.Instance().GetSelectedItem(); }
 
-        public List<RecentFileEntry> gbj() { return AppEnvironment2.nt().gbj(); }
+        public List<RecentFileEntry> gbj() { return AppEnvironment2.Instance().gbj(); }
         public List<RecentFileEntry> GetRecentFiles() { return gbj(); }
 
         #region BMK
-        public string gbs() { return AppEnvironment2.nt().gbs(); }
-        public string gbu() { return AppEnvironment2.nt().gbu(); }
-        public string gbv() { return AppEnvironment2.nt().gbv(); }
-        public string gbw() { return AppEnvironment2.nt().gbw(); }
+        public string gbs() { return AppEnvironment2.Instance().gbs(); }
+        public string gbu() { return AppEnvironment2.Instance().gbu(); }
+        public string gbv() { return AppEnvironment2.Instance().gbv(); }
+        public string gbw() { return AppEnvironment2.Instance().gbw(); }
 
-        public void bdi(string value) { AppEnvironment2.nt().bdi(value); }
-        public void bdj(string value) { AppEnvironment2.nt().bdj(value); }
-        public void bdk(string value) { AppEnvironment2.nt().bdk(value); }
-        public void bdl(string value) { AppEnvironment2.nt().bdl(value); }
+        public void bdi(string value) { AppEnvironment2.Instance().bdi(value); }
+        public void bdj(string value) { AppEnvironment2.Instance().bdj(value); }
+        public void bdk(string value) { AppEnvironment2.Instance().bdk(value); }
+        public void bdl(string value) { AppEnvironment2.Instance().bdl(value); }
 
         public void SetVorBmk(string value) { bdi(value); }
         public void SetBmk(string value) { bdj(value); }
@@ -57,10 +56,10 @@ namespace App.Export
         #endregion
 
         #region Benennungsregeln
-        public List<TemplateToken> GetAllAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Alt(); }
-        public List<TemplateToken> GetAllBildAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Funktion(); }
-        public List<TemplateToken> GetAllTextAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Schaltzeichen(); }
-        public List<TemplateToken> GetAllErweiterteAuswahlEinstellungen() { return AppEnvironment2.nt().Ext_Xml_Schaltzeichen_Unter(); }
+        public List<TemplateToken> GetAllAuswahlEinstellungen() { return AppEnvironment2.Instance().Ext_Xml_Alt(); }
+        public List<TemplateToken> GetAllBildAuswahlEinstellungen() { return AppEnvironment2.Instance().Ext_Xml_Funktion(); }
+        public List<TemplateToken> GetAllTextAuswahlEinstellungen() { return AppEnvironment2.Instance().Ext_Xml_Schaltzeichen(); }
+        public List<TemplateToken> GetAllErweiterteAuswahlEinstellungen() { return AppEnvironment2.Instance().Ext_Xml_Schaltzeichen_Unter(); }
         #endregion
     }
 }

@@ -7,12 +7,12 @@ namespace App.Export
     {
         public static string VorBmkItem
         {
-            get { return AppEnvironment2.nt().gbs(); }
+            get { return AppEnvironment2.Instance().gbs(); }
         }
 
         public static string BmkItem
         {
-            get { return AppEnvironment2.nt().gbu(); }
+            get { return AppEnvironment2.Instance().gbu(); }
         }
     }
 }

@@ -28,7 +28,7 @@ namespace App.Export
 
       fileName = documentName;
       guidText = isp.GuidItem.ToString();
-      DatabasePath = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615227);
+      DatabasePath = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615227);
 
       {
         TitleBlock titleBlock;
@@ -39,7 +39,7 @@ namespace App.Export
         double frameZoom;
         DiagramCanvas.NoteFilter noteFilter;
         string path = string.Empty;
-        path = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
+        path = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
         //Loeschen der Datenliste
         cables.Clear();
         dataPoints.Clear();
@@ -141,8 +141,8 @@ namespace App.Export
           Canvas.SetLeft(titleBlock, 0);
           Canvas.SetTop(titleBlock, 0);
           Panel.SetZIndex(titleBlock, 0);
-          titleBlock.Logo = AppEnvironment2.nt().gbf() + StringTable.sj(1641614470);
-          titleBlock.LogoX = AppEnvironment2.nt().gbf() + StringTable.sj(1641614518);
+          titleBlock.Logo = AppEnvironment2.Instance().gbf() + StringTable.sj(1641614470);
+          titleBlock.LogoX = AppEnvironment2.Instance().gbf() + StringTable.sj(1641614518);
 
           titleBlock.Änderung1 = isp.IspÄnderung1;
           titleBlock.Änderung2 = isp.IspÄnderung2;
@@ -164,8 +164,8 @@ namespace App.Export
           titleBlock.Kommission = isp.IspKommission;
           titleBlock.Zeichnungsnummer = isp.IspZeichnungsnummer;
           titleBlock.Gewerk = plant.AnlageGewerk;
-          titleBlock.BMK = bmkFormatter.RenderPrimary(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw());
-          titleBlock.VorBMK = bmkFormatter.RenderSecondary(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw());
+          titleBlock.BMK = bmkFormatter.RenderPrimary(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw());
+          titleBlock.VorBMK = bmkFormatter.RenderSecondary(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw());
           titleBlock.ISP = isp.NameItem;
           titleBlock.Anlage = plant.BeschreibungItem;
           titleBlock.Seite = page.Seite;
@@ -398,7 +398,7 @@ namespace App.Export
       {
         string savePath = string.Empty;
 
-        savePath = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
+        savePath = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
 
 
         //Loeschen der Datenliste
@@ -608,7 +608,7 @@ namespace App.Export
 
               // The current Zusatzfeld is passed in as the last argument, so the rendered value is
               // based on the one left by the defaulting step.
-              dataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage, dataPointRow.Vorzeichen, dataPointRow.Zähler, dataPointRow.Kommunikation, dataPointRow.Art, dataPointRow.Typ, dataPointRow.Funktion, dataPointRow.FunktionKurz, dataPointRow.Signal,
+              dataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage, dataPointRow.Vorzeichen, dataPointRow.Zähler, dataPointRow.Kommunikation, dataPointRow.Art, dataPointRow.Typ, dataPointRow.Funktion, dataPointRow.FunktionKurz, dataPointRow.Signal,
                            dataPointRow.Bemerkung, dataPointRow.Sonstiges, dataPointRow.Funktion_Funktionsliste, dataPointRow.Zusatzfeld);
 
 
@@ -617,7 +617,7 @@ namespace App.Export
             }
             // Gewerk is first set to empty and only filled here, after the block's data points
             // have been added.
-            equipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage);
+            equipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage);
           }
         }
 
@@ -682,14 +682,14 @@ namespace App.Export
               pageDataPointRow.Funktion_Funktionsliste = pageDataPoint.Funktion_Funktionsliste;
 
 
-              pageDataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage, pageDataPointRow.Vorzeichen, pageDataPointRow.Zähler, pageDataPointRow.Kommunikation, pageDataPointRow.Art, pageDataPointRow.Typ, pageDataPointRow.Funktion, pageDataPointRow.FunktionKurz, pageDataPointRow.Signal,
+              pageDataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage, pageDataPointRow.Vorzeichen, pageDataPointRow.Zähler, pageDataPointRow.Kommunikation, pageDataPointRow.Art, pageDataPointRow.Typ, pageDataPointRow.Funktion, pageDataPointRow.FunktionKurz, pageDataPointRow.Signal,
                            pageDataPointRow.Bemerkung, pageDataPointRow.Sonstiges, pageDataPointRow.Funktion_Funktionsliste, pageDataPointRow.Zusatzfeld);
 
 
               group.gaf().Add(pageDataPointRow);
 
             }
-            pageEquipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.nt().gbs(), AppEnvironment2.nt().gbu(), AppEnvironment2.nt().gbv(), AppEnvironment2.nt().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage);
+            pageEquipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage);
           }
         }
 

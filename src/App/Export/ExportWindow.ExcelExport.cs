@@ -19,9 +19,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "ISP-KLASSEN-BIB in Excel-Datei exportieren",
-                    InitialDirectory = AppEnvironment2.nt().gbf() + "\\",
+                    InitialDirectory = AppEnvironment2.Instance().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppEnvironment2.nt().gbf() + "\\",
+                    DefaultDirectory = AppEnvironment2.Instance().gbf() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -189,7 +189,7 @@ namespace App.Export
                     }
                     // The entry is added to the list returned here, after the save, so only files
                     // written without error are listed.
-                    List<RecentFileEntry> recentFiles = AppEnvironment2.nt().gbj();
+                    List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().gbj();
                     var recentFile = new RecentFileEntry { Pfad = targetPath };
                     recentFile.xa(DateTime.Now);
                     recentFiles.Add(recentFile);
@@ -337,7 +337,7 @@ namespace App.Export
                 SaveTree(AppEnvironment.rq().ajf() + @"\Konstruktion_cs\DEX_QM.xml");
                 // Saved as CurrentFileName plus ".xml" in the same base directory used for the
                 // export dialog.
-                SaveTreeToXml(AppEnvironment2.nt().gbf() + "\\" + CurrentFileName + ".xml");
+                SaveTreeToXml(AppEnvironment2.Instance().gbf() + "\\" + CurrentFileName + ".xml");
                 Mouse.OverrideCursor = null;
                 Close();
             }

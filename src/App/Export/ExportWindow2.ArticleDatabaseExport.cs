@@ -153,9 +153,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Produktschein Export",
-                    InitialDirectory = AppSession.nt().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.nt().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -200,7 +200,7 @@ namespace App.Export
 
                     // The exported path is recorded in the session's recent-files list together
                     // with the current time.
-                    var MyListe = AppSession.nt().gbj();
+                    var MyListe = AppSession.Instance().gbj();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);
@@ -227,9 +227,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Produkt-Datenbank Export",
-                    InitialDirectory = AppSession.nt().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.nt().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -269,7 +269,7 @@ namespace App.Export
                     // name and the dialog title.
                     WriteWorkbook2(treeItem, final, (int)dialog.SelectedFileTypeIndex);
 
-                    var MyListe = AppSession.nt().gbj();
+                    var MyListe = AppSession.Instance().gbj();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);
@@ -319,7 +319,7 @@ namespace App.Export
 
                         // Articles are read from the item's own database, named by the item's GUID
                         // in the session's base folder.
-                        LoadArticles2(AppSession.nt().gbf() + "\\" + treeItem.GuidItem.ToString() + ".db");
+                        LoadArticles2(AppSession.Instance().gbf() + "\\" + treeItem.GuidItem.ToString() + ".db");
 
                         // Each article carries up to four attachment slots, and each slot is
                         // copied independently.
@@ -390,9 +390,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Leistungsverzeichnis Export",
-                    InitialDirectory = AppSession.nt().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().gbf() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.nt().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -431,7 +431,7 @@ namespace App.Export
                     // and the archive format.
                     WriteWorkbook2(treeItem, final, (int)dialog.SelectedFileTypeIndex);
 
-                    var MyListe = AppSession.nt().gbj();
+                    var MyListe = AppSession.Instance().gbj();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);

@@ -412,11 +412,11 @@ namespace App.Export
 					CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
 					commonSaveFileDialog.Title = StringTable.sj(1641622764);
 
-					commonSaveFileDialog.InitialDirectory = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171);
+					commonSaveFileDialog.InitialDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
 					// The chosen file is kept out of the shell's recent list. It is recorded in
 					// the application's own recent-files list below instead.
 					commonSaveFileDialog.AddToMostRecentlyUsedList = false;
-					commonSaveFileDialog.DefaultDirectory = AppEnvironment2.nt().gbf() + StringTable.sj(1641615171);
+					commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
 					commonSaveFileDialog.EnsureFileExists = false;
 					commonSaveFileDialog.EnsurePathExists = true;
 					commonSaveFileDialog.EnsureReadOnly = false;
@@ -461,7 +461,7 @@ namespace App.Export
 						// The selected filter index is passed on, so the export can pick its
 						// output format to match the extension chosen above.
 						this.ExportProjectToExcel(documentTreeItem, text, commonSaveFileDialog.SelectedFileTypeIndex);
-						List<RecentFileEntry> recentFiles = AppEnvironment2.nt().gbj();
+						List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().gbj();
 						RecentFileEntry recentFile = new RecentFileEntry
 						{
 							Pfad = text

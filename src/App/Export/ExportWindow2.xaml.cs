@@ -99,16 +99,16 @@ namespace App.Export
             // The environment object must be created before the setters below run, because each
             // following call goes through it. LoadSettings further down also runs after these
             // defaults, so saved values can replace them.
-            AppEnvironment2.nt(new cu());
-            AppEnvironment2.nt().bdg(5);
-            AppEnvironment2.nt().bdg(1.0);
-            AppEnvironment2.nt().bdi(string.Empty);
-            AppEnvironment2.nt().bdj(string.Empty);
-            AppEnvironment2.nt().bdl(string.Empty);
-            AppEnvironment2.nt().bdk(string.Empty);
-            AppEnvironment2.nt().bdg(new List<RecentFileEntry>());
-            AppEnvironment2.nt().bdm(false);
-            AppEnvironment2.nt().bdg((DocumentTreeItem) null);
+            AppEnvironment2.SetInstance(new SessionState());
+            AppEnvironment2.Instance().bdg(5);
+            AppEnvironment2.Instance().bdg(1.0);
+            AppEnvironment2.Instance().bdi(string.Empty);
+            AppEnvironment2.Instance().bdj(string.Empty);
+            AppEnvironment2.Instance().bdl(string.Empty);
+            AppEnvironment2.Instance().bdk(string.Empty);
+            AppEnvironment2.Instance().bdg(new List<RecentFileEntry>());
+            AppEnvironment2.Instance().bdm(false);
+            AppEnvironment2.Instance().bdg((DocumentTreeItem) null);
 
             LoadSettings();
             ResetView();

@@ -7,7 +7,7 @@ namespace App.Export
     /// loaded and the lists of naming rules. There is one instance, held by
     /// AppEnvironment2; all other names (AppSession, Default, ...) read and write here.
     /// </summary>
-    public sealed class cu
+    public sealed class SessionState
     {
         private string _projektPfad;
         private int _raster;
@@ -35,7 +35,7 @@ namespace App.Export
         private List<TemplateToken> _extXmlSchaltzeichen = new List<TemplateToken>();
         private List<TemplateToken> _extXmlSchaltzeichenUnter = new List<TemplateToken>();
 
-        public cu()
+        public SessionState()
         {
             // Empty constructor
         }
