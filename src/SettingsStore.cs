@@ -84,7 +84,7 @@ public sealed class SettingsStore
     /// </summary>
     public string ajg()
     {
-        return AppEnvironment2.Instance().gbf();
+        return AppEnvironment2.Instance().GetProjectFolder();
     }
 
     #region Optionen aus der Registry

@@ -48,7 +48,7 @@ namespace App.Export
         Point dragStartPoint;
         bool isDragging;
         bool dropPending;
-        string settingsFilePath = AppEnvironment2.Instance().gbf() + StringTable.sj(1641655186);
+        string settingsFilePath = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641655186);
         List<ItemEditorWindow.ListEntry> signedEntries = new List<ItemEditorWindow.ListEntry>();
         List<ItemEditorWindow.ListEntry> listedEntries = new List<ItemEditorWindow.ListEntry>();
         List<ItemEditorWindow.ListEntry> extraEntries = new List<ItemEditorWindow.ListEntry>();

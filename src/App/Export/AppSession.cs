@@ -20,17 +20,16 @@ namespace App.Export
         public static AppSession GetCurrent() { return _instanz; }
 
         #region Projektordner
-        public string gbf() { return AppEnvironment2.Instance().gbf(); }
+        public string GetProjectFolder() { return AppEnvironment2.Instance().GetProjectFolder(); }
         public void bdg(string value) { AppEnvironment2.Instance().bdg(value); }
 
-        public string GetProjectFolder() { return gbf(); }
-        public string GetProjectDirectory() { return gbf(); }
-        public string GetProjectPath() { return gbf(); }
-        public string GetDataFolder() { return gbf(); }
-        public string GetAppDirectory() { return gbf(); }
-        public string GetApplicationFolderPath() { return gbf(); }
-        public string GetDocumentFolder() { return gbf(); }
-        public string GetDownloadFolder() { return gbf(); }
+        public string GetProjectDirectory() { return GetProjectFolder(); }
+        public string GetProjectPath() { return GetProjectFolder(); }
+        public string GetDataFolder() { return GetProjectFolder(); }
+        public string GetAppDirectory() { return GetProjectFolder(); }
+        public string GetApplicationFolderPath() { return GetProjectFolder(); }
+        public string GetDocumentFolder() { return GetProjectFolder(); }
+        public string GetDownloadFolder() { return GetProjectFolder(); }
         #endregion
 
         public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.Instance().GetSelectedItem(); }

@@ -28,7 +28,7 @@ namespace App.Export
 
       fileName = documentName;
       guidText = isp.GuidItem.ToString();
-      DatabasePath = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615227);
+      DatabasePath = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615227);
 
       {
         TitleBlock titleBlock;
@@ -39,7 +39,7 @@ namespace App.Export
         double frameZoom;
         DiagramCanvas.NoteFilter noteFilter;
         string path = string.Empty;
-        path = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
+        path = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
         //Loeschen der Datenliste
         cables.Clear();
         dataPoints.Clear();
@@ -141,8 +141,8 @@ namespace App.Export
           Canvas.SetLeft(titleBlock, 0);
           Canvas.SetTop(titleBlock, 0);
           Panel.SetZIndex(titleBlock, 0);
-          titleBlock.Logo = AppEnvironment2.Instance().gbf() + StringTable.sj(1641614470);
-          titleBlock.LogoX = AppEnvironment2.Instance().gbf() + StringTable.sj(1641614518);
+          titleBlock.Logo = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641614470);
+          titleBlock.LogoX = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641614518);
 
           titleBlock.Änderung1 = isp.IspÄnderung1;
           titleBlock.Änderung2 = isp.IspÄnderung2;
@@ -398,7 +398,7 @@ namespace App.Export
       {
         string savePath = string.Empty;
 
-        savePath = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
+        savePath = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + guidText + StringTable.sj(1641615171) + fileName + StringTable.sj(1641615200);
 
 
         //Loeschen der Datenliste

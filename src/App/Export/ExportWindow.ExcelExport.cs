@@ -19,9 +19,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "ISP-KLASSEN-BIB in Excel-Datei exportieren",
-                    InitialDirectory = AppEnvironment2.Instance().gbf() + "\\",
+                    InitialDirectory = AppEnvironment2.Instance().GetProjectFolder() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppEnvironment2.Instance().gbf() + "\\",
+                    DefaultDirectory = AppEnvironment2.Instance().GetProjectFolder() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -337,7 +337,7 @@ namespace App.Export
                 SaveTree(AppEnvironment.rq().ajf() + @"\Konstruktion_cs\DEX_QM.xml");
                 // Saved as CurrentFileName plus ".xml" in the same base directory used for the
                 // export dialog.
-                SaveTreeToXml(AppEnvironment2.Instance().gbf() + "\\" + CurrentFileName + ".xml");
+                SaveTreeToXml(AppEnvironment2.Instance().GetProjectFolder() + "\\" + CurrentFileName + ".xml");
                 Mouse.OverrideCursor = null;
                 Close();
             }

@@ -17,9 +17,9 @@ namespace App.Export
 			{
 				CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
 				commonSaveFileDialog.Title = global::Resources.sj(1641622764);
-				commonSaveFileDialog.InitialDirectory = AppSession.Instance().gbf() + global::Resources.sj(1641615171);
+				commonSaveFileDialog.InitialDirectory = AppSession.Instance().GetProjectFolder() + global::Resources.sj(1641615171);
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
-				commonSaveFileDialog.DefaultDirectory = AppSession.Instance().gbf() + global::Resources.sj(1641615171);
+				commonSaveFileDialog.DefaultDirectory = AppSession.Instance().GetProjectFolder() + global::Resources.sj(1641615171);
 				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;

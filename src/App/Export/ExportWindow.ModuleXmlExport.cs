@@ -26,10 +26,10 @@ namespace App.Export
 			{
 				CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
 				commonSaveFileDialog.Title = StringTable.sj(1641622764);
-				commonSaveFileDialog.InitialDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
+				commonSaveFileDialog.InitialDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171);
 				// The export location is not added to the shell's recent files list.
 				commonSaveFileDialog.AddToMostRecentlyUsedList = false;
-				commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
+				commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171);
 				commonSaveFileDialog.EnsureFileExists = false;
 				commonSaveFileDialog.EnsurePathExists = true;
 				commonSaveFileDialog.EnsureReadOnly = false;

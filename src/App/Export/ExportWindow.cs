@@ -39,7 +39,7 @@ namespace App.Export
             LoadTree(ContextHolder.GetCurrent().ajf() + "Ausgabe\\DiagModelle");
             // The data points have to be assigned before this call, because loading matches slots
             // against them and removes the ones it uses.
-            LoadDatapointTree(AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
+            LoadDatapointTree(AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
             System.Windows.Input.Mouse.OverrideCursor = null;
         }
         #endregion
@@ -51,7 +51,7 @@ namespace App.Export
             // Closing writes the export model to the fixed per-project path, overwriting that
             // file, whether or not anything changed, unless the last model load failed.
             if (!datapointLoadFailed)
-                SaveTreeToXml(AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
+                SaveTreeToXml(AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
             System.Windows.Input.Mouse.OverrideCursor = null;
         }
         // Listbox1 speichern unter
@@ -253,9 +253,9 @@ namespace App.Export
                 CommonSaveFileDialog dialog = new CommonSaveFileDialog();
                 dialog.Title = "In Datei speichern.";
                 // Opens in the per-project folder, the same place the closing handler saves to.
-                dialog.InitialDirectory = AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
+                dialog.InitialDirectory = AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
                 dialog.AddToMostRecentlyUsedList = false;
-                dialog.DefaultDirectory = AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
+                dialog.DefaultDirectory = AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName;
                 dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
@@ -286,10 +286,10 @@ namespace App.Export
                 CommonOpenFileDialog dialog = new CommonOpenFileDialog();
                 dialog.Title = "Von Datei laden.";
                 dialog.IsFolderPicker = false;
-                dialog.InitialDirectory = AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml";
+                dialog.InitialDirectory = AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml";
                 dialog.AddToMostRecentlyUsedList = true;
                 dialog.AllowNonFileSystemItems = false;
-                dialog.DefaultDirectory = AppSession.Instance().gbf() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml";
+                dialog.DefaultDirectory = AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml";
                 dialog.EnsureFileExists = true;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;

@@ -153,9 +153,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Produktschein Export",
-                    InitialDirectory = AppSession.Instance().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -227,9 +227,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Produkt-Datenbank Export",
-                    InitialDirectory = AppSession.Instance().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -319,7 +319,7 @@ namespace App.Export
 
                         // Articles are read from the item's own database, named by the item's GUID
                         // in the session's base folder.
-                        LoadArticles2(AppSession.Instance().gbf() + "\\" + treeItem.GuidItem.ToString() + ".db");
+                        LoadArticles2(AppSession.Instance().GetProjectFolder() + "\\" + treeItem.GuidItem.ToString() + ".db");
 
                         // Each article carries up to four attachment slots, and each slot is
                         // copied independently.
@@ -390,9 +390,9 @@ namespace App.Export
                 var dialog = new CommonSaveFileDialog
                 {
                     Title = "Leistungsverzeichnis Export",
-                    InitialDirectory = AppSession.Instance().gbf() + "\\",
+                    InitialDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppSession.Instance().gbf() + "\\",
+                    DefaultDirectory = AppSession.Instance().GetProjectFolder() + "\\",
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,

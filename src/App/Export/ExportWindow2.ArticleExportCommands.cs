@@ -28,9 +28,9 @@ namespace App.Export
                 CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog()
                 {
                     Title = StringTable.sj(1641665424),
-                    InitialDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171),
+                    InitialDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171),
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171),
+                    DefaultDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171),
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -108,9 +108,9 @@ namespace App.Export
                 CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog()
                 {
                     Title = StringTable.sj(1641664282),
-                    InitialDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171),
+                    InitialDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171),
                     AddToMostRecentlyUsedList = false,
-                    DefaultDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171),
+                    DefaultDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171),
                     EnsureFileExists = false,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -205,7 +205,7 @@ namespace App.Export
 
                     // LoadArticles fills the dir field from the project's per-item store, which is
                     // keyed by the item's Guid. The loop below depends on that side effect.
-                    LoadArticles(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + item.GuidItem.ToString() + StringTable.sj(1641615227));
+                    LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + item.GuidItem.ToString() + StringTable.sj(1641615227));
                     foreach (ExcelExport_Artikel ea in dir)
                     {
                         // Articles with an empty manufacturer are grouped under a fixed fallback
@@ -299,13 +299,13 @@ namespace App.Export
             {
                 DocumentTreeItem selitem = ItemTree.SelectedItem as DocumentTreeItem;
 
-                string ltdres = AppEnvironment2.Instance().gbf() + StringTable.sj(1641665292);
+                string ltdres = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641665292);
                 if (!File.Exists(ltdres))
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(ltdres));
                 }
 
-                LoadArticles(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227));
+                LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227));
 
                 // The loop iterates a separate copy of the list because ResetDatabase2 and
                 // InsertItems below work on the store. The updated objects must be preserved
@@ -415,8 +415,8 @@ namespace App.Export
                 // The store is cleared and then refilled from newList. If InsertItems fails after
                 // the reset, the items are left missing from the store, and only the message box
                 // reports it.
-                ResetDatabase2(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227));
-                InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227), newList);
+                ResetDatabase2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227));
+                InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selitem.GuidItem.ToString() + StringTable.sj(1641615227), newList);
             }
             catch (Exception ex)
             {

@@ -62,7 +62,7 @@ namespace App.Export
                     // The page's existing articles are read before the file is opened. The catch
                     // block restores from this.dir, so this call has to come before anything that
                     // can fail during the import.
-                    this.LoadArticles(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
+                    this.LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
                     List<ExcelExport_Artikel> excelExport_Artikels = new List<ExcelExport_Artikel>();
                     // The using block disposes the package before the database is touched, so the
                     // file is released before ResetDatabase2 and InsertItems run.
@@ -274,8 +274,8 @@ namespace App.Export
                     // the file held no valid rows, the page ends up with an empty article list
                     // rather than its old one. If InsertItems throws after ResetDatabase2, the
                     // catch block rebuilds the store from the list saved at the start.
-                    this.ResetDatabase2(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
-                    this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), excelExport_Artikels);
+                    this.ResetDatabase2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
+                    this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), excelExport_Artikels);
                     // A full collection is forced after the package and the row list are no longer
                     // needed.
                     GC.Collect();
@@ -288,11 +288,11 @@ namespace App.Export
                 Xceed.Wpf.Toolkit.MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
                 if (@or != null)
                 {
-                    this.ResetDatabase2(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
+                    this.ResetDatabase2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
                     // Rollback path: the store is emptied again and refilled from this.dir, the list
                     // LoadArticles read before the import began. If LoadArticles itself threw,
                     // this.dir still holds whatever it held before this call.
-                    this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.dir);
+                    this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.dir);
                 }
             }
             Mouse.OverrideCursor = null;

@@ -53,7 +53,7 @@ namespace App.Export {
             System.Collections.IEnumerator childEnumerator;
             System.Collections.Generic.List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> equipmentDataPoints;
             System.Collections.Generic.List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> equipment;
-            string itemsPath = AppEnvironment2.Instance().gbf();
+            string itemsPath = AppEnvironment2.Instance().GetProjectFolder();
             string itemsPrefix = StringTable.sj(1641615171);
             System.Guid guid = selected.GuidItem;
             // LoadItems fills equipmentItems from a file named after the selected node's Guid. The
@@ -112,7 +112,7 @@ namespace App.Export {
                     disposable.Dispose();
                 }
             }
-            string datapointsPath = AppEnvironment2.Instance().gbf();
+            string datapointsPath = AppEnvironment2.Instance().GetProjectFolder();
             string datapointsPrefix = StringTable.sj(1641615171);
             guid = selected.GuidItem;
             // The same file path is built again and handed to LoadDatapoints, which fills

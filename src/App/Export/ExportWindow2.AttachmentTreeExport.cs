@@ -37,13 +37,13 @@ namespace App.Export
             {
                 // Manufacturer names are appended straight onto this folder with no separator in
                 // between, so any separator before them has to come from the suffix added here.
-                string exportFolder = AppSession.Instance().gbf() + StringTable.sj(1641650667);
+                string exportFolder = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650667);
                 Guid guid;
                 // Any exception in this pass is reported here and not rethrown, so an error in the first list
                 // never keeps the second list from being exported.
                 try
                 {
-                    string loadFolder = AppSession.Instance().gbf();
+                    string loadFolder = AppSession.Instance().GetProjectFolder();
                     string loadSeparator = StringTable.sj(1641615171);
                     DocumentTreeItem selectedItem = ItemTree.SelectedItem as DocumentTreeItem;
                     guid = selectedItem.GuidItem;
@@ -70,7 +70,7 @@ namespace App.Export
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -83,7 +83,7 @@ namespace App.Export
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -96,7 +96,7 @@ namespace App.Export
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -109,7 +109,7 @@ namespace App.Export
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -241,12 +241,12 @@ namespace App.Export
                     // The list file is reset before the changed articles are inserted. Both calls
                     // get the same GUID-based path as the load, taken again from the current tree
                     // selection.
-                    string resetFolder = AppSession.Instance().gbf();
+                    string resetFolder = AppSession.Instance().GetProjectFolder();
                     string resetSeparator = StringTable.sj(1641615171);
                     selectedItem = (ItemTree.SelectedItem as DocumentTreeItem);
                     guid = selectedItem.GuidItem;
                     ResetDatabase2(resetFolder + resetSeparator + guid.ToString() + StringTable.sj(1641615227));
-                    string insertFolder = AppSession.Instance().gbf();
+                    string insertFolder = AppSession.Instance().GetProjectFolder();
                     string insertSeparator = StringTable.sj(1641615171);
                     selectedItem = (ItemTree.SelectedItem as DocumentTreeItem);
                     guid = selectedItem.GuidItem;
@@ -263,7 +263,7 @@ namespace App.Export
                 // are reused and not copied again.
                 try
                 {
-                    string loadFolder = AppSession.Instance().gbf();
+                    string loadFolder = AppSession.Instance().GetProjectFolder();
                     string loadSeparator = StringTable.sj(1641615171);
                     DocumentTreeItem selectedItem;
                     guid = (selectedItem = (ItemTree.SelectedItem as DocumentTreeItem)).GuidItem;
@@ -281,7 +281,7 @@ namespace App.Export
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -294,7 +294,7 @@ namespace App.Export
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -307,7 +307,7 @@ namespace App.Export
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -320,7 +320,7 @@ namespace App.Export
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -439,14 +439,14 @@ namespace App.Export
                             }
                         }
                     }
-                    string sqlFolder = AppSession.Instance().gbf();
+                    string sqlFolder = AppSession.Instance().GetProjectFolder();
                     string sqlSeparator = StringTable.sj(1641615171);
                     selectedItem = (ItemTree.SelectedItem as DocumentTreeItem);
                     guid = selectedItem.GuidItem;
                     // ExecuteSqlCommand runs before SaveArticlesToDatabase, and both use the same
                     // GUID-based file path as the load above.
                     ExecuteSqlCommand(sqlFolder + sqlSeparator + guid.ToString() + StringTable.sj(1641615227));
-                    string saveFolder = AppSession.Instance().gbf();
+                    string saveFolder = AppSession.Instance().GetProjectFolder();
                     string saveSeparator = StringTable.sj(1641615171);
                     selectedItem = (ItemTree.SelectedItem as DocumentTreeItem);
                     guid = selectedItem.GuidItem;
@@ -479,7 +479,7 @@ namespace App.Export
                 List<ExcelExport_Artikel> articles = new List<ExcelExport_Artikel>();
                 try
                 {
-                    LoadArticles(AppSession.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
+                    LoadArticles(AppSession.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                     // Every child is cast straight to DocumentTreeItem. A child of another type
                     // throws InvalidCastException, and the catch below then drops this whole list
                     // from the preview.
@@ -523,7 +523,7 @@ namespace App.Export
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -536,7 +536,7 @@ namespace App.Export
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -549,7 +549,7 @@ namespace App.Export
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -562,7 +562,7 @@ namespace App.Export
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -578,7 +578,7 @@ namespace App.Export
                 // list.
                 try
                 {
-                    LoadArticles2(AppSession.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
+                    LoadArticles2(AppSession.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                     foreach (object child in selectedItem.Items)
                     {
                         DocumentTreeItem plantItem = (DocumentTreeItem)child;
@@ -610,7 +610,7 @@ namespace App.Export
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -623,7 +623,7 @@ namespace App.Export
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -636,7 +636,7 @@ namespace App.Export
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }
@@ -649,7 +649,7 @@ namespace App.Export
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
                             {
-                                string replacement = AppSession.Instance().gbf() + StringTable.sj(1641650556);
+                                string replacement = AppSession.Instance().GetProjectFolder() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641650539), replacement);
                             }
                         }

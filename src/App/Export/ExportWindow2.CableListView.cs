@@ -23,7 +23,7 @@ namespace App.Export
 				// If nothing is selected, or the selection is not a DocumentTreeItem, selectedItem
 				// is null and the next dereference throws into the catch below.
 				DocumentTreeItem selectedItem = this.ItemTree.SelectedItem as DocumentTreeItem;
-				this.LoadItems(AppSession.Instance().gbf() + Resources.sj(1641615171) + selectedItem.GuidItem.ToString() + Resources.sj(1641615227));
+				this.LoadItems(AppSession.Instance().GetProjectFolder() + Resources.sj(1641615171) + selectedItem.GuidItem.ToString() + Resources.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> equipmentList = new List<ExcelExport_Betriebsmittel>();
 				List<ExcelExport_Kabel> cableList = new List<ExcelExport_Kabel>();
 				foreach (DocumentTreeItem node in selectedItem.Items)
@@ -51,7 +51,7 @@ namespace App.Export
 				}
 				// Loads cableRows for the same node, so it must run before the cable lookups
 				// below.
-				this.LoadCables(AppSession.Instance().gbf() + Resources.sj(1641615171) + selectedItem.GuidItem.ToString() + Resources.sj(1641615227));
+				this.LoadCables(AppSession.Instance().GetProjectFolder() + Resources.sj(1641615171) + selectedItem.GuidItem.ToString() + Resources.sj(1641615227));
 				foreach (ExcelExport_Betriebsmittel eExcelExport_Betriebsmittel2 in equipmentList)
 				{
 					ExcelExport_Betriebsmittel eb = eExcelExport_Betriebsmittel2;

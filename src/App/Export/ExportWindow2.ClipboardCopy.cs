@@ -39,7 +39,7 @@ namespace App.Export
 				xelement = new XElement(StringTable.sj(1641614799));
 				Guid guidItem = treeItem.GuidItem;
 				string text = guidItem.ToString();
-				string bf = AppEnvironment2.Instance().gbf();
+				string bf = AppEnvironment2.Instance().GetProjectFolder();
 				string empty = StringTable.sj(1641615171);
 				guidItem = parentItem.GuidItem;
 				// The first argument is the entry's GUID as text. The second is a path built from
@@ -52,7 +52,7 @@ namespace App.Export
 				XElement xelement2 = new XElement(StringTable.sj(1641657820),
 					new object[] {
 						new XAttribute(StringTable.sj(1641657751),
-						AppEnvironment2.Instance().gbf()
+						AppEnvironment2.Instance().GetProjectFolder()
 						+ StringTable.sj(1641615171)
 						+ parentItem.GuidItem.ToString()
 						+ StringTable.sj(1641615171)

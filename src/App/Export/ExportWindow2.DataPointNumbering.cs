@@ -51,7 +51,7 @@ namespace App.Export
 				DocumentTreeItem documentTreeItem = ItemTree.SelectedItem as DocumentTreeItem;
 				// LoadItems has to run before the tree walk, because the matching below reads
 				// equipmentItems.
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> list = new List<ExcelExport_Betriebsmittel>();
 				List<ExcelExport_Datenpunkt> list2 = new List<ExcelExport_Datenpunkt>();
 				List<string> list3 = new List<string>();
@@ -86,7 +86,7 @@ namespace App.Export
 				}
 				// LoadDatapoints fills dataPoints2, which is read in the next loop, so it has to
 				// run before that loop.
-				LoadDatapoints(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadDatapoints(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				foreach (ExcelExport_Betriebsmittel item6 in list)
 				{
 					List<ExcelExport_Datenpunkt> list5 = new List<ExcelExport_Datenpunkt>();
@@ -130,8 +130,8 @@ namespace App.Export
 				}
 				// The database is cleared before the insert, so list2 has to hold the complete
 				// result.
-				ClearDatabase(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
+				ClearDatabase(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
 			}
 			catch (Exception ex)
 			{
@@ -173,7 +173,7 @@ namespace App.Export
 			{
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem documentTreeItem = ItemTree.SelectedItem as DocumentTreeItem;
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> list = new List<ExcelExport_Betriebsmittel>();
 				List<ExcelExport_Datenpunkt> list2 = new List<ExcelExport_Datenpunkt>();
 				List<string> list3 = new List<string>();
@@ -196,7 +196,7 @@ namespace App.Export
 						list.AddRange(list4);
 					}
 				}
-				LoadDatapoints(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadDatapoints(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				foreach (ExcelExport_Betriebsmittel item6 in list)
 				{
 					List<ExcelExport_Datenpunkt> list4 = new List<ExcelExport_Datenpunkt>();
@@ -244,8 +244,8 @@ namespace App.Export
 					}
 					list2.AddRange(list4);
 				}
-				ClearDatabase(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
+				ClearDatabase(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
 			}
 			catch (Exception ex)
 			{
@@ -285,7 +285,7 @@ namespace App.Export
 			{
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem documentTreeItem = ItemTree.SelectedItem as DocumentTreeItem;
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> list = new List<ExcelExport_Betriebsmittel>();
 				List<ExcelExport_Datenpunkt> list2 = new List<ExcelExport_Datenpunkt>();
 				List<string> list3 = new List<string>();
@@ -308,7 +308,7 @@ namespace App.Export
 						list.AddRange(list4);
 					}
 				}
-				LoadDatapoints(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadDatapoints(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				foreach (ExcelExport_Betriebsmittel item6 in list)
 				{
 					List<ExcelExport_Datenpunkt> list4 = new List<ExcelExport_Datenpunkt>();
@@ -350,8 +350,8 @@ namespace App.Export
 						item10.Zähler = FormatCounter(num, name);
 					}
 				}
-				ClearDatabase(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
+				ClearDatabase(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + documentTreeItem.GuidItem.ToString() + StringTable.sj(1641615227), list2);
 			}
 			catch (Exception ex)
 			{

@@ -412,11 +412,11 @@ namespace App.Export
 					CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
 					commonSaveFileDialog.Title = StringTable.sj(1641622764);
 
-					commonSaveFileDialog.InitialDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
+					commonSaveFileDialog.InitialDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171);
 					// The chosen file is kept out of the shell's recent list. It is recorded in
 					// the application's own recent-files list below instead.
 					commonSaveFileDialog.AddToMostRecentlyUsedList = false;
-					commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171);
+					commonSaveFileDialog.DefaultDirectory = AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171);
 					commonSaveFileDialog.EnsureFileExists = false;
 					commonSaveFileDialog.EnsurePathExists = true;
 					commonSaveFileDialog.EnsureReadOnly = false;

@@ -43,7 +43,7 @@ namespace App.Export
                 // This assumes a tree item is selected. A null selection throws here and is
                 // reported by the catch below.
                 DocumentTreeItem selected = ItemTree.SelectedItem as DocumentTreeItem;
-                LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615227));
+                LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615227));
                 {
                     List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> exportRows = new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>();
                     List<DeviceItem> devices = new List<DeviceItem>();
@@ -92,7 +92,7 @@ namespace App.Export
 
                     // This uses the same path as LoadItems. It fills bmItems, which the next loop
                     // searches.
-                    LoadEquipments(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615227));
+                    LoadEquipments(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615227));
                     {
                         foreach (DiagramDesigner.Klassen.ExcelExport_Betriebsmittel exportRow in exportRows)
                         {
@@ -409,11 +409,11 @@ namespace App.Export
                                                     // and overwritten below. Copy throws if the target
                                                     // file already exists, but the fresh Guid makes the
                                                     // name new.
-                                                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200));
+                                                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200));
 
                                                     FastReplacer replacer = new FastReplacer(StringTable.sj(1641663198), StringTable.sj(1641660596), true);
 
-                                                    replacer.Append(File.ReadAllText(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200)));
+                                                    replacer.Append(File.ReadAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200)));
 
                                                     // carryOver is true on every page after the first,
                                                     // so this header block runs for every page. The
@@ -859,7 +859,7 @@ namespace App.Export
                                                     replacer.Replace(StringTable.sj(1641664419), totals.agq() == StringTable.sj(1641621701) ? string.Empty : totals.agq());
                                                     // This overwrites the copied template with the
                                                     // filled text.
-                                                    File.WriteAllText(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());
+                                                    File.WriteAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());
 
                                                     // Setting this makes the next page open with the
                                                     // carried totals row.

@@ -35,7 +35,7 @@ namespace App.Export
 				List<ExcelExport_Kabel> tableKabel = new List<ExcelExport_Kabel>();
 				// LoadCables fills this.cableRows for the database built from the selected item's
 				// Guid. The two loops below work on those rows.
-				LoadCables(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadCables(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				foreach (DocumentTreeItem treeViewItem in selectedTreeViewItem.Items)
 				{
 					// Only children whose FunktionItem matches this marker count as plants. Their
@@ -90,7 +90,7 @@ namespace App.Export
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem selectedTreeViewItem = ItemTree.SelectedItem as DocumentTreeItem;
 				List<ExcelExport_Kabel> tableKabel = new List<ExcelExport_Kabel>();
-				LoadCables(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadCables(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				foreach (DocumentTreeItem treeViewItem in selectedTreeViewItem.Items)
 				{
 					if (treeViewItem.FunktionItem == StringTable.sj(1641613312))
@@ -141,11 +141,11 @@ namespace App.Export
 				// All five loaders read the same database path built from the selected item's
 				// Guid. Only dir and articles2 feed the list below; the other loaders fill state
 				// used elsewhere, such as by CalculateTotal.
-				LoadArticles(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				LoadArticles2(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				LoadCables(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				LoadDatapoints(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadArticles2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadCables(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadDatapoints(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Artikel> list = new List<ExcelExport_Artikel>();
 				list.AddRange(this.dir);
 				list.AddRange(this.articles2);
@@ -320,7 +320,7 @@ namespace App.Export
 			{
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem selectedTreeViewItem = this.ItemTree.SelectedItem as DocumentTreeItem;
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> list = new List<ExcelExport_Betriebsmittel>();
 				foreach (DocumentTreeItem treeViewItem in selectedTreeViewItem.Items)
 				{
@@ -364,8 +364,8 @@ namespace App.Export
 				}
 				// All items in the database are deleted and then only the items collected from
 				// plant pages are inserted back.
-				DeleteAllItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
+				DeleteAllItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
 			}
 			catch (Exception ex)
 			{
@@ -399,7 +399,7 @@ namespace App.Export
 			{
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem selectedTreeViewItem = this.ItemTree.SelectedItem as DocumentTreeItem;
-				LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Betriebsmittel> list = new List<ExcelExport_Betriebsmittel>();
 				foreach (DocumentTreeItem treeViewItem in selectedTreeViewItem.Items)
 				{
@@ -451,8 +451,8 @@ namespace App.Export
 						list.AddRange(list2);
 					}
 				}
-				DeleteAllItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
-				this.InsertItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
+				DeleteAllItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
+				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
 			}
 			catch (Exception ex)
 			{

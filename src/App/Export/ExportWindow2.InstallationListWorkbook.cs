@@ -38,9 +38,9 @@ namespace App.Export
                 // All three loaders read the same per-item temp file named after the item's GUID.
                 // That file must already exist, or the export ends in the catch below, which
                 // passes the error on to the caller, without writing any rows.
-                this.LoadItems(AppSession.Instance().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
-                this.LoadArticles(AppSession.Instance().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
-                this.LoadArticles2(AppSession.Instance().gbf() + "/Temp/" + item.GuidItem.ToString() + ".xml");
+                this.LoadItems(AppSession.Instance().GetProjectFolder() + "/Temp/" + item.GuidItem.ToString() + ".xml");
+                this.LoadArticles(AppSession.Instance().GetProjectFolder() + "/Temp/" + item.GuidItem.ToString() + ".xml");
+                this.LoadArticles2(AppSession.Instance().GetProjectFolder() + "/Temp/" + item.GuidItem.ToString() + ".xml");
                 List<DiagramDesigner.Klassen.ExcelExport_Artikel> list = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
                 list.AddRange(this.dir);
                 list.AddRange(this.articles2);

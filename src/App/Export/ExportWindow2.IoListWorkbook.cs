@@ -48,7 +48,7 @@ namespace App.Export
                 }
                 // Runs before the plant loop, which reads equipmentItems.
                 LoadItems(
-              AppSession.Instance().gbf()
+              AppSession.Instance().GetProjectFolder()
               + Resources.sj(1641615171)
               + project.GuidItem.ToString() + Resources.sj(1641615227));
 
@@ -86,7 +86,7 @@ namespace App.Export
                     }
                 }
                 // Must run before the equipment loop, which reads dataPoints2.
-                LoadDatapoints(AppSession.Instance().gbf()
+                LoadDatapoints(AppSession.Instance().GetProjectFolder()
                + Resources.sj(1641615171)
                + project.GuidItem.ToString() + Resources.sj(1641615227));
 

@@ -62,7 +62,7 @@ namespace App.Export
                 DocumentTreeItem selectedItem = ItemTree.SelectedItem as DocumentTreeItem;
                 // The data file path is built from the selected item's GUID. This load supplies
                 // the rows searched in the loop below.
-                LoadItems(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
+                LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                 List<ExcelExport_Betriebsmittel> exportRows = new List<ExcelExport_Betriebsmittel>();
                 List<DeviceItem> assignedItems = new List<DeviceItem>();
                 List<string> anlagen = new List<string>();
@@ -114,7 +114,7 @@ namespace App.Export
 
                 // The same path is loaded again, this time for the device list that is changed and
                 // grouped below.
-                LoadEquipments(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
+                LoadEquipments(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                 //Hier werden alle Betriebsmittel bestimmt, die zu den jeweiligen Anlagenkenungen zugeordnet werden sollen.
 
                 foreach (ExcelExport_Betriebsmittel exportRow in exportRows)
@@ -697,12 +697,12 @@ namespace App.Export
                                             // GUID. Because every GUID is new, the copy never
                                             // meets an existing file. The copy is then read back,
                                             // filled in and overwritten.
-                                            File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200));
+                                            File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200));
                                             // All placeholders are replaced in memory. The file is
                                             // written once, after every line and the footer are
                                             // done.
                                             FastReplacer replacer = new FastReplacer(StringTable.sj(1641663198), StringTable.sj(1641660596), true);
-                                            replacer.Append(File.ReadAllText(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200)));
+                                            replacer.Append(File.ReadAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200)));
                                             // The header placeholders are filled on the first
                                             // page. They are also filled on every later page,
                                             // because carryOver is already true when a follow-up
@@ -1033,7 +1033,7 @@ namespace App.Export
                                             replacer.Replace(StringTable.sj(1641664443), (pageTotals.ago() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.ago());
                                             replacer.Replace(StringTable.sj(1641664439), (pageTotals.agp() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agp());
                                             replacer.Replace(StringTable.sj(1641664419), (pageTotals.agq() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agq());
-                                            File.WriteAllText(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());
+                                            File.WriteAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());
                                             // This is set after every page, so the next page of
                                             // the same plant opens with the carry-over line. For a
                                             // new plant the flag gets a fresh value at the start

@@ -122,7 +122,7 @@ namespace App.Export
                         // after the selected item's id. File.Copy is called without overwrite, so
                         // an existing target throws. The source file is named after the old id, so
                         // the package must hold one such file for every page listed.
-                        File.Copy(sourceFile, AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + newId.ToString() + StringTable.sj(1641615200));
+                        File.Copy(sourceFile, AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + newId.ToString() + StringTable.sj(1641615200));
                     }
 
                     // The folder is attached only after every page file has been copied. A failed
@@ -411,7 +411,7 @@ namespace App.Export
                     // Saving happens only after all sections have been read, so a failure while
                     // reading any element writes nothing to the database. The database file sits
                     // beside the copied page files, under the selected item's id.
-                    ExportDatabase(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
+                    ExportDatabase(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615227));
                     // The selected item is refreshed after the save, so the tree shows what was
                     // just stored.
                     RefreshItem(selectedItem);

@@ -101,10 +101,10 @@ namespace App.Export
                 // Clears the stored rows keyed by the target's GUID before its file is deleted and
                 // the node is removed; the paths are built from the grandparent's GUID, so a
                 // target without a grandparent fails earlier, on line 79.
-                ResetTable(text, AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + grandParent.GuidItem + StringTable.sj(1641615227));
+                ResetTable(text, AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + grandParent.GuidItem + StringTable.sj(1641615227));
                 // File.Delete does not throw when the file is already gone, so a missing file
                 // still lets the node be removed from the tree.
-                File.Delete(AppEnvironment2.Instance().gbf() + StringTable.sj(1641615171) + grandParent.GuidItem + StringTable.sj(1641615171) + target.GuidItem + StringTable.sj(1641615200));
+                File.Delete(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + grandParent.GuidItem + StringTable.sj(1641615171) + target.GuidItem + StringTable.sj(1641615200));
                 // The tree node is removed only after both storage steps succeed; if either
                 // throws, the item stays visible and its stack trace is shown.
                 parent.Items.Remove(item);

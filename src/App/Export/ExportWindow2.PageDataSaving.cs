@@ -470,7 +470,7 @@ namespace App.Export {
         private void dro() {
             // The project file holds the tree: one element per node, nested as the tree is.
             ItemTree.Items.Clear();
-            foreach (XElement element in ProjectFile.Load(AppSession.Instance().gbf() + Resources.sj(1641657682))) {
+            foreach (XElement element in ProjectFile.Load(AppSession.Instance().GetProjectFolder() + Resources.sj(1641657682))) {
                 ItemTree.Items.Add(ReadTreeItem(element));
             }
             LoadTree();
@@ -518,7 +518,7 @@ namespace App.Export {
                 foreach (DocumentTreeItem item in ItemTree.Items) {
                     nodes.Add(WriteTreeItem(item));
                 }
-                ProjectFile.Save(AppSession.Instance().gbf() + Resources.sj(1641657682), nodes);
+                ProjectFile.Save(AppSession.Instance().GetProjectFolder() + Resources.sj(1641657682), nodes);
             }
             catch (Exception e) {
                 Xceed.Wpf.Toolkit.MessageBox.Show(e.StackTrace, e.Message, MessageBoxButton.OK, MessageBoxImage.Error);

@@ -29,7 +29,7 @@ namespace App.Export {
                     File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641665316), path);
                     break;
                 }
-                string itemsBase = AppEnvironment2.Instance().gbf();
+                string itemsBase = AppEnvironment2.Instance().GetProjectFolder();
                 string itemsFolder = StringTable.sj(1641615171);
                 int index;
                 int rowOffset;
@@ -100,25 +100,25 @@ namespace App.Export {
                         disposable.Dispose();
                     }
                 }
-                string articlesBase = AppEnvironment2.Instance().gbf();
+                string articlesBase = AppEnvironment2.Instance().GetProjectFolder();
                 string articlesFolder = StringTable.sj(1641615171);
                 guid = item.GuidItem;
                 // Articles, cables and data points are loaded after the equipment pass. articles2
                 // must be filled before the matching loop below reads it.
                 LoadArticles(articlesBase + articlesFolder + guid.ToString() + StringTable.sj(1641615227));
-                string articles2Base = AppEnvironment2.Instance().gbf();
+                string articles2Base = AppEnvironment2.Instance().GetProjectFolder();
                 string articles2Folder = StringTable.sj(1641615171);
                 guid = item.GuidItem;
                 LoadArticles2(articles2Base + articles2Folder + guid.ToString() + StringTable.sj(1641615227));
-                string cablesBase = AppEnvironment2.Instance().gbf();
+                string cablesBase = AppEnvironment2.Instance().GetProjectFolder();
                 string cablesFolder = StringTable.sj(1641615171);
                 guid = item.GuidItem;
                 LoadCables(cablesBase + cablesFolder + guid.ToString() + StringTable.sj(1641615227));
-                string itemsBase2 = AppEnvironment2.Instance().gbf();
+                string itemsBase2 = AppEnvironment2.Instance().GetProjectFolder();
                 string itemsFolder2 = StringTable.sj(1641615171);
                 guid = item.GuidItem;
                 LoadItems(itemsBase2 + itemsFolder2 + guid.ToString() + StringTable.sj(1641615227));
-                string datapointsBase = AppEnvironment2.Instance().gbf();
+                string datapointsBase = AppEnvironment2.Instance().GetProjectFolder();
                 string datapointsFolder = StringTable.sj(1641615171);
                 guid = item.GuidItem;
                 LoadDatapoints(datapointsBase + datapointsFolder + guid.ToString() + StringTable.sj(1641615227));

@@ -41,7 +41,7 @@ namespace App.Export
         }
 
         #region Projektordner
-        public string gbf()
+        public string GetProjectFolder()
         {
             return _projektPfad;
         }
@@ -50,17 +50,16 @@ namespace App.Export
             _projektPfad = value;
         }
 
-        public string GetProjectFolder() { return gbf(); }
-        public string GetProjectDirectory() { return gbf(); }
-        public string GetProjectPath() { return gbf(); }
-        public string ProjectPath() { return gbf(); }
-        public string GetProjektPfad() { return gbf(); }
-        public string GetDataPath() { return gbf(); }
-        public string GetDataFolder() { return gbf(); }
-        public string GetDataDirectory() { return gbf(); }
-        public string GetFolder() { return gbf(); }
-        public string GetWorkingDirectory() { return gbf(); }
-        public string GetExportPath() { return gbf(); }
+        public string GetProjectDirectory() { return GetProjectFolder(); }
+        public string GetProjectPath() { return GetProjectFolder(); }
+        public string ProjectPath() { return GetProjectFolder(); }
+        public string GetProjektPfad() { return GetProjectFolder(); }
+        public string GetDataPath() { return GetProjectFolder(); }
+        public string GetDataFolder() { return GetProjectFolder(); }
+        public string GetDataDirectory() { return GetProjectFolder(); }
+        public string GetFolder() { return GetProjectFolder(); }
+        public string GetWorkingDirectory() { return GetProjectFolder(); }
+        public string GetExportPath() { return GetProjectFolder(); }
         #endregion
 
         #region Raster
