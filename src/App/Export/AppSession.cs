@@ -21,7 +21,7 @@ namespace App.Export
 
         #region Projektordner
         public string GetProjectFolder() { return AppEnvironment2.Instance().GetProjectFolder(); }
-        public void bdg(string value) { AppEnvironment2.Instance().bdg(value); }
+        public void SetProjectFolder(string value) { AppEnvironment2.Instance().SetProjectFolder(value); }
 
         public string GetProjectDirectory() { return GetProjectFolder(); }
         public string GetProjectPath() { return GetProjectFolder(); }

@@ -418,7 +418,7 @@ namespace App.Export
                     base.Children.Add(element14);
                 }
             }
-            AppEnvironment2.Instance().bdg(5);
+            AppEnvironment2.Instance().SetGridSize(5);
         }
         private void HandleNoop(object lIill1lI11i, ExecutedRoutedEventArgs llIi1I1Ii1I)
         {

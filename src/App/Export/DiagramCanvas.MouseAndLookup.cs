@@ -406,10 +406,10 @@ namespace App.Export
             // follows the mouse. When one point or none is left, the shape is discarded entirely.
             if (isDrawingPolygon && polygonShape != null)
             {
-                // Snaps to the grid step given by bdg. Midpoints round away from zero, so with a
+                // Snaps to the grid step given by GetGridSize. Midpoints round away from zero, so with a
                 // step of 10, 15 becomes 20 and -15 becomes -20.
-                double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                 currentPoint.X = x;
                 currentPoint.Y = y;
 
@@ -435,8 +435,8 @@ namespace App.Export
             }
             if (isDrawingPolyline && polylineShape != null)
             {
-                double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                 currentPoint.X = x;
                 currentPoint.Y = y;
 
@@ -506,8 +506,8 @@ namespace App.Export
 
                 if (isConnecting && this.lineShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     // The half-pixel offset puts the line on pixel centres, so a 1-pixel stroke
                     // stays sharp. With a step of 10, a cursor at 23 gives 20.5.
                     currentPoint.X = x + 0.5;
@@ -517,8 +517,8 @@ namespace App.Export
                 }
                 if (isDragging && this.rectangleShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     currentPoint.X = x;
                     currentPoint.Y = y;
 
@@ -533,8 +533,8 @@ namespace App.Export
                 }
                 if (ellipseToolActive && this.ellipseShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     currentPoint.X = x;
                     currentPoint.Y = y;
 
@@ -546,8 +546,8 @@ namespace App.Export
                 }
                 if (isDrawingPolygon && this.polygonShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     currentPoint.X = x + 0.5;
                     currentPoint.Y = y + 0.5;
 
@@ -570,8 +570,8 @@ namespace App.Export
                 }
                 if (isDrawingPolyline && this.polylineShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     currentPoint.X = x + 0.5;
                     currentPoint.Y = y + 0.5;
 
@@ -592,8 +592,8 @@ namespace App.Export
                 }
                 if (frameToolActive && this.frameShape != null)
                 {
-                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
-                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().bdg(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().bdg();
+                    double x = Math.Round(currentPoint.X / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
+                    double y = Math.Round(currentPoint.Y / AppEnvironment2.Instance().GetGridSize(), MidpointRounding.AwayFromZero) * AppEnvironment2.Instance().GetGridSize();
                     currentPoint.X = x;
                     currentPoint.Y = y;
 

@@ -431,7 +431,7 @@ namespace App.Export {
                     folder = dialog.FileName;
                     // The chosen folder is stored in the session before the project file check, so
                     // a folder without the file is still remembered.
-                    AppSession.Instance().bdg(dialog.FileName);
+                    AppSession.Instance().SetProjectFolder(dialog.FileName);
                 }
                 else {
                     return;

@@ -401,7 +401,7 @@ namespace App.Export {
         /// Keeps the selected drawing-tree item in the session, where the data pages read it.
         /// </summary>
         private void OnDocumentTreeSelectionChanged(object sender, RoutedPropertyChangedEventArgs<object> e) {
-            AppEnvironment2.Instance().bdg(this.ItemTree.SelectedItem as DocumentTreeItem);
+            AppEnvironment2.Instance().SetSelectedItem(this.ItemTree.SelectedItem as DocumentTreeItem);
         }
 
         /// <summary>

@@ -100,15 +100,15 @@ namespace App.Export
             // following call goes through it. LoadSettings further down also runs after these
             // defaults, so saved values can replace them.
             AppEnvironment2.SetInstance(new SessionState());
-            AppEnvironment2.Instance().bdg(5);
-            AppEnvironment2.Instance().bdg(1.0);
+            AppEnvironment2.Instance().SetGridSize(5);
+            AppEnvironment2.Instance().SetMarkerOpacity(1.0);
             AppEnvironment2.Instance().bdi(string.Empty);
             AppEnvironment2.Instance().bdj(string.Empty);
             AppEnvironment2.Instance().bdl(string.Empty);
             AppEnvironment2.Instance().bdk(string.Empty);
-            AppEnvironment2.Instance().bdg(new List<RecentFileEntry>());
+            AppEnvironment2.Instance().SetRecentFiles(new List<RecentFileEntry>());
             AppEnvironment2.Instance().bdm(false);
-            AppEnvironment2.Instance().bdg((DocumentTreeItem) null);
+            AppEnvironment2.Instance().SetSelectedItem((DocumentTreeItem) null);
 
             LoadSettings();
             ResetView();

@@ -45,7 +45,7 @@ namespace App.Export
         {
             return _projektPfad;
         }
-        public void bdg(string value)
+        public void SetProjectFolder(string value)
         {
             _projektPfad = value;
         }
@@ -63,11 +63,11 @@ namespace App.Export
         #endregion
 
         #region Raster
-        public int bdg()
+        public int GetGridSize()
         {
             return _raster;
         }
-        public void bdg(int value)
+        public void SetGridSize(int value)
         {
             _raster = value;
         }
@@ -82,10 +82,6 @@ namespace App.Export
         #endregion
 
         #region Marker
-        public void bdg(double value)
-        {
-            _markerOpacity = value;
-        }
         public double GetMarkerOpacity() { return _markerOpacity; }
         public void SetMarkerOpacity(double value) { _markerOpacity = value; }
         #endregion
@@ -95,7 +91,7 @@ namespace App.Export
         {
             return _zuletztVerwendet;
         }
-        public void bdg(List<RecentFileEntry> value)
+        public void SetRecentFiles(List<RecentFileEntry> value)
         {
             _zuletztVerwendet = value;
         }
@@ -104,7 +100,7 @@ namespace App.Export
         #endregion
 
         #region Auswahl
-        public void bdg(DocumentTreeItem value)
+        public void SetSelectedItem(DocumentTreeItem value)
         {
             _auswahl = value;
         }
