@@ -34,24 +34,19 @@ namespace App.Export
 
         public DocumentTreeItem GetSelectedItem() { return AppEnvironment2.Instance().GetSelectedItem(); }
 
-        public List<RecentFileEntry> gbj() { return AppEnvironment2.Instance().gbj(); }
-        public List<RecentFileEntry> GetRecentFiles() { return gbj(); }
+        public List<RecentFileEntry> GetRecentFiles() { return AppEnvironment2.Instance().GetRecentFiles(); }
 
         #region BMK
-        public string gbs() { return AppEnvironment2.Instance().gbs(); }
-        public string gbu() { return AppEnvironment2.Instance().gbu(); }
-        public string gbv() { return AppEnvironment2.Instance().gbv(); }
-        public string gbw() { return AppEnvironment2.Instance().gbw(); }
+        public string GetVorBmk() { return AppEnvironment2.Instance().GetVorBmk(); }
+        public string GetBmk() { return AppEnvironment2.Instance().GetBmk(); }
+        public string GetAnlageBmk() { return AppEnvironment2.Instance().GetAnlageBmk(); }
+        public string GetAnlageGewerk() { return AppEnvironment2.Instance().GetAnlageGewerk(); }
 
-        public void bdi(string value) { AppEnvironment2.Instance().bdi(value); }
-        public void bdj(string value) { AppEnvironment2.Instance().bdj(value); }
-        public void bdk(string value) { AppEnvironment2.Instance().bdk(value); }
-        public void bdl(string value) { AppEnvironment2.Instance().bdl(value); }
+        public void SetVorBmk(string value) { AppEnvironment2.Instance().SetVorBmk(value); }
+        public void SetBmk(string value) { AppEnvironment2.Instance().SetBmk(value); }
+        public void SetAnlageBmk(string value) { AppEnvironment2.Instance().SetAnlageBmk(value); }
+        public void SetAnlageGewerk(string value) { AppEnvironment2.Instance().SetAnlageGewerk(value); }
 
-        public void SetVorBmk(string value) { bdi(value); }
-        public void SetBmk(string value) { bdj(value); }
-        public void SetAnlageBmk(string value) { bdk(value); }
-        public void SetAnlageGewerk(string value) { bdl(value); }
         #endregion
 
         #region Benennungsregeln

@@ -7,12 +7,12 @@ namespace App.Export
     {
         public static string VorBmkItem
         {
-            get { return AppEnvironment2.Instance().gbs(); }
+            get { return AppEnvironment2.Instance().GetVorBmk(); }
         }
 
         public static string BmkItem
         {
-            get { return AppEnvironment2.Instance().gbu(); }
+            get { return AppEnvironment2.Instance().GetBmk(); }
         }
     }
 }

@@ -243,7 +243,7 @@ namespace App.Export
 					// Overwrites the chosen PDF in place. The file is then added to the session's
 					// recent-files list.
 					pdfDocument.SaveToFile(text, FileFormat.PDF);
-					List<RecentFileEntry> recentFiles = AppSession.Instance().gbj();
+					List<RecentFileEntry> recentFiles = AppSession.Instance().GetRecentFiles();
 					RecentFile recentFile = new RecentFile
 					{
 						Pfad = text

@@ -164,8 +164,8 @@ namespace App.Export
           titleBlock.Kommission = isp.IspKommission;
           titleBlock.Zeichnungsnummer = isp.IspZeichnungsnummer;
           titleBlock.Gewerk = plant.AnlageGewerk;
-          titleBlock.BMK = bmkFormatter.RenderPrimary(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw());
-          titleBlock.VorBMK = bmkFormatter.RenderSecondary(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw());
+          titleBlock.BMK = bmkFormatter.RenderPrimary(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk());
+          titleBlock.VorBMK = bmkFormatter.RenderSecondary(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk());
           titleBlock.ISP = isp.NameItem;
           titleBlock.Anlage = plant.BeschreibungItem;
           titleBlock.Seite = page.Seite;
@@ -608,7 +608,7 @@ namespace App.Export
 
               // The current Zusatzfeld is passed in as the last argument, so the rendered value is
               // based on the one left by the defaulting step.
-              dataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage, dataPointRow.Vorzeichen, dataPointRow.Zähler, dataPointRow.Kommunikation, dataPointRow.Art, dataPointRow.Typ, dataPointRow.Funktion, dataPointRow.FunktionKurz, dataPointRow.Signal,
+              dataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage, dataPointRow.Vorzeichen, dataPointRow.Zähler, dataPointRow.Kommunikation, dataPointRow.Art, dataPointRow.Typ, dataPointRow.Funktion, dataPointRow.FunktionKurz, dataPointRow.Signal,
                            dataPointRow.Bemerkung, dataPointRow.Sonstiges, dataPointRow.Funktion_Funktionsliste, dataPointRow.Zusatzfeld);
 
 
@@ -617,7 +617,7 @@ namespace App.Export
             }
             // Gewerk is first set to empty and only filled here, after the block's data points
             // have been added.
-            equipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage);
+            equipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk(), block.BmkVorzeichen, block.BmkZähler, block.Funktionstext, block.TechnischeAngabe, block.Graviertext, block.Montageort, block.L_Anlage);
           }
         }
 
@@ -682,14 +682,14 @@ namespace App.Export
               pageDataPointRow.Funktion_Funktionsliste = pageDataPoint.Funktion_Funktionsliste;
 
 
-              pageDataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage, pageDataPointRow.Vorzeichen, pageDataPointRow.Zähler, pageDataPointRow.Kommunikation, pageDataPointRow.Art, pageDataPointRow.Typ, pageDataPointRow.Funktion, pageDataPointRow.FunktionKurz, pageDataPointRow.Signal,
+              pageDataPointRow.Zusatzfeld = bmkFormatter.RenderTokensFullDefaulted(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage, pageDataPointRow.Vorzeichen, pageDataPointRow.Zähler, pageDataPointRow.Kommunikation, pageDataPointRow.Art, pageDataPointRow.Typ, pageDataPointRow.Funktion, pageDataPointRow.FunktionKurz, pageDataPointRow.Signal,
                            pageDataPointRow.Bemerkung, pageDataPointRow.Sonstiges, pageDataPointRow.Funktion_Funktionsliste, pageDataPointRow.Zusatzfeld);
 
 
               group.gaf().Add(pageDataPointRow);
 
             }
-            pageEquipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().gbs(), AppEnvironment2.Instance().gbu(), AppEnvironment2.Instance().gbv(), AppEnvironment2.Instance().gbw(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage);
+            pageEquipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage);
           }
         }
 

@@ -189,7 +189,7 @@ namespace App.Export
                     }
                     // The entry is added to the list returned here, after the save, so only files
                     // written without error are listed.
-                    List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().gbj();
+                    List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().GetRecentFiles();
                     var recentFile = new RecentFileEntry { Pfad = targetPath };
                     recentFile.xa(DateTime.Now);
                     recentFiles.Add(recentFile);

@@ -200,7 +200,7 @@ namespace App.Export
 
                     // The exported path is recorded in the session's recent-files list together
                     // with the current time.
-                    var MyListe = AppSession.Instance().gbj();
+                    var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);
@@ -269,7 +269,7 @@ namespace App.Export
                     // name and the dialog title.
                     WriteWorkbook2(treeItem, final, (int)dialog.SelectedFileTypeIndex);
 
-                    var MyListe = AppSession.Instance().gbj();
+                    var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);
@@ -431,7 +431,7 @@ namespace App.Export
                     // and the archive format.
                     WriteWorkbook2(treeItem, final, (int)dialog.SelectedFileTypeIndex);
 
-                    var MyListe = AppSession.Instance().gbj();
+                    var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
                     myEintrag.xa(DateTime.Now);
                     MyListe.Add(myEintrag);

@@ -75,7 +75,7 @@ namespace App.Export
                     ExportToExcel(item, text, commonSaveFileDialog.SelectedFileTypeIndex);
                     // The entry is added only after the export returns without throwing, so a
                     // failed export never reaches the recent list.
-                    List<RecentFileEntry> customers = AppEnvironment2.Instance().gbj();
+                    List<RecentFileEntry> customers = AppEnvironment2.Instance().GetRecentFiles();
                     RecentFileEntry bbl = new RecentFileEntry();
                     bbl.Pfad = text;
                     bbl.xa(DateTime.Now);
@@ -146,7 +146,7 @@ namespace App.Export
                     text = Path.GetDirectoryName(commonSaveFileDialog.FileName) + StringTable.sj(1641615171) + text;
 
                     ExportWorkbook(item, text, commonSaveFileDialog.SelectedFileTypeIndex);
-                    List<RecentFileEntry> customers = AppEnvironment2.Instance().gbj();
+                    List<RecentFileEntry> customers = AppEnvironment2.Instance().GetRecentFiles();
                     RecentFileEntry bbl = new RecentFileEntry();
                     bbl.Pfad = text;
                     bbl.xa(DateTime.Now);

@@ -461,7 +461,7 @@ namespace App.Export
 						// The selected filter index is passed on, so the export can pick its
 						// output format to match the extension chosen above.
 						this.ExportProjectToExcel(documentTreeItem, text, commonSaveFileDialog.SelectedFileTypeIndex);
-						List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().gbj();
+						List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().GetRecentFiles();
 						RecentFileEntry recentFile = new RecentFileEntry
 						{
 							Pfad = text

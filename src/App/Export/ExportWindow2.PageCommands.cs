@@ -58,10 +58,10 @@ namespace App.Export
             DocumentTreeItem plant = page.Parent as DocumentTreeItem;
             DocumentTreeItem isp = plant.Parent as DocumentTreeItem;
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            AppSession.Instance().bdi(isp.VorBmkItem);
-            AppSession.Instance().bdj(isp.BmkItem);
-            AppSession.Instance().bdl(plant.AnlageGewerk);
-            AppSession.Instance().bdk(plant.BmkItem);
+            AppSession.Instance().SetVorBmk(isp.VorBmkItem);
+            AppSession.Instance().SetBmk(isp.BmkItem);
+            AppSession.Instance().SetAnlageGewerk(plant.AnlageGewerk);
+            AppSession.Instance().SetAnlageBmk(plant.BmkItem);
             Canvas.ResetDiagram();
             SearchText = page.GuidItem.ToString();
             Canvas.LoadDiagram(SearchText, page, plant, isp);

@@ -73,7 +73,7 @@ namespace App.Export {
             System.Collections.Generic.List<RecentFileEntry> recentFiles = new System.Collections.Generic.List<RecentFileEntry>();
             // Entries are sorted newest first by Zeit, so slot 1 always holds the most recent
             // file. Only the first five entries are ever shown.
-            recentFiles = AppEnvironment2.Instance().gbj().OrderByDescending((entry) => entry.Zeit).ToList();
+            recentFiles = AppEnvironment2.Instance().GetRecentFiles().OrderByDescending((entry) => entry.Zeit).ToList();
             if ((recentFiles != null)) {
                 // Each slot is made visible only when the list has an entry for it. For example,
                 // with 3 entries, slots 4 and 5 are collapsed, so headers left from an earlier

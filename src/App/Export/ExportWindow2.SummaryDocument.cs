@@ -130,10 +130,10 @@ namespace App.Export
                             // The session values are set again before each sheet is loaded, so the
                             // sheet reflects the current project and root. The last values set are
                             // also the ones read for @LONGBESCHREIBUNG below.
-                            AppSession.Instance().bdi(objekt.VorBmkItem);
-                            AppSession.Instance().bdj(objekt.BmkItem);
-                            AppSession.Instance().bdl(Wurzel.AnlageGewerk);
-                            AppSession.Instance().bdk(Wurzel.BmkItem);
+                            AppSession.Instance().SetVorBmk(objekt.VorBmkItem);
+                            AppSession.Instance().SetBmk(objekt.BmkItem);
+                            AppSession.Instance().SetAnlageGewerk(Wurzel.AnlageGewerk);
+                            AppSession.Instance().SetAnlageBmk(Wurzel.BmkItem);
                             Canvas.ResetDiagram();
                             Canvas.LoadDiagram(Blatt.GuidItem.ToString(), Blatt, Wurzel, objekt);
                             // The loaded sheet must be measured and arranged before RenderPng, or
@@ -213,7 +213,7 @@ namespace App.Export
                             // This reads the session values from the last sheet loaded for this
                             // root. If the root has no sheets, it reads whatever an earlier root
                             // or run left there.
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().gbs(), AppSession.Instance().gbu(), AppSession.Instance().gbv(), AppSession.Instance().gbw())));
+                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
                             // @BILD receives the images of every sheet under this root, so every
@@ -246,10 +246,10 @@ namespace App.Export
 
                         foreach (DocumentTreeItem Blatt in Wurzel.Items)
                         {
-                            AppSession.Instance().bdi(objekt.VorBmkItem);
-                            AppSession.Instance().bdj(objekt.BmkItem);
-                            AppSession.Instance().bdl(Wurzel.AnlageGewerk);
-                            AppSession.Instance().bdk(Wurzel.BmkItem);
+                            AppSession.Instance().SetVorBmk(objekt.VorBmkItem);
+                            AppSession.Instance().SetBmk(objekt.BmkItem);
+                            AppSession.Instance().SetAnlageGewerk(Wurzel.AnlageGewerk);
+                            AppSession.Instance().SetAnlageBmk(Wurzel.BmkItem);
                             Canvas.ResetDiagram();
                             Canvas.LoadDiagram(Blatt.GuidItem.ToString(), Blatt, Wurzel, objekt);
                             Dispatcher.CurrentDispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
@@ -310,7 +310,7 @@ namespace App.Export
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG3", objekt.IspÄnderung3));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENNAME", objekt.NameItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().gbs(), AppSession.Instance().gbu(), AppSession.Instance().gbv(), AppSession.Instance().gbw())));
+                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILD", Elemente));
@@ -338,10 +338,10 @@ namespace App.Export
 
                         foreach (DocumentTreeItem Blatt in Wurzel.Items)
                         {
-                            AppSession.Instance().bdi(objekt.VorBmkItem);
-                            AppSession.Instance().bdj(objekt.BmkItem);
-                            AppSession.Instance().bdl(Wurzel.AnlageGewerk);
-                            AppSession.Instance().bdk(Wurzel.BmkItem);
+                            AppSession.Instance().SetVorBmk(objekt.VorBmkItem);
+                            AppSession.Instance().SetBmk(objekt.BmkItem);
+                            AppSession.Instance().SetAnlageGewerk(Wurzel.AnlageGewerk);
+                            AppSession.Instance().SetAnlageBmk(Wurzel.BmkItem);
                             Canvas.ResetDiagram();
                             Canvas.LoadDiagram(Blatt.GuidItem.ToString(), Blatt, Wurzel, objekt);
                             // Unlike the symbol and cover loops, the schema loop clears the search
@@ -405,7 +405,7 @@ namespace App.Export
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG3", objekt.IspÄnderung3));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENNAME", objekt.NameItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().gbs(), AppSession.Instance().gbu(), AppSession.Instance().gbv(), AppSession.Instance().gbw())));
+                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
                             Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILD", Elemente));

@@ -102,12 +102,12 @@ namespace App.Export
             AppEnvironment2.SetInstance(new SessionState());
             AppEnvironment2.Instance().SetGridSize(5);
             AppEnvironment2.Instance().SetMarkerOpacity(1.0);
-            AppEnvironment2.Instance().bdi(string.Empty);
-            AppEnvironment2.Instance().bdj(string.Empty);
-            AppEnvironment2.Instance().bdl(string.Empty);
-            AppEnvironment2.Instance().bdk(string.Empty);
+            AppEnvironment2.Instance().SetVorBmk(string.Empty);
+            AppEnvironment2.Instance().SetBmk(string.Empty);
+            AppEnvironment2.Instance().SetAnlageGewerk(string.Empty);
+            AppEnvironment2.Instance().SetAnlageBmk(string.Empty);
             AppEnvironment2.Instance().SetRecentFiles(new List<RecentFileEntry>());
-            AppEnvironment2.Instance().bdm(false);
+            AppEnvironment2.Instance().DetailsVisible(false);
             AppEnvironment2.Instance().SetSelectedItem((DocumentTreeItem) null);
 
             LoadSettings();

@@ -745,7 +745,7 @@ namespace App.Export
                             // The finished document is recorded in the session's recent-file list
                             // with the current time. This list is the one AppSession holds, and
                             // nothing is saved here.
-                            List<RecentFileEntry> LItemList = AppSession.Instance().gbj();
+                            List<RecentFileEntry> LItemList = AppSession.Instance().GetRecentFiles();
                             RecentFile LItem1 = new RecentFile();
                             LItem1.Pfad = LAdlg_save.FileName;
                             LItem1.xa(DateTime.Now);

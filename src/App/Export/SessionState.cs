@@ -87,7 +87,7 @@ namespace App.Export
         #endregion
 
         #region Zuletzt verwendete Dateien
-        public List<RecentFileEntry> gbj()
+        public List<RecentFileEntry> GetRecentFiles()
         {
             return _zuletztVerwendet;
         }
@@ -95,8 +95,7 @@ namespace App.Export
         {
             _zuletztVerwendet = value;
         }
-        public List<RecentFileEntry> GetRecentFiles() { return gbj(); }
-        public List<RecentFileEntry> GetPdfFiles() { return gbj(); }
+        public List<RecentFileEntry> GetPdfFiles() { return GetRecentFiles(); }
         #endregion
 
         #region Auswahl
@@ -108,15 +107,15 @@ namespace App.Export
         #endregion
 
         #region BMK
-        public string gbs() { return _vorBmk; }
-        public string gbu() { return _bmk; }
-        public string gbv() { return _anlageBmk; }
-        public string gbw() { return _anlageGewerk; }
+        public string GetVorBmk() { return _vorBmk; }
+        public string GetBmk() { return _bmk; }
+        public string GetAnlageBmk() { return _anlageBmk; }
+        public string GetAnlageGewerk() { return _anlageGewerk; }
 
-        public void bdi(string value) { _vorBmk = value; }
-        public void bdj(string value) { _bmk = value; }
-        public void bdk(string value) { _anlageBmk = value; }
-        public void bdl(string value) { _anlageGewerk = value; }
+        public void SetVorBmk(string value) { _vorBmk = value; }
+        public void SetBmk(string value) { _bmk = value; }
+        public void SetAnlageBmk(string value) { _anlageBmk = value; }
+        public void SetAnlageGewerk(string value) { _anlageGewerk = value; }
 
         public string oef_Projektkennung
         {
@@ -141,12 +140,11 @@ namespace App.Export
         #endregion
 
         #region Ansicht
-        public void bdm(bool value)
+        public void DetailsVisible(bool value)
         {
             _detailsSichtbar = value;
         }
         public bool DetailsVisible() { return _detailsSichtbar; }
-        public void DetailsVisible(bool value) { _detailsSichtbar = value; }
         public bool ShowLabels() { return _detailsSichtbar; }
 
         public bool NodeEditMode() { return _knotenBearbeiten; }

@@ -282,7 +282,7 @@ namespace App.Export
                     }
                     // The exported path is added to the session's recent list only after the
                     // package has been saved without error.
-                    System.Collections.Generic.List<RecentFileEntry> recentFiles = AppSession.Instance().gbj();
+                    System.Collections.Generic.List<RecentFileEntry> recentFiles = AppSession.Instance().GetRecentFiles();
                     RecentFile entry = new RecentFile() { Pfad = dialog.FileName };
                     entry.xa(System.DateTime.Now);
                     recentFiles.Add(entry);
