@@ -26,35 +26,34 @@ public sealed class SettingsStore
     #region Programmordner
     /// <summary>
     /// Folder of the program's files (data, templates, libraries), ending with a separator. Files
-    /// written here are read back through ajf(), so both give the one data folder.
+    /// written here are read back through GetDataPath(), so both give the one data folder.
     /// </summary>
-    public string aje()
+    public string GetBaseDirectory()
     {
-        return ajf();
+        return GetDataPath();
     }
     public void SetBaseDirectory(string value)
     {
         _programmPfad = value;
     }
 
-    public string GetBasePath() { return aje(); }
-    public string GetBaseDirectory() { return aje(); }
-    public string GetAppDirectory() { return aje(); }
-    public string GetAppDataFolder() { return aje(); }
-    public string GetApplicationPath() { return aje(); }
-    public string GetProgramPath() { return aje(); }
-    public string GetProgramDirectory() { return aje(); }
-    public string GetTemplateFolder() { return aje(); }
-    public string GetTemplateDirectory() { return aje(); }
-    public string GetDataDirectory() { return aje(); }
-    public string GetExportFolder() { return aje(); }
+    public string GetBasePath() { return GetBaseDirectory(); }
+    public string GetAppDirectory() { return GetBaseDirectory(); }
+    public string GetAppDataFolder() { return GetBaseDirectory(); }
+    public string GetApplicationPath() { return GetBaseDirectory(); }
+    public string GetProgramPath() { return GetBaseDirectory(); }
+    public string GetProgramDirectory() { return GetBaseDirectory(); }
+    public string GetTemplateFolder() { return GetBaseDirectory(); }
+    public string GetTemplateDirectory() { return GetBaseDirectory(); }
+    public string GetDataDirectory() { return GetBaseDirectory(); }
+    public string GetExportFolder() { return GetBaseDirectory(); }
     #endregion
 
     #region Datenordner
     /// <summary>
     /// Data folder with the catalogue. Without a registry entry it is the program folder.
     /// </summary>
-    public string ajf()
+    public string GetDataPath()
     {
         if (string.IsNullOrEmpty(_datenPfad))
         {
@@ -67,15 +66,14 @@ public sealed class SettingsStore
         _datenPfad = value;
     }
 
-    public string GetDataPath() { return ajf(); }
-    public string GetDataFolder() { return ajf(); }
-    public string GetProjectFolder() { return ajf(); }
-    public string GetProjectFolderPath() { return ajf(); }
-    public string GetStorageFolder() { return ajf(); }
+    public string GetDataFolder() { return GetDataPath(); }
+    public string GetProjectFolder() { return GetDataPath(); }
+    public string GetProjectFolderPath() { return GetDataPath(); }
+    public string GetStorageFolder() { return GetDataPath(); }
 
     public string Workpath
     {
-        get { return ajf(); }
+        get { return GetDataPath(); }
     }
     #endregion
 

@@ -11,9 +11,8 @@ namespace App.Export
             ContextHolder.SetCurrent(value);
         }
 
-        public static SettingsStore GetCurrent() { return ContextHolder.GetCurrent(); }
         public static SettingsStore Current() { return ContextHolder.GetCurrent(); }
-        public static SettingsStore rq() { return ContextHolder.GetCurrent(); }
+        public static SettingsStore GetCurrent() { return ContextHolder.GetCurrent(); }
         public static SettingsStore Instance() { return ContextHolder.GetCurrent(); }
         public static SettingsStore GetInstance() { return ContextHolder.GetCurrent(); }
     }

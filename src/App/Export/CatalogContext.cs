@@ -4,7 +4,7 @@ namespace App.Export
 {
     /// <summary>
     /// The selection lists from RH.xml and the function list from RG.xml. LoadData and LoadCatalog
-    /// create a new instance on every read (CatalogStore.SetContext / DataRepository.uq)
+    /// create a new instance on every read (CatalogStore.SetContext / DataRepository.SetInstance)
     /// and fill it; the windows read the same lists under their names.
     /// </summary>
     public sealed class CatalogContext

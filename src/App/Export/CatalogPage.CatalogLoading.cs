@@ -19,60 +19,60 @@ namespace App.Export
 		{
 			// The fresh context is handed over before any list is assigned, so the resets that
 			// follow apply to the new context and not to one left over from an earlier load.
-			DataRepository.uq(new CatalogContext());
+			DataRepository.SetInstance(new CatalogContext());
 			// Each remark list gets its own empty instance here. Every loop below calls Add on the
 			// getter, so a list left unassigned would not be empty when filling starts.
-			DataRepository.uq().aqa(new List<string>());
-			DataRepository.uq().aqb(new List<string>());
-			DataRepository.uq().aqc(new List<string>());
-			DataRepository.uq().aqd(new List<string>());
-			DataRepository.uq().aqe(new List<string>());
-			DataRepository.uq().aqf(new List<string>());
-			DataRepository.uq().aqg(new List<string>());
-			DataRepository.uq().aqh(new List<string>());
-			DataRepository.uq().aqi(new List<string>());
-			DataRepository.uq().aqj(new List<string>());
-			DataRepository.uq().aqk(new List<string>());
-			DataRepository.uq().aql(new List<string>());
-			DataRepository.uq().aqm(new List<string>());
-			DataRepository.uq().aqn(new List<string>());
-			DataRepository.uq().aqo(new List<string>());
-			DataRepository.uq().aqp(new List<string>());
-			DataRepository.uq().aqq(new List<string>());
-			DataRepository.uq().aqr(new List<string>());
-			DataRepository.uq().aqs(new List<string>());
-			DataRepository.uq().aqt(new List<string>());
-			DataRepository.uq().aqu(new List<string>());
-			DataRepository.uq().aqv(new List<string>());
-			DataRepository.uq().aqw(new List<string>());
-			DataRepository.uq().aqz(new List<string>());
-			DataRepository.uq().ara(new List<string>());
-			DataRepository.uq().arb(new List<string>());
-			DataRepository.uq().arc(new List<string>());
-			DataRepository.uq().ard(new List<string>());
-			DataRepository.uq().are(new List<string>());
-			DataRepository.uq().arf(new List<string>());
-			DataRepository.uq().arg(new List<string>());
-			DataRepository.uq().arh(new List<string>());
-			DataRepository.uq().aqy(new List<string>());
-			DataRepository.uq().ari(new List<string>());
-			DataRepository.uq().arj(new List<string>());
-			DataRepository.uq().ark(new List<string>());
-			DataRepository.uq().arl(new List<string>());
-			DataRepository.uq().arm(new List<string>());
-			DataRepository.uq().aro(new List<string>());
-			DataRepository.uq().arn(new List<string>());
+			DataRepository.Instance().aqa(new List<string>());
+			DataRepository.Instance().aqb(new List<string>());
+			DataRepository.Instance().aqc(new List<string>());
+			DataRepository.Instance().aqd(new List<string>());
+			DataRepository.Instance().aqe(new List<string>());
+			DataRepository.Instance().aqf(new List<string>());
+			DataRepository.Instance().aqg(new List<string>());
+			DataRepository.Instance().aqh(new List<string>());
+			DataRepository.Instance().aqi(new List<string>());
+			DataRepository.Instance().aqj(new List<string>());
+			DataRepository.Instance().aqk(new List<string>());
+			DataRepository.Instance().aql(new List<string>());
+			DataRepository.Instance().aqm(new List<string>());
+			DataRepository.Instance().aqn(new List<string>());
+			DataRepository.Instance().aqo(new List<string>());
+			DataRepository.Instance().aqp(new List<string>());
+			DataRepository.Instance().aqq(new List<string>());
+			DataRepository.Instance().aqr(new List<string>());
+			DataRepository.Instance().aqs(new List<string>());
+			DataRepository.Instance().aqt(new List<string>());
+			DataRepository.Instance().aqu(new List<string>());
+			DataRepository.Instance().aqv(new List<string>());
+			DataRepository.Instance().aqw(new List<string>());
+			DataRepository.Instance().aqz(new List<string>());
+			DataRepository.Instance().ara(new List<string>());
+			DataRepository.Instance().arb(new List<string>());
+			DataRepository.Instance().arc(new List<string>());
+			DataRepository.Instance().ard(new List<string>());
+			DataRepository.Instance().are(new List<string>());
+			DataRepository.Instance().arf(new List<string>());
+			DataRepository.Instance().arg(new List<string>());
+			DataRepository.Instance().arh(new List<string>());
+			DataRepository.Instance().aqy(new List<string>());
+			DataRepository.Instance().ari(new List<string>());
+			DataRepository.Instance().arj(new List<string>());
+			DataRepository.Instance().ark(new List<string>());
+			DataRepository.Instance().arl(new List<string>());
+			DataRepository.Instance().arm(new List<string>());
+			DataRepository.Instance().aro(new List<string>());
+			DataRepository.Instance().arn(new List<string>());
 			// The two record lists are reset alongside the string lists, so records from an
 			// earlier load never mix with the new ones.
-			DataRepository.uq().aqa(new List<FeatureRecord>());
-			DataRepository.uq().aqa(new List<VdiRecord>());
+			DataRepository.Instance().aqa(new List<FeatureRecord>());
+			DataRepository.Instance().aqa(new List<VdiRecord>());
 			// Any exception from here on ends the load. Lists filled before the failure keep their
 			// entries, and the lists still to come stay empty.
 			try
 			{
 				// The primary file is optional. If it is absent, every list it feeds stays empty
 				// and loading continues with the secondary file.
-				if (File.Exists(AppEnvironment.rq().aje() + StringTable.sj(1641627446)))
+				if (File.Exists(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641627446)))
 				{
 					XElement xElement = this.LoadPrimaryDocument();
 					// A null document ends the whole method quietly, with no message box. The
@@ -89,73 +89,73 @@ namespace App.Export
 					{
 						// Values are added in document order, so the position of an entry in the
 						// list matches its position among its sibling elements.
-						DataRepository.uq().aqv().Add(element.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqv().Add(element.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element2 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624327)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqz().Add(element2.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqz().Add(element2.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element3 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624360)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().ara().Add(element3.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().ara().Add(element3.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element4 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624413)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arb().Add(element4.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arb().Add(element4.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element5 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624148)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arc().Add(element5.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arc().Add(element5.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element6 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624142)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().ard().Add(element6.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().ard().Add(element6.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element7 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627458)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().are().Add(element7.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().are().Add(element7.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element8 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627516)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arf().Add(element8.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arf().Add(element8.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element9 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arg().Add(element9.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arg().Add(element9.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element10 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arh().Add(element10.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arh().Add(element10.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element11 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641623714)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().ari().Add(element11.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().ari().Add(element11.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element12 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627510)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arj().Add(element12.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arj().Add(element12.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element13 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627494)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().ark().Add(element13.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().ark().Add(element13.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element14 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641626763)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arm().Add(element14.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arm().Add(element14.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// This group's name key also appears under a second section further down,
 					// which feeds aqs. The two lists are filled separately, and neither one
 					// depends on the other.
 					foreach (XElement element15 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624460)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqy().Add(element15.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqy().Add(element15.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// Each product-group record needs all sixteen attributes. A single missing one
 					// throws on Value, and no record is added for that element or for any element
 					// after it.
 					foreach (XElement element16 in xElement.Elements(StringTable.sj(1641626809)).Elements(StringTable.sj(1641626793)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().gax().Add(new FeatureRecord
+						DataRepository.Instance().gax().Add(new FeatureRecord
 						{
 							Produktgruppe = element16.Attribute(StringTable.sj(1641624551)).Value,
 							FX1 = element16.Attribute(StringTable.sj(1641623954)).Value,
@@ -180,102 +180,102 @@ namespace App.Export
 					// receives the values.
 					foreach (XElement element17 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().gaw().Add(element17.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().gaw().Add(element17.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element18 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611374)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqb().Add(element18.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqb().Add(element18.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element19 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611666)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqc().Add(element19.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqc().Add(element19.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element20 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611388)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqd().Add(element20.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqd().Add(element20.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element21 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611339)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqe().Add(element21.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqe().Add(element21.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// This section and the one filling aqf further down share the same inner keys.
 					// Their values go to separate lists and are never merged.
 					foreach (XElement element22 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqn().Add(element22.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqn().Add(element22.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element23 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqo().Add(element23.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqo().Add(element23.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element24 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641626786)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqp().Add(element24.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqp().Add(element24.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element25 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613690)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqq().Add(element25.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqq().Add(element25.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element26 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641624474)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqr().Add(element26.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqr().Add(element26.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element27 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641624460)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqs().Add(element27.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqs().Add(element27.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element28 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqt().Add(element28.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqt().Add(element28.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element29 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqu().Add(element29.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqu().Add(element29.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element30 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqf().Add(element30.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqf().Add(element30.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element31 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqg().Add(element31.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqg().Add(element31.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element32 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613606)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqh().Add(element32.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqh().Add(element32.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element33 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqi().Add(element33.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqi().Add(element33.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element34 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqj().Add(element34.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqj().Add(element34.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element35 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641626820)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aql().Add(element35.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aql().Add(element35.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element36 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641614996)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqm().Add(element36.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aqm().Add(element36.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// The last two lists of the primary file are filled here. aro is reset before
 					// arn above, but that order has no effect, because both are empty before this
 					// point.
 					foreach (XElement element37 in xElement.Elements(StringTable.sj(1641626869)).Elements(StringTable.sj(1641626850)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().arn().Add(element37.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().arn().Add(element37.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element38 in xElement.Elements(StringTable.sj(1641626869)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aro().Add(element38.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().aro().Add(element38.Attribute(StringTable.sj(1641627477)).Value);
 					}
 				}
 				// The secondary file is read only after the primary branch finishes without
 				// returning. The reason is that an early return in the primary branch skips this
 				// block.
-				if (File.Exists(AppEnvironment.rq().aje() + StringTable.sj(1641626641)))
+				if (File.Exists(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641626641)))
 				{
 					XElement xElement2 = this.LoadSecondaryDocument();
 					// As with the primary document, a null result ends the method without a
@@ -290,7 +290,7 @@ namespace App.Export
 					// path for the indexes to stay aligned.
 					foreach (XElement element39 in xElement2.Elements(StringTable.sj(1641626683)).Elements(StringTable.sj(1641611681)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().aqk().Add(element39.Attribute(StringTable.sj(1641624565)).Value);
+						DataRepository.Instance().aqk().Add(element39.Attribute(StringTable.sj(1641624565)).Value);
 					}
 					// Each target record reads its name and remark plus forty value attributes,
 					// VDI11 through VDI50, which makes 42 attributes per element. If one is
@@ -298,7 +298,7 @@ namespace App.Export
 					// gay holds records, because the name loop has finished first.
 					foreach (XElement element40 in xElement2.Elements(StringTable.sj(1641626683)).Elements(StringTable.sj(1641611681)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.uq().gay().Add(new VdiRecord
+						DataRepository.Instance().gay().Add(new VdiRecord
 						{
 							Bezeichnung = element40.Attribute(StringTable.sj(1641624565)).Value,
 							Bemerkung = element40.Attribute(StringTable.sj(1641613668)).Value,

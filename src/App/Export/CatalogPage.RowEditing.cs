@@ -16,9 +16,9 @@ namespace App.Export
 			try
 			{
 				// The directory string is joined to the file name without adding a separator, so
-				// aje() must return a path that already ends with one. Otherwise the load looks
+				// GetBaseDirectory() must return a path that already ends with one. Otherwise the load looks
 				// for a file beside the intended folder and fails.
-				return XElement.Load(ContextHolder.GetCurrent().aje() + "reach_checkliste_attributes.xml");
+				return XElement.Load(ContextHolder.GetCurrent().GetBaseDirectory() + "reach_checkliste_attributes.xml");
 			}
 			catch (Exception ex)
 			{
@@ -35,9 +35,9 @@ namespace App.Export
 		{
 			try
 			{
-				// This uses the same directory rule as the attributes file: aje() must end with a
+				// This uses the same directory rule as the attributes file: GetBaseDirectory() must end with a
 				// path separator, because none is inserted here.
-				return XElement.Load(ContextHolder.GetCurrent().aje() + "reach_checkliste_geraete.xml");
+				return XElement.Load(ContextHolder.GetCurrent().GetBaseDirectory() + "reach_checkliste_geraete.xml");
 			}
 			catch (Exception ex)
 			{

@@ -7,11 +7,10 @@ namespace App.Export
     {
         public static void SetContext(CatalogContext value)
         {
-            DataRepository.uq(value);
+            DataRepository.SetInstance(value);
         }
 
-        public static CatalogContext GetContext() { return DataRepository.uq(); }
-        public static CatalogContext uq() { return DataRepository.uq(); }
-        public static CatalogContext GetInstance() { return DataRepository.uq(); }
+        public static CatalogContext GetContext() { return DataRepository.Instance(); }
+        public static CatalogContext GetInstance() { return DataRepository.Instance(); }
     }
 }

@@ -8,13 +8,12 @@ namespace App.Export
     {
         private static CatalogContext _katalog;
 
-        public static CatalogContext uq(CatalogContext value)
+        public static CatalogContext SetInstance(CatalogContext value)
         {
             _katalog = value;
             return _katalog;
         }
 
-        public static CatalogContext uq() { return _katalog; }
         public static CatalogContext Instance() { return _katalog; }
         public static CatalogContext GetInstance() { return _katalog; }
         public static CatalogContext Current() { return _katalog; }

@@ -21,7 +21,7 @@ namespace App.Export
 
         private void CanCopy(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = GetModelManager().ajm().Count > 0;
+            e.CanExecute = GetModelManager().GetSelection().Count > 0;
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace App.Export
 
         private void CanCut(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = GetModelManager().ajm().Count > 0;
+            e.CanExecute = GetModelManager().GetSelection().Count > 0;
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace App.Export
 
         private void CanDelete(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = GetModelManager().ajm().Count > 0;
+            e.CanExecute = GetModelManager().GetSelection().Count > 0;
         }
 
         private void PrintDiagram(object sender, ExecutedRoutedEventArgs e)
@@ -179,7 +179,7 @@ namespace App.Export
         /// </summary>
         private void EditFileAction(object sender, ExecutedRoutedEventArgs e)
         {
-            BlockElement block = GetModelManager().ajm().OfType<BlockElement>().FirstOrDefault();
+            BlockElement block = GetModelManager().GetSelection().OfType<BlockElement>().FirstOrDefault();
             if (block == null)
             {
                 return;

@@ -28,7 +28,7 @@ namespace App.Export
             try
             {
 
-                var selection = GetModelManager().ajm().OfType<BlockElement>();
+                var selection = GetModelManager().GetSelection().OfType<BlockElement>();
                 if (selection.Count() == 1)
                 {
                     {
@@ -288,7 +288,7 @@ namespace App.Export
             try
             {
 
-                var selection = GetModelManager().ajm().OfType<BlockElement>();
+                var selection = GetModelManager().GetSelection().OfType<BlockElement>();
                 if (selection.Count() == 1)
                 {
                     {

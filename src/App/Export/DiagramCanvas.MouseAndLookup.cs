@@ -54,19 +54,19 @@ namespace App.Export
 
             // Lines and symbols go first. Blocks, colored elements and labels then remove the
             // connections still attached to their own ports before the owner is removed.
-            foreach (ConnectionElement item in this.GetModelManager().ajm().OfType<ConnectionElement>())
+            foreach (ConnectionElement item in this.GetModelManager().GetSelection().OfType<ConnectionElement>())
             {
                 this.Children.Remove(item);
             }
-            foreach (ColoredLine item in this.GetModelManager().ajm().OfType<ColoredLine>())
+            foreach (ColoredLine item in this.GetModelManager().GetSelection().OfType<ColoredLine>())
             {
                 this.Children.Remove(item);
             }
-            foreach (ApparatusSymbol item in this.GetModelManager().ajm().OfType<ApparatusSymbol>())
+            foreach (ApparatusSymbol item in this.GetModelManager().GetSelection().OfType<ApparatusSymbol>())
             {
                 this.Children.Remove(item);
             }
-            foreach (BlockElement item in this.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement item in this.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 // The connector grid is a named part inside the item's template, so the item must
                 // already have its template applied. FindName returns null otherwise.
@@ -101,7 +101,7 @@ namespace App.Export
                 this.Children.Remove(item2_);
                 this.Children.Remove(item);
             }
-            foreach (ColoredElement item in this.GetModelManager().ajm().OfType<ColoredElement>())
+            foreach (ColoredElement item in this.GetModelManager().GetSelection().OfType<ColoredElement>())
             {
                 Control control = item.Template.FindName("PART_LeftConnectorsGrid", item) as Control;
                 List<ConnectionPoint> inputConnectorsList = new List<ConnectionPoint>();
@@ -115,7 +115,7 @@ namespace App.Export
                 }
                 this.Children.Remove(item);
             }
-            foreach (LabelElement item in this.GetModelManager().ajm().OfType<LabelElement>())
+            foreach (LabelElement item in this.GetModelManager().GetSelection().OfType<LabelElement>())
             {
                 Control control = item.Template.FindName("PART_RightConnectorsGrid", item) as Control;
                 List<ConnectorPort> destinationConnectorsList = new List<ConnectorPort>();

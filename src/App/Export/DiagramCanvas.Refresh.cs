@@ -41,7 +41,7 @@ namespace App.Export
         /// </summary>
         public void ToggleSelectionStyle()
         {
-            foreach (BlockElement block in GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement block in GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 block.ConnectorVisibility = block.ConnectorVisibility == Visibility.Visible ? Visibility.Hidden : Visibility.Visible;
             }

@@ -20,7 +20,7 @@ namespace App.Export
         {
             double minLeft = double.MaxValue;
             double minTop = double.MaxValue;
-            foreach (UIElement element in this.GetModelManager().ajm())
+            foreach (UIElement element in this.GetModelManager().GetSelection())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -47,7 +47,7 @@ namespace App.Export
             deltaY -= remainder;
             // These minimum scans run after deltaX and deltaY are fixed, so their results never
             // reach the offsets used below.
-            foreach (CanvasChild element in this.GetModelManager().ajm().OfType<CanvasChild>())
+            foreach (CanvasChild element in this.GetModelManager().GetSelection().OfType<CanvasChild>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -56,7 +56,7 @@ namespace App.Export
             }
             // Each item type is moved in its own pass. An item that matches several of these types
             // is moved once per matching pass.
-            foreach (CanvasChild element in this.GetModelManager().ajm().OfType<CanvasChild>())
+            foreach (CanvasChild element in this.GetModelManager().GetSelection().OfType<CanvasChild>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -76,14 +76,14 @@ namespace App.Export
                 // drawn position agree.
                 element.Position = new Point(newLeft, newTop);
             }
-            foreach (BlockElement element in this.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement element in this.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
                 minLeft = double.IsNaN(left) ? 0 : Math.Min(left, minLeft);
                 minTop = double.IsNaN(top) ? 0 : Math.Min(top, minTop);
             }
-            foreach (BlockElement element in this.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement element in this.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -101,14 +101,14 @@ namespace App.Export
                 Canvas.SetTop(element, newTop);
                 element.Position = new Point(newLeft, newTop);
             }
-            foreach (ColoredElement element in this.GetModelManager().ajm().OfType<ColoredElement>())
+            foreach (ColoredElement element in this.GetModelManager().GetSelection().OfType<ColoredElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
                 minLeft = double.IsNaN(left) ? 0 : Math.Min(left, minLeft);
                 minTop = double.IsNaN(top) ? 0 : Math.Min(top, minTop);
             }
-            foreach (ColoredElement element in this.GetModelManager().ajm().OfType<ColoredElement>())
+            foreach (ColoredElement element in this.GetModelManager().GetSelection().OfType<ColoredElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -127,14 +127,14 @@ namespace App.Export
                 Canvas.SetTop(element, newTop);
                 element.Position = new Point(newLeft, newTop);
             }
-            foreach (LabelElement element in this.GetModelManager().ajm().OfType<LabelElement>())
+            foreach (LabelElement element in this.GetModelManager().GetSelection().OfType<LabelElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
                 minLeft = double.IsNaN(left) ? 0 : Math.Min(left, minLeft);
                 minTop = double.IsNaN(top) ? 0 : Math.Min(top, minTop);
             }
-            foreach (LabelElement element in this.GetModelManager().ajm().OfType<LabelElement>())
+            foreach (LabelElement element in this.GetModelManager().GetSelection().OfType<LabelElement>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -152,14 +152,14 @@ namespace App.Export
                 Canvas.SetTop(element, newTop);
                 element.Position = new Point(newLeft, newTop);
             }
-            foreach (ConnectorItem element in this.GetModelManager().ajm().OfType<ConnectorItem>())
+            foreach (ConnectorItem element in this.GetModelManager().GetSelection().OfType<ConnectorItem>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
                 minLeft = double.IsNaN(left) ? 0 : Math.Min(left, minLeft);
                 minTop = double.IsNaN(top) ? 0 : Math.Min(top, minTop);
             }
-            foreach (ConnectorItem element in this.GetModelManager().ajm().OfType<ConnectorItem>())
+            foreach (ConnectorItem element in this.GetModelManager().GetSelection().OfType<ConnectorItem>())
             {
                 double left = Canvas.GetLeft(element);
                 double top = Canvas.GetTop(element);
@@ -188,7 +188,7 @@ namespace App.Export
         private void CanExecuteSingleItem(object sender, CanExecuteRoutedEventArgs e)
         {
             // Only select when there is just one selected element (not more than that or none):
-            var selected = GetModelManager().ajm().OfType<BlockElement>();
+            var selected = GetModelManager().GetSelection().OfType<BlockElement>();
             if (selected.Count() == 1)
             {
                 object content = selected.First().Content;
@@ -243,7 +243,7 @@ namespace App.Export
         public void EnsureTransformGroups()
         {
 
-            foreach (BlockElement item in this.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement item in this.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 var content = item.Content;
                 double angle = 0;
@@ -323,7 +323,7 @@ namespace App.Export
         /// </summary>
         public void RotateSelectedItem()
         {
-            var selected = GetModelManager().ajm().OfType<BlockElement>();
+            var selected = GetModelManager().GetSelection().OfType<BlockElement>();
             if (selected.Count() == 1)
             {
 
@@ -402,7 +402,7 @@ namespace App.Export
         /// </summary>
         public void FlipSelectedHorizontally()
         {
-            var selected = GetModelManager().ajm().OfType<BlockElement>();
+            var selected = GetModelManager().GetSelection().OfType<BlockElement>();
             if (selected.Count() == 1)
             {
 
@@ -471,7 +471,7 @@ namespace App.Export
         /// </summary>
         public void FlipSelectedVertically()
         {
-            var selected = GetModelManager().ajm().OfType<BlockElement>();
+            var selected = GetModelManager().GetSelection().OfType<BlockElement>();
             if (selected.Count() == 1)
             {
 
@@ -536,7 +536,7 @@ namespace App.Export
         /// </summary>
         public void ApplyTopLeftLabelLayout()
         {
-            IEnumerable<BlockElement> items = GetModelManager().ajm().OfType<BlockElement>();
+            IEnumerable<BlockElement> items = GetModelManager().GetSelection().OfType<BlockElement>();
             // OfType never returns null, so this return is never taken. An empty list simply does
             // nothing.
             if (items == null)
@@ -577,7 +577,7 @@ namespace App.Export
         /// </summary>
         public void ApplyTopRightLabelLayout()
         {
-            IEnumerable<BlockElement> items = GetModelManager().ajm().OfType<BlockElement>();
+            IEnumerable<BlockElement> items = GetModelManager().GetSelection().OfType<BlockElement>();
             if (items == null)
             {
                 return;
@@ -614,7 +614,7 @@ namespace App.Export
         /// </summary>
         public void ApplyTopLeftOutsideLabelLayout()
         {
-            IEnumerable<BlockElement> items = GetModelManager().ajm().OfType<BlockElement>();
+            IEnumerable<BlockElement> items = GetModelManager().GetSelection().OfType<BlockElement>();
             if (items == null)
             {
                 return;
@@ -650,7 +650,7 @@ namespace App.Export
         /// </summary>
         public void ApplyBottomLeftLabelLayout()
         {
-            IEnumerable<BlockElement> items = GetModelManager().ajm().OfType<BlockElement>();
+            IEnumerable<BlockElement> items = GetModelManager().GetSelection().OfType<BlockElement>();
             if (items == null)
             {
                 return;
@@ -687,7 +687,7 @@ namespace App.Export
         /// </summary>
         public void ApplyBottomRightLabelLayout()
         {
-            IEnumerable<BlockElement> items = GetModelManager().ajm().OfType<BlockElement>();
+            IEnumerable<BlockElement> items = GetModelManager().GetSelection().OfType<BlockElement>();
             if (items == null)
             {
                 return;

@@ -21,32 +21,27 @@ namespace App.Export
         }
 
         /// <summary>
-        /// The current selection. GetSelection, GetItems, GetChildren and GetElements read
+        /// The current selection. GetItems, GetChildren and GetElements read
         /// the same list.
         /// </summary>
-        public List<ISelectable> ajm()
+        public List<ISelectable> GetSelection()
         {
             return currentSelection;
         }
 
-        public List<ISelectable> GetSelection()
-        {
-            return ajm();
-        }
-
         public List<ISelectable> GetItems()
         {
-            return ajm();
+            return GetSelection();
         }
 
         public List<ISelectable> GetChildren()
         {
-            return ajm();
+            return GetSelection();
         }
 
         public List<ISelectable> GetElements()
         {
-            return ajm();
+            return GetSelection();
         }
 
         /// <summary>

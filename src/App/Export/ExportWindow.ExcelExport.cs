@@ -62,9 +62,9 @@ namespace App.Export
                     // use the same index mapping.
                     switch (dialog.SelectedFileTypeIndex)
                     {
-                        case 1: File.Copy(AppEnvironment.rq().aje() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsx", targetPath); break;
-                        case 2: File.Copy(AppEnvironment.rq().aje() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsm", targetPath); break;
-                        default: File.Copy(AppEnvironment.rq().aje() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsx", targetPath); break;
+                        case 1: File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsx", targetPath); break;
+                        case 2: File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsm", targetPath); break;
+                        default: File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + @"AppfilesKonstruktion\Vorlagen\ISP-KLASSEN-BIB_6N5I_V_12.xlsx", targetPath); break;
                     }
                     using (var xlPackage = new ExcelPackage(new FileInfo(targetPath)))
                     {
@@ -334,7 +334,7 @@ namespace App.Export
             if (e.Key == System.Windows.Input.Key.Escape)
             {
                 Mouse.OverrideCursor = Cursors.Wait;
-                SaveTree(AppEnvironment.rq().ajf() + @"\Konstruktion_cs\DEX_QM.xml");
+                SaveTree(AppEnvironment.GetCurrent().GetDataPath() + @"\Konstruktion_cs\DEX_QM.xml");
                 // Saved as CurrentFileName plus ".xml" in the same base directory used for the
                 // export dialog.
                 SaveTreeToXml(AppEnvironment2.Instance().GetProjectFolder() + "\\" + CurrentFileName + ".xml");

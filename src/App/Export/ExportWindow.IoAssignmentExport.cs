@@ -37,7 +37,7 @@ namespace App.Export
 						// exists, so an existing file is removed first.
 						File.Delete(commonSaveFileDialog.FileName);
 					}
-					File.Copy(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641648661), commonSaveFileDialog.FileName);
+					File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641648661), commonSaveFileDialog.FileName);
 					ExcelPackage excelPackage = new ExcelPackage(new FileInfo(commonSaveFileDialog.FileName));
 					try
 					{

@@ -36,7 +36,7 @@ namespace App.Export
             // Both trees must exist before loading, which is why InitializeComponent has to run
             // first. The template tree comes from the application folder, and the export model
             // comes from the per-project folder named by CurrentFileName.
-            LoadTree(ContextHolder.GetCurrent().ajf() + "Ausgabe\\DiagModelle");
+            LoadTree(ContextHolder.GetCurrent().GetDataPath() + "Ausgabe\\DiagModelle");
             // The data points have to be assigned before this call, because loading matches slots
             // against them and removes the ones it uses.
             LoadDatapointTree(AppSession.Instance().GetProjectFolder() + "ExportBmkModell\\Projektvorlage\\" + CurrentFileName + "\\ExportBmkModell_V1.xml");
@@ -61,9 +61,9 @@ namespace App.Export
             {
                 CommonSaveFileDialog dialog = new CommonSaveFileDialog();
                 dialog.Title = "In Datei speichern.";
-                dialog.InitialDirectory = ContextHolder.GetCurrent().ajf();
+                dialog.InitialDirectory = ContextHolder.GetCurrent().GetDataPath();
                 dialog.AddToMostRecentlyUsedList = false;
-                dialog.DefaultDirectory = ContextHolder.GetCurrent().ajf();
+                dialog.DefaultDirectory = ContextHolder.GetCurrent().GetDataPath();
                 dialog.EnsureFileExists = false;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;
@@ -95,10 +95,10 @@ namespace App.Export
                 CommonOpenFileDialog dialog = new CommonOpenFileDialog();
                 dialog.Title = "Von Datei laden.";
                 dialog.IsFolderPicker = false;
-                dialog.InitialDirectory = ContextHolder.GetCurrent().ajf();
+                dialog.InitialDirectory = ContextHolder.GetCurrent().GetDataPath();
                 dialog.AddToMostRecentlyUsedList = true;
                 dialog.AllowNonFileSystemItems = false;
-                dialog.DefaultDirectory = ContextHolder.GetCurrent().ajf();
+                dialog.DefaultDirectory = ContextHolder.GetCurrent().GetDataPath();
                 dialog.EnsureFileExists = true;
                 dialog.EnsurePathExists = true;
                 dialog.EnsureReadOnly = false;

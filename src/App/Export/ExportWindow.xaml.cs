@@ -505,7 +505,7 @@ namespace App.Export
 
             // The file name is the value from the current context with a fixed suffix from
             // StringTable added to it.
-            SaveTree(ContextHolder.GetCurrent().ajf() + StringTable.sj(1641646829));
+            SaveTree(ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641646829));
 
             System.Windows.Input.Mouse.OverrideCursor = null;
         }

@@ -65,7 +65,7 @@ namespace App.Export
                             // the session root.
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
@@ -78,7 +78,7 @@ namespace App.Export
                         {
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
@@ -91,7 +91,7 @@ namespace App.Export
                         {
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
@@ -104,7 +104,7 @@ namespace App.Export
                         {
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
@@ -276,7 +276,7 @@ namespace App.Export
                         {
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
@@ -289,7 +289,7 @@ namespace App.Export
                         {
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
@@ -302,7 +302,7 @@ namespace App.Export
                         {
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
@@ -315,7 +315,7 @@ namespace App.Export
                         {
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
@@ -518,7 +518,7 @@ namespace App.Export
                         {
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
@@ -531,7 +531,7 @@ namespace App.Export
                         {
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
@@ -544,7 +544,7 @@ namespace App.Export
                         {
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
@@ -557,7 +557,7 @@ namespace App.Export
                         {
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))
@@ -605,7 +605,7 @@ namespace App.Export
                         {
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei1Pfad = article.Datei1Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei1Pfad.Contains(StringTable.sj(1641650539)))
@@ -618,7 +618,7 @@ namespace App.Export
                         {
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei2Pfad = article.Datei2Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei2Pfad.Contains(StringTable.sj(1641650539)))
@@ -631,7 +631,7 @@ namespace App.Export
                         {
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei3Pfad = article.Datei3Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei3Pfad.Contains(StringTable.sj(1641650539)))
@@ -644,7 +644,7 @@ namespace App.Export
                         {
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641649891)))
                             {
-                                string replacement = ContextHolder.GetCurrent().ajf() + StringTable.sj(1641650556);
+                                string replacement = ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641650556);
                                 article.Datei4Pfad = article.Datei4Pfad.Replace(StringTable.sj(1641649891), replacement);
                             }
                             if (article.Datei4Pfad.Contains(StringTable.sj(1641650539)))

@@ -136,9 +136,9 @@ namespace App.Export
                             {
                                 // An empty list function is treated like "no catalog entry" and
                                 // takes the else branch.
-                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.uq().gay().FindAll(row.ehz).Count() > 0)
+                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().gay().FindAll(row.ehz).Count() > 0)
                                 {
-                                    VdiRecord entry = DataRepository.uq().gay().First(row.eia);
+                                    VdiRecord entry = DataRepository.Instance().gay().First(row.eia);
                                     device.agr(entry.Bemerkung);
                                     device.ahu(string.Empty);
 
@@ -192,7 +192,7 @@ namespace App.Export
                                     // The flag is set only when no entry matches row.eib and the
                                     // function text is longer than 3 characters. Shorter or
                                     // matching texts leave it empty.
-                                    if (DataRepository.uq().gay().FindAll(row.eib).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
+                                    if (DataRepository.Instance().gay().FindAll(row.eib).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
                                     {
                                         device.ahu(StringTable.sj(1641664481));
                                     }
@@ -409,7 +409,7 @@ namespace App.Export
                                                     // and overwritten below. Copy throws if the target
                                                     // file already exists, but the fresh Guid makes the
                                                     // name new.
-                                                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200));
+                                                    File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200));
 
                                                     FastReplacer replacer = new FastReplacer(StringTable.sj(1641663198), StringTable.sj(1641660596), true);
 

@@ -82,7 +82,7 @@ namespace App.Export {
                                 // already exist in that template, because the code only looks
                                 // sheets up and never creates them.
                                 File.Copy(
-                                    ContextHolder.GetCurrent().aje() + (/* \\Templates\\EPLAN\\Schema_Import.xlsx */
+                                    ContextHolder.GetCurrent().GetBaseDirectory() + (/* \\Templates\\EPLAN\\Schema_Import.xlsx */
                                                      StringTable.sj(1641665570)),
                                     dialog.FileName);
                                 // The product, cable, data point and optional product collections

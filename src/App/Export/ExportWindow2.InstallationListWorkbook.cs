@@ -26,13 +26,13 @@ namespace App.Export
                 switch (templateType)
                 {
                     case 1:
-                        File.Copy(ContextHolder.GetCurrent().aje() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsx", filePath);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsx", filePath);
                         break;
                     case 2:
-                        File.Copy(ContextHolder.GetCurrent().aje() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsm", filePath);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsm", filePath);
                         break;
                     default:
-                        File.Copy(ContextHolder.GetCurrent().aje() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsx", filePath);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + "/Template/Vorlagen/Installationsliste_Vorlage.xlsx", filePath);
                         break;
                 }
                 // All three loaders read the same per-item temp file named after the item's GUID.

@@ -37,13 +37,13 @@ namespace App.Export
                 switch (templateKind)
                 {
                     case 1:
-                        File.Copy(ContextHolder.GetCurrent().aje() + Resources.sj(1641665237), fileName);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641665237), fileName);
                         break;
                     case 2:
-                        File.Copy(ContextHolder.GetCurrent().aje() + Resources.sj(1641665267), fileName);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641665267), fileName);
                         break;
                     default:
-                        File.Copy(ContextHolder.GetCurrent().aje() + Resources.sj(1641665237), fileName);
+                        File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641665237), fileName);
                         break;
                 }
                 // Runs before the plant loop, which reads equipmentItems.

@@ -150,10 +150,10 @@ namespace App.Export
                     {
                         // Only an exact key match in the catalog fills the count columns.
                         // Otherwise the else branch below resets every column.
-                        if (equipment.Funktion_Funktionsliste != string.Empty && DataRepository.uq().gay().FindAll(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste).Count() > 0)
+                        if (equipment.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().gay().FindAll(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste).Count() > 0)
                         {
 
-                            VdiRecord catalogEntry = DataRepository.uq().gay().First(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste);
+                            VdiRecord catalogEntry = DataRepository.Instance().gay().First(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste);
                             equipment.agr(catalogEntry.Bezeichnung);
                             equipment.ahu(string.Empty);
                             // A catalog field that isn't all digits is stored as the fill value,
@@ -366,7 +366,7 @@ namespace App.Export
                             // The flag is set only when the text matches neither a catalog key nor
                             // a catalog description and is longer than 3 characters. Shorter
                             // entries get no flag.
-                            if (DataRepository.uq().gay().FindAll(entry => entry.Bezeichnung == equipment.Funktion_Funktionsliste).Count == 0 && equipment.Funktion_Funktionsliste.Length > 3)
+                            if (DataRepository.Instance().gay().FindAll(entry => entry.Bezeichnung == equipment.Funktion_Funktionsliste).Count == 0 && equipment.Funktion_Funktionsliste.Length > 3)
                             {
                                 equipment.ahu(StringTable.sj(1641664481));
                             }
@@ -697,7 +697,7 @@ namespace App.Export
                                             // GUID. Because every GUID is new, the copy never
                                             // meets an existing file. The copy is then read back,
                                             // filled in and overwritten.
-                                            File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200));
+                                            File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641664479), AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200));
                                             // All placeholders are replaced in memory. The file is
                                             // written once, after every line and the footer are
                                             // done.

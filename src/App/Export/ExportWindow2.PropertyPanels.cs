@@ -27,7 +27,7 @@ namespace App.Export
                 // The "as UIElement" cast turns entries that are not UIElements into null, which
                 // the check below treats like no selection.
                 var selected = this.Canvas.GetModelManager()
-                    .ajm()
+                    .GetSelection()
                     .Select(item => item as UIElement)
                     .ToList();
 
@@ -97,7 +97,7 @@ namespace App.Export
                             // than reusing selected.First(), so it is the first BlockElement in
                             // that query, which may differ from the element assigned to the grids
                             // in the actions.
-                            var block = this.Canvas.GetModelManager().ajm().OfType<BlockElement>().First();
+                            var block = this.Canvas.GetModelManager().GetSelection().OfType<BlockElement>().First();
                             var key = block.Funktion;
                             // TryGetValue throws on a null key, so the null check has to come
                             // first.

@@ -20,13 +20,13 @@ namespace App.Export {
                 // every other value fall back to the first template.
                 switch (mode) {
                 case 1:
-                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641665316), path);
+                    File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641665316), path);
                     break;
                 case 2:
-                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641665358), path);
+                    File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641665358), path);
                     break;
                 default:
-                    File.Copy(AppEnvironment.rq().aje() + StringTable.sj(1641665316), path);
+                    File.Copy(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641665316), path);
                     break;
                 }
                 string itemsBase = AppEnvironment2.Instance().GetProjectFolder();

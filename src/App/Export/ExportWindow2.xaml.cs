@@ -117,7 +117,7 @@ namespace App.Export
             SelectSingleView();
             // Built from the application path plus a fixed suffix. The dock panels are hidden only
             // after the view setup above has run.
-            databasePath = AppEnvironment.rq().ajf() + StringTable.sj(1641655443);
+            databasePath = AppEnvironment.GetCurrent().GetDataPath() + StringTable.sj(1641655443);
             anchorableD.Hide();
             anchorableE.Hide();
             anchorableF.Hide();
@@ -203,7 +203,7 @@ namespace App.Export
             try
             {
                 XmlLayoutSerializer serializer = new XmlLayoutSerializer(DockingManager);
-                using (StreamWriter writer = new StreamWriter(AppEnvironment.rq().aje() + StringTable.sj(1641658059))) serializer.Serialize(writer);
+                using (StreamWriter writer = new StreamWriter(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641658059))) serializer.Serialize(writer);
             }
             catch
             {
@@ -218,7 +218,7 @@ namespace App.Export
         {
             try
             {
-                if (File.Exists(AppEnvironment.rq().aje() + StringTable.sj(1641658059)))
+                if (File.Exists(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641658059)))
                 {
                     // The non-selected contents are captured before deserializing so the
                     // serialization callback can match saved entries to live content objects
@@ -228,7 +228,7 @@ namespace App.Export
                         .Where(content => content.IsSelected != true).ToArray();
                     XmlLayoutSerializer serializer = new XmlLayoutSerializer(DockingManager);
                     serializer.LayoutSerializationCallback += holder.edv;
-                    using (StreamReader reader = new StreamReader(AppEnvironment.rq().aje() + StringTable.sj(1641658059))) serializer.Deserialize(reader);
+                    using (StreamReader reader = new StreamReader(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641658059))) serializer.Deserialize(reader);
                 }
             }
             catch
@@ -331,7 +331,7 @@ namespace App.Export
         private void ApplyPropertyToElements(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (ColoredElement element in Canvas.GetModelManager().ajm().OfType<ColoredElement>())
+            foreach (ColoredElement element in Canvas.GetModelManager().GetSelection().OfType<ColoredElement>())
             {
                 PropertyInfo property = element.GetType().GetProperty(item.PropertyDescriptor.Name);
                 if (property != null)
@@ -347,7 +347,7 @@ namespace App.Export
         private void ApplyPropertyToConnections(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (ColoredLine element in Canvas.GetModelManager().ajm().OfType<ColoredLine>())
+            foreach (ColoredLine element in Canvas.GetModelManager().GetSelection().OfType<ColoredLine>())
             {
                 PropertyInfo property = element.GetType().GetProperty(item.PropertyDescriptor.Name);
                 if (property != null)
@@ -364,7 +364,7 @@ namespace App.Export
         private void ApplyPropertyToFunctionA(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (BlockElement element in Canvas.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement element in Canvas.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 if (element.Funktion == StringTable.sj(1641614848))
                 {
@@ -380,7 +380,7 @@ namespace App.Export
         private void ApplyPropertyToFunctionB(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (BlockElement element in Canvas.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement element in Canvas.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 if (element.Funktion == StringTable.sj(1641613156))
                 {
@@ -396,7 +396,7 @@ namespace App.Export
         private void ApplyPropertyToFunctionC(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (BlockElement element in Canvas.GetModelManager().ajm().OfType<BlockElement>())
+            foreach (BlockElement element in Canvas.GetModelManager().GetSelection().OfType<BlockElement>())
             {
                 if (element.Funktion == StringTable.sj(1641614901))
                 {
@@ -415,7 +415,7 @@ namespace App.Export
         private void ApplyPropertyToGroup(object sender, PropertyValueChangedEventArgs e)
         {
             PropertyItem item = (PropertyItem) e.OriginalSource;
-            foreach (LabelElement element in Canvas.GetModelManager().ajm().OfType<LabelElement>())
+            foreach (LabelElement element in Canvas.GetModelManager().GetSelection().OfType<LabelElement>())
             {
                 PropertyInfo property = element.GetType().GetProperty(item.PropertyDescriptor.Name);
                 if (property != null)

@@ -87,7 +87,7 @@ namespace App.Export
                         this.result.Funktion = parentItem.BeschreibungItem;
                         // Strips the data-folder prefix so Pfad is relative to the searched root.
                         this.result.Pfad = path.Replace(
-                            ContextHolder.GetCurrent().ajf() + StringTable.sj(1641649509),
+                            ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641649509),
                             StringTable.sj(1641649891)
                         );
                         this.Close();
@@ -107,7 +107,7 @@ namespace App.Export
             List<string> files = new List<string>();
             files.AddRange(
                 Directory.GetFiles(
-                    ContextHolder.GetCurrent().ajf() + StringTable.sj(1641649509),
+                    ContextHolder.GetCurrent().GetDataPath() + StringTable.sj(1641649509),
                     StringTable.sj(1641650838),
                     SearchOption.AllDirectories
                 ).ToList()

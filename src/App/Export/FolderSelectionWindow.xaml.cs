@@ -40,7 +40,7 @@ namespace App.Export
         {
             // Every subfolder starts unticked. Only entries found in the saved file are ticked
             // afterwards.
-            foreach( string str in System.IO.Directory.GetDirectories(ContextHolder.GetCurrent().aje() + StringTable.sj(1641622540)) )
+            foreach( string str in System.IO.Directory.GetDirectories(ContextHolder.GetCurrent().GetBaseDirectory() + StringTable.sj(1641622540)) )
             {
                 folders.Add(new FolderEntry() { l1lilliIililI = false, Name = str });
             }
@@ -72,7 +72,7 @@ namespace App.Export
             {
                 // A missing or unreadable file shows the error and returns null, and the window
                 // then opens with nothing ticked.
-                return XElement.Load(ContextHolder.GetCurrent().aje() + StringTable.sj(1641650142));
+                return XElement.Load(ContextHolder.GetCurrent().GetBaseDirectory() + StringTable.sj(1641650142));
             }
             catch (Exception ex)
             {
@@ -102,7 +102,7 @@ namespace App.Export
             }
             try
             {
-                xElement.Save(ContextHolder.GetCurrent().aje() + StringTable.sj(1641650142));
+                xElement.Save(ContextHolder.GetCurrent().GetBaseDirectory() + StringTable.sj(1641650142));
             }
             catch (Exception ex)
             {

@@ -62,8 +62,8 @@ namespace App.Export
                     // LstrDesPp is the full target path inside the application folder. LstrDesFi
                     // is the stored form: a marker prefix plus the file name, which
                     // MergeButton_Click later expands back using aje.
-                    string LstrDesPp = ContextHolder.GetCurrent().aje() + Resources.sj(1641648169) + System.IO.Path.GetFileName(Adlg.FileName);
-                    string LstrDesFo = ContextHolder.GetCurrent().aje() + Resources.sj(1641648169);
+                    string LstrDesPp = ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641648169) + System.IO.Path.GetFileName(Adlg.FileName);
+                    string LstrDesFo = ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641648169);
                     string LstrDesFi = (Resources.sj(1641648219) + System.IO.Path.GetFileName(Adlg.FileName));
                     Style als = new Style();
                     als.Setters.Add(new Setter(Xceed.Wpf.Toolkit.MessageBox.YesButtonContentProperty, Resources.sj(1641648193)));
@@ -194,7 +194,7 @@ namespace App.Export
         {
             try
             {
-                return System.Xml.Linq.XElement.Load(ContextHolder.GetCurrent().aje() + Resources.sj(1641648427));
+                return System.Xml.Linq.XElement.Load(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641648427));
             }
             catch (Exception lExc)
             {
@@ -224,7 +224,7 @@ namespace App.Export
             }
             try
             {
-                lXElement.Save(ContextHolder.GetCurrent().aje() + Resources.sj(1641648427));
+                lXElement.Save(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641648427));
             }
             catch (Exception lExc)
             {
@@ -587,7 +587,7 @@ namespace App.Export
                             // that AddButton_Click stores for copied templates.
                             if (LstrTemplatePath.Contains(Resources.sj(1641649891)))
                             {
-                                LstrTemplatePath = LstrTemplatePath.Replace(Resources.sj(1641649891), ContextHolder.GetCurrent().aje());
+                                LstrTemplatePath = LstrTemplatePath.Replace(Resources.sj(1641649891), ContextHolder.GetCurrent().GetBaseDirectory());
                             }
                             System.IO.File.Copy(LstrTemplatePath, LAdlg_save.FileName);
                             for (int i = 0; i < LintMaxPage; i++)

@@ -55,7 +55,7 @@ namespace App.Export
             MatchedItemsGrid.CanUserAddRows = false;
             MatchedItemsGrid.AutoGenerateColumns = false;
             baselineConfigPath = sourcePath + global::Resources.sj(1641626641);
-            installedConfigPath = ContextHolder.GetCurrent().aje() + global::Resources.sj(1641626641);
+            installedConfigPath = ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641626641);
             LoadCurrentConfig();
             LoadBaselineConfig();
             CompareEntries();
@@ -195,16 +195,16 @@ namespace App.Export
                     {
                         // The target folder is named after the item's folder key, which recreates
                         // the incoming folder layout under the installed root.
-                        if (!Directory.Exists(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
+                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
                         {
-                            Directory.CreateDirectory(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
+                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
                         }
 
                         // Copies the main file and its companion file. The final true overwrites
                         // existing targets, which matched files need because their targets already
                         // exist.
-                        File.Copy(item.eqj(), ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
-                        File.Copy(item.eqk(), ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.eqj(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
+                        File.Copy(item.eqk(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -212,13 +212,13 @@ namespace App.Export
                 {
                     if (item.ShouldApply)
                     {
-                        if (!Directory.Exists(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
+                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
                         {
-                            Directory.CreateDirectory(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
+                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
                         }
 
-                        File.Copy(item.eqj(), ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
-                        File.Copy(item.eqk(), ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.eqj(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
+                        File.Copy(item.eqk(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -228,21 +228,21 @@ namespace App.Export
                     {
                         // Each delete is guarded by an existence check, so an obsolete item whose
                         // file is already gone is skipped without error.
-                        if (File.Exists(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql()))
+                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql()))
                         {
-                            File.Delete(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql());
+                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql());
                         }
 
-                        if (File.Exists(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591)))
+                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591)))
                         {
-                            File.Delete(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591));
+                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591));
                         }
                     }
                 }
                 // Only the direct subfolders of this root are checked. A folder is removed only
                 // when it has no files and no subfolders, and the non-recursive Delete can never
                 // remove content.
-                foreach (string directory in Directory.GetDirectories(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641656856)))
+                foreach (string directory in Directory.GetDirectories(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641656856)))
                 {
                     if (Directory.GetFiles(directory).Length == 0 && Directory.GetDirectories(directory).Length == 0)
                     {
@@ -325,7 +325,7 @@ namespace App.Export
             try
             {
                 DirectoryInfo folder;
-                foreach (string folderPath in Directory.GetDirectories(ContextHolder.GetCurrent().aje() + global::Resources.sj(1641622540)))
+                foreach (string folderPath in Directory.GetDirectories(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540)))
                 {
                     folder = new DirectoryInfo(folderPath);
                     foreach (FileInfo file in folder.GetFiles(global::Resources.sj(1641656842)))

@@ -81,24 +81,24 @@ namespace App.Export
             FX15Box.Text = component.FX15;
             // ItemsSource is assigned after Text. Each combo box is editable, so a value not in
             // the suggestion list is kept as typed.
-            ProductGroupBox.ItemsSource = (CatalogStore.uq()).aqv();
-            ManufacturerBox.ItemsSource = (CatalogStore.uq()).aqz();
-            ManufacturerShortBox.ItemsSource = (CatalogStore.uq()).ara();
-            SupplierBox.ItemsSource = (CatalogStore.uq()).arb();
-            MiscBox.ItemsSource = (CatalogStore.uq()).arh();
-            RemarkBox.ItemsSource = (CatalogStore.uq()).arg();
-            Reference1Box.ItemsSource = (CatalogStore.uq()).arc();
-            Reference2Box.ItemsSource = (CatalogStore.uq()).ard();
-            UnitBox.ItemsSource = (CatalogStore.uq()).ari();
-            AreaBox.ItemsSource = (CatalogStore.uq()).arj();
-            PositionTypeBox.ItemsSource = (CatalogStore.uq()).ark();
+            ProductGroupBox.ItemsSource = (CatalogStore.GetInstance()).aqv();
+            ManufacturerBox.ItemsSource = (CatalogStore.GetInstance()).aqz();
+            ManufacturerShortBox.ItemsSource = (CatalogStore.GetInstance()).ara();
+            SupplierBox.ItemsSource = (CatalogStore.GetInstance()).arb();
+            MiscBox.ItemsSource = (CatalogStore.GetInstance()).arh();
+            RemarkBox.ItemsSource = (CatalogStore.GetInstance()).arg();
+            Reference1Box.ItemsSource = (CatalogStore.GetInstance()).arc();
+            Reference2Box.ItemsSource = (CatalogStore.GetInstance()).ard();
+            UnitBox.ItemsSource = (CatalogStore.GetInstance()).ari();
+            AreaBox.ItemsSource = (CatalogStore.GetInstance()).arj();
+            PositionTypeBox.ItemsSource = (CatalogStore.GetInstance()).ark();
             // All four category boxes share one suggestion list, because the categories are
             // interchangeable per document row.
-            Category1Box.ItemsSource = (CatalogStore.uq()).arm();
-            Category2Box.ItemsSource = (CatalogStore.uq()).arm();
-            Category3Box.ItemsSource = (CatalogStore.uq()).arm();
-            Category4Box.ItemsSource = (CatalogStore.uq()).arm();
-            VoltageBox.ItemsSource = (CatalogStore.uq()).aqy();
+            Category1Box.ItemsSource = (CatalogStore.GetInstance()).arm();
+            Category2Box.ItemsSource = (CatalogStore.GetInstance()).arm();
+            Category3Box.ItemsSource = (CatalogStore.GetInstance()).arm();
+            Category4Box.ItemsSource = (CatalogStore.GetInstance()).arm();
+            VoltageBox.ItemsSource = (CatalogStore.GetInstance()).aqy();
             // Labels are loaded last, once the product group text is set; OnProductGroupLostFocus
             // reloads them whenever the group is edited.
             LoadFxLabels(ProductGroupBox.Text);
@@ -188,7 +188,7 @@ namespace App.Export
                 {
                     // ManufacturerBox and Category1Box are read at pick time; editing them later
                     // does not move a file already copied.
-                    File1PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().ajf(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category1Box.Text);
+                    File1PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().GetDataPath(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category1Box.Text);
                 }
             }
             catch
@@ -199,7 +199,7 @@ namespace App.Export
         }
         private void OnOpenFile1Click(object sender, RoutedEventArgs e)
         {
-            OpenTarget(ContextHolder.GetCurrent().ajf(), File1PathBox.Text);
+            OpenTarget(ContextHolder.GetCurrent().GetDataPath(), File1PathBox.Text);
         }
         private void OnBrowseFile2Click(object sender, RoutedEventArgs e)
         {
@@ -221,7 +221,7 @@ namespace App.Export
                 if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
                 {
                     // Same as row 1, with Category2Box deciding the folder.
-                    File2PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().ajf(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category2Box.Text);
+                    File2PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().GetDataPath(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category2Box.Text);
                 }
             }
             catch
@@ -232,7 +232,7 @@ namespace App.Export
         }
         private void OnOpenFile2Click(object sender, RoutedEventArgs e)
         {
-            OpenTarget(ContextHolder.GetCurrent().ajf(), File2PathBox.Text);
+            OpenTarget(ContextHolder.GetCurrent().GetDataPath(), File2PathBox.Text);
         }
         private void OnBrowseFile3Click(object sender, RoutedEventArgs e)
         {
@@ -254,7 +254,7 @@ namespace App.Export
                 if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
                 {
                     // Same as row 1, with Category3Box deciding the folder.
-                    File3PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().ajf(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category3Box.Text);
+                    File3PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().GetDataPath(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category3Box.Text);
                 }
             }
             catch
@@ -265,7 +265,7 @@ namespace App.Export
         }
         private void OnOpenFile3Click(object sender, RoutedEventArgs e)
         {
-            OpenTarget(ContextHolder.GetCurrent().ajf(), File3PathBox.Text);
+            OpenTarget(ContextHolder.GetCurrent().GetDataPath(), File3PathBox.Text);
         }
         private void OnBrowseFile4Click(object sender, RoutedEventArgs e)
         {
@@ -287,7 +287,7 @@ namespace App.Export
                 if (dialog.ShowDialog() == CommonFileDialogResult.Ok)
                 {
                     // Same as row 1, with Category4Box deciding the folder.
-                    File4PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().ajf(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category4Box.Text);
+                    File4PathBox.Text = CopyFileToRepository(ContextHolder.GetCurrent().GetDataPath(), dialog.FileName, Path.GetFileName(dialog.FileName), ManufacturerBox.Text, Category4Box.Text);
                 }
             }
             catch
@@ -298,7 +298,7 @@ namespace App.Export
         }
         private void OnOpenFile4Click(object sender, RoutedEventArgs e)
         {
-            OpenTarget(ContextHolder.GetCurrent().ajf(), File4PathBox.Text);
+            OpenTarget(ContextHolder.GetCurrent().GetDataPath(), File4PathBox.Text);
         }
         /// <summary>
         /// Sets the fifteen feature labels from the product group whose Code equals code, each
@@ -311,7 +311,7 @@ namespace App.Export
                 // First throws when no group has this code, including an empty or unknown code
                 // typed into the combo box; the catch then shows the same default labels as
                 // ClearFxLabels, so both lists must stay in sync.
-                FeatureRecord group = CatalogStore.uq().gax().Where(item => item.Code == code).First();
+                FeatureRecord group = CatalogStore.GetInstance().gax().Where(item => item.Code == code).First();
                 FX1Label.Content = group.FX1 + global::Resources.sj(1641650404);
                 FX2Label.Content = group.FX2 + global::Resources.sj(1641650194);
                 FX3Label.Content = group.FX3 + global::Resources.sj(1641650176);

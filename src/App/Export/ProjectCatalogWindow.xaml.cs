@@ -44,8 +44,8 @@ namespace App.Export
       this.InitializeComponent();
       this.projectDatabasePath = path + global::Resources.sj(1641655443);
       this.projectPath = path;
-      this.catalogDatabasePath = ContextHolder.GetCurrent().ajf() + global::Resources.sj(1641655443);
-      this.catalogPath = ContextHolder.GetCurrent().ajf();
+      this.catalogDatabasePath = ContextHolder.GetCurrent().GetDataPath() + global::Resources.sj(1641655443);
+      this.catalogPath = ContextHolder.GetCurrent().GetDataPath();
       this.LoadAllData();
       this.ComputeProductDiff();
       this.RemovedItemsGrid.ItemsSource = null;
@@ -61,7 +61,7 @@ namespace App.Export
       this.UpdatedItemsGrid.CanUserAddRows = false;
       this.UpdatedItemsGrid.AutoGenerateColumns = false;
       this.projectFilesPath = path + global::Resources.sj(1641651754);
-      this.catalogFilesPath = ContextHolder.GetCurrent().ajf() + global::Resources.sj(1641651754);
+      this.catalogFilesPath = ContextHolder.GetCurrent().GetDataPath() + global::Resources.sj(1641651754);
       this.ScanCatalogFiles();
       this.ScanProjectFiles();
       this.ComputeFileDiff();
@@ -78,7 +78,7 @@ namespace App.Export
       this.UpdatedFilesGrid.CanUserAddRows = false;
       this.UpdatedFilesGrid.AutoGenerateColumns = false;
       this.projectXmlPath = path + global::Resources.sj(1641646829);
-      this.catalogXmlPath = ContextHolder.GetCurrent().ajf() + global::Resources.sj(1641646829);
+      this.catalogXmlPath = ContextHolder.GetCurrent().GetDataPath() + global::Resources.sj(1641646829);
       this.LoadCatalogXml();
       this.LoadProjectXml();
       this.ComputeXmlDiff();

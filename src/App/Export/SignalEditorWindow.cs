@@ -31,14 +31,14 @@ namespace App.Export
             ExtraFieldCombo.Text = data.Zusatzfeld;
             SignalCombo.Text = data.Signal;
             // Counter, kind, communication and type get no suggestion list and are free text only.
-            SignCombo.ItemsSource = DataRepository.uq().aqf();
-            FunctionCombo.ItemsSource = DataRepository.uq().aqg();
-            ShortFunctionCombo.ItemsSource = DataRepository.uq().aqh();
-            RemarkCombo.ItemsSource = DataRepository.uq().aqi();
-            MiscCombo.ItemsSource= DataRepository.uq().aqj();
-            FunctionListCombo.ItemsSource = DataRepository.uq().aqk();
-            ExtraFieldCombo.ItemsSource = DataRepository.uq().aql();
-            SignalCombo.ItemsSource = DataRepository.uq().aqm();
+            SignCombo.ItemsSource = DataRepository.Instance().aqf();
+            FunctionCombo.ItemsSource = DataRepository.Instance().aqg();
+            ShortFunctionCombo.ItemsSource = DataRepository.Instance().aqh();
+            RemarkCombo.ItemsSource = DataRepository.Instance().aqi();
+            MiscCombo.ItemsSource= DataRepository.Instance().aqj();
+            FunctionListCombo.ItemsSource = DataRepository.Instance().aqk();
+            ExtraFieldCombo.ItemsSource = DataRepository.Instance().aql();
+            SignalCombo.ItemsSource = DataRepository.Instance().aqm();
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace App.Export
                 }
                 // Loading and saving build the path the same way, so the file written here is the
                 // one read on the next open.
-                r.Save(ContextHolder.GetCurrent().aje() + Resources.sj(1641650766));
+                r.Save(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641650766));
             }
             catch
             {
@@ -146,7 +146,7 @@ namespace App.Export
         {
             try
             {
-                var r = System.Xml.Linq.XElement.Load(ContextHolder.GetCurrent().aje() + Resources.sj(1641650766));
+                var r = System.Xml.Linq.XElement.Load(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641650766));
                 return r;
             }
             catch(System.Exception ex)
@@ -248,7 +248,7 @@ namespace App.Export
                     }
                     // The output always starts as a copy of the stored template, so the named
                     // worksheet and its layout come from that file, not from this code.
-                    System.IO.File.Copy(ContextHolder.GetCurrent().aje() + Resources.sj(1641651085), dialog.FileName);
+                    System.IO.File.Copy(ContextHolder.GetCurrent().GetBaseDirectory() + Resources.sj(1641651085), dialog.FileName);
                     using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new System.IO.FileInfo(dialog.FileName)))
                     {
                         // Cells are filled in list order, so the sheet row order follows any

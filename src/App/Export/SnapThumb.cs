@@ -36,11 +36,11 @@ namespace App.Export
             // unlike OnDragDelta there is no null check, so a missing canvas throws here.
             DiagramCanvas canvas = VisualTreeHelper.GetParent(element as DependencyObject) as DiagramCanvas;
 
-            var blocks = from p in canvas.GetModelManager().ajm().OfType<BlockElement>() select p;
-            var children = from p in canvas.GetModelManager().ajm().OfType<CanvasChild>() select p;
-            var coloredElements = from p in canvas.GetModelManager().ajm().OfType<ColoredElement>() select p;
-            var labels = from p in canvas.GetModelManager().ajm().OfType<LabelElement>() select p;
-            var connectors = from p in canvas.GetModelManager().ajm().OfType<ConnectorItem>() select p;
+            var blocks = from p in canvas.GetModelManager().GetSelection().OfType<BlockElement>() select p;
+            var children = from p in canvas.GetModelManager().GetSelection().OfType<CanvasChild>() select p;
+            var coloredElements = from p in canvas.GetModelManager().GetSelection().OfType<ColoredElement>() select p;
+            var labels = from p in canvas.GetModelManager().GetSelection().OfType<LabelElement>() select p;
+            var connectors = from p in canvas.GetModelManager().GetSelection().OfType<ConnectorItem>() select p;
 
             // One random id shared by every record of this drag, so all positions written below
             // belong to the same group; a fresh Random per drag is enough since only one group id
@@ -90,7 +90,7 @@ namespace App.Export
                 double minLeft = Double.MaxValue;
                 double minTop = Double.MaxValue;
                 // Finds the smallest Left and Top over the five element types that the drag moves.
-                foreach (UIElement child in canvas.GetModelManager().ajm().Select(p => p as UIElement).ToList())
+                foreach (UIElement child in canvas.GetModelManager().GetSelection().Select(p => p as UIElement).ToList())
                 {
                     // Exact type comparison: subclasses of these types are not counted in the
                     // minimum, although OfType below would still move them.
@@ -124,7 +124,7 @@ namespace App.Export
                 deltaX = Math.Max(-minLeft, snapped.X - minLeft);
                 deltaY = Math.Max(-minTop, snapped.Y - minTop);
                 #endregion
-                foreach (BlockElement block in canvas.GetModelManager().ajm().OfType<BlockElement>())
+                foreach (BlockElement block in canvas.GetModelManager().GetSelection().OfType<BlockElement>())
                 {
                     left = Canvas.GetLeft(block);
                     top = Canvas.GetTop(block);
@@ -140,7 +140,7 @@ namespace App.Export
 
                     block.Position = new Point(newLeft, newTop);
                 }
-                foreach (CanvasChild item in canvas.GetModelManager().ajm().OfType<CanvasChild>())
+                foreach (CanvasChild item in canvas.GetModelManager().GetSelection().OfType<CanvasChild>())
                 {
                     left = Canvas.GetLeft(item);
                     top = Canvas.GetTop(item);
@@ -157,7 +157,7 @@ namespace App.Export
 
                     item.Position = new Point(newLeft, newTop);
                 }
-                foreach (ColoredElement item in canvas.GetModelManager().ajm().OfType<ColoredElement>())
+                foreach (ColoredElement item in canvas.GetModelManager().GetSelection().OfType<ColoredElement>())
                 {
                     left = Canvas.GetLeft(item);
                     top = Canvas.GetTop(item);
@@ -172,7 +172,7 @@ namespace App.Export
 
                     item.Position = new Point(newLeft, newTop);
                 }
-                foreach (LabelElement label in canvas.GetModelManager().ajm().OfType<LabelElement>())
+                foreach (LabelElement label in canvas.GetModelManager().GetSelection().OfType<LabelElement>())
                 {
                     left = Canvas.GetLeft(label);
                     top = Canvas.GetTop(label);
@@ -187,7 +187,7 @@ namespace App.Export
 
                     label.Position = new Point(newLeft, newTop);
                 }
-                foreach (ConnectorItem connector in canvas.GetModelManager().ajm().OfType<ConnectorItem>())
+                foreach (ConnectorItem connector in canvas.GetModelManager().GetSelection().OfType<ConnectorItem>())
                 {
                     left = Canvas.GetLeft(connector);
                     top = Canvas.GetTop(connector);
