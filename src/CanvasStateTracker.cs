@@ -71,15 +71,15 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
             entry.xm(element);
             entry.Einheit = unit;
             entry.Funktion = function;
-            entry.xn(value);
-            entry.xo(keyCapture.Key);
+            entry.SetValue(value);
+            entry.SetSnapshotKey(keyCapture.Key);
             // The entry is added before the snapshot check. A value is therefore recorded even
             // when its key is already known, and several entries can share one key.
             entries.Add(entry);
             // A snapshot is created only for a key not yet stored. Repeat calls with the same key
             // add entries under the existing snapshot and keep its first timestamp, so its age
             // counts from the first change.
-            if (!snapshots.Any(new Func<TimedText, bool>(keyCapture.ask)))
+            if (!snapshots.Any(new Func<TimedText, bool>(keyCapture.HasKey)))
             {
                 TimedText snapshot = new TimedText();
                 snapshot.SetText(keyCapture.Key);
@@ -158,164 +158,164 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
                 string type = context.Owner.entries.FirstOrDefault(context.RecordFilter01 ?? (context.RecordFilter01 = context.awc)).Typ;
                 if (type == Resources.sj(1641613108))
                 {
-                    if (context.Owner.entries.FirstOrDefault(context.RecordFilter02 ?? (context.RecordFilter02 = context.awd)).gah() == Resources.sj(1641625336))
+                    if (context.Owner.entries.FirstOrDefault(context.RecordFilter02 ?? (context.RecordFilter02 = context.awd)).GetValueName() == Resources.sj(1641625336))
                     {
                         // Loading a whole diagram replaces the canvas contents. Later entries in
                         // the same snapshot then apply to the newly loaded children.
-                        context.Owner.canvas.LoadDiagram(context.Owner.entries.FirstOrDefault(context.RecordFilter03 ?? (context.RecordFilter03 = context.awe)).xn());
+                        context.Owner.canvas.LoadDiagram(context.Owner.entries.FirstOrDefault(context.RecordFilter03 ?? (context.RecordFilter03 = context.awe)).GetValue());
                     }
                 }
                 else if (type == Resources.sj(1641612463))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter04 ?? (context.RecordFilter04 = context.awf)).gah();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter04 ?? (context.RecordFilter04 = context.awf)).GetValueName();
                     if (element == Resources.sj(1641612410))
                     {
                         //// OUTER HEIGHT
                         context.Owner.canvas.Children.OfType<BlockElement>()
                                                    .FirstOrDefault(context.ShapeFilter06 ?? (context.ShapeFilter06 = context.awc))
-                                      .Height = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter07 ?? (context.RecordFilter07 = context.awh)).xn());
+                                      .Height = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter07 ?? (context.RecordFilter07 = context.awh)).GetValue());
                     }
                     else if (element == Resources.sj(1641612388))
                     {
                         //// OUTER WIDTH
                         context.Owner.canvas.Children.OfType<BlockElement>()
                                                    .FirstOrDefault(context.ShapeFilter09 ?? (context.ShapeFilter09 = context.awd))
-                                      .Width = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter10 ?? (context.RecordFilter10 = context.awj)).xn());
+                                      .Width = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter10 ?? (context.RecordFilter10 = context.awj)).GetValue());
                     }
                     else if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter12 ?? (context.ShapeFilter12 = context.awe)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter13 ?? (context.RecordFilter13 = context.awl)).xn()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter12 ?? (context.ShapeFilter12 = context.awe)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter13 ?? (context.RecordFilter13 = context.awl)).GetValue()));
                         // The stored Position has to agree with Canvas.Left. Only X is replaced
                         // here and Y is read back from the element, so the other coordinate stays
                         // as it was.
                         context.Owner.canvas.Children.OfType<BlockElement>()
                                                      .FirstOrDefault(context.ShapeFilter15 ?? (context.ShapeFilter15 = context.awf))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter16 ?? (context.RecordFilter16 = context.awn)).xn()),
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter16 ?? (context.RecordFilter16 = context.awn)).GetValue()),
                                                               context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter18 ?? (context.ShapeFilter18 = context.awg)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         //// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter20 ?? (context.ShapeFilter20 = context.awh)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter21 ?? (context.RecordFilter21 = context.awq)).xn()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter20 ?? (context.ShapeFilter20 = context.awh)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter21 ?? (context.RecordFilter21 = context.awq)).GetValue()));
                         // No element matched means block is null and the assignment throws. The
                         // catch then ends the undo, so the remaining entries and the snapshot stay
                         // in place.
                         BlockElement block = context.Owner.canvas.Children.OfType<BlockElement>()
                                                      .FirstOrDefault(context.ShapeFilter23 ?? (context.ShapeFilter23 = context.awi));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter24 ?? (context.RecordFilter24 = context.aws)).xn());
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter24 ?? (context.RecordFilter24 = context.aws)).GetValue());
                         block.Position = new Point(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter26 ?? (context.ShapeFilter26 = context.awj)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter28 ?? (context.ShapeFilter28 = context.awk)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter29 ?? (context.RecordFilter29 = context.awv)).xn()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter28 ?? (context.ShapeFilter28 = context.awk)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter29 ?? (context.RecordFilter29 = context.awv)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612301))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter30 ?? (context.RecordFilter30 = context.aww)).gah();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter30 ?? (context.RecordFilter30 = context.aww)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter32 ?? (context.LabelFilter32 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter33 ?? (context.RecordFilter33 = context.awy)).xn()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter32 ?? (context.LabelFilter32 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter33 ?? (context.RecordFilter33 = context.awy)).GetValue()));
                         // Same pairing for labels as for blocks: Canvas.Left and Position.X are
                         // set together so that both stay in line.
                         context.Owner.canvas.Children.OfType<LabelElement>()
                                                      .FirstOrDefault(context.LabelFilter35 ?? (context.LabelFilter35 = context.awd))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter36 ?? (context.RecordFilter36 = context.axa)).xn()),
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter36 ?? (context.RecordFilter36 = context.axa)).GetValue()),
                                                             context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter38 ?? (context.LabelFilter38 = context.awe)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter40 ?? (context.LabelFilter40 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter41 ?? (context.RecordFilter41 = context.axd)).xn()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter40 ?? (context.LabelFilter40 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter41 ?? (context.RecordFilter41 = context.axd)).GetValue()));
                         LabelElement label = context.Owner.canvas.Children.OfType<LabelElement>()
                                                      .FirstOrDefault(context.LabelFilter43 ?? (context.LabelFilter43 = context.awg));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter44 ?? (context.RecordFilter44 = context.axf)).xn());
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter44 ?? (context.RecordFilter44 = context.axf)).GetValue());
                         label.Position = new Point(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter46 ?? (context.LabelFilter46 = context.awh)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter48 ?? (context.LabelFilter48 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter49 ?? (context.RecordFilter49 = context.axi)).xn()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter48 ?? (context.LabelFilter48 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter49 ?? (context.RecordFilter49 = context.axi)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612525))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter50 ?? (context.RecordFilter50 = context.axj)).gah();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter50 ?? (context.RecordFilter50 = context.axj)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter52 ?? (context.ConnectorFilter52 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter53 ?? (context.RecordFilter53 = context.axl)).xn()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter52 ?? (context.ConnectorFilter52 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter53 ?? (context.RecordFilter53 = context.axl)).GetValue()));
                         // Same pairing for connector children: the attached Left value and
                         // Position.X are updated together.
                         context.Owner.canvas.Children.OfType<CanvasChild>()
                                                      .FirstOrDefault(context.ConnectorFilter55 ?? (context.ConnectorFilter55 = context.awd))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter56 ?? (context.RecordFilter56 = context.axn)).xn()),
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter56 ?? (context.RecordFilter56 = context.axn)).GetValue()),
                                                             context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter58 ?? (context.ConnectorFilter58 = context.awe)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter60 ?? (context.ConnectorFilter60 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter61 ?? (context.RecordFilter61 = context.axq)).xn()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter60 ?? (context.ConnectorFilter60 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter61 ?? (context.RecordFilter61 = context.axq)).GetValue()));
                         CanvasChild child = context.Owner.canvas.Children.OfType<CanvasChild>()
                                                      .FirstOrDefault(context.ConnectorFilter63 ?? (context.ConnectorFilter63 = context.awg));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter64 ?? (context.RecordFilter64 = context.axs)).xn());
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter64 ?? (context.RecordFilter64 = context.axs)).GetValue());
                         child.Position = new Point(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter66 ?? (context.ConnectorFilter66 = context.awh)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter68 ?? (context.ConnectorFilter68 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter69 ?? (context.RecordFilter69 = context.axv)).xn()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter68 ?? (context.ConnectorFilter68 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter69 ?? (context.RecordFilter69 = context.axv)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612316))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter70 ?? (context.RecordFilter70 = context.axw)).gah();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter70 ?? (context.RecordFilter70 = context.axw)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
                         Canvas.SetLeft(context.Owner.canvas.Children.OfType<ColoredElement>()
                                                         .FirstOrDefault(context.NodeFilter72 ?? (context.NodeFilter72 = context.awc)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter73 ?? (context.RecordFilter73 = context.axy)).xn()));
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter73 ?? (context.RecordFilter73 = context.axy)).GetValue()));
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
                         Canvas.SetTop(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter75 ?? (context.NodeFilter75 = context.awd)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter76 ?? (context.RecordFilter76 = context.aya)).xn()));
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter76 ?? (context.RecordFilter76 = context.aya)).GetValue()));
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter78 ?? (context.NodeFilter78 = context.awe)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter79 ?? (context.RecordFilter79 = context.ayc)).xn()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter78 ?? (context.NodeFilter78 = context.awe)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter79 ?? (context.RecordFilter79 = context.ayc)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612348))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter80 ?? (context.RecordFilter80 = context.ayd)).gah();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter80 ?? (context.RecordFilter80 = context.ayd)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
                         Canvas.SetLeft(context.Owner.canvas.Children.OfType<ColoredElement>()
                                                         .FirstOrDefault(context.NodeFilter82 ?? (context.NodeFilter82 = context.awf)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter83 ?? (context.RecordFilter83 = context.ayf)).xn()));
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter83 ?? (context.RecordFilter83 = context.ayf)).GetValue()));
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
                         Canvas.SetTop(context.Owner.canvas.Children.OfType<ColoredElement>()
                                                         .FirstOrDefault(context.NodeFilter85 ?? (context.NodeFilter85 = context.awg)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter86 ?? (context.RecordFilter86 = context.ayh)).xn()));
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter86 ?? (context.RecordFilter86 = context.ayh)).GetValue()));
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter88 ?? (context.NodeFilter88 = context.awh)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter89 ?? (context.RecordFilter89 = context.ayj)).xn()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter88 ?? (context.NodeFilter88 = context.awh)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter89 ?? (context.RecordFilter89 = context.ayj)).GetValue()));
                     }
                 }
                 // Removing the entry just handled is what lets the while condition reach false
@@ -391,7 +391,7 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         {
         }
 
-        public bool ask(TimedText snapshot)
+        public bool HasKey(TimedText snapshot)
         {
             return snapshot.GetText() == Key;
         }
@@ -407,7 +407,7 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
 
         public bool asm(ProcessValue entry)
         {
-            return entry.xo() == RemovedKey;
+            return entry.GetSnapshotKey() == RemovedKey;
         }
 
         public bool asm(TimedText snapshot)
@@ -529,25 +529,25 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         /// </summary>
         private ProcessValue Current()
         {
-            return Owner.entries.FirstOrDefault(entry => entry.xo() == ValueType);
+            return Owner.entries.FirstOrDefault(entry => entry.GetSnapshotKey() == ValueType);
         }
 
-        public bool awc(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awc(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awc(BlockElement element) { return element.ID == Current().xm(); }
         public bool awc(LabelElement element) { return element.ID == Current().xm(); }
         public bool awc(CanvasChild element) { return element.ID == Current().xm(); }
         public bool awc(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awd(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awd(BlockElement element) { return element.ID == Current().xm(); }
         public bool awd(LabelElement element) { return element.ID == Current().xm(); }
         public bool awd(CanvasChild element) { return element.ID == Current().xm(); }
         public bool awd(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awe(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awe(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awe(BlockElement element) { return element.ID == Current().xm(); }
         public bool awe(LabelElement element) { return element.ID == Current().xm(); }
         public bool awe(CanvasChild element) { return element.ID == Current().xm(); }
         public bool awe(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awf(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awf(BlockElement element) { return element.ID == Current().xm(); }
         public bool awf(LabelElement element) { return element.ID == Current().xm(); }
         public bool awf(CanvasChild element) { return element.ID == Current().xm(); }
@@ -556,7 +556,7 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         public bool awg(LabelElement element) { return element.ID == Current().xm(); }
         public bool awg(CanvasChild element) { return element.ID == Current().xm(); }
         public bool awg(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awh(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awh(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awh(BlockElement element) { return element.ID == Current().xm(); }
         public bool awh(LabelElement element) { return element.ID == Current().xm(); }
         public bool awh(CanvasChild element) { return element.ID == Current().xm(); }
@@ -564,36 +564,36 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         public bool awi(BlockElement element) { return element.ID == Current().xm(); }
         public bool awi(LabelElement element) { return element.ID == Current().xm(); }
         public bool awi(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awj(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awj(BlockElement element) { return element.ID == Current().xm(); }
         public bool awk(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awl(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool awn(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool awq(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool aws(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool awv(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool aww(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool awy(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axa(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axd(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axf(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axi(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axj(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axl(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axn(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axq(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axs(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axv(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axw(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool axy(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool aya(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayc(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayd(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayf(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayh(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayj(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayk(ProcessValue entry) { return entry.xo() == ValueType; }
-        public bool ayl(ProcessValue entry) { return entry.xo() == ValueType; }
+        public bool awl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool awn(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool awq(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool aws(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool awv(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool aww(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool awy(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axa(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axi(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axn(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axq(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axs(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axv(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axw(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool axy(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool aya(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayc(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayh(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayk(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool ayl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
         public bool awc(TimedText snapshot) { return snapshot.GetText() == ValueType; }
     }
 

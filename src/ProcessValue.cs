@@ -38,27 +38,27 @@ public sealed class ProcessValue
     /// <summary>
     /// Name of the value, such as X, Y, Höhe, Breite or Z-Index.
     /// </summary>
-    public string gah()
+    public string GetValueName()
     {
         return element;
     }
 
-    public string xn()
+    public string GetValue()
     {
         return value;
     }
 
-    public void xn(string value)
+    public void SetValue(string value)
     {
         this.value = value;
     }
 
-    public string xo()
+    public string GetSnapshotKey()
     {
         return key;
     }
 
-    public void xo(string value)
+    public void SetSnapshotKey(string value)
     {
         key = value;
     }

@@ -80,7 +80,7 @@ public sealed class SettingsStore
     /// <summary>
     /// Folder of the last opened project; the folder selection starts there.
     /// </summary>
-    public string ajg()
+    public string GetLastProjectFolder()
     {
         return AppEnvironment2.Instance().GetProjectFolder();
     }

@@ -9,7 +9,7 @@ namespace App.Tests
 {
     /// <summary>
     /// The project file: SaveTree writes each tree node with ProjectFile.WriteNode, nested as the
-    /// tree is, and dro reads it back with ProjectFile.Load and ReadNode.
+    /// tree is, and OpenProject reads it back with ProjectFile.Load and ReadNode.
     /// </summary>
     public class ProjectFileTests
     {

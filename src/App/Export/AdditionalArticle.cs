@@ -27,18 +27,18 @@ namespace App.Export
         public string Datei2Info { get { return Datei2URL; } set { Datei2URL = value; } }
         public string Datei3Info { get { return Datei3URL; } set { Datei3URL = value; } }
         public string Datei4Info { get { return Datei4URL; } set { Datei4URL = value; } }
-        public string aoc() { return GUID; }
-        public void aoc(string value) { GUID = value; }
-        public string aod() { return Nummer; }
-        public void aod(string value) { Nummer = value; }
-        public string aoe() { return Datei1URL; }
-        public void aoe(string value) { Datei1URL = value; }
-        public string aof() { return Datei2URL; }
-        public void aof(string value) { Datei2URL = value; }
-        public string aog() { return Datei3URL; }
-        public void aog(string value) { Datei3URL = value; }
-        public string aoh() { return Datei4URL; }
-        public void aoh(string value) { Datei4URL = value; }
+        public string GetGUID() { return GUID; }
+        public void SetGUID(string value) { GUID = value; }
+        public string GetNummer() { return Nummer; }
+        public void SetNummer(string value) { Nummer = value; }
+        public string GetDatei1URL() { return Datei1URL; }
+        public void SetDatei1URL(string value) { Datei1URL = value; }
+        public string GetDatei2URL() { return Datei2URL; }
+        public void SetDatei2URL(string value) { Datei2URL = value; }
+        public string GetDatei3URL() { return Datei3URL; }
+        public void SetDatei3URL(string value) { Datei3URL = value; }
+        public string GetDatei4URL() { return Datei4URL; }
+        public void SetDatei4URL(string value) { Datei4URL = value; }
         public string GetDetail() { return Nummer; }
         public string GetDatei1() { return Datei1URL; }
         public string GetDatei2() { return Datei2URL; }

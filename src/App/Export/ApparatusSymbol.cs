@@ -24,7 +24,7 @@ namespace App.Export
         /// <summary>
         /// Recomputes the line, e.g. after loading, once the ports know their position.
         /// </summary>
-        public void eqz()
+        public void RefreshPath()
         {
             UpdatePathGeometry();
         }

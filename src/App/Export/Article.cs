@@ -136,18 +136,18 @@ namespace App.Export
         /// <summary>
         /// Accessor pairs of the six columns, under the names the canvas and the export code use.
         /// </summary>
-        public string aaf() { return _ID; }
-        public void aaf(string value) { _ID = value; }
-        public string aag() { return _Datenblatt; }
-        public void aag(string value) { _Datenblatt = value; }
-        public string aah() { return _Datei1Funktion; }
-        public void aah(string value) { _Datei1Funktion = value; }
-        public string aai() { return _Datei2Funktion; }
-        public void aai(string value) { _Datei2Funktion = value; }
-        public string aaj() { return _Datei3Funktion; }
-        public void aaj(string value) { _Datei3Funktion = value; }
-        public string aak() { return _Datei4Funktion; }
-        public void aak(string value) { _Datei4Funktion = value; }
+        public string GetID() { return _ID; }
+        public void SetID(string value) { _ID = value; }
+        public string GetDatenblatt() { return _Datenblatt; }
+        public void SetDatenblatt(string value) { _Datenblatt = value; }
+        public string GetDatei1Funktion() { return _Datei1Funktion; }
+        public void SetDatei1Funktion(string value) { _Datei1Funktion = value; }
+        public string GetDatei2Funktion() { return _Datei2Funktion; }
+        public void SetDatei2Funktion(string value) { _Datei2Funktion = value; }
+        public string GetDatei3Funktion() { return _Datei3Funktion; }
+        public void SetDatei3Funktion(string value) { _Datei3Funktion = value; }
+        public string GetDatei4Funktion() { return _Datei4Funktion; }
+        public void SetDatei4Funktion(string value) { _Datei4Funktion = value; }
         /// <summary>
         /// Read aliases. GetPl gives the first file function, which stands in the column after Rl.
         /// </summary>

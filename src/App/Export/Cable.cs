@@ -47,8 +47,8 @@ namespace App.Export
         /// Stored as "X" or empty in the database; true marks a consumer cable.
         /// </summary>
         public bool Verbraucher { get { return _Verbraucher; } set { _Verbraucher = value; } }
-        public string nr() { return _NR; }
-        public void nr(string value) { _NR = value; }
+        public string GetNR() { return _NR; }
+        public void SetNR(string value) { _NR = value; }
         public string GetId() { return _NR; }
         public string GetNumber() { return _NR; }
         public string GetRl() { return _NR; }

@@ -62,199 +62,127 @@ namespace App.Export
         public void aqa(List<string> value) { _allgemein = value; }
         public void SetGeneralList(List<string> value) { _allgemein = value; }
 
-        public List<string> aqb() { return _rhFiles; }
-        public void aqb(List<string> value) { _rhFiles = value; }
         public List<string> GetRhFiles() { return _rhFiles; }
         public void SetRhFiles(List<string> value) { _rhFiles = value; }
 
-        public List<string> aqc() { return _rhHealth; }
-        public void aqc(List<string> value) { _rhHealth = value; }
         public List<string> GetRhHealth() { return _rhHealth; }
         public void SetRhHealth(List<string> value) { _rhHealth = value; }
 
-        public List<string> aqd() { return _rhPsole; }
-        public void aqd(List<string> value) { _rhPsole = value; }
         public List<string> GetRhPsole() { return _rhPsole; }
         public void SetRhPsole(List<string> value) { _rhPsole = value; }
 
-        public List<string> aqe() { return _rhLrStatus; }
-        public void aqe(List<string> value) { _rhLrStatus = value; }
         public List<string> GetRhLrStatus() { return _rhLrStatus; }
         public void SetRhLrStatus(List<string> value) { _rhLrStatus = value; }
 
-        public List<string> aqf() { return _vdiNis; }
-        public void aqf(List<string> value) { _vdiNis = value; }
         public List<string> GetVdiNis() { return _vdiNis; }
         public void SetVdiNis(List<string> value) { _vdiNis = value; }
         public List<string> GetSigns() { return _vdiNis; }
 
-        public List<string> aqg() { return _vdi11; }
-        public void aqg(List<string> value) { _vdi11 = value; }
         public List<string> GetVdi11() { return _vdi11; }
         public void SetVdi11(List<string> value) { _vdi11 = value; }
         public List<string> GetFunctions() { return _vdi11; }
 
-        public List<string> aqh() { return _vdi12; }
-        public void aqh(List<string> value) { _vdi12 = value; }
         public List<string> GetVdi12() { return _vdi12; }
         public void SetVdi12(List<string> value) { _vdi12 = value; }
 
-        public List<string> aqi() { return _vdi13; }
-        public void aqi(List<string> value) { _vdi13 = value; }
         public List<string> GetVdi13() { return _vdi13; }
         public void SetVdi13(List<string> value) { _vdi13 = value; }
 
-        public List<string> aqj() { return _vdi14; }
-        public void aqj(List<string> value) { _vdi14 = value; }
         public List<string> GetVdi14() { return _vdi14; }
         public void SetVdi14(List<string> value) { _vdi14 = value; }
 
-        public List<string> aqk() { return _versions; }
-        public void aqk(List<string> value) { _versions = value; }
         public List<string> GetVersions() { return _versions; }
         public void SetVersions(List<string> value) { _versions = value; }
 
-        public List<string> aql() { return _vdi16; }
-        public void aql(List<string> value) { _vdi16 = value; }
         public List<string> GetVdi16() { return _vdi16; }
         public void SetVdi16(List<string> value) { _vdi16 = value; }
 
-        public List<string> aqm() { return _vdi17; }
-        public void aqm(List<string> value) { _vdi17 = value; }
         public List<string> GetVdi17() { return _vdi17; }
         public void SetVdi17(List<string> value) { _vdi17 = value; }
 
-        public List<string> aqn() { return _vdi18; }
-        public void aqn(List<string> value) { _vdi18 = value; }
         public List<string> GetVdi18() { return _vdi18; }
         public void SetVdi18(List<string> value) { _vdi18 = value; }
 
-        public List<string> aqo() { return _vdi19; }
-        public void aqo(List<string> value) { _vdi19 = value; }
         public List<string> GetVdi19() { return _vdi19; }
         public void SetVdi19(List<string> value) { _vdi19 = value; }
 
-        public List<string> aqp() { return _vdi20; }
-        public void aqp(List<string> value) { _vdi20 = value; }
         public List<string> GetVdi20() { return _vdi20; }
         public void SetVdi20(List<string> value) { _vdi20 = value; }
         public List<string> GetTypes() { return _vdi20; }
 
-        public List<string> aqq() { return _vdi21; }
-        public void aqq(List<string> value) { _vdi21 = value; }
         public List<string> GetVdi21() { return _vdi21; }
         public void SetVdi21(List<string> value) { _vdi21 = value; }
         public List<string> GetProtocols() { return _vdi21; }
 
-        public List<string> aqr() { return _vdi22; }
-        public void aqr(List<string> value) { _vdi22 = value; }
         public List<string> GetVdi22() { return _vdi22; }
         public void SetVdi22(List<string> value) { _vdi22 = value; }
 
-        public List<string> aqs() { return _vdi23; }
-        public void aqs(List<string> value) { _vdi23 = value; }
         public List<string> GetVdi23() { return _vdi23; }
         public void SetVdi23(List<string> value) { _vdi23 = value; }
 
-        public List<string> aqt() { return _vdi24; }
-        public void aqt(List<string> value) { _vdi24 = value; }
         public List<string> GetVdi24() { return _vdi24; }
         public void SetVdi24(List<string> value) { _vdi24 = value; }
 
-        public List<string> aqu() { return _vdi25; }
-        public void aqu(List<string> value) { _vdi25 = value; }
         public List<string> GetVdi25() { return _vdi25; }
         public void SetVdi25(List<string> value) { _vdi25 = value; }
 
-        public List<string> aqv() { return _files; }
-        public void aqv(List<string> value) { _files = value; }
         public List<string> GetFiles() { return _files; }
         public void SetFiles(List<string> value) { _files = value; }
         public List<string> GetCategories() { return _files; }
 
-        public void aqw(List<string> value) { _vdi26 = value; }
         public void SetVdi26(List<string> value) { _vdi26 = value; }
 
-        public List<string> aqz() { return _health; }
-        public void aqz(List<string> value) { _health = value; }
         public List<string> GetHealth() { return _health; }
         public void SetHealth(List<string> value) { _health = value; }
         public List<string> GetModes() { return _health; }
 
-        public List<string> ara() { return _psole; }
-        public void ara(List<string> value) { _psole = value; }
         public List<string> GetPsole() { return _psole; }
         public void SetPsole(List<string> value) { _psole = value; }
         public List<string> GetSubtypes() { return _psole; }
 
-        public List<string> arb() { return _lrStatus; }
-        public void arb(List<string> value) { _lrStatus = value; }
         public List<string> GetLrStatus() { return _lrStatus; }
         public void SetLrStatus(List<string> value) { _lrStatus = value; }
         public List<string> GetRegions() { return _lrStatus; }
 
-        public List<string> arc() { return _nis; }
-        public void arc(List<string> value) { _nis = value; }
         public List<string> GetNis() { return _nis; }
         public void SetNis(List<string> value) { _nis = value; }
         public List<string> GetLanguages() { return _nis; }
 
-        public List<string> ard() { return _offen; }
-        public void ard(List<string> value) { _offen = value; }
         public List<string> GetOffen() { return _offen; }
         public void SetOffen(List<string> value) { _offen = value; }
         public List<string> GetSecondaryModes() { return _offen; }
 
-        public List<string> are() { return _bdDisk; }
-        public void are(List<string> value) { _bdDisk = value; }
         public List<string> GetBdDisk() { return _bdDisk; }
         public void SetBdDisk(List<string> value) { _bdDisk = value; }
 
-        public List<string> arf() { return _klassic9; }
-        public void arf(List<string> value) { _klassic9 = value; }
         public List<string> GetKlassic9() { return _klassic9; }
         public void SetKlassic9(List<string> value) { _klassic9 = value; }
 
-        public List<string> arg() { return _rLog; }
-        public void arg(List<string> value) { _rLog = value; }
         public List<string> GetRLog() { return _rLog; }
         public void SetRLog(List<string> value) { _rLog = value; }
 
-        public List<string> arh() { return _rLogX; }
-        public void arh(List<string> value) { _rLogX = value; }
         public List<string> GetRLogX() { return _rLogX; }
         public void SetRLogX(List<string> value) { _rLogX = value; }
         public List<string> GetPlatforms() { return _rLogX; }
 
-        public List<string> aqy() { return _lastZuweisung; }
-        public void aqy(List<string> value) { _lastZuweisung = value; }
         public List<string> GetLastZuweisung() { return _lastZuweisung; }
         public void SetLastZuweisung(List<string> value) { _lastZuweisung = value; }
         public List<string> GetStatuses() { return _lastZuweisung; }
 
-        public List<string> ari() { return _unknown; }
-        public void ari(List<string> value) { _unknown = value; }
         public List<string> GetUnknown() { return _unknown; }
         public void SetUnknown(List<string> value) { _unknown = value; }
         public List<string> GetGroups() { return _unknown; }
 
-        public List<string> arj() { return _rpex; }
-        public void arj(List<string> value) { _rpex = value; }
         public List<string> GetRpex() { return _rpex; }
         public void SetRpex(List<string> value) { _rpex = value; }
         public List<string> GetTags() { return _rpex; }
 
-        public List<string> ark() { return _kasse; }
-        public void ark(List<string> value) { _kasse = value; }
         public List<string> GetKasse() { return _kasse; }
         public void SetKasse(List<string> value) { _kasse = value; }
         public List<string> GetKinds() { return _kasse; }
 
-        public void arl(List<string> value) { _misc = value; }
         public void SetMisc(List<string> value) { _misc = value; }
 
-        public List<string> arm() { return _rdsAudit; }
-        public void arm(List<string> value) { _rdsAudit = value; }
         public List<string> GetRdsAudit() { return _rdsAudit; }
         public void SetRdsAudit(List<string> value) { _rdsAudit = value; }
         public List<string> GetFileTypes() { return _rdsAudit; }
@@ -264,21 +192,19 @@ namespace App.Export
         public List<string> GetLicenceRpex() { return _licenceRpex; }
         public void SetLicenceRpex(List<string> value) { _licenceRpex = value; }
 
-        public List<string> aro() { return _software; }
-        public void aro(List<string> value) { _software = value; }
         public List<string> GetSoftware() { return _software; }
         public void SetSoftware(List<string> value) { _software = value; }
 
-        public List<string> gaw() { return _kostenstellen; }
+        public List<string> GetKostenstellen() { return _kostenstellen; }
         public List<string> GetCostCenters() { return _kostenstellen; }
 
         #region Produktgruppen
-        public List<FeatureRecord> gax() { return _produktgruppen; }
+        public List<FeatureRecord> GetProduktgruppen() { return _produktgruppen; }
         public void aqa(List<FeatureRecord> value) { _produktgruppen = value; }
         public List<FeatureRecord> GetProductGroups() { return _produktgruppen; }
         public List<FeatureRecord> GetFeatureRecords() { return _produktgruppen; }
 
-        // LoadData passes a new, empty list; the entries end up in the same list as with gax.
+        // LoadData passes a new, empty list; the entries end up in the same list as with GetProduktgruppen.
         public void SetProductGroups(List<ProductGroupItem> value)
         {
             _produktgruppen = new List<FeatureRecord>(value);
@@ -286,7 +212,7 @@ namespace App.Export
         #endregion
 
         #region Funktionsliste
-        public List<VdiRecord> gay() { return _funktionsliste; }
+        public List<VdiRecord> GetFunktionsliste() { return _funktionsliste; }
         public void aqa(List<VdiRecord> value) { _funktionsliste = value; }
         public List<VdiRecord> GetCatalogEntries() { return _funktionsliste; }
         public List<VdiRecord> GetFunctionList() { return _funktionsliste; }

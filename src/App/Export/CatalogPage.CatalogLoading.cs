@@ -23,44 +23,44 @@ namespace App.Export
 			// Each remark list gets its own empty instance here. Every loop below calls Add on the
 			// getter, so a list left unassigned would not be empty when filling starts.
 			DataRepository.Instance().aqa(new List<string>());
-			DataRepository.Instance().aqb(new List<string>());
-			DataRepository.Instance().aqc(new List<string>());
-			DataRepository.Instance().aqd(new List<string>());
-			DataRepository.Instance().aqe(new List<string>());
-			DataRepository.Instance().aqf(new List<string>());
-			DataRepository.Instance().aqg(new List<string>());
-			DataRepository.Instance().aqh(new List<string>());
-			DataRepository.Instance().aqi(new List<string>());
-			DataRepository.Instance().aqj(new List<string>());
-			DataRepository.Instance().aqk(new List<string>());
-			DataRepository.Instance().aql(new List<string>());
-			DataRepository.Instance().aqm(new List<string>());
-			DataRepository.Instance().aqn(new List<string>());
-			DataRepository.Instance().aqo(new List<string>());
-			DataRepository.Instance().aqp(new List<string>());
-			DataRepository.Instance().aqq(new List<string>());
-			DataRepository.Instance().aqr(new List<string>());
-			DataRepository.Instance().aqs(new List<string>());
-			DataRepository.Instance().aqt(new List<string>());
-			DataRepository.Instance().aqu(new List<string>());
-			DataRepository.Instance().aqv(new List<string>());
-			DataRepository.Instance().aqw(new List<string>());
-			DataRepository.Instance().aqz(new List<string>());
-			DataRepository.Instance().ara(new List<string>());
-			DataRepository.Instance().arb(new List<string>());
-			DataRepository.Instance().arc(new List<string>());
-			DataRepository.Instance().ard(new List<string>());
-			DataRepository.Instance().are(new List<string>());
-			DataRepository.Instance().arf(new List<string>());
-			DataRepository.Instance().arg(new List<string>());
-			DataRepository.Instance().arh(new List<string>());
-			DataRepository.Instance().aqy(new List<string>());
-			DataRepository.Instance().ari(new List<string>());
-			DataRepository.Instance().arj(new List<string>());
-			DataRepository.Instance().ark(new List<string>());
-			DataRepository.Instance().arl(new List<string>());
-			DataRepository.Instance().arm(new List<string>());
-			DataRepository.Instance().aro(new List<string>());
+			DataRepository.Instance().SetRhFiles(new List<string>());
+			DataRepository.Instance().SetRhHealth(new List<string>());
+			DataRepository.Instance().SetRhPsole(new List<string>());
+			DataRepository.Instance().SetRhLrStatus(new List<string>());
+			DataRepository.Instance().SetVdiNis(new List<string>());
+			DataRepository.Instance().SetVdi11(new List<string>());
+			DataRepository.Instance().SetVdi12(new List<string>());
+			DataRepository.Instance().SetVdi13(new List<string>());
+			DataRepository.Instance().SetVdi14(new List<string>());
+			DataRepository.Instance().SetVersions(new List<string>());
+			DataRepository.Instance().SetVdi16(new List<string>());
+			DataRepository.Instance().SetVdi17(new List<string>());
+			DataRepository.Instance().SetVdi18(new List<string>());
+			DataRepository.Instance().SetVdi19(new List<string>());
+			DataRepository.Instance().SetVdi20(new List<string>());
+			DataRepository.Instance().SetVdi21(new List<string>());
+			DataRepository.Instance().SetVdi22(new List<string>());
+			DataRepository.Instance().SetVdi23(new List<string>());
+			DataRepository.Instance().SetVdi24(new List<string>());
+			DataRepository.Instance().SetVdi25(new List<string>());
+			DataRepository.Instance().SetFiles(new List<string>());
+			DataRepository.Instance().SetVdi26(new List<string>());
+			DataRepository.Instance().SetHealth(new List<string>());
+			DataRepository.Instance().SetPsole(new List<string>());
+			DataRepository.Instance().SetLrStatus(new List<string>());
+			DataRepository.Instance().SetNis(new List<string>());
+			DataRepository.Instance().SetOffen(new List<string>());
+			DataRepository.Instance().SetBdDisk(new List<string>());
+			DataRepository.Instance().SetKlassic9(new List<string>());
+			DataRepository.Instance().SetRLog(new List<string>());
+			DataRepository.Instance().SetRLogX(new List<string>());
+			DataRepository.Instance().SetLastZuweisung(new List<string>());
+			DataRepository.Instance().SetUnknown(new List<string>());
+			DataRepository.Instance().SetRpex(new List<string>());
+			DataRepository.Instance().SetKasse(new List<string>());
+			DataRepository.Instance().SetMisc(new List<string>());
+			DataRepository.Instance().SetRdsAudit(new List<string>());
+			DataRepository.Instance().SetSoftware(new List<string>());
 			DataRepository.Instance().arn(new List<string>());
 			// The two record lists are reset alongside the string lists, so records from an
 			// earlier load never mix with the new ones.
@@ -89,73 +89,73 @@ namespace App.Export
 					{
 						// Values are added in document order, so the position of an entry in the
 						// list matches its position among its sibling elements.
-						DataRepository.Instance().aqv().Add(element.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetFiles().Add(element.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element2 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624327)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqz().Add(element2.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetHealth().Add(element2.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element3 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624360)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().ara().Add(element3.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetPsole().Add(element3.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element4 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624413)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arb().Add(element4.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetLrStatus().Add(element4.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element5 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624148)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arc().Add(element5.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetNis().Add(element5.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element6 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624142)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().ard().Add(element6.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetOffen().Add(element6.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element7 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627458)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().are().Add(element7.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetBdDisk().Add(element7.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element8 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627516)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arf().Add(element8.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetKlassic9().Add(element8.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element9 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arg().Add(element9.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRLog().Add(element9.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element10 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arh().Add(element10.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRLogX().Add(element10.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element11 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641623714)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().ari().Add(element11.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetUnknown().Add(element11.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element12 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627510)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arj().Add(element12.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRpex().Add(element12.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element13 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641627494)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().ark().Add(element13.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetKasse().Add(element13.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element14 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641626763)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().arm().Add(element14.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRdsAudit().Add(element14.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// This group's name key also appears under a second section further down,
 					// which feeds aqs. The two lists are filled separately, and neither one
 					// depends on the other.
 					foreach (XElement element15 in xElement.Elements(StringTable.sj(1641627198)).Elements(StringTable.sj(1641624460)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqy().Add(element15.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetLastZuweisung().Add(element15.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// Each product-group record needs all sixteen attributes. A single missing one
 					// throws on Value, and no record is added for that element or for any element
 					// after it.
 					foreach (XElement element16 in xElement.Elements(StringTable.sj(1641626809)).Elements(StringTable.sj(1641626793)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().gax().Add(new FeatureRecord
+						DataRepository.Instance().GetProduktgruppen().Add(new FeatureRecord
 						{
 							Produktgruppe = element16.Attribute(StringTable.sj(1641624551)).Value,
 							FX1 = element16.Attribute(StringTable.sj(1641623954)).Value,
@@ -180,85 +180,85 @@ namespace App.Export
 					// receives the values.
 					foreach (XElement element17 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().gaw().Add(element17.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetKostenstellen().Add(element17.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element18 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611374)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqb().Add(element18.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRhFiles().Add(element18.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element19 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611666)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqc().Add(element19.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRhHealth().Add(element19.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element20 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611388)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqd().Add(element20.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRhPsole().Add(element20.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element21 in xElement.Elements(StringTable.sj(1641614848)).Elements(StringTable.sj(1641611339)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqe().Add(element21.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetRhLrStatus().Add(element21.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// This section and the one filling aqf further down share the same inner keys.
 					// Their values go to separate lists and are never merged.
 					foreach (XElement element22 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqn().Add(element22.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi18().Add(element22.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element23 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqo().Add(element23.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi19().Add(element23.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element24 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641626786)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqp().Add(element24.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi20().Add(element24.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element25 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613690)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqq().Add(element25.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi21().Add(element25.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element26 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641624474)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqr().Add(element26.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi22().Add(element26.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element27 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641624460)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqs().Add(element27.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi23().Add(element27.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element28 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqt().Add(element28.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi24().Add(element28.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element29 in xElement.Elements(StringTable.sj(1641627138)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqu().Add(element29.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi25().Add(element29.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element30 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613641)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqf().Add(element30.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdiNis().Add(element30.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element31 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqg().Add(element31.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi11().Add(element31.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element32 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613606)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqh().Add(element32.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi12().Add(element32.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element33 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613668)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqi().Add(element33.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi13().Add(element33.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element34 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641613684)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqj().Add(element34.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi14().Add(element34.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element35 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641626820)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aql().Add(element35.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi16().Add(element35.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					foreach (XElement element36 in xElement.Elements(StringTable.sj(1641626835)).Elements(StringTable.sj(1641614996)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqm().Add(element36.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetVdi17().Add(element36.Attribute(StringTable.sj(1641627477)).Value);
 					}
 					// The last two lists of the primary file are filled here. aro is reset before
 					// arn above, but that order has no effect, because both are empty before this
@@ -269,7 +269,7 @@ namespace App.Export
 					}
 					foreach (XElement element38 in xElement.Elements(StringTable.sj(1641626869)).Elements(StringTable.sj(1641613623)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aro().Add(element38.Attribute(StringTable.sj(1641627477)).Value);
+						DataRepository.Instance().GetSoftware().Add(element38.Attribute(StringTable.sj(1641627477)).Value);
 					}
 				}
 				// The secondary file is read only after the primary branch finishes without
@@ -285,20 +285,20 @@ namespace App.Export
 						return;
 					}
 					// This loop and the next one walk the same element sequence in the same order.
-					// Entry i of aqk is therefore the name of record i in gay; for example, the
+					// Entry i of aqk is therefore the name of record i in GetFunktionsliste; for example, the
 					// third name belongs to the third record. Both loops must keep the same source
 					// path for the indexes to stay aligned.
 					foreach (XElement element39 in xElement2.Elements(StringTable.sj(1641626683)).Elements(StringTable.sj(1641611681)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().aqk().Add(element39.Attribute(StringTable.sj(1641624565)).Value);
+						DataRepository.Instance().GetVersions().Add(element39.Attribute(StringTable.sj(1641624565)).Value);
 					}
 					// Each target record reads its name and remark plus forty value attributes,
 					// VDI11 through VDI50, which makes 42 attributes per element. If one is
 					// missing, the load stops there. By then aqk may already hold more names than
-					// gay holds records, because the name loop has finished first.
+					// GetFunktionsliste holds records, because the name loop has finished first.
 					foreach (XElement element40 in xElement2.Elements(StringTable.sj(1641626683)).Elements(StringTable.sj(1641611681)).Elements(StringTable.sj(1641627482)))
 					{
-						DataRepository.Instance().gay().Add(new VdiRecord
+						DataRepository.Instance().GetFunktionsliste().Add(new VdiRecord
 						{
 							Bezeichnung = element40.Attribute(StringTable.sj(1641624565)).Value,
 							Bemerkung = element40.Attribute(StringTable.sj(1641613668)).Value,

@@ -20,16 +20,16 @@ namespace App.Export
 
         }
         public string Beschreibung { get { return _Beschreibung; } set { _Beschreibung = value; } }
-        public string aid() { return _SeitenID; }
-        public void aid(string value) { _SeitenID = value; }
-        public string aie() { return _ID; }
-        public void aie(string value) { _ID = value; }
-        public string aig() { return _Start; }
-        public void aig(string value) { _Start = value; }
-        public string aif() { return _Ende; }
-        public void aif(string value) { _Ende = value; }
-        public string aih() { return _Art; }
-        public void aih(string value) { _Art = value; }
+        public string GetSeitenID() { return _SeitenID; }
+        public void SetSeitenID(string value) { _SeitenID = value; }
+        public string GetID() { return _ID; }
+        public void SetID(string value) { _ID = value; }
+        public string GetStart() { return _Start; }
+        public void SetStart(string value) { _Start = value; }
+        public string GetEnde() { return _Ende; }
+        public void SetEnde(string value) { _Ende = value; }
+        public string GetArt() { return _Art; }
+        public void SetArt(string value) { _Art = value; }
         public string GetPageId() { return _SeitenID; }
         public string GetId() { return _ID; }
         public string GetRecordId() { return _ID; }
@@ -62,7 +62,6 @@ namespace App.Export
         public void SetSource(string value) { _Start = value; }
         public void SetQuelle(string value) { _Ende = value; }
         public void SetTarget(string value) { _Ende = value; }
-        public void SetArt(string value) { _Art = value; }
         public void SetType(string value) { _Art = value; }
 
     }

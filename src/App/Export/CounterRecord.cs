@@ -25,26 +25,25 @@ namespace App.Export
         /// <summary>
         /// The columns under the names the canvas uses when it reads them into and out of a block.
         /// </summary>
-        public string ala() { return _AnzahlDerZeichen; }
-        public void ala(string value) { _AnzahlDerZeichen = value; }
-        public string alb() { return _ZKorrekturFaktor; }
-        public void alb(string value) { _ZKorrekturFaktor = value; }
-        public string alc() { return _ZKorrekturStellen; }
-        public void alc(string value) { _ZKorrekturStellen = value; }
-        public string akz() { return _Eingabetyp; }
-        public void akz(string value) { _Eingabetyp = value; }
-        public string ale() { return _Format; }
-        public void ale(string value) { _Format = value; }
-        public string alf() { return _Auswertung; }
-        public void alf(string value) { _Auswertung = value; }
+        public string GetAnzahlDerZeichen() { return _AnzahlDerZeichen; }
+        public void SetAnzahlDerZeichen(string value) { _AnzahlDerZeichen = value; }
+        public string GetZKorrekturFaktor() { return _ZKorrekturFaktor; }
+        public void SetZKorrekturFaktor(string value) { _ZKorrekturFaktor = value; }
+        public string GetZKorrekturStellen() { return _ZKorrekturStellen; }
+        public void SetZKorrekturStellen(string value) { _ZKorrekturStellen = value; }
+        public string GetEingabetyp() { return _Eingabetyp; }
+        public void SetEingabetyp(string value) { _Eingabetyp = value; }
+        public string GetFormat() { return _Format; }
+        public void SetFormat(string value) { _Format = value; }
+        public string GetAuswertung() { return _Auswertung; }
+        public void SetAuswertung(string value) { _Auswertung = value; }
         public string GetId() { return _ID; }
         public string GetCharacterCount() { return _AnzahlDerZeichen; }
         public string GetCorrectionFactor() { return _ZKorrekturFaktor; }
         public string GetCorrectionDigits() { return _ZKorrekturStellen; }
         public string GetInputType() { return _Eingabetyp; }
-        public string GetFormat() { return _Format; }
         public string GetEvaluation() { return _Auswertung; }
-        public void ald(string value) { _ID = value; }
+        public void SetID(string value) { _ID = value; }
 
     }
 }

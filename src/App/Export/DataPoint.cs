@@ -52,8 +52,8 @@ namespace App.Export
         /// <summary>
         /// mi is the owner (column ID), mj the point's own GUID (column ZugehoerigeID).
         /// </summary>
-        public string mi() { return _ID; }
-        public void mi(string value) { _ID = value; }
+        public string GetID() { return _ID; }
+        public void SetID(string value) { _ID = value; }
         public string mj() { return _ZugehoerigeID; }
         public void mj(string value) { _ZugehoerigeID = value; }
         public string GetId() { return _ID; }

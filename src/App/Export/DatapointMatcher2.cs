@@ -8,11 +8,11 @@ namespace App.Export
     /// </summary>
     public sealed class DatapointMatcher2
     {
-        public ExcelExport_Betriebsmittel eih;
+        public ExcelExport_Betriebsmittel Equipment;
 
-        public bool eii(ExcelExport_Datenpunkt row)
+        public bool BelongsToEquipment(ExcelExport_Datenpunkt row)
         {
-            return row.DatenpunktID == eih.BetriebsmittelID;
+            return row.DatenpunktID == Equipment.BetriebsmittelID;
         }
     }
 }

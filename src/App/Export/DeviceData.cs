@@ -17,7 +17,7 @@ namespace App.Export
         public string EralId { get { return Id; } set { Id = value; } }
         public string ExtraValue1 { get { return Id; } set { Id = value; } }
         /// <summary>
-        /// Column 11 of the article (Article.Nummer); Code, Avd02 and bbe use the same field.
+        /// Column 11 of the article (Article.Nummer); Code, Avd02 and SetNummer use the same field.
         /// </summary>
         public string ExtraValue2 { get { return Nummer; } set { Nummer = value; } }
         /// <summary>
@@ -49,16 +49,16 @@ namespace App.Export
         public void FileText3(string value) { Datei3URL = value; }
         public string FileText4() { return Datei4URL; }
         public void FileText4(string value) { Datei4URL = value; }
-        public string bbf() { return Datei1URL; }
-        public void bbf(string value) { Datei1URL = value; }
-        public string bbg() { return Datei2URL; }
-        public void bbg(string value) { Datei2URL = value; }
-        public string bbh() { return Datei3URL; }
-        public void bbh(string value) { Datei3URL = value; }
-        public string bbi() { return Datei4URL; }
-        public void bbi(string value) { Datei4URL = value; }
+        public string GetDatei1URL() { return Datei1URL; }
+        public void SetDatei1URL(string value) { Datei1URL = value; }
+        public string GetDatei2URL() { return Datei2URL; }
+        public void SetDatei2URL(string value) { Datei2URL = value; }
+        public string GetDatei3URL() { return Datei3URL; }
+        public void SetDatei3URL(string value) { Datei3URL = value; }
+        public string GetDatei4URL() { return Datei4URL; }
+        public void SetDatei4URL(string value) { Datei4URL = value; }
         public void Number(string value) { Id = value; }
-        public void bbe(string value) { Nummer = value; }
+        public void SetNummer(string value) { Nummer = value; }
 
     }
 }

@@ -3,7 +3,7 @@ namespace App.Export
     /// <summary>
     /// One data point row of the equipment export, with the labelling of its equipment, the catalogue
     /// text of its function key, ten count columns and the forty VDI columns 11 to 50. The export code
-    /// names the same columns in several ways (VDI11, Vdi11(), ITag11, afd(); Anzahl columns as CommCount,
+    /// names the same columns in several ways (VDI11, Vdi11(), ITag11, GetVDI11(); Anzahl columns as CommCount,
     /// Bmg/Bmm and *_Anzahl); every name reads or writes the one field of its column. Counts and VDI
     /// values are kept as text, so sums parse them first.
     /// </summary>
@@ -265,38 +265,38 @@ namespace App.Export
         /// <summary>
         /// Equipment labelling under the names the export windows use, then the count and VDI columns.
         /// </summary>
-        public string aep() { return _Gewerk; }
-        public void aep(string value) { _Gewerk = value; }
-        public string aeq() { return _Betriebsmittel_Zähler; }
-        public void aeq(string value) { _Betriebsmittel_Zähler = value; }
-        public string aer() { return _TechnischeAngabe; }
-        public void aer(string value) { _TechnischeAngabe = value; }
-        public string aes() { return _Graviertext; }
-        public void aes(string value) { _Graviertext = value; }
-        public string agr() { return _FunktionBemerkung; }
-        public void agr(string value) { _FunktionBemerkung = value; }
-        public string ahu() { return _Zusatzfmf; }
-        public void ahu(string value) { _Zusatzfmf = value; }
-        public string aet() { return _Anzahl1; }
-        public void aet(string value) { _Anzahl1 = value; }
-        public string aeu() { return _Anzahl2; }
-        public void aeu(string value) { _Anzahl2 = value; }
-        public string aev() { return _Anzahl3; }
-        public void aev(string value) { _Anzahl3 = value; }
-        public string aew() { return _Anzahl4; }
-        public void aew(string value) { _Anzahl4 = value; }
-        public string aex() { return _Anzahl5; }
-        public void aex(string value) { _Anzahl5 = value; }
-        public string aey() { return _Anzahl6; }
-        public void aey(string value) { _Anzahl6 = value; }
-        public string aez() { return _Anzahl7; }
-        public void aez(string value) { _Anzahl7 = value; }
-        public string afa() { return _Anzahl8; }
-        public void afa(string value) { _Anzahl8 = value; }
-        public string afb() { return _Anzahl9; }
-        public void afb(string value) { _Anzahl9 = value; }
-        public string afc() { return _Anzahl10; }
-        public void afc(string value) { _Anzahl10 = value; }
+        public string GetGewerk() { return _Gewerk; }
+        public void SetGewerk(string value) { _Gewerk = value; }
+        public string GetBetriebsmittel_Zähler() { return _Betriebsmittel_Zähler; }
+        public void SetBetriebsmittel_Zähler(string value) { _Betriebsmittel_Zähler = value; }
+        public string GetTechnischeAngabe() { return _TechnischeAngabe; }
+        public void SetTechnischeAngabe(string value) { _TechnischeAngabe = value; }
+        public string GetGraviertext() { return _Graviertext; }
+        public void SetGraviertext(string value) { _Graviertext = value; }
+        public string GetFunktionBemerkung() { return _FunktionBemerkung; }
+        public void SetFunktionBemerkung(string value) { _FunktionBemerkung = value; }
+        public string GetZusatzfmf() { return _Zusatzfmf; }
+        public void SetZusatzfmf(string value) { _Zusatzfmf = value; }
+        public string GetAnzahl1() { return _Anzahl1; }
+        public void SetAnzahl1(string value) { _Anzahl1 = value; }
+        public string GetAnzahl2() { return _Anzahl2; }
+        public void SetAnzahl2(string value) { _Anzahl2 = value; }
+        public string GetAnzahl3() { return _Anzahl3; }
+        public void SetAnzahl3(string value) { _Anzahl3 = value; }
+        public string GetAnzahl4() { return _Anzahl4; }
+        public void SetAnzahl4(string value) { _Anzahl4 = value; }
+        public string GetAnzahl5() { return _Anzahl5; }
+        public void SetAnzahl5(string value) { _Anzahl5 = value; }
+        public string GetAnzahl6() { return _Anzahl6; }
+        public void SetAnzahl6(string value) { _Anzahl6 = value; }
+        public string GetAnzahl7() { return _Anzahl7; }
+        public void SetAnzahl7(string value) { _Anzahl7 = value; }
+        public string GetAnzahl8() { return _Anzahl8; }
+        public void SetAnzahl8(string value) { _Anzahl8 = value; }
+        public string GetAnzahl9() { return _Anzahl9; }
+        public void SetAnzahl9(string value) { _Anzahl9 = value; }
+        public string GetAnzahl10() { return _Anzahl10; }
+        public void SetAnzahl10(string value) { _Anzahl10 = value; }
         public string CommCount1() { return _Anzahl1; }
         public void CommCount1(string value) { _Anzahl1 = value; }
         public string CommCount2() { return _Anzahl2; }
@@ -317,86 +317,86 @@ namespace App.Export
         public void LocalCount4(string value) { _Anzahl9 = value; }
         public string LocalCount5() { return _Anzahl10; }
         public void LocalCount5(string value) { _Anzahl10 = value; }
-        public string afd() { return _VDI11; }
-        public void afd(string value) { _VDI11 = value; }
-        public string afe() { return _VDI12; }
-        public void afe(string value) { _VDI12 = value; }
-        public string aff() { return _VDI13; }
-        public void aff(string value) { _VDI13 = value; }
-        public string afg() { return _VDI14; }
-        public void afg(string value) { _VDI14 = value; }
-        public string afh() { return _VDI15; }
-        public void afh(string value) { _VDI15 = value; }
-        public string afi() { return _VDI16; }
-        public void afi(string value) { _VDI16 = value; }
-        public string afj() { return _VDI17; }
-        public void afj(string value) { _VDI17 = value; }
-        public string afk() { return _VDI18; }
-        public void afk(string value) { _VDI18 = value; }
-        public string afl() { return _VDI19; }
-        public void afl(string value) { _VDI19 = value; }
-        public string afm() { return _VDI20; }
-        public void afm(string value) { _VDI20 = value; }
-        public string afn() { return _VDI21; }
-        public void afn(string value) { _VDI21 = value; }
-        public string afo() { return _VDI22; }
-        public void afo(string value) { _VDI22 = value; }
-        public string afp() { return _VDI23; }
-        public void afp(string value) { _VDI23 = value; }
-        public string afq() { return _VDI24; }
-        public void afq(string value) { _VDI24 = value; }
-        public string afr() { return _VDI25; }
-        public void afr(string value) { _VDI25 = value; }
-        public string afs() { return _VDI26; }
-        public void afs(string value) { _VDI26 = value; }
-        public string aft() { return _VDI27; }
-        public void aft(string value) { _VDI27 = value; }
-        public string afu() { return _VDI28; }
-        public void afu(string value) { _VDI28 = value; }
-        public string afv() { return _VDI29; }
-        public void afv(string value) { _VDI29 = value; }
-        public string afw() { return _VDI30; }
-        public void afw(string value) { _VDI30 = value; }
-        public string afx() { return _VDI31; }
-        public void afx(string value) { _VDI31 = value; }
-        public string afy() { return _VDI32; }
-        public void afy(string value) { _VDI32 = value; }
-        public string afz() { return _VDI33; }
-        public void afz(string value) { _VDI33 = value; }
-        public string aga() { return _VDI34; }
-        public void aga(string value) { _VDI34 = value; }
-        public string agb() { return _VDI35; }
-        public void agb(string value) { _VDI35 = value; }
-        public string agc() { return _VDI36; }
-        public void agc(string value) { _VDI36 = value; }
-        public string agd() { return _VDI37; }
-        public void agd(string value) { _VDI37 = value; }
-        public string age() { return _VDI38; }
-        public void age(string value) { _VDI38 = value; }
-        public string agf() { return _VDI39; }
-        public void agf(string value) { _VDI39 = value; }
-        public string agg() { return _VDI40; }
-        public void agg(string value) { _VDI40 = value; }
-        public string agh() { return _VDI41; }
-        public void agh(string value) { _VDI41 = value; }
-        public string agi() { return _VDI42; }
-        public void agi(string value) { _VDI42 = value; }
-        public string agj() { return _VDI43; }
-        public void agj(string value) { _VDI43 = value; }
-        public string agk() { return _VDI44; }
-        public void agk(string value) { _VDI44 = value; }
-        public string agl() { return _VDI45; }
-        public void agl(string value) { _VDI45 = value; }
-        public string agm() { return _VDI46; }
-        public void agm(string value) { _VDI46 = value; }
-        public string agn() { return _VDI47; }
-        public void agn(string value) { _VDI47 = value; }
-        public string ago() { return _VDI48; }
-        public void ago(string value) { _VDI48 = value; }
-        public string agp() { return _VDI49; }
-        public void agp(string value) { _VDI49 = value; }
-        public string agq() { return _VDI50; }
-        public void agq(string value) { _VDI50 = value; }
+        public string GetVDI11() { return _VDI11; }
+        public void SetVDI11(string value) { _VDI11 = value; }
+        public string GetVDI12() { return _VDI12; }
+        public void SetVDI12(string value) { _VDI12 = value; }
+        public string GetVDI13() { return _VDI13; }
+        public void SetVDI13(string value) { _VDI13 = value; }
+        public string GetVDI14() { return _VDI14; }
+        public void SetVDI14(string value) { _VDI14 = value; }
+        public string GetVDI15() { return _VDI15; }
+        public void SetVDI15(string value) { _VDI15 = value; }
+        public string GetVDI16() { return _VDI16; }
+        public void SetVDI16(string value) { _VDI16 = value; }
+        public string GetVDI17() { return _VDI17; }
+        public void SetVDI17(string value) { _VDI17 = value; }
+        public string GetVDI18() { return _VDI18; }
+        public void SetVDI18(string value) { _VDI18 = value; }
+        public string GetVDI19() { return _VDI19; }
+        public void SetVDI19(string value) { _VDI19 = value; }
+        public string GetVDI20() { return _VDI20; }
+        public void SetVDI20(string value) { _VDI20 = value; }
+        public string GetVDI21() { return _VDI21; }
+        public void SetVDI21(string value) { _VDI21 = value; }
+        public string GetVDI22() { return _VDI22; }
+        public void SetVDI22(string value) { _VDI22 = value; }
+        public string GetVDI23() { return _VDI23; }
+        public void SetVDI23(string value) { _VDI23 = value; }
+        public string GetVDI24() { return _VDI24; }
+        public void SetVDI24(string value) { _VDI24 = value; }
+        public string GetVDI25() { return _VDI25; }
+        public void SetVDI25(string value) { _VDI25 = value; }
+        public string GetVDI26() { return _VDI26; }
+        public void SetVDI26(string value) { _VDI26 = value; }
+        public string GetVDI27() { return _VDI27; }
+        public void SetVDI27(string value) { _VDI27 = value; }
+        public string GetVDI28() { return _VDI28; }
+        public void SetVDI28(string value) { _VDI28 = value; }
+        public string GetVDI29() { return _VDI29; }
+        public void SetVDI29(string value) { _VDI29 = value; }
+        public string GetVDI30() { return _VDI30; }
+        public void SetVDI30(string value) { _VDI30 = value; }
+        public string GetVDI31() { return _VDI31; }
+        public void SetVDI31(string value) { _VDI31 = value; }
+        public string GetVDI32() { return _VDI32; }
+        public void SetVDI32(string value) { _VDI32 = value; }
+        public string GetVDI33() { return _VDI33; }
+        public void SetVDI33(string value) { _VDI33 = value; }
+        public string GetVDI34() { return _VDI34; }
+        public void SetVDI34(string value) { _VDI34 = value; }
+        public string GetVDI35() { return _VDI35; }
+        public void SetVDI35(string value) { _VDI35 = value; }
+        public string GetVDI36() { return _VDI36; }
+        public void SetVDI36(string value) { _VDI36 = value; }
+        public string GetVDI37() { return _VDI37; }
+        public void SetVDI37(string value) { _VDI37 = value; }
+        public string GetVDI38() { return _VDI38; }
+        public void SetVDI38(string value) { _VDI38 = value; }
+        public string GetVDI39() { return _VDI39; }
+        public void SetVDI39(string value) { _VDI39 = value; }
+        public string GetVDI40() { return _VDI40; }
+        public void SetVDI40(string value) { _VDI40 = value; }
+        public string GetVDI41() { return _VDI41; }
+        public void SetVDI41(string value) { _VDI41 = value; }
+        public string GetVDI42() { return _VDI42; }
+        public void SetVDI42(string value) { _VDI42 = value; }
+        public string GetVDI43() { return _VDI43; }
+        public void SetVDI43(string value) { _VDI43 = value; }
+        public string GetVDI44() { return _VDI44; }
+        public void SetVDI44(string value) { _VDI44 = value; }
+        public string GetVDI45() { return _VDI45; }
+        public void SetVDI45(string value) { _VDI45 = value; }
+        public string GetVDI46() { return _VDI46; }
+        public void SetVDI46(string value) { _VDI46 = value; }
+        public string GetVDI47() { return _VDI47; }
+        public void SetVDI47(string value) { _VDI47 = value; }
+        public string GetVDI48() { return _VDI48; }
+        public void SetVDI48(string value) { _VDI48 = value; }
+        public string GetVDI49() { return _VDI49; }
+        public void SetVDI49(string value) { _VDI49 = value; }
+        public string GetVDI50() { return _VDI50; }
+        public void SetVDI50(string value) { _VDI50 = value; }
         public string Vdi11() { return _VDI11; }
         public void Vdi11(string value) { _VDI11 = value; }
         public string Vdi12() { return _VDI12; }
@@ -480,7 +480,7 @@ namespace App.Export
         /// <summary>
         /// Write-only names of the same columns.
         /// </summary>
-        public void aem(string value) { _SeitenID = value; }
+        public void SetSeitenID(string value) { _SeitenID = value; }
         public void SetBezeichnung(string value) { _FunktionBemerkung = value; }
         public void SetAnlageGewerk(string value) { _Gewerk = value; }
         public void SetVorzeichenInfo(string value) { _Betriebsmittel_Zähler = value; }

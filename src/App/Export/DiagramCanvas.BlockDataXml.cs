@@ -67,7 +67,7 @@ namespace App.Export
 
                         diagramItem.BmkZähler = counterList.First().Zähler;
 
-                        diagramItem.TechnischeAngabe = counterList.First().akz();
+                        diagramItem.TechnischeAngabe = counterList.First().GetEingabetyp();
 
                         diagramItem.TechnischeAngabeSchriftgröße = double.Parse(attributes.Element("TechnischeAngabe").Attribute("FontSize").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.TechnischeAngabeStyle = (System.Windows.FontStyle)new System.Windows.FontStyleConverter().ConvertFromString(attributes.Element("TechnischeAngabe").Attribute("FontStyle").Value);
@@ -79,7 +79,7 @@ namespace App.Export
                         diagramItem.TechnischeAngabeX = double.Parse(attributes.Element("TechnischeAngabe").Attribute("Left").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.TechnischeAngabeY = double.Parse(attributes.Element("TechnischeAngabe").Attribute("Top").Value, System.Globalization.CultureInfo.InvariantCulture);
 
-                        diagramItem.Funktionstext = counterList.First().ala();
+                        diagramItem.Funktionstext = counterList.First().GetAnzahlDerZeichen();
 
                         diagramItem.FunktionstextSchriftgröße = double.Parse(attributes.Element("Funktionstext").Attribute("FontSize").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.FunktionstextStyle = (System.Windows.FontStyle)new System.Windows.FontStyleConverter().ConvertFromString(attributes.Element("Funktionstext").Attribute("FontStyle").Value);
@@ -91,7 +91,7 @@ namespace App.Export
                         diagramItem.FunktionstextX = double.Parse(attributes.Element("Funktionstext").Attribute("Left").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.FunktionstextY = double.Parse(attributes.Element("Funktionstext").Attribute("Top").Value, System.Globalization.CultureInfo.InvariantCulture);
 
-                        diagramItem.Graviertext = counterList.First().alb();
+                        diagramItem.Graviertext = counterList.First().GetZKorrekturFaktor();
 
                         diagramItem.GraviertextSchriftgröße = double.Parse(attributes.Element("Graviertext").Attribute("FontSize").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.GraviertextStyle = (System.Windows.FontStyle)new System.Windows.FontStyleConverter().ConvertFromString(attributes.Element("Graviertext").Attribute("FontStyle").Value);
@@ -103,7 +103,7 @@ namespace App.Export
                         diagramItem.GraviertextX = double.Parse(attributes.Element("Graviertext").Attribute("Left").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.GraviertextY = double.Parse(attributes.Element("Graviertext").Attribute("Top").Value, System.Globalization.CultureInfo.InvariantCulture);
 
-                        diagramItem.Montageort = counterList.First().alc();
+                        diagramItem.Montageort = counterList.First().GetZKorrekturStellen();
 
                         diagramItem.MontageortSchriftgröße = double.Parse(attributes.Element("Montageort").Attribute("FontSize").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.MontageortStyle = (System.Windows.FontStyle)new System.Windows.FontStyleConverter().ConvertFromString(attributes.Element("Montageort").Attribute("FontStyle").Value);
@@ -115,8 +115,8 @@ namespace App.Export
                         diagramItem.MontageortX = double.Parse(attributes.Element("Montageort").Attribute("Left").Value, System.Globalization.CultureInfo.InvariantCulture);
                         diagramItem.MontageortY = double.Parse(attributes.Element("Montageort").Attribute("Top").Value, System.Globalization.CultureInfo.InvariantCulture);
 
-                        diagramItem.L_Anlage = counterList.First().ale();
-                        diagramItem.L_Anlagenbeschreibung = counterList.First().alf();
+                        diagramItem.L_Anlage = counterList.First().GetFormat();
+                        diagramItem.L_Anlagenbeschreibung = counterList.First().GetAuswertung();
 
                         diagramItem.Datenpunkte = dataPointList;
                         diagramItem.Kabel = cableList;
@@ -201,15 +201,15 @@ namespace App.Export
                 List<CounterRecord> newList = CounterRecords;
                 CounterRecord BmkEnty = new CounterRecord();
 
-                BmkEnty.ald(source.ID.ToString());
+                BmkEnty.SetID(source.ID.ToString());
                 BmkEnty.Vorzeichen = source.BmkVorzeichen;
                 BmkEnty.Zähler = source.BmkZähler;
-                BmkEnty.ala(source.Funktionstext);
-                BmkEnty.alb(source.Graviertext);
-                BmkEnty.alc(source.Montageort);
-                BmkEnty.akz(source.TechnischeAngabe);
-                BmkEnty.ale(source.L_Anlage);
-                BmkEnty.alf(source.L_Anlagenbeschreibung);
+                BmkEnty.SetAnzahlDerZeichen(source.Funktionstext);
+                BmkEnty.SetZKorrekturFaktor(source.Graviertext);
+                BmkEnty.SetZKorrekturStellen(source.Montageort);
+                BmkEnty.SetEingabetyp(source.TechnischeAngabe);
+                BmkEnty.SetFormat(source.L_Anlage);
+                BmkEnty.SetAuswertung(source.L_Anlagenbeschreibung);
                 
                 newList.Add(BmkEnty);
 
@@ -227,7 +227,7 @@ namespace App.Export
                 {
                     foreach (DataPoint kt in source.Datenpunkte)
                     {
-                        kt.mi(source.ID.ToString());
+                        kt.SetID(source.ID.ToString());
                     }
 
                     dataPoints.AddRange(source.Datenpunkte);
@@ -246,7 +246,7 @@ namespace App.Export
                 {
                     foreach (Cable kt in source.Kabel)
                     {
-                        kt.nr(source.ID.ToString());
+                        kt.SetNR(source.ID.ToString());
                     }
 
                     cables.AddRange(source.Kabel);
@@ -265,7 +265,7 @@ namespace App.Export
                 {
                     foreach (Article kt in source.Artikel)
                     {
-                        kt.aaf(source.ID.ToString());
+                        kt.SetID(source.ID.ToString());
                     }
 
                     ProductRecords.AddRange(source.Artikel);
@@ -284,7 +284,7 @@ namespace App.Export
                 {
                     foreach (AdditionalArticle kt in source.ZusatzArtikel)
                     {
-                        kt.aoc(source.ID.ToString());
+                        kt.SetGUID(source.ID.ToString());
                     }
 
                     ProductVariants.AddRange(source.ZusatzArtikel);

@@ -103,7 +103,7 @@ namespace App.Export
             UpdateLayout();
             foreach (ApparatusSymbol symbol in Children.OfType<ApparatusSymbol>())
             {
-                symbol.eqz();
+                symbol.RefreshPath();
             }
             foreach (ConnectorPath path in Children.OfType<ConnectorPath>())
             {

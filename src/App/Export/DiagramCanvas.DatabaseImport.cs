@@ -38,15 +38,15 @@ namespace App.Export
                             while (reader4.Read())
                             {
                                 CounterRecord counter = new CounterRecord();
-                                counter.ald(reader4.GetString(1));
+                                counter.SetID(reader4.GetString(1));
                                 counter.Vorzeichen = reader4.GetString(2);
                                 counter.Zähler = reader4.GetString(3);
-                                counter.ala(reader4.GetString(4));
-                                counter.alb(reader4.GetString(5));
-                                counter.alc(reader4.GetString(6));
-                                counter.akz(reader4.GetString(7));
-                                counter.ale(reader4.GetString(8));
-                                counter.alf(reader4.GetString(9));
+                                counter.SetAnzahlDerZeichen(reader4.GetString(4));
+                                counter.SetZKorrekturFaktor(reader4.GetString(5));
+                                counter.SetZKorrekturStellen(reader4.GetString(6));
+                                counter.SetEingabetyp(reader4.GetString(7));
+                                counter.SetFormat(reader4.GetString(8));
+                                counter.SetAuswertung(reader4.GetString(9));
                                 CounterRecords.Add(counter);
                             }
                             reader4.Close();
@@ -55,7 +55,7 @@ namespace App.Export
                             while (reader2.Read())
                             {
                                 DataPoint dataPoint = new DataPoint();
-                                dataPoint.mi(reader2.GetString(1));
+                                dataPoint.SetID(reader2.GetString(1));
                                 dataPoint.mj(reader2.GetString(2));
                                 dataPoint.Art = reader2.GetString(3);
                                 dataPoint.Kommunikation = reader2.GetString(4);
@@ -77,7 +77,7 @@ namespace App.Export
                             while (reader.Read())
                             {
                                 Cable cable = new Cable();
-                                cable.nr(reader.GetString(1));
+                                cable.SetNR(reader.GetString(1));
                                 cable.Vorzeichen = reader.GetString(2);
                                 cable.Zähler = reader.GetString(3);
                                 cable.Funktion = reader.GetString(4);
@@ -100,7 +100,7 @@ namespace App.Export
                             while (reader5.Read())
                             {
                                 Article article = new Article();
-                                article.aaf(reader5.GetString(1));
+                                article.SetID(reader5.GetString(1));
                                 article.Produktgruppe = reader5.GetString(2);
                                 article.Bezeichnung = reader5.GetString(3);
                                 article.Beschreibung = reader5.GetString(4);
@@ -110,7 +110,7 @@ namespace App.Export
                                 article.Lieferant = reader5.GetString(8);
                                 article.Bestellnummer = reader5.GetString(9);
                                 article.EAN = reader5.GetString(10);
-                                article.aag(reader5.GetString(11));
+                                article.SetDatenblatt(reader5.GetString(11));
                                 article.Bauseits = reader5.GetString(12) == StringTable.sj(1641618482);
                                 article.LvKurz = reader5.GetString(13);
                                 article.LvLang = reader5.GetString(14);
@@ -123,13 +123,13 @@ namespace App.Export
                                 article.EP = reader5.GetString(21);
                                 article.Bereich = reader5.GetString(22);
                                 article.Positionsart = reader5.GetString(23);
-                                article.aah(reader5.GetString(24));
+                                article.SetDatei1Funktion(reader5.GetString(24));
                                 article.Datei1Pfad = reader5.GetString(25);
-                                article.aai(reader5.GetString(26));
+                                article.SetDatei2Funktion(reader5.GetString(26));
                                 article.Datei2Pfad = reader5.GetString(27);
-                                article.aaj(reader5.GetString(28));
+                                article.SetDatei3Funktion(reader5.GetString(28));
                                 article.Datei3Pfad = reader5.GetString(29);
-                                article.aak(reader5.GetString(30));
+                                article.SetDatei4Funktion(reader5.GetString(30));
                                 article.Datei4Pfad = reader5.GetString(31);
                                 article.Funktion = reader5.GetString(32);
                                 article.Spannung = reader5.GetString(33);
@@ -158,7 +158,7 @@ namespace App.Export
                             while (reader3.Read())
                             {
                                 AdditionalArticle additionalArticle = new AdditionalArticle();
-                                additionalArticle.aoc(reader3.GetString(1));
+                                additionalArticle.SetGUID(reader3.GetString(1));
                                 additionalArticle.Produktgruppe = reader3.GetString(2);
                                 additionalArticle.Bezeichnung = reader3.GetString(3);
                                 additionalArticle.Beschreibung = reader3.GetString(4);
@@ -168,7 +168,7 @@ namespace App.Export
                                 additionalArticle.Lieferant = reader3.GetString(8);
                                 additionalArticle.Bestellnummer = reader3.GetString(9);
                                 additionalArticle.EAN = reader3.GetString(10);
-                                additionalArticle.aod(reader3.GetString(11));
+                                additionalArticle.SetNummer(reader3.GetString(11));
                                 additionalArticle.Bauseits = reader3.GetString(12) == StringTable.sj(1641618482);
                                 additionalArticle.LvKurz = reader3.GetString(13);
                                 additionalArticle.LvLang = reader3.GetString(14);
@@ -181,13 +181,13 @@ namespace App.Export
                                 additionalArticle.EP = reader3.GetString(21);
                                 additionalArticle.Bereich = reader3.GetString(22);
                                 additionalArticle.Positionsart = reader3.GetString(23);
-                                additionalArticle.aoe(reader3.GetString(24));
+                                additionalArticle.SetDatei1URL(reader3.GetString(24));
                                 additionalArticle.Datei1Pfad = reader3.GetString(25);
-                                additionalArticle.aof(reader3.GetString(26));
+                                additionalArticle.SetDatei2URL(reader3.GetString(26));
                                 additionalArticle.Datei2Pfad = reader3.GetString(27);
-                                additionalArticle.aog(reader3.GetString(28));
+                                additionalArticle.SetDatei3URL(reader3.GetString(28));
                                 additionalArticle.Datei3Pfad = reader3.GetString(29);
-                                additionalArticle.aoh(reader3.GetString(30));
+                                additionalArticle.SetDatei4URL(reader3.GetString(30));
                                 additionalArticle.Datei4Pfad = reader3.GetString(31);
                                 additionalArticle.Funktion = reader3.GetString(32);
                                 additionalArticle.Spannung = reader3.GetString(33);
@@ -233,11 +233,11 @@ namespace App.Export
                             while (reader.Read())
                             {
                                 CategoryRecord note = new CategoryRecord();
-                                note.aie(reader.GetString(1));
-                                note.aig(reader.GetString(2));
-                                note.aif(reader.GetString(3));
+                                note.SetID(reader.GetString(1));
+                                note.SetStart(reader.GetString(2));
+                                note.SetEnde(reader.GetString(3));
                                 note.Beschreibung = reader.GetString(4);
-                                note.aih(reader.GetString(5));
+                                note.SetArt(reader.GetString(5));
                                 notes.Add(note);
                             }
                             reader.Close();

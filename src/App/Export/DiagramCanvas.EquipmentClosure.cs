@@ -5,15 +5,15 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Holds a symbol; fkr lets through only the block where the symbol ends.
+        /// Holds a symbol; IsSinkBlock lets through only the block where the symbol ends.
         /// </summary>
         private sealed class EquipmentClosure
         {
-            public ApparatusSymbol fkp;
+            public ApparatusSymbol Symbol;
 
-            public bool fkr(BlockElement block)
+            public bool IsSinkBlock(BlockElement block)
             {
-                return fkp.Sink != null && fkp.Sink.ParentDesignerItem != null && fkp.Sink.ParentDesignerItem.ID == block.ID;
+                return Symbol.Sink != null && Symbol.Sink.ParentDesignerItem != null && Symbol.Sink.ParentDesignerItem.ID == block.ID;
             }
         }
     }

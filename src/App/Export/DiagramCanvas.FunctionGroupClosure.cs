@@ -5,15 +5,15 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Holds a function group; fkk lets through only the symbols that start from it.
+        /// Holds a function group; StartsAtGroup lets through only the symbols that start from it.
         /// </summary>
         private sealed class FunctionGroupClosure
         {
-            public LabelElement fki;
+            public LabelElement Group;
 
-            public bool fkk(ApparatusSymbol symbol)
+            public bool StartsAtGroup(ApparatusSymbol symbol)
             {
-                return symbol.Source != null && symbol.Source.ParentFunkItem != null && symbol.Source.ParentFunkItem.ID == fki.ID;
+                return symbol.Source != null && symbol.Source.ParentFunkItem != null && symbol.Source.ParentFunkItem.ID == Group.ID;
             }
         }
     }

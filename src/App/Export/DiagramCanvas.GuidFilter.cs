@@ -11,36 +11,36 @@ namespace App.Export
         /// </summary>
         private sealed class GuidFilter
         {
-            public Guid fjz;
+            public Guid FrameId;
 
             public bool fka(Cable record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
 
             public bool fka(DataPoint record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
 
             public bool fka(Article record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
 
             public bool fka(AdditionalArticle record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
 
             public bool fka(CounterRecord record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
 
             public bool fka(DocumentItem record)
             {
-                return record.GetId() == fjz.ToString();
+                return record.GetId() == FrameId.ToString();
             }
         }
     }

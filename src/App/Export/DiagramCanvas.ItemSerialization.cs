@@ -78,11 +78,11 @@ namespace App.Export {
 		{
 			List<CategoryRecord> records = notes;
 			CategoryRecord col = new CategoryRecord();
-			col.aie(item.ID.ToString());
-			col.aig(item.Reihenfolge.ToString());
-			col.aif(item.Funktionsgruppe);
+			col.SetID(item.ID.ToString());
+			col.SetStart(item.Reihenfolge.ToString());
+			col.SetEnde(item.Funktionsgruppe);
 			col.Beschreibung = item.Beschreibung;
-			col.aih(item.Text);
+			col.SetArt(item.Text);
 
 			records.Add(col);
 

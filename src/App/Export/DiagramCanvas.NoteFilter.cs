@@ -6,15 +6,15 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Holds the ID of a function group; fju lets through only its entries.
+        /// Holds the ID of a function group; BelongsToGroup lets through only its entries.
         /// </summary>
         private sealed class NoteFilter
         {
-            public Guid fjt;
+            public Guid GroupId;
 
-            public bool fju(CategoryRecord record)
+            public bool BelongsToGroup(CategoryRecord record)
             {
-                return record.GetId() == fjt.ToString();
+                return record.GetId() == GroupId.ToString();
             }
         }
     }

@@ -213,7 +213,7 @@ namespace App.Export
                                     select frameElement)
           {
             guidFilter = new DiagramCanvas.GuidFilter();
-            guidFilter.fjz = new Guid(frameRoot.Element(StringTable.sj(1641614921)).Value);
+            guidFilter.FrameId = new Guid(frameRoot.Element(StringTable.sj(1641614921)).Value);
 
             // These FindAll calls hand each block only the records whose Guid matches this frame's
             // ID. They depend on LoadFromDatabase having filled the shared lists first.
@@ -224,9 +224,9 @@ namespace App.Export
             blockCounters = CounterRecords.FindAll(new Predicate<CounterRecord>(guidFilter.fka));
             blockConnections = FileRules.FindAll(new Predicate<DocumentItem>(guidFilter.fka));
 
-            Console.WriteLine(guidFilter.fjz);
+            Console.WriteLine(guidFilter.FrameId);
 
-            block = ParseElement(frameRoot, guidFilter.fjz, 0, 0, NodeStyleName, LinkStyleName, blockCables, blockDataPoints, blockArticles, blockAdditionalArticles, blockCounters, blockConnections);
+            block = ParseElement(frameRoot, guidFilter.FrameId, 0, 0, NodeStyleName, LinkStyleName, blockCables, blockDataPoints, blockArticles, blockAdditionalArticles, blockCounters, blockConnections);
             this.Children.Add(block);
             // Only frames whose attribute equals this value get connector templates, a marker and
             // a ConnectorPath. Other frames are added without them. If the attribute is missing,
@@ -281,12 +281,12 @@ namespace App.Export
                                    select snap1)
           {
             noteFilter = new DiagramCanvas.NoteFilter();
-            noteFilter.fjt = new Guid(frameRef.Element(StringTable.sj(1641614921)).Value);//"ID"
+            noteFilter.GroupId = new Guid(frameRef.Element(StringTable.sj(1641614921)).Value);//"ID"
 
-            frameNotes = notes.FindAll(new Predicate<CategoryRecord>(noteFilter.fju));
+            frameNotes = notes.FindAll(new Predicate<CategoryRecord>(noteFilter.BelongsToGroup));
 
 
-            label = DeserializeFunctionItem(frameRef, noteFilter.fjt, 0, 0, frameNotes);
+            label = DeserializeFunctionItem(frameRef, noteFilter.GroupId, 0, 0, frameNotes);
             ApplyBorderTemplate(label);
 
             Children.Add(label);
@@ -370,8 +370,8 @@ namespace App.Export
         }
         foreach (ApparatusSymbol apparatusSymbol in currentSymbolIDSsymbols)
         {
-          // eqz runs before UpdateLayout for each symbol. Keep that order when changing this loop.
-          apparatusSymbol.eqz();
+          // RefreshPath runs before UpdateLayout for each symbol. Keep that order when changing this loop.
+          apparatusSymbol.RefreshPath();
 
           apparatusSymbol.UpdateLayout();
         }
@@ -534,24 +534,24 @@ namespace App.Export
       {
 
         var functionGroup = new DiagramCanvas.FunctionGroupClosure();
-        functionGroup.fki = labelElement;
+        functionGroup.Group = labelElement;
         var group = new ExportGroup();
         group.wt(new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>());
         group.wt(new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>());
-        group.ww(functionGroup.fki.Reihenfolge.ToString());
-        group.wv(functionGroup.fki.Funktionsgruppe);
-        group.Beschreibung = functionGroup.fki.Beschreibung;//beispiel frame name "frame1"
-        group.wx(functionGroup.fki.Text);
+        group.SetReihenfolge(functionGroup.Group.Reihenfolge.ToString());
+        group.SetFunktionsgruppe(functionGroup.Group.Funktionsgruppe);
+        group.Beschreibung = functionGroup.Group.Beschreibung;//beispiel frame name "frame1"
+        group.SetText(functionGroup.Group.Text);
 
         // The symbols are filtered through the label's closure, and then the blocks through each
         // symbol's closure. A block linked to several symbols is therefore exported once per
         // symbol.
-        foreach (ApparatusSymbol symbol in Enumerable.Where(Enumerable.OfType<ApparatusSymbol>(Children), new Func<ApparatusSymbol, bool>(functionGroup.fkk)))
+        foreach (ApparatusSymbol symbol in Enumerable.Where(Enumerable.OfType<ApparatusSymbol>(Children), new Func<ApparatusSymbol, bool>(functionGroup.StartsAtGroup)))
         {
           var equipment = new DiagramCanvas.EquipmentClosure();
-          equipment.fkp = symbol;
+          equipment.Symbol = symbol;
 
-          foreach (BlockElement block in Enumerable.Where(Enumerable.OfType<BlockElement>(Children), new Func<BlockElement, bool>(equipment.fkr)))
+          foreach (BlockElement block in Enumerable.Where(Enumerable.OfType<BlockElement>(Children), new Func<BlockElement, bool>(equipment.IsSinkBlock)))
           {
 
             DiagramDesigner.Klassen.ExcelExport_Betriebsmittel equipmentRow = new DiagramDesigner.Klassen.ExcelExport_Betriebsmittel();
@@ -578,7 +578,7 @@ namespace App.Export
               var dataPointRow = new DiagramDesigner.Klassen.ExcelExport_Datenpunkt();
 
               //XEndings
-              dataPointRow.DatenpunktID = dataPoint.mi();
+              dataPointRow.DatenpunktID = dataPoint.GetID();
               dataPointRow.RelationID = dataPoint.mj();
               //Anlage
               dataPointRow.Anlage = string.Empty;
@@ -623,7 +623,7 @@ namespace App.Export
 
         // For this function group, every block on the page is exported as well. Blocks already
         // added through the symbols above appear a second time.
-        if (functionGroup.fki.Funktionsgruppe == StringTable.sj(1641613312))//"AuslassbareVerweisstelle"
+        if (functionGroup.Group.Funktionsgruppe == StringTable.sj(1641613312))//"AuslassbareVerweisstelle"
         {
           //Alle BMKs auf der Seite exportieren
 
@@ -655,7 +655,7 @@ namespace App.Export
               var pageDataPointRow = new DiagramDesigner.Klassen.ExcelExport_Datenpunkt();
 
               //XEndings
-              pageDataPointRow.DatenpunktID = pageDataPoint.mi();
+              pageDataPointRow.DatenpunktID = pageDataPoint.GetID();
               pageDataPointRow.RelationID = pageDataPoint.mj();
               //Anlage
               pageDataPointRow.Anlage = string.Empty;

@@ -46,10 +46,10 @@ namespace App.Export
         public string tn() { return _SeitenID; }
         public void tn(string value) { _SeitenID = value; }
         public void tn(bool value) { _Aktiv = value; }
-        public string to() { return _ID; }
-        public void to(string value) { _ID = value; }
-        public string tp() { return _Link; }
-        public void tp(string value) { _Link = value; }
+        public string GetID() { return _ID; }
+        public void SetID(string value) { _ID = value; }
+        public string GetLink() { return _Link; }
+        public void SetLink(string value) { _Link = value; }
         public string GetPageId() { return _SeitenID; }
         public string GetGuid() { return _SeitenID; }
         public string GetId() { return _ID; }
@@ -58,7 +58,7 @@ namespace App.Export
         /// <summary>
         /// Read names of the page, identifier, flag and link columns.
         /// </summary>
-        public bool fzx() { return _Aktiv; }
+        public bool IsActive() { return _Aktiv; }
         public bool IsSystemObject() { return _Aktiv; }
         public bool GetFirstOption() { return _Aktiv; }
         public bool GetSourcePath() { return _Aktiv; }
@@ -78,9 +78,7 @@ namespace App.Export
         public void SetAktiv(bool value) { _Aktiv = value; }
         public void SetSystemObject(bool value) { _Aktiv = value; }
         public void SetCategory(string value) { _Link = value; }
-        public void SetLink(string value) { _Link = value; }
         public void SetOrder(string value) { _Link = value; }
-        public void tq(string value) { _Gewerk = value; }
         public void SetGewerk(string value) { _Gewerk = value; }
         public void SetTrade(string value) { _Gewerk = value; }
 

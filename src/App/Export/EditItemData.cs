@@ -30,16 +30,16 @@ namespace App.Export
         /// <summary>
         /// The prefix tag, shown in the detail box of EditItemWindow.
         /// </summary>
-        public string ps() { return _VorBmk; }
-        public void ps(string value) { _VorBmk = value; }
+        public string GetVorBmk() { return _VorBmk; }
+        public void SetVorBmk(string value) { _VorBmk = value; }
         /// <summary>
         /// The plant trade, shown in the value box of ItemEditorWindow2 and the extra box of EntryEditWindow.
         /// </summary>
-        public string pu() { return _AnlageGewerk; }
-        public void pu(string value) { _AnlageGewerk = value; }
+        public string GetAnlageGewerk() { return _AnlageGewerk; }
+        public void SetAnlageGewerk(string value) { _AnlageGewerk = value; }
         public string getVorBmk() { return _VorBmk; }
         public string getAnlageGewerk() { return _AnlageGewerk; }
-        public void pt(string value) { _ControlType = value; }
+        public void SetControlType(string value) { _ControlType = value; }
         public void SetValue(string value) { _ControlType = value; }
         public void setVorBmk(string value) { _VorBmk = value; }
         public void setAnlageGewerk(string value) { _AnlageGewerk = value; }

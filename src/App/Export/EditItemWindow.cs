@@ -19,7 +19,7 @@ namespace App.Export
 			nameTextBox.Text = item.Name;
 			descriptionTextBox.Text = item.Beschreibung;
 			bmkTextBox.Text = item.BMK;
-			detailTextBox.Text = item.ps();
+			detailTextBox.Text = item.GetVorBmk();
 		}
 
 		private void OnWindowClosing(object sender, CancelEventArgs e)
@@ -27,7 +27,7 @@ namespace App.Export
 			item.Name = nameTextBox.Text;
 			item.Beschreibung = descriptionTextBox.Text;
 			item.BMK = bmkTextBox.Text;
-			item.ps(detailTextBox.Text);
+			item.SetVorBmk(detailTextBox.Text);
 		}
 
 		private void OnWindowKeyDown(object sender, KeyEventArgs e)
@@ -39,7 +39,7 @@ namespace App.Export
 				item.BMK = bmkTextBox.Text;
 				// Close raises Closing, which copies the same four values a second time with no
 				// further effect.
-				item.ps(detailTextBox.Text);
+				item.SetVorBmk(detailTextBox.Text);
 				this.Close();
 			}
 		}

@@ -9,18 +9,18 @@ namespace App.Export
     /// </summary>
     public sealed class ElementHolder
     {
-        public XElement bit;
+        public XElement Slot;
 
         private ExcelExport_Datenpunkt assigned;
 
-        public bool biu(ExcelExport_Datenpunkt point)
+        public bool MatchesSlot(ExcelExport_Datenpunkt point)
         {
-            return point.Art == bit.Attribute("Art").Value;
+            return point.Art == Slot.Attribute("Art").Value;
         }
 
-        public bool biv(ExcelExport_Datenpunkt point)
+        public bool MatchAndAssign(ExcelExport_Datenpunkt point)
         {
-            if (biu(point))
+            if (MatchesSlot(point))
             {
                 assigned = point;
                 return true;
@@ -28,7 +28,7 @@ namespace App.Export
             return false;
         }
 
-        public bool biw(ExcelExport_Datenpunkt point)
+        public bool IsAssigned(ExcelExport_Datenpunkt point)
         {
             return point == assigned;
         }

@@ -11,22 +11,22 @@ namespace App.Export
 
         public bool MatchesElementType(Article article)
         {
-            return article.aaf() == Record.aaf();
+            return article.GetID() == Record.GetID();
         }
 
         public bool MatchesElementType(Cable cable)
         {
-            return cable.nr() == Record.aaf();
+            return cable.GetNR() == Record.GetID();
         }
 
         public bool MatchesElementType(DataPoint dataPoint)
         {
-            return dataPoint.mi() == Record.aaf();
+            return dataPoint.GetID() == Record.GetID();
         }
 
         public bool MatchesElementType(AdditionalArticle additionalArticle)
         {
-            return additionalArticle.aoc() == Record.aaf();
+            return additionalArticle.GetGUID() == Record.GetID();
         }
     }
 }

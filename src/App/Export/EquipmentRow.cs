@@ -6,7 +6,7 @@ namespace App.Export
     /// </summary>
     public sealed class EquipmentRow
     {
-        public DeviceItem ehy;
+        public DeviceItem Device;
 
         public EquipmentRow()
         {
@@ -15,9 +15,9 @@ namespace App.Export
         /// <summary>
         /// True for the function list entry whose key is the device's list function.
         /// </summary>
-        public bool ehz(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
-        public bool eia(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
-        public bool eib(VdiRecord entry) { return entry.Schlüssel == ehy.Funktion_Funktionsliste; }
+        public bool ehz(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
+        public bool eia(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
+        public bool eib(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
 
     }
 }

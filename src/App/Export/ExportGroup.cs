@@ -30,15 +30,15 @@ namespace App.Export
         public List<ExcelExport_Datenpunkt> gaf() { return _Datenpunkte; }
         public void wt(List<ExcelExport_Betriebsmittel> value) { _Betriebsmittel = value; }
         public void wt(List<ExcelExport_Datenpunkt> value) { _Datenpunkte = value; }
-        public string ww() { return _Reihenfolge; }
-        public void ww(string value) { _Reihenfolge = value; }
-        public string wv() { return _Funktionsgruppe; }
-        public void wv(string value) { _Funktionsgruppe = value; }
+        public string GetReihenfolge() { return _Reihenfolge; }
+        public void SetReihenfolge(string value) { _Reihenfolge = value; }
+        public string GetFunktionsgruppe() { return _Funktionsgruppe; }
+        public void SetFunktionsgruppe(string value) { _Funktionsgruppe = value; }
         /// <summary>
         /// The page text of the frame; the export replaces its placeholders step by step.
         /// </summary>
-        public string wx() { return _Text; }
-        public void wx(string value) { _Text = value; }
+        public string GetText() { return _Text; }
+        public void SetText(string value) { _Text = value; }
 
     }
 }

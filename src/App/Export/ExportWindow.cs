@@ -361,12 +361,12 @@ namespace App.Export
                             foreach (System.Xml.Linq.XElement ioElement in pageElement.Elements("IO"))
                             {
                                 ElementHolder holder = new ElementHolder();
-                                holder.bit = ioElement;
+                                holder.Slot = ioElement;
                                 // Only slots that have a matching data point get device details.
                                 // All others are built without them in the else branch.
-                                if (dataPoints.FindAll(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.biu)).Count > 0)
+                                if (dataPoints.FindAll(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.MatchesSlot)).Count > 0)
                                 {
-                                    DiagramDesigner.Klassen.ExcelExport_Datenpunkt dataPoint = dataPoints.Find(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.biv));
+                                    DiagramDesigner.Klassen.ExcelExport_Datenpunkt dataPoint = dataPoints.Find(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.MatchAndAssign));
                                     DeviceTreeItem ioItem = new DeviceTreeItem();
                                     ioItem.IO = ioElement.Attribute("Art").Value;
                                     ioItem.FunktionItem = "IO";
@@ -416,7 +416,7 @@ namespace App.Export
                                     // document order: page by page, then IO by IO. If a later slot
                                     // would match a point already used, it falls into the
                                     // unassigned branch below.
-                                    dataPoints.RemoveAll(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.biw));
+                                    dataPoints.RemoveAll(new Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(holder.IsAssigned));
                                 }
                                 else
                                 {

@@ -74,11 +74,11 @@ namespace App.Export {
                         try {
                             while (((System.Collections.IEnumerator)childEnumerator).MoveNext()) {
                                 ItemFilter4 filter = new ItemFilter4();
-                                filter.elz = (DocumentTreeItem)childEnumerator.Current;
+                                filter.Page = (DocumentTreeItem)childEnumerator.Current;
                                 // The filter is built anew for each child so that its predicate
                                 // compares against that child alone. Results from every child of
                                 // the plant node are collected into one list.
-                                anlageEquipment.AddRange((System.Collections.Generic.IEnumerable<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>)this.equipmentItems.FindAll(new System.Predicate<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>(filter.ema)));
+                                anlageEquipment.AddRange((System.Collections.Generic.IEnumerable<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>)this.equipmentItems.FindAll(new System.Predicate<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>(filter.IsOnPage)));
                             }
                         } finally {
                             disposable = (childEnumerator as System.IDisposable);

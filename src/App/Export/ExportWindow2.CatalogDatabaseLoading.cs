@@ -54,7 +54,7 @@ namespace App.Export
                                 // GetString throws on a NULL value or a non-text column, so one
                                 // such cell in any of the 50 columns aborts the whole load at that
                                 // row.
-                                article.aaf(sQLiteDataReader.GetString(1));
+                                article.SetID(sQLiteDataReader.GetString(1));
                                 article.Produktgruppe = sQLiteDataReader.GetString(2);
                                 article.Bezeichnung = sQLiteDataReader.GetString(3);
                                 article.Beschreibung = sQLiteDataReader.GetString(4);
@@ -64,7 +64,7 @@ namespace App.Export
                                 article.Lieferant = sQLiteDataReader.GetString(8);
                                 article.Bestellnummer = sQLiteDataReader.GetString(9);
                                 article.EAN = sQLiteDataReader.GetString(10);
-                                article.aag(sQLiteDataReader.GetString(11));
+                                article.SetDatenblatt(sQLiteDataReader.GetString(11));
                                 // Flags are stored as text and are true only when the cell equals
                                 // the encoded comparison string exactly. Any other value,
                                 // including a different casing or surrounding spaces, gives false.
@@ -80,16 +80,16 @@ namespace App.Export
                                 article.EP = sQLiteDataReader.GetString(21);
                                 article.Bereich = sQLiteDataReader.GetString(22);
                                 article.Positionsart = sQLiteDataReader.GetString(23);
-                                article.aah(sQLiteDataReader.GetString(24));
+                                article.SetDatei1Funktion(sQLiteDataReader.GetString(24));
                                 // The path columns alternate with calls to the short-named
                                 // setters: 24/25, 26/27, 28/29 and 30/31 form four pairs. Shifting
                                 // one index misaligns all later pairs.
                                 article.Datei1Pfad = sQLiteDataReader.GetString(25);
-                                article.aai(sQLiteDataReader.GetString(26));
+                                article.SetDatei2Funktion(sQLiteDataReader.GetString(26));
                                 article.Datei2Pfad = sQLiteDataReader.GetString(27);
-                                article.aaj(sQLiteDataReader.GetString(28));
+                                article.SetDatei3Funktion(sQLiteDataReader.GetString(28));
                                 article.Datei3Pfad = sQLiteDataReader.GetString(29);
-                                article.aak(sQLiteDataReader.GetString(30));
+                                article.SetDatei4Funktion(sQLiteDataReader.GetString(30));
                                 article.Datei4Pfad = sQLiteDataReader.GetString(31);
                                 article.Funktion = sQLiteDataReader.GetString(32);
                                 article.Spannung = sQLiteDataReader.GetString(33);
@@ -128,7 +128,7 @@ namespace App.Export
                                 // read. If the first query throws, this list stays empty.
                                 List<AdditionalArticle> list2 = OptionalProducts;
                                 AdditionalArticle additionalArticle = new AdditionalArticle();
-                                additionalArticle.aoc(sQLiteDataReader2.GetString(1));
+                                additionalArticle.SetGUID(sQLiteDataReader2.GetString(1));
                                 additionalArticle.Produktgruppe = sQLiteDataReader2.GetString(2);
                                 additionalArticle.Bezeichnung = sQLiteDataReader2.GetString(3);
                                 additionalArticle.Beschreibung = sQLiteDataReader2.GetString(4);
@@ -138,7 +138,7 @@ namespace App.Export
                                 additionalArticle.Lieferant = sQLiteDataReader2.GetString(8);
                                 additionalArticle.Bestellnummer = sQLiteDataReader2.GetString(9);
                                 additionalArticle.EAN = sQLiteDataReader2.GetString(10);
-                                additionalArticle.aod(sQLiteDataReader2.GetString(11));
+                                additionalArticle.SetNummer(sQLiteDataReader2.GetString(11));
                                 additionalArticle.Bauseits = sQLiteDataReader2.GetString(12) == sj(1641618482);
                                 additionalArticle.LvKurz = sQLiteDataReader2.GetString(13);
                                 additionalArticle.LvLang = sQLiteDataReader2.GetString(14);
@@ -151,13 +151,13 @@ namespace App.Export
                                 additionalArticle.EP = sQLiteDataReader2.GetString(21);
                                 additionalArticle.Bereich = sQLiteDataReader2.GetString(22);
                                 additionalArticle.Positionsart = sQLiteDataReader2.GetString(23);
-                                additionalArticle.aoe(sQLiteDataReader2.GetString(24));
+                                additionalArticle.SetDatei1URL(sQLiteDataReader2.GetString(24));
                                 additionalArticle.Datei1Pfad = sQLiteDataReader2.GetString(25);
-                                additionalArticle.aof(sQLiteDataReader2.GetString(26));
+                                additionalArticle.SetDatei2URL(sQLiteDataReader2.GetString(26));
                                 additionalArticle.Datei2Pfad = sQLiteDataReader2.GetString(27);
-                                additionalArticle.aog(sQLiteDataReader2.GetString(28));
+                                additionalArticle.SetDatei3URL(sQLiteDataReader2.GetString(28));
                                 additionalArticle.Datei3Pfad = sQLiteDataReader2.GetString(29);
-                                additionalArticle.aoh(sQLiteDataReader2.GetString(30));
+                                additionalArticle.SetDatei4URL(sQLiteDataReader2.GetString(30));
                                 additionalArticle.Datei4Pfad = sQLiteDataReader2.GetString(31);
                                 additionalArticle.Funktion = sQLiteDataReader2.GetString(32);
                                 additionalArticle.Spannung = sQLiteDataReader2.GetString(33);

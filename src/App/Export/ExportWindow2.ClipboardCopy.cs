@@ -139,12 +139,12 @@ namespace App.Export
 						XElement xelement12 = new XElement(StringTable.sj(1641657799), new object[]
 						{
 							string.Empty,
-							new XAttribute(StringTable.sj(1641614277), item3.aid()),
-							new XAttribute(StringTable.sj(1641614921), item3.aie()),
-							new XAttribute(StringTable.sj(1641615302), item3.aig()),
-							new XAttribute(StringTable.sj(1641615336), item3.aif()),
+							new XAttribute(StringTable.sj(1641614277), item3.GetSeitenID()),
+							new XAttribute(StringTable.sj(1641614921), item3.GetID()),
+							new XAttribute(StringTable.sj(1641615302), item3.GetStart()),
+							new XAttribute(StringTable.sj(1641615336), item3.GetEnde()),
 							new XAttribute(StringTable.sj(1641615134), item3.Beschreibung),
-							new XAttribute(StringTable.sj(1641613156), item3.aih())
+							new XAttribute(StringTable.sj(1641613156), item3.GetArt())
 						});
 						xelement8.Add(xelement12);
 					}
@@ -321,15 +321,15 @@ namespace App.Export
 						{
 							string.Empty,
 							new XAttribute(StringTable.sj(1641614277), item7.tn()),
-							new XAttribute(StringTable.sj(1641614921), item7.to()),
+							new XAttribute(StringTable.sj(1641614921), item7.GetID()),
 							new XAttribute(StringTable.sj(1641623901), item7.Name),
 							new XAttribute(StringTable.sj(1641615134), item7.Beschreibung),
 							new XAttribute(StringTable.sj(1641623880), item7.Pfad),
 							new XAttribute(StringTable.sj(1641613623), item7.Funktion),
 							new XAttribute(StringTable.sj(1641623875), item7.DateiNameErsetzen),
 							new XAttribute(StringTable.sj(1641623915), item7.DateiNameAnfuegen),
-							new XAttribute(StringTable.sj(1641625235), item7.fzx()),
-							new XAttribute(StringTable.sj(1641625275), item7.tp())
+							new XAttribute(StringTable.sj(1641625235), item7.IsActive()),
+							new XAttribute(StringTable.sj(1641625275), item7.GetLink())
 						});
 						xelement9.Add(xelement16);
 					}

@@ -38,7 +38,7 @@ namespace App.Export
 			l.Name = StringTable.sj(1641630231);
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
-			l.pt(string.Empty);
+			l.SetControlType(string.Empty);
 			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			// The name entered in the dialog is passed to FormatCounter for every counter this
@@ -164,7 +164,7 @@ namespace App.Export
 			l.Name = StringTable.sj(1641630231);
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
-			l.pt(string.Empty);
+			l.SetControlType(string.Empty);
 			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			string name = l.Name;
@@ -276,7 +276,7 @@ namespace App.Export
 			l.Name = StringTable.sj(1641630231);
 			l.Beschreibung = string.Empty;
 			l.BMK = string.Empty;
-			l.pt(string.Empty);
+			l.SetControlType(string.Empty);
 			NumericInputWindow itemEditDialog = new NumericInputWindow(ref l);
 			((Window)itemEditDialog).ShowDialog();
 			string name = l.Name;

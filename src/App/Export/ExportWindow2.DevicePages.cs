@@ -100,7 +100,7 @@ namespace App.Export
                             // Several fields are compared after passing through anlageResolver.rm
                             // with the row's extra value. The comparison is against the resolved
                             // text, not the raw device field.
-                            found.AddRange(bmItems.FindAll(delegate (DeviceItem candidate) { return candidate.Anlage == exportRow.Anlage && candidate.aep() == exportRow.Kassette_Typ_Siemens && candidate.aer() == exportRow.KassetteTechnischeAngabe && anlageResolver.rm(candidate.Kommunikation, exportRow.Kommunikation_Rhetos) == exportRow.Kommunikation && candidate.Kommunikation_Ebene == exportRow.KommunikationEbene && candidate.Kommunikation_Geraet == exportRow.KommunikationGeraet && anlageResolver.rm(candidate.Art, exportRow.Art_Rhetos) == exportRow.Art && anlageResolver.rm(candidate.Typ, exportRow.Typ_Rhetos) == exportRow.Typ && anlageResolver.rm(candidate.Funktion, exportRow.Funktion_Rhetos) == exportRow.Funktion && anlageResolver.rm(candidate.FunktionKurz, exportRow.FunktionKurz_Rhetos) == exportRow.FunktionKurz && candidate.Signal == exportRow.Signal && anlageResolver.rm(candidate.Bemerkung, exportRow.Bemerkung_Rhetos, candidate.Betriebsmittel_Funktionstext, exportRow.Betriebsmittel_Funktionstext) == exportRow.BemerkungFunktionstextBellaliaAchtungFET && anlageResolver.rm(candidate.Sonstiges, exportRow.Sonstiges_Rhetos) == exportRow.Sonstiges; }));
+                            found.AddRange(bmItems.FindAll(delegate (DeviceItem candidate) { return candidate.Anlage == exportRow.Anlage && candidate.GetGewerk() == exportRow.Kassette_Typ_Siemens && candidate.GetTechnischeAngabe() == exportRow.KassetteTechnischeAngabe && anlageResolver.rm(candidate.Kommunikation, exportRow.Kommunikation_Rhetos) == exportRow.Kommunikation && candidate.Kommunikation_Ebene == exportRow.KommunikationEbene && candidate.Kommunikation_Geraet == exportRow.KommunikationGeraet && anlageResolver.rm(candidate.Art, exportRow.Art_Rhetos) == exportRow.Art && anlageResolver.rm(candidate.Typ, exportRow.Typ_Rhetos) == exportRow.Typ && anlageResolver.rm(candidate.Funktion, exportRow.Funktion_Rhetos) == exportRow.Funktion && anlageResolver.rm(candidate.FunktionKurz, exportRow.FunktionKurz_Rhetos) == exportRow.FunktionKurz && candidate.Signal == exportRow.Signal && anlageResolver.rm(candidate.Bemerkung, exportRow.Bemerkung_Rhetos, candidate.Betriebsmittel_Funktionstext, exportRow.Betriebsmittel_Funktionstext) == exportRow.BemerkungFunktionstextBellaliaAchtungFET && anlageResolver.rm(candidate.Sonstiges, exportRow.Sonstiges_Rhetos) == exportRow.Sonstiges; }));
 
                             // Values from the export row are pushed onto every matched device. A
                             // device found for two rows keeps the values of the later one.
@@ -108,13 +108,13 @@ namespace App.Export
                             {
                                 device.Anlage = exportRow.Anlage;
                                 device.AnlageBeschreibung = exportRow.AnlageBeschreibung;
-                                device.aep(exportRow.Gewerk);
+                                device.SetGewerk(exportRow.Gewerk);
                                 device.Betriebsmittel_Vorzeichen = exportRow.Vorzeichen;
-                                device.aeq(exportRow.Zähler);
+                                device.SetBetriebsmittel_Zähler(exportRow.Zähler);
                                 device.Betriebsmittel_Funktionstext = exportRow.Funktionstext;
-                                device.aes(exportRow.Graviertext);
+                                device.SetGraviertext(exportRow.Graviertext);
                                 device.Betriebsmittel_Montageort = exportRow.Montageort;
-                                device.aer(exportRow.TechnischeAngabe);
+                                device.SetTechnischeAngabe(exportRow.TechnischeAngabe);
                             }
 
                             // A device can enter this list more than once if it matches several
@@ -125,10 +125,10 @@ namespace App.Export
                         foreach (DeviceItem device in devices)
                         {
                             EquipmentRow row = new EquipmentRow();
-                            row.ehy = device;
+                            row.Device = device;
                             // This flag is cleared first, so a device without a list function
                             // never keeps an older value.
-                            device.ahu(string.Empty);
+                            device.SetZusatzfmf(string.Empty);
 
                             // Devices with a null list function skip this block entirely. Their
                             // signal fields keep whatever they held before.
@@ -136,114 +136,114 @@ namespace App.Export
                             {
                                 // An empty list function is treated like "no catalog entry" and
                                 // takes the else branch.
-                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().gay().FindAll(row.ehz).Count() > 0)
+                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().GetFunktionsliste().FindAll(row.ehz).Count() > 0)
                                 {
-                                    VdiRecord entry = DataRepository.Instance().gay().First(row.eia);
-                                    device.agr(entry.Bemerkung);
-                                    device.ahu(string.Empty);
+                                    VdiRecord entry = DataRepository.Instance().GetFunktionsliste().First(row.eia);
+                                    device.SetFunktionBemerkung(entry.Bemerkung);
+                                    device.SetZusatzfmf(string.Empty);
 
                                     // Only digit-only catalog values are copied. Anything else
                                     // becomes the empty marker. All() is true for an empty string,
                                     // so an empty catalog value is copied as empty. A null value
                                     // would throw.
-                                    device.afd(entry.VDI11.All(char.IsDigit) ? entry.VDI11 : StringTable.sj(1641621701));
-                                    device.afe(entry.VDI12.All(char.IsDigit) ? entry.VDI12 : StringTable.sj(1641621701));
-                                    device.aff(entry.VDI13.All(char.IsDigit) ? entry.VDI13 : StringTable.sj(1641621701));
-                                    device.afg(entry.VDI14.All(char.IsDigit) ? entry.VDI14 : StringTable.sj(1641621701));
-                                    device.afh(entry.VDI15.All(char.IsDigit) ? entry.VDI15 : StringTable.sj(1641621701));
-                                    device.afi(entry.VDI16.All(char.IsDigit) ? entry.VDI16 : StringTable.sj(1641621701));
-                                    device.afj(entry.VDI17.All(char.IsDigit) ? entry.VDI17 : StringTable.sj(1641621701));
-                                    device.afk(entry.VDI18.All(char.IsDigit) ? entry.VDI18 : StringTable.sj(1641621701));
-                                    device.afl(entry.VDI19.All(char.IsDigit) ? entry.VDI19 : StringTable.sj(1641621701));
-                                    device.afm(entry.VDI20.All(char.IsDigit) ? entry.VDI20 : StringTable.sj(1641621701));
-                                    device.afn(entry.VDI21.All(char.IsDigit) ? entry.VDI21 : StringTable.sj(1641621701));
-                                    device.afo(entry.VDI22.All(char.IsDigit) ? entry.VDI22 : StringTable.sj(1641621701));
-                                    device.afp(entry.VDI23.All(char.IsDigit) ? entry.VDI23 : StringTable.sj(1641621701));
-                                    device.afq(entry.VDI24.All(char.IsDigit) ? entry.VDI24 : StringTable.sj(1641621701));
-                                    device.afr(entry.VDI25.All(char.IsDigit) ? entry.VDI25 : StringTable.sj(1641621701));
-                                    device.afs(entry.VDI26.All(char.IsDigit) ? entry.VDI26 : StringTable.sj(1641621701));
-                                    device.aft(entry.VDI27.All(char.IsDigit) ? entry.VDI27 : StringTable.sj(1641621701));
-                                    device.afu(entry.VDI28.All(char.IsDigit) ? entry.VDI28 : StringTable.sj(1641621701));
-                                    device.afv(entry.VDI29.All(char.IsDigit) ? entry.VDI29 : StringTable.sj(1641621701));
-                                    device.afw(entry.VDI30.All(char.IsDigit) ? entry.VDI30 : StringTable.sj(1641621701));
-                                    device.afx(entry.VDI31.All(char.IsDigit) ? entry.VDI31 : StringTable.sj(1641621701));
-                                    device.afy(entry.VDI32.All(char.IsDigit) ? entry.VDI32 : StringTable.sj(1641621701));
-                                    device.afz(entry.VDI33.All(char.IsDigit) ? entry.VDI33 : StringTable.sj(1641621701));
-                                    device.aga(entry.VDI34.All(char.IsDigit) ? entry.VDI34 : StringTable.sj(1641621701));
-                                    device.agb(entry.VDI35.All(char.IsDigit) ? entry.VDI35 : StringTable.sj(1641621701));
-                                    device.agc(entry.VDI36.All(char.IsDigit) ? entry.VDI36 : StringTable.sj(1641621701));
-                                    device.agd(entry.VDI37.All(char.IsDigit) ? entry.VDI37 : StringTable.sj(1641621701));
-                                    device.age(entry.VDI38.All(char.IsDigit) ? entry.VDI38 : StringTable.sj(1641621701));
-                                    device.agf(entry.VDI39.All(char.IsDigit) ? entry.VDI39 : StringTable.sj(1641621701));
-                                    device.agg(entry.VDI40.All(char.IsDigit) ? entry.VDI40 : StringTable.sj(1641621701));
-                                    device.agh(entry.VDI41.All(char.IsDigit) ? entry.VDI41 : StringTable.sj(1641621701));
-                                    device.agi(entry.VDI42.All(char.IsDigit) ? entry.VDI42 : StringTable.sj(1641621701));
-                                    device.agj(entry.VDI43.All(char.IsDigit) ? entry.VDI43 : StringTable.sj(1641621701));
-                                    device.agk(entry.VDI44.All(char.IsDigit) ? entry.VDI44 : StringTable.sj(1641621701));
-                                    device.agl(entry.VDI45.All(char.IsDigit) ? entry.VDI45 : StringTable.sj(1641621701));
-                                    device.agm(entry.VDI46.All(char.IsDigit) ? entry.VDI46 : StringTable.sj(1641621701));
-                                    device.agn(entry.VDI47.All(char.IsDigit) ? entry.VDI47 : StringTable.sj(1641621701));
-                                    device.ago(entry.VDI48.All(char.IsDigit) ? entry.VDI48 : StringTable.sj(1641621701));
-                                    device.agp(entry.VDI49.All(char.IsDigit) ? entry.VDI49 : StringTable.sj(1641621701));
-                                    device.agq(entry.VDI50.All(char.IsDigit) ? entry.VDI50 : StringTable.sj(1641621701));
+                                    device.SetVDI11(entry.VDI11.All(char.IsDigit) ? entry.VDI11 : StringTable.sj(1641621701));
+                                    device.SetVDI12(entry.VDI12.All(char.IsDigit) ? entry.VDI12 : StringTable.sj(1641621701));
+                                    device.SetVDI13(entry.VDI13.All(char.IsDigit) ? entry.VDI13 : StringTable.sj(1641621701));
+                                    device.SetVDI14(entry.VDI14.All(char.IsDigit) ? entry.VDI14 : StringTable.sj(1641621701));
+                                    device.SetVDI15(entry.VDI15.All(char.IsDigit) ? entry.VDI15 : StringTable.sj(1641621701));
+                                    device.SetVDI16(entry.VDI16.All(char.IsDigit) ? entry.VDI16 : StringTable.sj(1641621701));
+                                    device.SetVDI17(entry.VDI17.All(char.IsDigit) ? entry.VDI17 : StringTable.sj(1641621701));
+                                    device.SetVDI18(entry.VDI18.All(char.IsDigit) ? entry.VDI18 : StringTable.sj(1641621701));
+                                    device.SetVDI19(entry.VDI19.All(char.IsDigit) ? entry.VDI19 : StringTable.sj(1641621701));
+                                    device.SetVDI20(entry.VDI20.All(char.IsDigit) ? entry.VDI20 : StringTable.sj(1641621701));
+                                    device.SetVDI21(entry.VDI21.All(char.IsDigit) ? entry.VDI21 : StringTable.sj(1641621701));
+                                    device.SetVDI22(entry.VDI22.All(char.IsDigit) ? entry.VDI22 : StringTable.sj(1641621701));
+                                    device.SetVDI23(entry.VDI23.All(char.IsDigit) ? entry.VDI23 : StringTable.sj(1641621701));
+                                    device.SetVDI24(entry.VDI24.All(char.IsDigit) ? entry.VDI24 : StringTable.sj(1641621701));
+                                    device.SetVDI25(entry.VDI25.All(char.IsDigit) ? entry.VDI25 : StringTable.sj(1641621701));
+                                    device.SetVDI26(entry.VDI26.All(char.IsDigit) ? entry.VDI26 : StringTable.sj(1641621701));
+                                    device.SetVDI27(entry.VDI27.All(char.IsDigit) ? entry.VDI27 : StringTable.sj(1641621701));
+                                    device.SetVDI28(entry.VDI28.All(char.IsDigit) ? entry.VDI28 : StringTable.sj(1641621701));
+                                    device.SetVDI29(entry.VDI29.All(char.IsDigit) ? entry.VDI29 : StringTable.sj(1641621701));
+                                    device.SetVDI30(entry.VDI30.All(char.IsDigit) ? entry.VDI30 : StringTable.sj(1641621701));
+                                    device.SetVDI31(entry.VDI31.All(char.IsDigit) ? entry.VDI31 : StringTable.sj(1641621701));
+                                    device.SetVDI32(entry.VDI32.All(char.IsDigit) ? entry.VDI32 : StringTable.sj(1641621701));
+                                    device.SetVDI33(entry.VDI33.All(char.IsDigit) ? entry.VDI33 : StringTable.sj(1641621701));
+                                    device.SetVDI34(entry.VDI34.All(char.IsDigit) ? entry.VDI34 : StringTable.sj(1641621701));
+                                    device.SetVDI35(entry.VDI35.All(char.IsDigit) ? entry.VDI35 : StringTable.sj(1641621701));
+                                    device.SetVDI36(entry.VDI36.All(char.IsDigit) ? entry.VDI36 : StringTable.sj(1641621701));
+                                    device.SetVDI37(entry.VDI37.All(char.IsDigit) ? entry.VDI37 : StringTable.sj(1641621701));
+                                    device.SetVDI38(entry.VDI38.All(char.IsDigit) ? entry.VDI38 : StringTable.sj(1641621701));
+                                    device.SetVDI39(entry.VDI39.All(char.IsDigit) ? entry.VDI39 : StringTable.sj(1641621701));
+                                    device.SetVDI40(entry.VDI40.All(char.IsDigit) ? entry.VDI40 : StringTable.sj(1641621701));
+                                    device.SetVDI41(entry.VDI41.All(char.IsDigit) ? entry.VDI41 : StringTable.sj(1641621701));
+                                    device.SetVDI42(entry.VDI42.All(char.IsDigit) ? entry.VDI42 : StringTable.sj(1641621701));
+                                    device.SetVDI43(entry.VDI43.All(char.IsDigit) ? entry.VDI43 : StringTable.sj(1641621701));
+                                    device.SetVDI44(entry.VDI44.All(char.IsDigit) ? entry.VDI44 : StringTable.sj(1641621701));
+                                    device.SetVDI45(entry.VDI45.All(char.IsDigit) ? entry.VDI45 : StringTable.sj(1641621701));
+                                    device.SetVDI46(entry.VDI46.All(char.IsDigit) ? entry.VDI46 : StringTable.sj(1641621701));
+                                    device.SetVDI47(entry.VDI47.All(char.IsDigit) ? entry.VDI47 : StringTable.sj(1641621701));
+                                    device.SetVDI48(entry.VDI48.All(char.IsDigit) ? entry.VDI48 : StringTable.sj(1641621701));
+                                    device.SetVDI49(entry.VDI49.All(char.IsDigit) ? entry.VDI49 : StringTable.sj(1641621701));
+                                    device.SetVDI50(entry.VDI50.All(char.IsDigit) ? entry.VDI50 : StringTable.sj(1641621701));
                                 }
                                 else
                                 {
                                     // The flag is set only when no entry matches row.eib and the
                                     // function text is longer than 3 characters. Shorter or
                                     // matching texts leave it empty.
-                                    if (DataRepository.Instance().gay().FindAll(row.eib).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
+                                    if (DataRepository.Instance().GetFunktionsliste().FindAll(row.eib).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
                                     {
-                                        device.ahu(StringTable.sj(1641664481));
+                                        device.SetZusatzfmf(StringTable.sj(1641664481));
                                     }
                                     else
                                     {
-                                        device.ahu(string.Empty);
+                                        device.SetZusatzfmf(string.Empty);
                                     }
 
                                     // Without a catalog entry, all signal columns are set to the
                                     // empty marker so they show blank in the sheet.
-                                    device.afd(StringTable.sj(1641621701));
-                                    device.afe(StringTable.sj(1641621701));
-                                    device.aff(StringTable.sj(1641621701));
-                                    device.afg(StringTable.sj(1641621701));
-                                    device.afh(StringTable.sj(1641621701));
-                                    device.afi(StringTable.sj(1641621701));
-                                    device.afj(StringTable.sj(1641621701));
-                                    device.afk(StringTable.sj(1641621701));
-                                    device.afl(StringTable.sj(1641621701));
-                                    device.afm(StringTable.sj(1641621701));
-                                    device.afn(StringTable.sj(1641621701));
-                                    device.afo(StringTable.sj(1641621701));
-                                    device.afp(StringTable.sj(1641621701));
-                                    device.afq(StringTable.sj(1641621701));
-                                    device.afr(StringTable.sj(1641621701));
-                                    device.afs(StringTable.sj(1641621701));
-                                    device.aft(StringTable.sj(1641621701));
-                                    device.afu(StringTable.sj(1641621701));
-                                    device.afv(StringTable.sj(1641621701));
-                                    device.afw(StringTable.sj(1641621701));
-                                    device.afx(StringTable.sj(1641621701));
-                                    device.afy(StringTable.sj(1641621701));
-                                    device.afz(StringTable.sj(1641621701));
-                                    device.aga(StringTable.sj(1641621701));
-                                    device.agb(StringTable.sj(1641621701));
-                                    device.agc(StringTable.sj(1641621701));
-                                    device.agd(StringTable.sj(1641621701));
-                                    device.age(StringTable.sj(1641621701));
-                                    device.agf(StringTable.sj(1641621701));
-                                    device.agg(StringTable.sj(1641621701));
-                                    device.agh(StringTable.sj(1641621701));
-                                    device.agi(StringTable.sj(1641621701));
-                                    device.agj(StringTable.sj(1641621701));
-                                    device.agk(StringTable.sj(1641621701));
-                                    device.agl(StringTable.sj(1641621701));
-                                    device.agm(StringTable.sj(1641621701));
-                                    device.agn(StringTable.sj(1641621701));
-                                    device.ago(StringTable.sj(1641621701));
-                                    device.agp(StringTable.sj(1641621701));
-                                    device.agq(StringTable.sj(1641621701));
-                                    device.agr(string.Empty);
+                                    device.SetVDI11(StringTable.sj(1641621701));
+                                    device.SetVDI12(StringTable.sj(1641621701));
+                                    device.SetVDI13(StringTable.sj(1641621701));
+                                    device.SetVDI14(StringTable.sj(1641621701));
+                                    device.SetVDI15(StringTable.sj(1641621701));
+                                    device.SetVDI16(StringTable.sj(1641621701));
+                                    device.SetVDI17(StringTable.sj(1641621701));
+                                    device.SetVDI18(StringTable.sj(1641621701));
+                                    device.SetVDI19(StringTable.sj(1641621701));
+                                    device.SetVDI20(StringTable.sj(1641621701));
+                                    device.SetVDI21(StringTable.sj(1641621701));
+                                    device.SetVDI22(StringTable.sj(1641621701));
+                                    device.SetVDI23(StringTable.sj(1641621701));
+                                    device.SetVDI24(StringTable.sj(1641621701));
+                                    device.SetVDI25(StringTable.sj(1641621701));
+                                    device.SetVDI26(StringTable.sj(1641621701));
+                                    device.SetVDI27(StringTable.sj(1641621701));
+                                    device.SetVDI28(StringTable.sj(1641621701));
+                                    device.SetVDI29(StringTable.sj(1641621701));
+                                    device.SetVDI30(StringTable.sj(1641621701));
+                                    device.SetVDI31(StringTable.sj(1641621701));
+                                    device.SetVDI32(StringTable.sj(1641621701));
+                                    device.SetVDI33(StringTable.sj(1641621701));
+                                    device.SetVDI34(StringTable.sj(1641621701));
+                                    device.SetVDI35(StringTable.sj(1641621701));
+                                    device.SetVDI36(StringTable.sj(1641621701));
+                                    device.SetVDI37(StringTable.sj(1641621701));
+                                    device.SetVDI38(StringTable.sj(1641621701));
+                                    device.SetVDI39(StringTable.sj(1641621701));
+                                    device.SetVDI40(StringTable.sj(1641621701));
+                                    device.SetVDI41(StringTable.sj(1641621701));
+                                    device.SetVDI42(StringTable.sj(1641621701));
+                                    device.SetVDI43(StringTable.sj(1641621701));
+                                    device.SetVDI44(StringTable.sj(1641621701));
+                                    device.SetVDI45(StringTable.sj(1641621701));
+                                    device.SetVDI46(StringTable.sj(1641621701));
+                                    device.SetVDI47(StringTable.sj(1641621701));
+                                    device.SetVDI48(StringTable.sj(1641621701));
+                                    device.SetVDI49(StringTable.sj(1641621701));
+                                    device.SetVDI50(StringTable.sj(1641621701));
+                                    device.SetFunktionBemerkung(string.Empty);
                                 }
                             }
                         }
@@ -253,16 +253,16 @@ namespace App.Export
                         // column or none.
                         foreach (DeviceItem device in devices)
                         {
-                            device.aet(StringTable.sj(1641621701));
-                            device.aeu(StringTable.sj(1641621701));
-                            device.aev(StringTable.sj(1641621701));
-                            device.aew(StringTable.sj(1641621701));
-                            device.aex(StringTable.sj(1641621701));
-                            device.aey(StringTable.sj(1641621701));
-                            device.aez(StringTable.sj(1641621701));
-                            device.afa(StringTable.sj(1641621701));
-                            device.afb(StringTable.sj(1641621701));
-                            device.afc(StringTable.sj(1641621701));
+                            device.SetAnzahl1(StringTable.sj(1641621701));
+                            device.SetAnzahl2(StringTable.sj(1641621701));
+                            device.SetAnzahl3(StringTable.sj(1641621701));
+                            device.SetAnzahl4(StringTable.sj(1641621701));
+                            device.SetAnzahl5(StringTable.sj(1641621701));
+                            device.SetAnzahl6(StringTable.sj(1641621701));
+                            device.SetAnzahl7(StringTable.sj(1641621701));
+                            device.SetAnzahl8(StringTable.sj(1641621701));
+                            device.SetAnzahl9(StringTable.sj(1641621701));
+                            device.SetAnzahl10(StringTable.sj(1641621701));
 
                             // Devices of this kind are never counted.
                             if (device.Art != StringTable.sj(1641611681))
@@ -274,19 +274,19 @@ namespace App.Export
                                 {
                                     // TryParse fails on the marker and yields 0, so the counter
                                     // becomes "1".
-                                    if (device.Art == StringTable.sj(1641613072)) { int.TryParse(device.aeu(), out int value); device.aeu((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613065)) { int.TryParse(device.aex(), out int value); device.aex((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613287)) { int.TryParse(device.aet(), out int value); device.aet((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613058)) { int.TryParse(device.aev(), out int value); device.aev((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613115)) { int.TryParse(device.aew(), out int value); device.aew((1 + value).ToString()); }
+                                    if (device.Art == StringTable.sj(1641613072)) { int.TryParse(device.GetAnzahl2(), out int value); device.SetAnzahl2((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613065)) { int.TryParse(device.GetAnzahl5(), out int value); device.SetAnzahl5((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613287)) { int.TryParse(device.GetAnzahl1(), out int value); device.SetAnzahl1((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613058)) { int.TryParse(device.GetAnzahl3(), out int value); device.SetAnzahl3((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613115)) { int.TryParse(device.GetAnzahl4(), out int value); device.SetAnzahl4((1 + value).ToString()); }
                                 }
                                 else
                                 {
-                                    if (device.Art == StringTable.sj(1641613072)) { int.TryParse(device.aez(), out int value); device.aez((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613065)) { int.TryParse(device.afc(), out int value); device.afc((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613287)) { int.TryParse(device.aey(), out int value); device.aey((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613058)) { int.TryParse(device.afa(), out int value); device.afa((1 + value).ToString()); }
-                                    else if (device.Art == StringTable.sj(1641613115)) { int.TryParse(device.afb(), out int value); device.afb((1 + value).ToString()); }
+                                    if (device.Art == StringTable.sj(1641613072)) { int.TryParse(device.GetAnzahl7(), out int value); device.SetAnzahl7((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613065)) { int.TryParse(device.GetAnzahl10(), out int value); device.SetAnzahl10((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613287)) { int.TryParse(device.GetAnzahl6(), out int value); device.SetAnzahl6((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613058)) { int.TryParse(device.GetAnzahl8(), out int value); device.SetAnzahl8((1 + value).ToString()); }
+                                    else if (device.Art == StringTable.sj(1641613115)) { int.TryParse(device.GetAnzahl9(), out int value); device.SetAnzahl9((1 + value).ToString()); }
                                 }
                             }
                         }
@@ -392,9 +392,9 @@ namespace App.Export
                                                     // every free-text value placed into the template. A
                                                     // new text field should get the same chain so the
                                                     // page content stays consistent.
-                                                    page.BeschreibungItem = anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                                    page.BeschreibungItem = anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                                     page.FunktionItem = StringTable.sj(1641657457);
-                                                    page.HinweisItem = anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                                    page.HinweisItem = anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                                     page.GuidItem = Guid.NewGuid();
                                                     page.Seite = StringTable.sj(1641621701);
                                                     page.Zähler = StringTable.sj(1641621701);
@@ -422,7 +422,7 @@ namespace App.Export
                                                     if (carryOver || x == 1)
                                                     {
                                                         replacer.Replace(StringTable.sj(1641663190), string.Empty);
-                                                        replacer.Replace(StringTable.sj(1641663169), anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                        replacer.Replace(StringTable.sj(1641663169), anlageResolver.rn(selected.VorBmkItem, selected.BmkItem, rows[index].Anlage, rows[index].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                         replacer.Replace(StringTable.sj(1641663031), rows[index].AnlageBeschreibung.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                     }
 
@@ -458,56 +458,56 @@ namespace App.Export
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663045), string.Empty);
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663103), string.Empty);
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663081), string.Empty);
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663075), totals.aet() == StringTable.sj(1641621701) ? string.Empty : totals.aet());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663389), totals.aeu() == StringTable.sj(1641621701) ? string.Empty : totals.aeu());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663383), totals.aev() == StringTable.sj(1641621701) ? string.Empty : totals.aev());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663361), totals.aew() == StringTable.sj(1641621701) ? string.Empty : totals.aew());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663419), totals.aex() == StringTable.sj(1641621701) ? string.Empty : totals.aex());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663413), totals.aey() == StringTable.sj(1641621701) ? string.Empty : totals.aey());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663407), totals.aez() == StringTable.sj(1641621701) ? string.Empty : totals.aez());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663449), totals.afa() == StringTable.sj(1641621701) ? string.Empty : totals.afa());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663443), totals.afb() == StringTable.sj(1641621701) ? string.Empty : totals.afb());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663437), totals.afc() == StringTable.sj(1641621701) ? string.Empty : totals.afc());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663431), totals.afd() == StringTable.sj(1641621701) ? string.Empty : totals.afd());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663473), totals.afe() == StringTable.sj(1641621701) ? string.Empty : totals.afe());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663467), totals.aff() == StringTable.sj(1641621701) ? string.Empty : totals.aff());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663461), totals.afg() == StringTable.sj(1641621701) ? string.Empty : totals.afg());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663263), totals.afh() == StringTable.sj(1641621701) ? string.Empty : totals.afh());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663241), totals.afi() == StringTable.sj(1641621701) ? string.Empty : totals.afi());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663235), totals.afj() == StringTable.sj(1641621701) ? string.Empty : totals.afj());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663293), totals.afk() == StringTable.sj(1641621701) ? string.Empty : totals.afk());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663287), totals.afl() == StringTable.sj(1641621701) ? string.Empty : totals.afl());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663265), totals.afm() == StringTable.sj(1641621701) ? string.Empty : totals.afm());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663323), totals.afn() == StringTable.sj(1641621701) ? string.Empty : totals.afn());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663317), totals.afo() == StringTable.sj(1641621701) ? string.Empty : totals.afo());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663311), totals.afp() == StringTable.sj(1641621701) ? string.Empty : totals.afp());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663353), totals.afq() == StringTable.sj(1641621701) ? string.Empty : totals.afq());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663347), totals.afr() == StringTable.sj(1641621701) ? string.Empty : totals.afr());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663341), totals.afs() == StringTable.sj(1641621701) ? string.Empty : totals.afs());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663335), totals.aft() == StringTable.sj(1641621701) ? string.Empty : totals.aft());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662609), totals.afu() == StringTable.sj(1641621701) ? string.Empty : totals.afu());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662603), totals.afv() == StringTable.sj(1641621701) ? string.Empty : totals.afv());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662597), totals.afw() == StringTable.sj(1641621701) ? string.Empty : totals.afw());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662655), totals.afx() == StringTable.sj(1641621701) ? string.Empty : totals.afx());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662633), totals.afy() == StringTable.sj(1641621701) ? string.Empty : totals.afy());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662627), totals.afz() == StringTable.sj(1641621701) ? string.Empty : totals.afz());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662685), totals.aga() == StringTable.sj(1641621701) ? string.Empty : totals.aga());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662679), totals.agb() == StringTable.sj(1641621701) ? string.Empty : totals.agb());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662657), totals.agc() == StringTable.sj(1641621701) ? string.Empty : totals.agc());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662715), totals.agd() == StringTable.sj(1641621701) ? string.Empty : totals.agd());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662709), totals.age() == StringTable.sj(1641621701) ? string.Empty : totals.age());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662703), totals.agf() == StringTable.sj(1641621701) ? string.Empty : totals.agf());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662489), totals.agg() == StringTable.sj(1641621701) ? string.Empty : totals.agg());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662483), totals.agh() == StringTable.sj(1641621701) ? string.Empty : totals.agh());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662477), totals.agi() == StringTable.sj(1641621701) ? string.Empty : totals.agi());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662471), totals.agj() == StringTable.sj(1641621701) ? string.Empty : totals.agj());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662513), totals.agk() == StringTable.sj(1641621701) ? string.Empty : totals.agk());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662507), totals.agl() == StringTable.sj(1641621701) ? string.Empty : totals.agl());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662501), totals.agm() == StringTable.sj(1641621701) ? string.Empty : totals.agm());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662559), totals.agn() == StringTable.sj(1641621701) ? string.Empty : totals.agn());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662537), totals.ago() == StringTable.sj(1641621701) ? string.Empty : totals.ago());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662531), totals.agp() == StringTable.sj(1641621701) ? string.Empty : totals.agp());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662589), totals.agq() == StringTable.sj(1641621701) ? string.Empty : totals.agq());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663075), totals.GetAnzahl1() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl1());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663389), totals.GetAnzahl2() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl2());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663383), totals.GetAnzahl3() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl3());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663361), totals.GetAnzahl4() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl4());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663419), totals.GetAnzahl5() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl5());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663413), totals.GetAnzahl6() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl6());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663407), totals.GetAnzahl7() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl7());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663449), totals.GetAnzahl8() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl8());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663443), totals.GetAnzahl9() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl9());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663437), totals.GetAnzahl10() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl10());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663431), totals.GetVDI11() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI11());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663473), totals.GetVDI12() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI12());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663467), totals.GetVDI13() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI13());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663461), totals.GetVDI14() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI14());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663263), totals.GetVDI15() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI15());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663241), totals.GetVDI16() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI16());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663235), totals.GetVDI17() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI17());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663293), totals.GetVDI18() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI18());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663287), totals.GetVDI19() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI19());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663265), totals.GetVDI20() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI20());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663323), totals.GetVDI21() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI21());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663317), totals.GetVDI22() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI22());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663311), totals.GetVDI23() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI23());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663353), totals.GetVDI24() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI24());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663347), totals.GetVDI25() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI25());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663341), totals.GetVDI26() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI26());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663335), totals.GetVDI27() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI27());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662609), totals.GetVDI28() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI28());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662603), totals.GetVDI29() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI29());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662597), totals.GetVDI30() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI30());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662655), totals.GetVDI31() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI31());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662633), totals.GetVDI32() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI32());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662627), totals.GetVDI33() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI33());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662685), totals.GetVDI34() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI34());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662679), totals.GetVDI35() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI35());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662657), totals.GetVDI36() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI36());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662715), totals.GetVDI37() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI37());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662709), totals.GetVDI38() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI38());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662703), totals.GetVDI39() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI39());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662489), totals.GetVDI40() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI40());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662483), totals.GetVDI41() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI41());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662477), totals.GetVDI42() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI42());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662471), totals.GetVDI43() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI43());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662513), totals.GetVDI44() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI44());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662507), totals.GetVDI45() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI45());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662501), totals.GetVDI46() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI46());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662559), totals.GetVDI47() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI47());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662537), totals.GetVDI48() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI48());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662531), totals.GetVDI49() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI49());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662589), totals.GetVDI50() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI50());
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641664503), string.Empty);
 
                                                                 // Resetting here means slots 2 to 25 of this page
@@ -520,63 +520,63 @@ namespace App.Export
                                                                 // one installation across all its pages. It does not
                                                                 // restart per page.
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663010), (index + 1).ToString());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663068), anlageResolver.rm(selected.VorBmkItem, selected.BmkItem, anlageResolver.rm(rows[index].Anlage, rows[index].aep()), rows[index].aep(), rows[index].Betriebsmittel_Vorzeichen, rows[index].aeq(), rows[index].Betriebsmittel_Funktionstext, rows[index].aer(), rows[index].aes(), rows[index].Betriebsmittel_Montageort, rows[index].Vorzeichen, rows[index].Zähler, rows[index].Kommunikation, rows[index].Art, rows[index].Typ, rows[index].Funktion, rows[index].FunktionKurz, rows[index].Signal, rows[index].Bemerkung, rows[index].Sonstiges, rows[index].Funktion_Funktionsliste, rows[index].Zusatzfeld).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663068), anlageResolver.rm(selected.VorBmkItem, selected.BmkItem, anlageResolver.rm(rows[index].Anlage, rows[index].GetGewerk()), rows[index].GetGewerk(), rows[index].Betriebsmittel_Vorzeichen, rows[index].GetBetriebsmittel_Zähler(), rows[index].Betriebsmittel_Funktionstext, rows[index].GetTechnischeAngabe(), rows[index].GetGraviertext(), rows[index].Betriebsmittel_Montageort, rows[index].Vorzeichen, rows[index].Zähler, rows[index].Kommunikation, rows[index].Art, rows[index].Typ, rows[index].Funktion, rows[index].FunktionKurz, rows[index].Signal, rows[index].Bemerkung, rows[index].Sonstiges, rows[index].Funktion_Funktionsliste, rows[index].Zusatzfeld).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663045), (rows[index].Betriebsmittel_Funktionstext + StringTable.sj(1641629284) + rows[index].Funktion).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663103), rows[index].agr().Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663103), rows[index].GetFunktionBemerkung().Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                                 replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663081), rows[index].Sonstiges.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                                 // A count column equal to the empty marker is shown
                                                                 // as blank. Real counts are written as decimal text.
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663075), rows[index].aet() == StringTable.sj(1641621701) ? string.Empty : rows[index].aet());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663389), rows[index].aeu() == StringTable.sj(1641621701) ? string.Empty : rows[index].aeu());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663383), rows[index].aev() == StringTable.sj(1641621701) ? string.Empty : rows[index].aev());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663361), rows[index].aew() == StringTable.sj(1641621701) ? string.Empty : rows[index].aew());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663419), rows[index].aex() == StringTable.sj(1641621701) ? string.Empty : rows[index].aex());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663413), rows[index].aey() == StringTable.sj(1641621701) ? string.Empty : rows[index].aey());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663407), rows[index].aez() == StringTable.sj(1641621701) ? string.Empty : rows[index].aez());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663449), rows[index].afa() == StringTable.sj(1641621701) ? string.Empty : rows[index].afa());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663443), rows[index].afb() == StringTable.sj(1641621701) ? string.Empty : rows[index].afb());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663437), rows[index].afc() == StringTable.sj(1641621701) ? string.Empty : rows[index].afc());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663431), rows[index].afd() == StringTable.sj(1641621701) ? string.Empty : rows[index].afd());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663473), rows[index].afe() == StringTable.sj(1641621701) ? string.Empty : rows[index].afe());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663467), rows[index].aff() == StringTable.sj(1641621701) ? string.Empty : rows[index].aff());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663461), rows[index].afg() == StringTable.sj(1641621701) ? string.Empty : rows[index].afg());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663263), rows[index].afh() == StringTable.sj(1641621701) ? string.Empty : rows[index].afh());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663241), rows[index].afi() == StringTable.sj(1641621701) ? string.Empty : rows[index].afi());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663235), rows[index].afj() == StringTable.sj(1641621701) ? string.Empty : rows[index].afj());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663293), rows[index].afk() == StringTable.sj(1641621701) ? string.Empty : rows[index].afk());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663287), rows[index].afl() == StringTable.sj(1641621701) ? string.Empty : rows[index].afl());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663265), rows[index].afm() == StringTable.sj(1641621701) ? string.Empty : rows[index].afm());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663323), rows[index].afn() == StringTable.sj(1641621701) ? string.Empty : rows[index].afn());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663317), rows[index].afo() == StringTable.sj(1641621701) ? string.Empty : rows[index].afo());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663311), rows[index].afp() == StringTable.sj(1641621701) ? string.Empty : rows[index].afp());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663353), rows[index].afq() == StringTable.sj(1641621701) ? string.Empty : rows[index].afq());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663347), rows[index].afr() == StringTable.sj(1641621701) ? string.Empty : rows[index].afr());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663341), rows[index].afs() == StringTable.sj(1641621701) ? string.Empty : rows[index].afs());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663335), rows[index].aft() == StringTable.sj(1641621701) ? string.Empty : rows[index].aft());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662609), rows[index].afu() == StringTable.sj(1641621701) ? string.Empty : rows[index].afu());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662603), rows[index].afv() == StringTable.sj(1641621701) ? string.Empty : rows[index].afv());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662597), rows[index].afw() == StringTable.sj(1641621701) ? string.Empty : rows[index].afw());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662655), rows[index].afx() == StringTable.sj(1641621701) ? string.Empty : rows[index].afx());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662633), rows[index].afy() == StringTable.sj(1641621701) ? string.Empty : rows[index].afy());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662627), rows[index].afz() == StringTable.sj(1641621701) ? string.Empty : rows[index].afz());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662685), rows[index].aga() == StringTable.sj(1641621701) ? string.Empty : rows[index].aga());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662679), rows[index].agb() == StringTable.sj(1641621701) ? string.Empty : rows[index].agb());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662657), rows[index].agc() == StringTable.sj(1641621701) ? string.Empty : rows[index].agc());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662715), rows[index].agd() == StringTable.sj(1641621701) ? string.Empty : rows[index].agd());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662709), rows[index].age() == StringTable.sj(1641621701) ? string.Empty : rows[index].age());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662703), rows[index].agf() == StringTable.sj(1641621701) ? string.Empty : rows[index].agf());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662489), rows[index].agg() == StringTable.sj(1641621701) ? string.Empty : rows[index].agg());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662483), rows[index].agh() == StringTable.sj(1641621701) ? string.Empty : rows[index].agh());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662477), rows[index].agi() == StringTable.sj(1641621701) ? string.Empty : rows[index].agi());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662471), rows[index].agj() == StringTable.sj(1641621701) ? string.Empty : rows[index].agj());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662513), rows[index].agk() == StringTable.sj(1641621701) ? string.Empty : rows[index].agk());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662507), rows[index].agl() == StringTable.sj(1641621701) ? string.Empty : rows[index].agl());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662501), rows[index].agm() == StringTable.sj(1641621701) ? string.Empty : rows[index].agm());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662559), rows[index].agn() == StringTable.sj(1641621701) ? string.Empty : rows[index].agn());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662537), rows[index].ago() == StringTable.sj(1641621701) ? string.Empty : rows[index].ago());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662531), rows[index].agp() == StringTable.sj(1641621701) ? string.Empty : rows[index].agp());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662589), rows[index].agq() == StringTable.sj(1641621701) ? string.Empty : rows[index].agq());
-                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641664503), rows[index].ahu());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663075), rows[index].GetAnzahl1() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl1());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663389), rows[index].GetAnzahl2() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl2());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663383), rows[index].GetAnzahl3() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl3());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663361), rows[index].GetAnzahl4() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl4());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663419), rows[index].GetAnzahl5() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl5());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663413), rows[index].GetAnzahl6() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl6());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663407), rows[index].GetAnzahl7() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl7());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663449), rows[index].GetAnzahl8() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl8());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663443), rows[index].GetAnzahl9() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl9());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663437), rows[index].GetAnzahl10() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetAnzahl10());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663431), rows[index].GetVDI11() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI11());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663473), rows[index].GetVDI12() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI12());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663467), rows[index].GetVDI13() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI13());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663461), rows[index].GetVDI14() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI14());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663263), rows[index].GetVDI15() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI15());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663241), rows[index].GetVDI16() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI16());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663235), rows[index].GetVDI17() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI17());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663293), rows[index].GetVDI18() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI18());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663287), rows[index].GetVDI19() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI19());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663265), rows[index].GetVDI20() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI20());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663323), rows[index].GetVDI21() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI21());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663317), rows[index].GetVDI22() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI22());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663311), rows[index].GetVDI23() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI23());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663353), rows[index].GetVDI24() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI24());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663347), rows[index].GetVDI25() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI25());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663341), rows[index].GetVDI26() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI26());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641663335), rows[index].GetVDI27() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI27());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662609), rows[index].GetVDI28() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI28());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662603), rows[index].GetVDI29() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI29());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662597), rows[index].GetVDI30() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI30());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662655), rows[index].GetVDI31() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI31());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662633), rows[index].GetVDI32() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI32());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662627), rows[index].GetVDI33() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI33());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662685), rows[index].GetVDI34() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI34());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662679), rows[index].GetVDI35() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI35());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662657), rows[index].GetVDI36() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI36());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662715), rows[index].GetVDI37() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI37());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662709), rows[index].GetVDI38() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI38());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662703), rows[index].GetVDI39() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI39());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662489), rows[index].GetVDI40() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI40());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662483), rows[index].GetVDI41() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI41());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662477), rows[index].GetVDI42() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI42());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662471), rows[index].GetVDI43() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI43());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662513), rows[index].GetVDI44() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI44());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662507), rows[index].GetVDI45() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI45());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662501), rows[index].GetVDI46() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI46());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662559), rows[index].GetVDI47() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI47());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662537), rows[index].GetVDI48() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI48());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662531), rows[index].GetVDI49() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI49());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641662589), rows[index].GetVDI50() == StringTable.sj(1641621701) ? string.Empty : rows[index].GetVDI50());
+                                                                replacer.Replace(StringTable.sj(1641663198) + key + StringTable.sj(1641664503), rows[index].GetZusatzfmf());
 
                                                                 // Totals are built up row by row after the row is
                                                                 // written. When the page ends, totals holds the sum
@@ -584,159 +584,159 @@ namespace App.Export
                                                                 // int.TryParse yields 0 for the marker or for
                                                                 // unparsable text, so those add nothing. Example:
                                                                 // rows with 1, marker, 1 give a total of 2.
-                                                                int.TryParse(rows[index].aet(), out int add);
+                                                                int.TryParse(rows[index].GetAnzahl1(), out int add);
                                                                 // totals starts as a new DeviceItem for each
                                                                 // installation. Its fields parse to 0 until the
                                                                 // first sum is stored.
-                                                                int.TryParse(totals.aet(), out int and);
-                                                                totals.aet((add + and).ToString());
-                                                                int.TryParse(rows[index].aeu(), out add);
-                                                                int.TryParse(totals.aeu(), out and);
-                                                                totals.aeu((add + and).ToString());
-                                                                int.TryParse(rows[index].aev(), out add);
-                                                                int.TryParse(totals.aev(), out and);
-                                                                totals.aev((add + and).ToString());
-                                                                int.TryParse(rows[index].aew(), out add);
-                                                                int.TryParse(totals.aew(), out and);
-                                                                totals.aew((add + and).ToString());
-                                                                int.TryParse(rows[index].aex(), out add);
-                                                                int.TryParse(totals.aex(), out and);
-                                                                totals.aex((add + and).ToString());
-                                                                int.TryParse(rows[index].aey(), out add);
-                                                                int.TryParse(totals.aey(), out and);
-                                                                totals.aey((add + and).ToString());
-                                                                int.TryParse(rows[index].aez(), out add);
-                                                                int.TryParse(totals.aez(), out and);
-                                                                totals.aez((add + and).ToString());
-                                                                int.TryParse(rows[index].afa(), out add);
-                                                                int.TryParse(totals.afa(), out and);
-                                                                totals.afa((add + and).ToString());
-                                                                int.TryParse(rows[index].afb(), out add);
-                                                                int.TryParse(totals.afb(), out and);
-                                                                totals.afb((add + and).ToString());
-                                                                int.TryParse(rows[index].afc(), out add);
-                                                                int.TryParse(totals.afc(), out and);
-                                                                totals.afc((add + and).ToString());
-                                                                int.TryParse(rows[index].afd(), out add);
-                                                                int.TryParse(totals.afd(), out and);
-                                                                totals.afd((add + and).ToString());
-                                                                int.TryParse(rows[index].afe(), out add);
-                                                                int.TryParse(totals.afe(), out and);
-                                                                totals.afe((add + and).ToString());
-                                                                int.TryParse(rows[index].aff(), out add);
-                                                                int.TryParse(totals.aff(), out and);
-                                                                totals.aff((add + and).ToString());
-                                                                int.TryParse(rows[index].afg(), out add);
-                                                                int.TryParse(totals.afg(), out and);
-                                                                totals.afg((add + and).ToString());
-                                                                int.TryParse(rows[index].afh(), out add);
-                                                                int.TryParse(totals.afh(), out and);
-                                                                totals.afh((add + and).ToString());
-                                                                int.TryParse(rows[index].afi(), out add);
-                                                                int.TryParse(totals.afi(), out and);
-                                                                totals.afi((add + and).ToString());
-                                                                int.TryParse(rows[index].afj(), out add);
-                                                                int.TryParse(totals.afj(), out and);
-                                                                totals.afj((add + and).ToString());
-                                                                int.TryParse(rows[index].afk(), out add);
-                                                                int.TryParse(totals.afk(), out and);
-                                                                totals.afk((add + and).ToString());
-                                                                int.TryParse(rows[index].afl(), out add);
-                                                                int.TryParse(totals.afl(), out and);
-                                                                totals.afl((add + and).ToString());
-                                                                int.TryParse(rows[index].afm(), out add);
-                                                                int.TryParse(totals.afm(), out and);
-                                                                totals.afm((add + and).ToString());
-                                                                int.TryParse(rows[index].afn(), out add);
-                                                                int.TryParse(totals.afn(), out and);
-                                                                totals.afn((add + and).ToString());
-                                                                int.TryParse(rows[index].afo(), out add);
-                                                                int.TryParse(totals.afo(), out and);
-                                                                totals.afo((add + and).ToString());
-                                                                int.TryParse(rows[index].afp(), out add);
-                                                                int.TryParse(totals.afp(), out and);
-                                                                totals.afp((add + and).ToString());
-                                                                int.TryParse(rows[index].afq(), out add);
-                                                                int.TryParse(totals.afq(), out and);
-                                                                totals.afq((add + and).ToString());
-                                                                int.TryParse(rows[index].afr(), out add);
-                                                                int.TryParse(totals.afr(), out and);
-                                                                totals.afr((add + and).ToString());
-                                                                int.TryParse(rows[index].afs(), out add);
-                                                                int.TryParse(totals.afs(), out and);
-                                                                totals.afs((add + and).ToString());
-                                                                int.TryParse(rows[index].aft(), out add);
-                                                                int.TryParse(totals.aft(), out and);
-                                                                totals.aft((add + and).ToString());
-                                                                int.TryParse(rows[index].afu(), out add);
-                                                                int.TryParse(totals.afu(), out and);
-                                                                totals.afu((add + and).ToString());
-                                                                int.TryParse(rows[index].afv(), out add);
-                                                                int.TryParse(totals.afv(), out and);
-                                                                totals.afv((add + and).ToString());
-                                                                int.TryParse(rows[index].afw(), out add);
-                                                                int.TryParse(totals.afw(), out and);
-                                                                totals.afw((add + and).ToString());
-                                                                int.TryParse(rows[index].afx(), out add);
-                                                                int.TryParse(totals.afx(), out and);
-                                                                totals.afx((add + and).ToString());
-                                                                int.TryParse(rows[index].afy(), out add);
-                                                                int.TryParse(totals.afy(), out and);
-                                                                totals.afy((add + and).ToString());
-                                                                int.TryParse(rows[index].afz(), out add);
-                                                                int.TryParse(totals.afz(), out and);
-                                                                totals.afz((add + and).ToString());
-                                                                int.TryParse(rows[index].aga(), out add);
-                                                                int.TryParse(totals.aga(), out and);
-                                                                totals.aga((add + and).ToString());
-                                                                int.TryParse(rows[index].agb(), out add);
-                                                                int.TryParse(totals.agb(), out and);
-                                                                totals.agb((add + and).ToString());
-                                                                int.TryParse(rows[index].agc(), out add);
-                                                                int.TryParse(totals.agc(), out and);
-                                                                totals.agc((add + and).ToString());
-                                                                int.TryParse(rows[index].agd(), out add);
-                                                                int.TryParse(totals.agd(), out and);
-                                                                totals.agd((add + and).ToString());
-                                                                int.TryParse(rows[index].age(), out add);
-                                                                int.TryParse(totals.age(), out and);
-                                                                totals.age((add + and).ToString());
-                                                                int.TryParse(rows[index].agf(), out add);
-                                                                int.TryParse(totals.agf(), out and);
-                                                                totals.agf((add + and).ToString());
-                                                                int.TryParse(rows[index].agg(), out add);
-                                                                int.TryParse(totals.agg(), out and);
-                                                                totals.agg((add + and).ToString());
-                                                                int.TryParse(rows[index].agh(), out add);
-                                                                int.TryParse(totals.agh(), out and);
-                                                                totals.agh((add + and).ToString());
-                                                                int.TryParse(rows[index].agi(), out add);
-                                                                int.TryParse(totals.agi(), out and);
-                                                                totals.agi((add + and).ToString());
-                                                                int.TryParse(rows[index].agj(), out add);
-                                                                int.TryParse(totals.agj(), out and);
-                                                                totals.agj((add + and).ToString());
-                                                                int.TryParse(rows[index].agk(), out add);
-                                                                int.TryParse(totals.agk(), out and);
-                                                                totals.agk((add + and).ToString());
-                                                                int.TryParse(rows[index].agl(), out add);
-                                                                int.TryParse(totals.agl(), out and);
-                                                                totals.agl((add + and).ToString());
-                                                                int.TryParse(rows[index].agm(), out add);
-                                                                int.TryParse(totals.agm(), out and);
-                                                                totals.agm((add + and).ToString());
-                                                                int.TryParse(rows[index].agn(), out add);
-                                                                int.TryParse(totals.agn(), out and);
-                                                                totals.agn((add + and).ToString());
-                                                                int.TryParse(rows[index].ago(), out add);
-                                                                int.TryParse(totals.ago(), out and);
-                                                                totals.ago((add + and).ToString());
-                                                                int.TryParse(rows[index].agp(), out add);
-                                                                int.TryParse(totals.agp(), out and);
-                                                                totals.agp((add + and).ToString());
-                                                                int.TryParse(rows[index].agq(), out add);
-                                                                int.TryParse(totals.agq(), out and);
-                                                                totals.agq((add + and).ToString());
+                                                                int.TryParse(totals.GetAnzahl1(), out int and);
+                                                                totals.SetAnzahl1((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl2(), out add);
+                                                                int.TryParse(totals.GetAnzahl2(), out and);
+                                                                totals.SetAnzahl2((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl3(), out add);
+                                                                int.TryParse(totals.GetAnzahl3(), out and);
+                                                                totals.SetAnzahl3((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl4(), out add);
+                                                                int.TryParse(totals.GetAnzahl4(), out and);
+                                                                totals.SetAnzahl4((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl5(), out add);
+                                                                int.TryParse(totals.GetAnzahl5(), out and);
+                                                                totals.SetAnzahl5((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl6(), out add);
+                                                                int.TryParse(totals.GetAnzahl6(), out and);
+                                                                totals.SetAnzahl6((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl7(), out add);
+                                                                int.TryParse(totals.GetAnzahl7(), out and);
+                                                                totals.SetAnzahl7((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl8(), out add);
+                                                                int.TryParse(totals.GetAnzahl8(), out and);
+                                                                totals.SetAnzahl8((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl9(), out add);
+                                                                int.TryParse(totals.GetAnzahl9(), out and);
+                                                                totals.SetAnzahl9((add + and).ToString());
+                                                                int.TryParse(rows[index].GetAnzahl10(), out add);
+                                                                int.TryParse(totals.GetAnzahl10(), out and);
+                                                                totals.SetAnzahl10((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI11(), out add);
+                                                                int.TryParse(totals.GetVDI11(), out and);
+                                                                totals.SetVDI11((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI12(), out add);
+                                                                int.TryParse(totals.GetVDI12(), out and);
+                                                                totals.SetVDI12((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI13(), out add);
+                                                                int.TryParse(totals.GetVDI13(), out and);
+                                                                totals.SetVDI13((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI14(), out add);
+                                                                int.TryParse(totals.GetVDI14(), out and);
+                                                                totals.SetVDI14((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI15(), out add);
+                                                                int.TryParse(totals.GetVDI15(), out and);
+                                                                totals.SetVDI15((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI16(), out add);
+                                                                int.TryParse(totals.GetVDI16(), out and);
+                                                                totals.SetVDI16((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI17(), out add);
+                                                                int.TryParse(totals.GetVDI17(), out and);
+                                                                totals.SetVDI17((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI18(), out add);
+                                                                int.TryParse(totals.GetVDI18(), out and);
+                                                                totals.SetVDI18((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI19(), out add);
+                                                                int.TryParse(totals.GetVDI19(), out and);
+                                                                totals.SetVDI19((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI20(), out add);
+                                                                int.TryParse(totals.GetVDI20(), out and);
+                                                                totals.SetVDI20((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI21(), out add);
+                                                                int.TryParse(totals.GetVDI21(), out and);
+                                                                totals.SetVDI21((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI22(), out add);
+                                                                int.TryParse(totals.GetVDI22(), out and);
+                                                                totals.SetVDI22((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI23(), out add);
+                                                                int.TryParse(totals.GetVDI23(), out and);
+                                                                totals.SetVDI23((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI24(), out add);
+                                                                int.TryParse(totals.GetVDI24(), out and);
+                                                                totals.SetVDI24((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI25(), out add);
+                                                                int.TryParse(totals.GetVDI25(), out and);
+                                                                totals.SetVDI25((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI26(), out add);
+                                                                int.TryParse(totals.GetVDI26(), out and);
+                                                                totals.SetVDI26((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI27(), out add);
+                                                                int.TryParse(totals.GetVDI27(), out and);
+                                                                totals.SetVDI27((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI28(), out add);
+                                                                int.TryParse(totals.GetVDI28(), out and);
+                                                                totals.SetVDI28((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI29(), out add);
+                                                                int.TryParse(totals.GetVDI29(), out and);
+                                                                totals.SetVDI29((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI30(), out add);
+                                                                int.TryParse(totals.GetVDI30(), out and);
+                                                                totals.SetVDI30((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI31(), out add);
+                                                                int.TryParse(totals.GetVDI31(), out and);
+                                                                totals.SetVDI31((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI32(), out add);
+                                                                int.TryParse(totals.GetVDI32(), out and);
+                                                                totals.SetVDI32((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI33(), out add);
+                                                                int.TryParse(totals.GetVDI33(), out and);
+                                                                totals.SetVDI33((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI34(), out add);
+                                                                int.TryParse(totals.GetVDI34(), out and);
+                                                                totals.SetVDI34((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI35(), out add);
+                                                                int.TryParse(totals.GetVDI35(), out and);
+                                                                totals.SetVDI35((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI36(), out add);
+                                                                int.TryParse(totals.GetVDI36(), out and);
+                                                                totals.SetVDI36((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI37(), out add);
+                                                                int.TryParse(totals.GetVDI37(), out and);
+                                                                totals.SetVDI37((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI38(), out add);
+                                                                int.TryParse(totals.GetVDI38(), out and);
+                                                                totals.SetVDI38((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI39(), out add);
+                                                                int.TryParse(totals.GetVDI39(), out and);
+                                                                totals.SetVDI39((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI40(), out add);
+                                                                int.TryParse(totals.GetVDI40(), out and);
+                                                                totals.SetVDI40((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI41(), out add);
+                                                                int.TryParse(totals.GetVDI41(), out and);
+                                                                totals.SetVDI41((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI42(), out add);
+                                                                int.TryParse(totals.GetVDI42(), out and);
+                                                                totals.SetVDI42((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI43(), out add);
+                                                                int.TryParse(totals.GetVDI43(), out and);
+                                                                totals.SetVDI43((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI44(), out add);
+                                                                int.TryParse(totals.GetVDI44(), out and);
+                                                                totals.SetVDI44((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI45(), out add);
+                                                                int.TryParse(totals.GetVDI45(), out and);
+                                                                totals.SetVDI45((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI46(), out add);
+                                                                int.TryParse(totals.GetVDI46(), out and);
+                                                                totals.SetVDI46((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI47(), out add);
+                                                                int.TryParse(totals.GetVDI47(), out and);
+                                                                totals.SetVDI47((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI48(), out add);
+                                                                int.TryParse(totals.GetVDI48(), out and);
+                                                                totals.SetVDI48((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI49(), out add);
+                                                                int.TryParse(totals.GetVDI49(), out and);
+                                                                totals.SetVDI49((add + and).ToString());
+                                                                int.TryParse(rows[index].GetVDI50(), out add);
+                                                                int.TryParse(totals.GetVDI50(), out and);
+                                                                totals.SetVDI50((add + and).ToString());
                                                                 // The index advances only here, after a data row, so
                                                                 // carry-over slots never use up a row.
                                                                 index++;
@@ -807,56 +807,56 @@ namespace App.Export
                                                     // including this page, not the totals for this page
                                                     // alone. A page total would be the difference from
                                                     // the carried values in slot 1.
-                                                    replacer.Replace(StringTable.sj(1641662583), totals.aet() == StringTable.sj(1641621701) ? string.Empty : totals.aet());
-                                                    replacer.Replace(StringTable.sj(1641662563), totals.aeu() == StringTable.sj(1641621701) ? string.Empty : totals.aeu());
-                                                    replacer.Replace(StringTable.sj(1641662879), totals.aev() == StringTable.sj(1641621701) ? string.Empty : totals.aev());
-                                                    replacer.Replace(StringTable.sj(1641662859), totals.aew() == StringTable.sj(1641621701) ? string.Empty : totals.aew());
-                                                    replacer.Replace(StringTable.sj(1641662855), totals.aex() == StringTable.sj(1641621701) ? string.Empty : totals.aex());
-                                                    replacer.Replace(StringTable.sj(1641662899), totals.aey() == StringTable.sj(1641621701) ? string.Empty : totals.aey());
-                                                    replacer.Replace(StringTable.sj(1641662895), totals.aez() == StringTable.sj(1641621701) ? string.Empty : totals.aez());
-                                                    replacer.Replace(StringTable.sj(1641662939), totals.afa() == StringTable.sj(1641621701) ? string.Empty : totals.afa());
-                                                    replacer.Replace(StringTable.sj(1641662935), totals.afb() == StringTable.sj(1641621701) ? string.Empty : totals.afb());
-                                                    replacer.Replace(StringTable.sj(1641662915), totals.afc() == StringTable.sj(1641621701) ? string.Empty : totals.afc());
-                                                    replacer.Replace(StringTable.sj(1641662975), totals.afd() == StringTable.sj(1641621701) ? string.Empty : totals.afd());
-                                                    replacer.Replace(StringTable.sj(1641662955), totals.afe() == StringTable.sj(1641621701) ? string.Empty : totals.afe());
-                                                    replacer.Replace(StringTable.sj(1641662951), totals.aff() == StringTable.sj(1641621701) ? string.Empty : totals.aff());
-                                                    replacer.Replace(StringTable.sj(1641662739), totals.afg() == StringTable.sj(1641621701) ? string.Empty : totals.afg());
-                                                    replacer.Replace(StringTable.sj(1641662735), totals.afh() == StringTable.sj(1641621701) ? string.Empty : totals.afh());
-                                                    replacer.Replace(StringTable.sj(1641662779), totals.afi() == StringTable.sj(1641621701) ? string.Empty : totals.afi());
-                                                    replacer.Replace(StringTable.sj(1641662775), totals.afj() == StringTable.sj(1641621701) ? string.Empty : totals.afj());
-                                                    replacer.Replace(StringTable.sj(1641662755), totals.afk() == StringTable.sj(1641621701) ? string.Empty : totals.afk());
-                                                    replacer.Replace(StringTable.sj(1641662815), totals.afl() == StringTable.sj(1641621701) ? string.Empty : totals.afl());
-                                                    replacer.Replace(StringTable.sj(1641662795), totals.afm() == StringTable.sj(1641621701) ? string.Empty : totals.afm());
-                                                    replacer.Replace(StringTable.sj(1641662791), totals.afn() == StringTable.sj(1641621701) ? string.Empty : totals.afn());
-                                                    replacer.Replace(StringTable.sj(1641662835), totals.afo() == StringTable.sj(1641621701) ? string.Empty : totals.afo());
-                                                    replacer.Replace(StringTable.sj(1641662831), totals.afp() == StringTable.sj(1641621701) ? string.Empty : totals.afp());
-                                                    replacer.Replace(StringTable.sj(1641664155), totals.afq() == StringTable.sj(1641621701) ? string.Empty : totals.afq());
-                                                    replacer.Replace(StringTable.sj(1641664151), totals.afr() == StringTable.sj(1641621701) ? string.Empty : totals.afr());
-                                                    replacer.Replace(StringTable.sj(1641664131), totals.afs() == StringTable.sj(1641621701) ? string.Empty : totals.afs());
-                                                    replacer.Replace(StringTable.sj(1641664191), totals.aft() == StringTable.sj(1641621701) ? string.Empty : totals.aft());
-                                                    replacer.Replace(StringTable.sj(1641664171), totals.afu() == StringTable.sj(1641621701) ? string.Empty : totals.afu());
-                                                    replacer.Replace(StringTable.sj(1641664167), totals.afv() == StringTable.sj(1641621701) ? string.Empty : totals.afv());
-                                                    replacer.Replace(StringTable.sj(1641664211), totals.afw() == StringTable.sj(1641621701) ? string.Empty : totals.afw());
-                                                    replacer.Replace(StringTable.sj(1641664207), totals.afx() == StringTable.sj(1641621701) ? string.Empty : totals.afx());
-                                                    replacer.Replace(StringTable.sj(1641664251), totals.afy() == StringTable.sj(1641621701) ? string.Empty : totals.afy());
-                                                    replacer.Replace(StringTable.sj(1641664247), totals.afz() == StringTable.sj(1641621701) ? string.Empty : totals.afz());
-                                                    replacer.Replace(StringTable.sj(1641664227), totals.aga() == StringTable.sj(1641621701) ? string.Empty : totals.aga());
-                                                    replacer.Replace(StringTable.sj(1641664031), totals.agb() == StringTable.sj(1641621701) ? string.Empty : totals.agb());
-                                                    replacer.Replace(StringTable.sj(1641664011), totals.agc() == StringTable.sj(1641621701) ? string.Empty : totals.agc());
-                                                    replacer.Replace(StringTable.sj(1641664007), totals.agd() == StringTable.sj(1641621701) ? string.Empty : totals.agd());
-                                                    replacer.Replace(StringTable.sj(1641664051), totals.age() == StringTable.sj(1641621701) ? string.Empty : totals.age());
-                                                    replacer.Replace(StringTable.sj(1641664047), totals.agf() == StringTable.sj(1641621701) ? string.Empty : totals.agf());
-                                                    replacer.Replace(StringTable.sj(1641664091), totals.agg() == StringTable.sj(1641621701) ? string.Empty : totals.agg());
-                                                    replacer.Replace(StringTable.sj(1641664087), totals.agh() == StringTable.sj(1641621701) ? string.Empty : totals.agh());
-                                                    replacer.Replace(StringTable.sj(1641664067), totals.agi() == StringTable.sj(1641621701) ? string.Empty : totals.agi());
-                                                    replacer.Replace(StringTable.sj(1641664127), totals.agj() == StringTable.sj(1641621701) ? string.Empty : totals.agj());
-                                                    replacer.Replace(StringTable.sj(1641664107), totals.agk() == StringTable.sj(1641621701) ? string.Empty : totals.agk());
-                                                    replacer.Replace(StringTable.sj(1641664103), totals.agl() == StringTable.sj(1641621701) ? string.Empty : totals.agl());
-                                                    replacer.Replace(StringTable.sj(1641664403), totals.agm() == StringTable.sj(1641621701) ? string.Empty : totals.agm());
-                                                    replacer.Replace(StringTable.sj(1641664399), totals.agn() == StringTable.sj(1641621701) ? string.Empty : totals.agn());
-                                                    replacer.Replace(StringTable.sj(1641664443), totals.ago() == StringTable.sj(1641621701) ? string.Empty : totals.ago());
-                                                    replacer.Replace(StringTable.sj(1641664439), totals.agp() == StringTable.sj(1641621701) ? string.Empty : totals.agp());
-                                                    replacer.Replace(StringTable.sj(1641664419), totals.agq() == StringTable.sj(1641621701) ? string.Empty : totals.agq());
+                                                    replacer.Replace(StringTable.sj(1641662583), totals.GetAnzahl1() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl1());
+                                                    replacer.Replace(StringTable.sj(1641662563), totals.GetAnzahl2() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl2());
+                                                    replacer.Replace(StringTable.sj(1641662879), totals.GetAnzahl3() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl3());
+                                                    replacer.Replace(StringTable.sj(1641662859), totals.GetAnzahl4() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl4());
+                                                    replacer.Replace(StringTable.sj(1641662855), totals.GetAnzahl5() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl5());
+                                                    replacer.Replace(StringTable.sj(1641662899), totals.GetAnzahl6() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl6());
+                                                    replacer.Replace(StringTable.sj(1641662895), totals.GetAnzahl7() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl7());
+                                                    replacer.Replace(StringTable.sj(1641662939), totals.GetAnzahl8() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl8());
+                                                    replacer.Replace(StringTable.sj(1641662935), totals.GetAnzahl9() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl9());
+                                                    replacer.Replace(StringTable.sj(1641662915), totals.GetAnzahl10() == StringTable.sj(1641621701) ? string.Empty : totals.GetAnzahl10());
+                                                    replacer.Replace(StringTable.sj(1641662975), totals.GetVDI11() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI11());
+                                                    replacer.Replace(StringTable.sj(1641662955), totals.GetVDI12() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI12());
+                                                    replacer.Replace(StringTable.sj(1641662951), totals.GetVDI13() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI13());
+                                                    replacer.Replace(StringTable.sj(1641662739), totals.GetVDI14() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI14());
+                                                    replacer.Replace(StringTable.sj(1641662735), totals.GetVDI15() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI15());
+                                                    replacer.Replace(StringTable.sj(1641662779), totals.GetVDI16() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI16());
+                                                    replacer.Replace(StringTable.sj(1641662775), totals.GetVDI17() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI17());
+                                                    replacer.Replace(StringTable.sj(1641662755), totals.GetVDI18() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI18());
+                                                    replacer.Replace(StringTable.sj(1641662815), totals.GetVDI19() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI19());
+                                                    replacer.Replace(StringTable.sj(1641662795), totals.GetVDI20() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI20());
+                                                    replacer.Replace(StringTable.sj(1641662791), totals.GetVDI21() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI21());
+                                                    replacer.Replace(StringTable.sj(1641662835), totals.GetVDI22() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI22());
+                                                    replacer.Replace(StringTable.sj(1641662831), totals.GetVDI23() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI23());
+                                                    replacer.Replace(StringTable.sj(1641664155), totals.GetVDI24() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI24());
+                                                    replacer.Replace(StringTable.sj(1641664151), totals.GetVDI25() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI25());
+                                                    replacer.Replace(StringTable.sj(1641664131), totals.GetVDI26() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI26());
+                                                    replacer.Replace(StringTable.sj(1641664191), totals.GetVDI27() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI27());
+                                                    replacer.Replace(StringTable.sj(1641664171), totals.GetVDI28() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI28());
+                                                    replacer.Replace(StringTable.sj(1641664167), totals.GetVDI29() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI29());
+                                                    replacer.Replace(StringTable.sj(1641664211), totals.GetVDI30() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI30());
+                                                    replacer.Replace(StringTable.sj(1641664207), totals.GetVDI31() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI31());
+                                                    replacer.Replace(StringTable.sj(1641664251), totals.GetVDI32() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI32());
+                                                    replacer.Replace(StringTable.sj(1641664247), totals.GetVDI33() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI33());
+                                                    replacer.Replace(StringTable.sj(1641664227), totals.GetVDI34() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI34());
+                                                    replacer.Replace(StringTable.sj(1641664031), totals.GetVDI35() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI35());
+                                                    replacer.Replace(StringTable.sj(1641664011), totals.GetVDI36() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI36());
+                                                    replacer.Replace(StringTable.sj(1641664007), totals.GetVDI37() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI37());
+                                                    replacer.Replace(StringTable.sj(1641664051), totals.GetVDI38() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI38());
+                                                    replacer.Replace(StringTable.sj(1641664047), totals.GetVDI39() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI39());
+                                                    replacer.Replace(StringTable.sj(1641664091), totals.GetVDI40() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI40());
+                                                    replacer.Replace(StringTable.sj(1641664087), totals.GetVDI41() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI41());
+                                                    replacer.Replace(StringTable.sj(1641664067), totals.GetVDI42() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI42());
+                                                    replacer.Replace(StringTable.sj(1641664127), totals.GetVDI43() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI43());
+                                                    replacer.Replace(StringTable.sj(1641664107), totals.GetVDI44() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI44());
+                                                    replacer.Replace(StringTable.sj(1641664103), totals.GetVDI45() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI45());
+                                                    replacer.Replace(StringTable.sj(1641664403), totals.GetVDI46() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI46());
+                                                    replacer.Replace(StringTable.sj(1641664399), totals.GetVDI47() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI47());
+                                                    replacer.Replace(StringTable.sj(1641664443), totals.GetVDI48() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI48());
+                                                    replacer.Replace(StringTable.sj(1641664439), totals.GetVDI49() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI49());
+                                                    replacer.Replace(StringTable.sj(1641664419), totals.GetVDI50() == StringTable.sj(1641621701) ? string.Empty : totals.GetVDI50());
                                                     // This overwrites the copied template with the
                                                     // filled text.
                                                     File.WriteAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selected.GuidItem.ToString() + StringTable.sj(1641615171) + page.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());

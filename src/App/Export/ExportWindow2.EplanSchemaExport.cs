@@ -140,7 +140,7 @@ namespace App.Export {
                                                     // The columns A through AV must stay in step with
                                                     // the template's column layout.
                                                     devicesSheet.Cells[StringTable.sj(1641624516)/* A */ + ((deviceIndex + devicesStartRow))
-                                                        .ToString()].Value = articles[deviceIndex].aaf();
+                                                        .ToString()].Value = articles[deviceIndex].GetID();
                                                     devicesSheet.Cells[StringTable.sj(1641628609)/* B */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].Produktgruppe;
                                                     devicesSheet.Cells[StringTable.sj(1641628665)/* C */ + ((deviceIndex + devicesStartRow))
@@ -191,19 +191,19 @@ namespace App.Export {
                                                     devicesSheet.Cells[StringTable.sj(1641613101)/* V */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].LvLang;
                                                     devicesSheet.Cells[StringTable.sj(1641624184)/* W */ + ((deviceIndex + devicesStartRow))
-                                                        .ToString()].Value = articles[deviceIndex].aah();
+                                                        .ToString()].Value = articles[deviceIndex].GetDatei1Funktion();
                                                     devicesSheet.Cells[StringTable.sj(1641614568)/* X */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].Datei1Pfad;
                                                     devicesSheet.Cells[StringTable.sj(1641614560)/* Y */ + ((deviceIndex + devicesStartRow))
-                                                        .ToString()].Value = articles[deviceIndex].aai();
+                                                        .ToString()].Value = articles[deviceIndex].GetDatei2Funktion();
                                                     devicesSheet.Cells[StringTable.sj(1641614360)/* Z */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].Datei2Pfad;
                                                     devicesSheet.Cells[StringTable.sj(1641628529)/* AA */ + ((deviceIndex + devicesStartRow))
-                                                        .ToString()].Value = articles[deviceIndex].aaj();
+                                                        .ToString()].Value = articles[deviceIndex].GetDatei3Funktion();
                                                     devicesSheet.Cells[StringTable.sj(1641628522)/* AB */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].Datei3Pfad;
                                                     devicesSheet.Cells[StringTable.sj(1641628515)/* AC */ + ((deviceIndex + devicesStartRow))
-                                                        .ToString()].Value = articles[deviceIndex].aak();
+                                                        .ToString()].Value = articles[deviceIndex].GetDatei4Funktion();
                                                     devicesSheet.Cells[StringTable.sj(1641627804)/* AD */ + ((deviceIndex + devicesStartRow))
                                                         .ToString()].Value = articles[deviceIndex].Datei4Pfad;
                                                     devicesSheet.Cells[StringTable.sj(1641627797)/* AE */ + ((deviceIndex + devicesStartRow))
@@ -262,7 +262,7 @@ namespace App.Export {
                                                         // The row mapping matches the devices sheet: index 0
                                                         // goes to row 3.
                                                         connectionSheet.Cells[StringTable.sj(1641624516)/* A */ + ((connectionIndex + connectionStartRow))
-                                                            .ToString()].Value = additionalArticles[connectionIndex].aoc();
+                                                            .ToString()].Value = additionalArticles[connectionIndex].GetGUID();
                                                         connectionSheet.Cells[StringTable.sj(1641628609)/* B */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].Produktgruppe;
                                                         connectionSheet.Cells[StringTable.sj(1641628665)/* C */ + ((connectionIndex + connectionStartRow))
@@ -312,19 +312,19 @@ namespace App.Export {
                                                         connectionSheet.Cells[StringTable.sj(1641613101)/* V */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].LvLang;
                                                         connectionSheet.Cells[StringTable.sj(1641624184)/* W */ + ((connectionIndex + connectionStartRow))
-                                                            .ToString()].Value = additionalArticles[connectionIndex].aoe();
+                                                            .ToString()].Value = additionalArticles[connectionIndex].GetDatei1URL();
                                                         connectionSheet.Cells[StringTable.sj(1641614568)/* X */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].Datei1Pfad;
                                                         connectionSheet.Cells[StringTable.sj(1641614560)/* Y */ + ((connectionIndex + connectionStartRow))
-                                                            .ToString()].Value = additionalArticles[connectionIndex].aof();
+                                                            .ToString()].Value = additionalArticles[connectionIndex].GetDatei2URL();
                                                         connectionSheet.Cells[StringTable.sj(1641614360)/* Z */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].Datei2Pfad;
                                                         connectionSheet.Cells[StringTable.sj(1641628529)/* AA */ + ((connectionIndex + connectionStartRow))
-                                                            .ToString()].Value = additionalArticles[connectionIndex].aog();
+                                                            .ToString()].Value = additionalArticles[connectionIndex].GetDatei3URL();
                                                         connectionSheet.Cells[StringTable.sj(1641628522)/* AB */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].Datei3Pfad;
                                                         connectionSheet.Cells[StringTable.sj(1641628515)/* AC */ + ((connectionIndex + connectionStartRow))
-                                                            .ToString()].Value = additionalArticles[connectionIndex].aoh();
+                                                            .ToString()].Value = additionalArticles[connectionIndex].GetDatei4URL();
                                                         connectionSheet.Cells[StringTable.sj(1641627804)/* AD */ + ((connectionIndex + connectionStartRow))
                                                             .ToString()].Value = additionalArticles[connectionIndex].Datei4Pfad;
                                                         connectionSheet.Cells[StringTable.sj(1641627797)/* AE */ + ((connectionIndex + connectionStartRow))
@@ -385,7 +385,7 @@ namespace App.Export {
                                                     generalStartRow = 3;
                                                     for (dataPointIndex = 0; dataPointIndex < dataPoints.Count; dataPointIndex++) {
                                                         generalSheet.Cells[StringTable.sj(1641624516)/* A */ + ((dataPointIndex + generalStartRow))
-                                                            .ToString()].Value = dataPoints[dataPointIndex].mi();
+                                                            .ToString()].Value = dataPoints[dataPointIndex].GetID();
                                                         generalSheet.Cells[StringTable.sj(1641628609)/* B */ + ((dataPointIndex + generalStartRow))
                                                             .ToString()].Value = dataPoints[dataPointIndex].Vorzeichen;
                                                         generalSheet.Cells[StringTable.sj(1641628665)/* C */ + ((dataPointIndex + generalStartRow))
@@ -430,7 +430,7 @@ namespace App.Export {
                                                     refPartStartRow = 3;
                                                     for (cableIndex = 0; cableIndex < cables.Count; cableIndex++) {
                                                         refPartSheet.Cells[StringTable.sj(1641624516)/* A */ + ((cableIndex + refPartStartRow))
-                                                            .ToString()].Value = cables[cableIndex].nr();
+                                                            .ToString()].Value = cables[cableIndex].GetNR();
                                                         refPartSheet.Cells[StringTable.sj(1641628609)/* B */ + ((cableIndex + refPartStartRow))
                                                             .ToString()].Value = cables[cableIndex].Vorzeichen;
                                                         refPartSheet.Cells[StringTable.sj(1641628665)/* C */ + ((cableIndex + refPartStartRow))

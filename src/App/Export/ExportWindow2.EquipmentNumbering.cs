@@ -311,7 +311,7 @@ namespace App.Export
 			itemData.Name = StringTable.sj(1641621515);
 			itemData.Beschreibung = string.Empty;
 			itemData.BMK = string.Empty;
-			itemData.pt(string.Empty);
+			itemData.SetControlType(string.Empty);
 			NumericInputWindow itemEditDialog = new NumericInputWindow(ref itemData);
 			itemEditDialog.ShowDialog();
 			// The digits text is read after the dialog closes, however it was closed.
@@ -391,7 +391,7 @@ namespace App.Export
 			itemData.Name = StringTable.sj(1641621515);
 			itemData.Beschreibung = string.Empty;
 			itemData.BMK = string.Empty;
-			itemData.pt(string.Empty);
+			itemData.SetControlType(string.Empty);
 			NumericInputWindow itemEditDialog = new NumericInputWindow(ref itemData);
 			itemEditDialog.ShowDialog();
 			string name = itemData.Name;

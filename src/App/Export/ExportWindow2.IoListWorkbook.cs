@@ -95,9 +95,9 @@ namespace App.Export
                     // One matcher per piece of equipment, so FindAll below returns only that
                     // equipment's data points.
                     DatapointMatcher2 matcher = new DatapointMatcher2();
-                    matcher.eih = equipment;
+                    matcher.Equipment = equipment;
                     List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> found = new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>();
-                    found.AddRange(dataPoints2.FindAll(matcher.eii));
+                    found.AddRange(dataPoints2.FindAll(matcher.BelongsToEquipment));
                     foreach (DiagramDesigner.Klassen.ExcelExport_Datenpunkt point in found)
                     {
                         // The plant text for the point is resolved from both the plant identifier
@@ -294,10 +294,10 @@ namespace App.Export
                         foreach (string typeKey in typeKeys)
                         {
                             LabelGroup group = new LabelGroup();
-                            group.ejx = label;
-                            group.ejw = typeKey;
+                            group.Column = label;
+                            group.Kind = typeKey;
                             List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> matches = new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>();
-                            matches.AddRange(exportPoints.FindAll(group.ejy));
+                            matches.AddRange(exportPoints.FindAll(group.Matches));
                             int count = 0;
                             // Equivalent to matches.Count. A column/type pair with no points still
                             // writes 0, so stale template values are overwritten.

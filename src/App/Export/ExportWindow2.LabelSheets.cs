@@ -128,13 +128,13 @@ namespace App.Export
                     {
                         match.Anlage = exportRow.Anlage;
                         match.AnlageBeschreibung = exportRow.AnlageBeschreibung;
-                        match.aep(exportRow.Gewerk);
+                        match.SetGewerk(exportRow.Gewerk);
                         match.Betriebsmittel_Vorzeichen = exportRow.Vorzeichen;
-                        match.aeq(exportRow.Zähler);
+                        match.SetBetriebsmittel_Zähler(exportRow.Zähler);
                         match.Betriebsmittel_Funktionstext = exportRow.Funktionstext;
-                        match.aes(exportRow.Graviertext);
+                        match.SetGraviertext(exportRow.Graviertext);
                         match.Betriebsmittel_Montageort = exportRow.Montageort;
-                        match.aer(exportRow.TechnischeAngabe);
+                        match.SetTechnischeAngabe(exportRow.TechnischeAngabe);
 
                     }
                     assignedItems.AddRange(matches);
@@ -145,280 +145,280 @@ namespace App.Export
                 {
                     // The flag is cleared for every device first, so a value from an earlier
                     // export doesn't survive when the function key is null.
-                    equipment.ahu(string.Empty);
+                    equipment.SetZusatzfmf(string.Empty);
                     if (equipment.Funktion_Funktionsliste != null)
                     {
                         // Only an exact key match in the catalog fills the count columns.
                         // Otherwise the else branch below resets every column.
-                        if (equipment.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().gay().FindAll(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste).Count() > 0)
+                        if (equipment.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().GetFunktionsliste().FindAll(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste).Count() > 0)
                         {
 
-                            VdiRecord catalogEntry = DataRepository.Instance().gay().First(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste);
-                            equipment.agr(catalogEntry.Bezeichnung);
-                            equipment.ahu(string.Empty);
+                            VdiRecord catalogEntry = DataRepository.Instance().GetFunktionsliste().First(entry => entry.Schlüssel == equipment.Funktion_Funktionsliste);
+                            equipment.SetFunktionBemerkung(catalogEntry.Bezeichnung);
+                            equipment.SetZusatzfmf(string.Empty);
                             // A catalog field that isn't all digits is stored as the fill value,
                             // so later summing treats it as 0 and the sheet prints it empty. An
                             // empty field passes this check, because All returns true for an empty
                             // sequence.
                             if (catalogEntry.VDI11.All(char.IsDigit))
                             {
-                                equipment.afd(catalogEntry.VDI11);
+                                equipment.SetVDI11(catalogEntry.VDI11);
                             }
-                            else { equipment.afd(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI11(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI12.All(char.IsDigit))
                             {
-                                equipment.afe(catalogEntry.VDI12);
+                                equipment.SetVDI12(catalogEntry.VDI12);
                             }
-                            else { equipment.afe(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI12(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI13.All(char.IsDigit))
                             {
-                                equipment.aff(catalogEntry.VDI13);
+                                equipment.SetVDI13(catalogEntry.VDI13);
                             }
-                            else { equipment.aff(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI13(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI14.All(char.IsDigit))
                             {
-                                equipment.afg(catalogEntry.VDI14);
+                                equipment.SetVDI14(catalogEntry.VDI14);
                             }
-                            else { equipment.afg(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI14(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI15.All(char.IsDigit))
                             {
-                                equipment.afh(catalogEntry.VDI15);
+                                equipment.SetVDI15(catalogEntry.VDI15);
                             }
-                            else { equipment.afh(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI15(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI16.All(char.IsDigit))
                             {
-                                equipment.afi(catalogEntry.VDI16);
+                                equipment.SetVDI16(catalogEntry.VDI16);
                             }
-                            else { equipment.afi(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI16(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI17.All(char.IsDigit))
                             {
-                                equipment.afj(catalogEntry.VDI17);
+                                equipment.SetVDI17(catalogEntry.VDI17);
                             }
-                            else { equipment.afj(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI17(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI18.All(char.IsDigit))
                             {
-                                equipment.afk(catalogEntry.VDI18);
+                                equipment.SetVDI18(catalogEntry.VDI18);
                             }
-                            else { equipment.afk(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI18(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI19.All(char.IsDigit))
                             {
-                                equipment.afl(catalogEntry.VDI19);
+                                equipment.SetVDI19(catalogEntry.VDI19);
                             }
-                            else { equipment.afl(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI19(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI20.All(char.IsDigit))
                             {
-                                equipment.afm(catalogEntry.VDI20);
+                                equipment.SetVDI20(catalogEntry.VDI20);
                             }
-                            else { equipment.afm(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI20(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI21.All(char.IsDigit))
                             {
-                                equipment.afn(catalogEntry.VDI21);
+                                equipment.SetVDI21(catalogEntry.VDI21);
                             }
-                            else { equipment.afn(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI21(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI22.All(char.IsDigit))
                             {
-                                equipment.afo(catalogEntry.VDI22);
+                                equipment.SetVDI22(catalogEntry.VDI22);
                             }
-                            else { equipment.afo(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI22(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI23.All(char.IsDigit))
                             {
-                                equipment.afp(catalogEntry.VDI23);
+                                equipment.SetVDI23(catalogEntry.VDI23);
                             }
-                            else { equipment.afp(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI23(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI24.All(char.IsDigit))
                             {
-                                equipment.afq(catalogEntry.VDI24);
+                                equipment.SetVDI24(catalogEntry.VDI24);
                             }
-                            else { equipment.afq(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI24(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI25.All(char.IsDigit))
                             {
-                                equipment.afr(catalogEntry.VDI25);
+                                equipment.SetVDI25(catalogEntry.VDI25);
                             }
-                            else { equipment.afr(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI25(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI26.All(char.IsDigit))
                             {
-                                equipment.afs(catalogEntry.VDI26);
+                                equipment.SetVDI26(catalogEntry.VDI26);
                             }
-                            else { equipment.afs(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI26(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI27.All(char.IsDigit))
                             {
-                                equipment.aft(catalogEntry.VDI27);
+                                equipment.SetVDI27(catalogEntry.VDI27);
                             }
-                            else { equipment.aft(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI27(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI28.All(char.IsDigit))
                             {
-                                equipment.afu(catalogEntry.VDI28);
+                                equipment.SetVDI28(catalogEntry.VDI28);
                             }
-                            else { equipment.afu(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI28(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI29.All(char.IsDigit))
                             {
-                                equipment.afv(catalogEntry.VDI29);
+                                equipment.SetVDI29(catalogEntry.VDI29);
                             }
-                            else { equipment.afv(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI29(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI30.All(char.IsDigit))
                             {
-                                equipment.afw(catalogEntry.VDI30);
+                                equipment.SetVDI30(catalogEntry.VDI30);
                             }
-                            else { equipment.afw(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI30(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI31.All(char.IsDigit))
                             {
-                                equipment.afx(catalogEntry.VDI31);
+                                equipment.SetVDI31(catalogEntry.VDI31);
                             }
-                            else { equipment.afx(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI31(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI32.All(char.IsDigit))
                             {
-                                equipment.afy(catalogEntry.VDI32);
+                                equipment.SetVDI32(catalogEntry.VDI32);
                             }
-                            else { equipment.afy(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI32(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI33.All(char.IsDigit))
                             {
-                                equipment.afz(catalogEntry.VDI33);
+                                equipment.SetVDI33(catalogEntry.VDI33);
                             }
-                            else { equipment.afz(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI33(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI34.All(char.IsDigit))
                             {
-                                equipment.aga(catalogEntry.VDI34);
+                                equipment.SetVDI34(catalogEntry.VDI34);
                             }
-                            else { equipment.aga(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI34(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI35.All(char.IsDigit))
                             {
-                                equipment.agb(catalogEntry.VDI35);
+                                equipment.SetVDI35(catalogEntry.VDI35);
                             }
-                            else { equipment.agb(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI35(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI36.All(char.IsDigit))
                             {
-                                equipment.agc(catalogEntry.VDI36);
+                                equipment.SetVDI36(catalogEntry.VDI36);
                             }
-                            else { equipment.agc(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI36(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI37.All(char.IsDigit))
                             {
-                                equipment.agd(catalogEntry.VDI37);
+                                equipment.SetVDI37(catalogEntry.VDI37);
                             }
-                            else { equipment.agd(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI37(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI38.All(char.IsDigit))
                             {
-                                equipment.age(catalogEntry.VDI38);
+                                equipment.SetVDI38(catalogEntry.VDI38);
                             }
-                            else { equipment.age(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI38(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI39.All(char.IsDigit))
                             {
-                                equipment.agf(catalogEntry.VDI39);
+                                equipment.SetVDI39(catalogEntry.VDI39);
                             }
-                            else { equipment.agf(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI39(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI40.All(char.IsDigit))
                             {
-                                equipment.agg(catalogEntry.VDI40);
+                                equipment.SetVDI40(catalogEntry.VDI40);
                             }
-                            else { equipment.agg(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI40(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI41.All(char.IsDigit))
                             {
-                                equipment.agh(catalogEntry.VDI41);
+                                equipment.SetVDI41(catalogEntry.VDI41);
                             }
-                            else { equipment.agh(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI41(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI42.All(char.IsDigit))
                             {
-                                equipment.agi(catalogEntry.VDI42);
+                                equipment.SetVDI42(catalogEntry.VDI42);
                             }
-                            else { equipment.agi(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI42(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI43.All(char.IsDigit))
                             {
-                                equipment.agj(catalogEntry.VDI43);
+                                equipment.SetVDI43(catalogEntry.VDI43);
                             }
-                            else { equipment.agj(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI43(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI44.All(char.IsDigit))
                             {
-                                equipment.agk(catalogEntry.VDI44);
+                                equipment.SetVDI44(catalogEntry.VDI44);
                             }
-                            else { equipment.agk(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI44(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI45.All(char.IsDigit))
                             {
-                                equipment.agl(catalogEntry.VDI45);
+                                equipment.SetVDI45(catalogEntry.VDI45);
                             }
-                            else { equipment.agl(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI45(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI46.All(char.IsDigit))
                             {
-                                equipment.agm(catalogEntry.VDI46);
+                                equipment.SetVDI46(catalogEntry.VDI46);
                             }
-                            else { equipment.agm(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI46(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI47.All(char.IsDigit))
                             {
-                                equipment.agn(catalogEntry.VDI47);
+                                equipment.SetVDI47(catalogEntry.VDI47);
                             }
-                            else { equipment.agn(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI47(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI48.All(char.IsDigit))
                             {
-                                equipment.ago(catalogEntry.VDI48);
+                                equipment.SetVDI48(catalogEntry.VDI48);
                             }
-                            else { equipment.ago(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI48(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI49.All(char.IsDigit))
                             {
-                                equipment.agp(catalogEntry.VDI49);
+                                equipment.SetVDI49(catalogEntry.VDI49);
                             }
-                            else { equipment.agp(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI49(StringTable.sj(1641621701)); }
                             if (catalogEntry.VDI50.All(char.IsDigit))
                             {
-                                equipment.agq(catalogEntry.VDI50);
+                                equipment.SetVDI50(catalogEntry.VDI50);
                             }
-                            else { equipment.agq(StringTable.sj(1641621701)); }
+                            else { equipment.SetVDI50(StringTable.sj(1641621701)); }
                         }
                         else
                         {
                             // The flag is set only when the text matches neither a catalog key nor
                             // a catalog description and is longer than 3 characters. Shorter
                             // entries get no flag.
-                            if (DataRepository.Instance().gay().FindAll(entry => entry.Bezeichnung == equipment.Funktion_Funktionsliste).Count == 0 && equipment.Funktion_Funktionsliste.Length > 3)
+                            if (DataRepository.Instance().GetFunktionsliste().FindAll(entry => entry.Bezeichnung == equipment.Funktion_Funktionsliste).Count == 0 && equipment.Funktion_Funktionsliste.Length > 3)
                             {
-                                equipment.ahu(StringTable.sj(1641664481));
+                                equipment.SetZusatzfmf(StringTable.sj(1641664481));
                             }
                             else
                             {
-                                equipment.ahu(string.Empty);
+                                equipment.SetZusatzfmf(string.Empty);
                             }
                             // An unknown key resets all count columns to the fill value, so counts
                             // from an earlier key don't stay on the device.
-                            equipment.afd(StringTable.sj(1641621701));
-                            equipment.afe(StringTable.sj(1641621701));
-                            equipment.aff(StringTable.sj(1641621701));
-                            equipment.afg(StringTable.sj(1641621701));
-                            equipment.afh(StringTable.sj(1641621701));
-                            equipment.afi(StringTable.sj(1641621701));
-                            equipment.afj(StringTable.sj(1641621701));
-                            equipment.afk(StringTable.sj(1641621701));
-                            equipment.afl(StringTable.sj(1641621701));
-                            equipment.afm(StringTable.sj(1641621701));
-                            equipment.afn(StringTable.sj(1641621701));
-                            equipment.afo(StringTable.sj(1641621701));
-                            equipment.afp(StringTable.sj(1641621701));
-                            equipment.afq(StringTable.sj(1641621701));
-                            equipment.afr(StringTable.sj(1641621701));
-                            equipment.afs(StringTable.sj(1641621701));
-                            equipment.aft(StringTable.sj(1641621701));
-                            equipment.afu(StringTable.sj(1641621701));
-                            equipment.afv(StringTable.sj(1641621701));
-                            equipment.afw(StringTable.sj(1641621701));
-                            equipment.afx(StringTable.sj(1641621701));
-                            equipment.afy(StringTable.sj(1641621701));
-                            equipment.afz(StringTable.sj(1641621701));
-                            equipment.aga(StringTable.sj(1641621701));
-                            equipment.agb(StringTable.sj(1641621701));
-                            equipment.agc(StringTable.sj(1641621701));
-                            equipment.agd(StringTable.sj(1641621701));
-                            equipment.age(StringTable.sj(1641621701));
-                            equipment.agf(StringTable.sj(1641621701));
-                            equipment.agg(StringTable.sj(1641621701));
-                            equipment.agh(StringTable.sj(1641621701));
-                            equipment.agi(StringTable.sj(1641621701));
-                            equipment.agj(StringTable.sj(1641621701));
-                            equipment.agk(StringTable.sj(1641621701));
-                            equipment.agl(StringTable.sj(1641621701));
-                            equipment.agm(StringTable.sj(1641621701));
-                            equipment.agn(StringTable.sj(1641621701));
-                            equipment.ago(StringTable.sj(1641621701));
-                            equipment.agp(StringTable.sj(1641621701));
-                            equipment.agq(StringTable.sj(1641621701));
+                            equipment.SetVDI11(StringTable.sj(1641621701));
+                            equipment.SetVDI12(StringTable.sj(1641621701));
+                            equipment.SetVDI13(StringTable.sj(1641621701));
+                            equipment.SetVDI14(StringTable.sj(1641621701));
+                            equipment.SetVDI15(StringTable.sj(1641621701));
+                            equipment.SetVDI16(StringTable.sj(1641621701));
+                            equipment.SetVDI17(StringTable.sj(1641621701));
+                            equipment.SetVDI18(StringTable.sj(1641621701));
+                            equipment.SetVDI19(StringTable.sj(1641621701));
+                            equipment.SetVDI20(StringTable.sj(1641621701));
+                            equipment.SetVDI21(StringTable.sj(1641621701));
+                            equipment.SetVDI22(StringTable.sj(1641621701));
+                            equipment.SetVDI23(StringTable.sj(1641621701));
+                            equipment.SetVDI24(StringTable.sj(1641621701));
+                            equipment.SetVDI25(StringTable.sj(1641621701));
+                            equipment.SetVDI26(StringTable.sj(1641621701));
+                            equipment.SetVDI27(StringTable.sj(1641621701));
+                            equipment.SetVDI28(StringTable.sj(1641621701));
+                            equipment.SetVDI29(StringTable.sj(1641621701));
+                            equipment.SetVDI30(StringTable.sj(1641621701));
+                            equipment.SetVDI31(StringTable.sj(1641621701));
+                            equipment.SetVDI32(StringTable.sj(1641621701));
+                            equipment.SetVDI33(StringTable.sj(1641621701));
+                            equipment.SetVDI34(StringTable.sj(1641621701));
+                            equipment.SetVDI35(StringTable.sj(1641621701));
+                            equipment.SetVDI36(StringTable.sj(1641621701));
+                            equipment.SetVDI37(StringTable.sj(1641621701));
+                            equipment.SetVDI38(StringTable.sj(1641621701));
+                            equipment.SetVDI39(StringTable.sj(1641621701));
+                            equipment.SetVDI40(StringTable.sj(1641621701));
+                            equipment.SetVDI41(StringTable.sj(1641621701));
+                            equipment.SetVDI42(StringTable.sj(1641621701));
+                            equipment.SetVDI43(StringTable.sj(1641621701));
+                            equipment.SetVDI44(StringTable.sj(1641621701));
+                            equipment.SetVDI45(StringTable.sj(1641621701));
+                            equipment.SetVDI46(StringTable.sj(1641621701));
+                            equipment.SetVDI47(StringTable.sj(1641621701));
+                            equipment.SetVDI48(StringTable.sj(1641621701));
+                            equipment.SetVDI49(StringTable.sj(1641621701));
+                            equipment.SetVDI50(StringTable.sj(1641621701));
                             // The catalog description is cleared together with the counts, to
                             // match the unknown key.
-                            equipment.agr(string.Empty);
+                            equipment.SetFunktionBemerkung(string.Empty);
                         }
 
                     }
@@ -440,42 +440,42 @@ namespace App.Export
 
 && item.Betriebsmittel_Vorzeichen == exportRow.Vorzeichen
 
-&& item.aeq() == exportRow.Zähler
+&& item.GetBetriebsmittel_Zähler() == exportRow.Zähler
 
 && item.Betriebsmittel_Montageort == exportRow.Montageort
-&& item.aer() == exportRow.TechnischeAngabe
-&& item.aes() == exportRow.Graviertext
+&& item.GetTechnischeAngabe() == exportRow.TechnischeAngabe
+&& item.GetGraviertext() == exportRow.Graviertext
 
-&& item.aep() == exportRow.Gewerk
+&& item.GetGewerk() == exportRow.Gewerk
 ));
                     // Every count column starts at the fill value, which is shown as empty on the
                     // sheet. The first increment or sum replaces it with a number.
                     DeviceItem summary = new DeviceItem();
-                    summary.aet(StringTable.sj(1641621701));
-                    summary.aeu(StringTable.sj(1641621701));
-                    summary.aev(StringTable.sj(1641621701));
-                    summary.aew(StringTable.sj(1641621701));
-                    summary.aex(StringTable.sj(1641621701));
-                    summary.aey(StringTable.sj(1641621701));
-                    summary.aez(StringTable.sj(1641621701));
-                    summary.afa(StringTable.sj(1641621701));
-                    summary.afb(StringTable.sj(1641621701));
-                    summary.afc(StringTable.sj(1641621701));
-                    summary.ahu(string.Empty);
+                    summary.SetAnzahl1(StringTable.sj(1641621701));
+                    summary.SetAnzahl2(StringTable.sj(1641621701));
+                    summary.SetAnzahl3(StringTable.sj(1641621701));
+                    summary.SetAnzahl4(StringTable.sj(1641621701));
+                    summary.SetAnzahl5(StringTable.sj(1641621701));
+                    summary.SetAnzahl6(StringTable.sj(1641621701));
+                    summary.SetAnzahl7(StringTable.sj(1641621701));
+                    summary.SetAnzahl8(StringTable.sj(1641621701));
+                    summary.SetAnzahl9(StringTable.sj(1641621701));
+                    summary.SetAnzahl10(StringTable.sj(1641621701));
+                    summary.SetZusatzfmf(string.Empty);
                     // With no matching devices, the summary keeps the fill values and has no plant
                     // set. It is still added, but the per-plant filter below never selects it.
                     if (groupMembers.Count > 0)
                     {
                         summary.Anlage = exportRow.Anlage;
                         summary.AnlageBeschreibung = exportRow.AnlageBeschreibung;
-                        summary.aep(exportRow.Gewerk);
-                        summary.aem(exportRow.SeitenID);
+                        summary.SetGewerk(exportRow.Gewerk);
+                        summary.SetSeitenID(exportRow.SeitenID);
                         summary.Betriebsmittel_Vorzeichen = exportRow.Vorzeichen;
-                        summary.aeq(exportRow.Zähler);
+                        summary.SetBetriebsmittel_Zähler(exportRow.Zähler);
                         summary.Betriebsmittel_Funktionstext = exportRow.Funktionstext;
-                        summary.aes(exportRow.Graviertext);
+                        summary.SetGraviertext(exportRow.Graviertext);
                         summary.Betriebsmittel_Montageort = exportRow.Montageort;
-                        summary.aer(exportRow.TechnischeAngabe);
+                        summary.SetTechnischeAngabe(exportRow.TechnischeAngabe);
 
 
                     }
@@ -497,96 +497,96 @@ namespace App.Export
                                 {
                                     // Each matching member adds 1 to its kind's column. A kind
                                     // matching none of the five branches adds nothing.
-                                    int.TryParse(summary.aeu(), out total); total++; summary.aeu(total.ToString());
+                                    int.TryParse(summary.GetAnzahl2(), out total); total++; summary.SetAnzahl2(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613065))
                                 {
-                                    int.TryParse(summary.aex(), out total); total++; summary.aex(total.ToString());
+                                    int.TryParse(summary.GetAnzahl5(), out total); total++; summary.SetAnzahl5(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613287))
                                 {
-                                    int.TryParse(summary.aet(), out total); total++; summary.aet(total.ToString());
+                                    int.TryParse(summary.GetAnzahl1(), out total); total++; summary.SetAnzahl1(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613058))
                                 {
-                                    int.TryParse(summary.aev(), out total); total++; summary.aev(total.ToString());
+                                    int.TryParse(summary.GetAnzahl3(), out total); total++; summary.SetAnzahl3(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613115))
                                 {
-                                    int.TryParse(summary.aew(), out total); total++; summary.aew(total.ToString());
+                                    int.TryParse(summary.GetAnzahl4(), out total); total++; summary.SetAnzahl4(total.ToString());
                                 }
                             }
                             else
                             {
                                 if (member.Art == StringTable.sj(1641613072))
                                 {
-                                    int.TryParse(summary.aez(), out total); total++; summary.aez(total.ToString());
+                                    int.TryParse(summary.GetAnzahl7(), out total); total++; summary.SetAnzahl7(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613065))
                                 {
-                                    int.TryParse(summary.afc(), out total); total++; summary.afc(total.ToString());
+                                    int.TryParse(summary.GetAnzahl10(), out total); total++; summary.SetAnzahl10(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613287))
                                 {
-                                    int.TryParse(summary.aey(), out total); total++; summary.aey(total.ToString());
+                                    int.TryParse(summary.GetAnzahl6(), out total); total++; summary.SetAnzahl6(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613058))
                                 {
-                                    int.TryParse(summary.afa(), out total); total++; summary.afa(total.ToString());
+                                    int.TryParse(summary.GetAnzahl8(), out total); total++; summary.SetAnzahl8(total.ToString());
                                 }
                                 else if (member.Art == StringTable.sj(1641613115))
                                 {
-                                    int.TryParse(summary.afb(), out total); total++; summary.afb(total.ToString());
+                                    int.TryParse(summary.GetAnzahl9(), out total); total++; summary.SetAnzahl9(total.ToString());
                                 }
                             }
                         }
                         // The catalog count columns are summed over all members of the group. A
                         // field that fails to parse counts as 0, because int.TryParse sets its out
                         // value to 0 on failure.
-                        int.TryParse(member.afd(), out value); int.TryParse(summary.afd(), out total); total = value + total; summary.afd(total.ToString());
-                        int.TryParse(member.afe(), out value); int.TryParse(summary.afe(), out total); total = value + total; summary.afe(total.ToString());
-                        int.TryParse(member.aff(), out value); int.TryParse(summary.aff(), out total); total = value + total; summary.aff(total.ToString());
-                        int.TryParse(member.afg(), out value); int.TryParse(summary.afg(), out total); total = value + total; summary.afg(total.ToString());
-                        int.TryParse(member.afh(), out value); int.TryParse(summary.afh(), out total); total = value + total; summary.afh(total.ToString());
-                        int.TryParse(member.afi(), out value); int.TryParse(summary.afi(), out total); total = value + total; summary.afi(total.ToString());
-                        int.TryParse(member.afj(), out value); int.TryParse(summary.afj(), out total); total = value + total; summary.afj(total.ToString());
-                        int.TryParse(member.afk(), out value); int.TryParse(summary.afk(), out total); total = value + total; summary.afk(total.ToString());
-                        int.TryParse(member.afl(), out value); int.TryParse(summary.afl(), out total); total = value + total; summary.afl(total.ToString());
-                        int.TryParse(member.afm(), out value); int.TryParse(summary.afm(), out total); total = value + total; summary.afm(total.ToString());
-                        int.TryParse(member.afn(), out value); int.TryParse(summary.afn(), out total); total = value + total; summary.afn(total.ToString());
-                        int.TryParse(member.afo(), out value); int.TryParse(summary.afo(), out total); total = value + total; summary.afo(total.ToString());
-                        int.TryParse(member.afp(), out value); int.TryParse(summary.afp(), out total); total = value + total; summary.afp(total.ToString());
-                        int.TryParse(member.afq(), out value); int.TryParse(summary.afq(), out total); total = value + total; summary.afq(total.ToString());
-                        int.TryParse(member.afr(), out value); int.TryParse(summary.afr(), out total); total = value + total; summary.afr(total.ToString());
-                        int.TryParse(member.afs(), out value); int.TryParse(summary.afs(), out total); total = value + total; summary.afs(total.ToString());
-                        int.TryParse(member.aft(), out value); int.TryParse(summary.aft(), out total); total = value + total; summary.aft(total.ToString());
-                        int.TryParse(member.afu(), out value); int.TryParse(summary.afu(), out total); total = value + total; summary.afu(total.ToString());
-                        int.TryParse(member.afv(), out value); int.TryParse(summary.afv(), out total); total = value + total; summary.afv(total.ToString());
-                        int.TryParse(member.afw(), out value); int.TryParse(summary.afw(), out total); total = value + total; summary.afw(total.ToString());
-                        int.TryParse(member.afx(), out value); int.TryParse(summary.afx(), out total); total = value + total; summary.afx(total.ToString());
-                        int.TryParse(member.afy(), out value); int.TryParse(summary.afy(), out total); total = value + total; summary.afy(total.ToString());
-                        int.TryParse(member.afz(), out value); int.TryParse(summary.afz(), out total); total = value + total; summary.afz(total.ToString());
-                        int.TryParse(member.aga(), out value); int.TryParse(summary.aga(), out total); total = value + total; summary.aga(total.ToString());
-                        int.TryParse(member.agb(), out value); int.TryParse(summary.agb(), out total); total = value + total; summary.agb(total.ToString());
-                        int.TryParse(member.agc(), out value); int.TryParse(summary.agc(), out total); total = value + total; summary.agc(total.ToString());
-                        int.TryParse(member.agd(), out value); int.TryParse(summary.agd(), out total); total = value + total; summary.agd(total.ToString());
-                        int.TryParse(member.age(), out value); int.TryParse(summary.age(), out total); total = value + total; summary.age(total.ToString());
-                        int.TryParse(member.agf(), out value); int.TryParse(summary.agf(), out total); total = value + total; summary.agf(total.ToString());
-                        int.TryParse(member.agg(), out value); int.TryParse(summary.agg(), out total); total = value + total; summary.agg(total.ToString());
-                        int.TryParse(member.agh(), out value); int.TryParse(summary.agh(), out total); total = value + total; summary.agh(total.ToString());
-                        int.TryParse(member.agi(), out value); int.TryParse(summary.agi(), out total); total = value + total; summary.agi(total.ToString());
-                        int.TryParse(member.agj(), out value); int.TryParse(summary.agj(), out total); total = value + total; summary.agj(total.ToString());
-                        int.TryParse(member.agk(), out value); int.TryParse(summary.agk(), out total); total = value + total; summary.agk(total.ToString());
-                        int.TryParse(member.agl(), out value); int.TryParse(summary.agl(), out total); total = value + total; summary.agl(total.ToString());
-                        int.TryParse(member.agm(), out value); int.TryParse(summary.agm(), out total); total = value + total; summary.agm(total.ToString());
-                        int.TryParse(member.agn(), out value); int.TryParse(summary.agn(), out total); total = value + total; summary.agn(total.ToString());
-                        int.TryParse(member.ago(), out value); int.TryParse(summary.ago(), out total); total = value + total; summary.ago(total.ToString());
-                        int.TryParse(member.agp(), out value); int.TryParse(summary.agp(), out total); total = value + total; summary.agp(total.ToString());
-                        int.TryParse(member.agq(), out value); int.TryParse(summary.agq(), out total); total = value + total; summary.agq(total.ToString());
+                        int.TryParse(member.GetVDI11(), out value); int.TryParse(summary.GetVDI11(), out total); total = value + total; summary.SetVDI11(total.ToString());
+                        int.TryParse(member.GetVDI12(), out value); int.TryParse(summary.GetVDI12(), out total); total = value + total; summary.SetVDI12(total.ToString());
+                        int.TryParse(member.GetVDI13(), out value); int.TryParse(summary.GetVDI13(), out total); total = value + total; summary.SetVDI13(total.ToString());
+                        int.TryParse(member.GetVDI14(), out value); int.TryParse(summary.GetVDI14(), out total); total = value + total; summary.SetVDI14(total.ToString());
+                        int.TryParse(member.GetVDI15(), out value); int.TryParse(summary.GetVDI15(), out total); total = value + total; summary.SetVDI15(total.ToString());
+                        int.TryParse(member.GetVDI16(), out value); int.TryParse(summary.GetVDI16(), out total); total = value + total; summary.SetVDI16(total.ToString());
+                        int.TryParse(member.GetVDI17(), out value); int.TryParse(summary.GetVDI17(), out total); total = value + total; summary.SetVDI17(total.ToString());
+                        int.TryParse(member.GetVDI18(), out value); int.TryParse(summary.GetVDI18(), out total); total = value + total; summary.SetVDI18(total.ToString());
+                        int.TryParse(member.GetVDI19(), out value); int.TryParse(summary.GetVDI19(), out total); total = value + total; summary.SetVDI19(total.ToString());
+                        int.TryParse(member.GetVDI20(), out value); int.TryParse(summary.GetVDI20(), out total); total = value + total; summary.SetVDI20(total.ToString());
+                        int.TryParse(member.GetVDI21(), out value); int.TryParse(summary.GetVDI21(), out total); total = value + total; summary.SetVDI21(total.ToString());
+                        int.TryParse(member.GetVDI22(), out value); int.TryParse(summary.GetVDI22(), out total); total = value + total; summary.SetVDI22(total.ToString());
+                        int.TryParse(member.GetVDI23(), out value); int.TryParse(summary.GetVDI23(), out total); total = value + total; summary.SetVDI23(total.ToString());
+                        int.TryParse(member.GetVDI24(), out value); int.TryParse(summary.GetVDI24(), out total); total = value + total; summary.SetVDI24(total.ToString());
+                        int.TryParse(member.GetVDI25(), out value); int.TryParse(summary.GetVDI25(), out total); total = value + total; summary.SetVDI25(total.ToString());
+                        int.TryParse(member.GetVDI26(), out value); int.TryParse(summary.GetVDI26(), out total); total = value + total; summary.SetVDI26(total.ToString());
+                        int.TryParse(member.GetVDI27(), out value); int.TryParse(summary.GetVDI27(), out total); total = value + total; summary.SetVDI27(total.ToString());
+                        int.TryParse(member.GetVDI28(), out value); int.TryParse(summary.GetVDI28(), out total); total = value + total; summary.SetVDI28(total.ToString());
+                        int.TryParse(member.GetVDI29(), out value); int.TryParse(summary.GetVDI29(), out total); total = value + total; summary.SetVDI29(total.ToString());
+                        int.TryParse(member.GetVDI30(), out value); int.TryParse(summary.GetVDI30(), out total); total = value + total; summary.SetVDI30(total.ToString());
+                        int.TryParse(member.GetVDI31(), out value); int.TryParse(summary.GetVDI31(), out total); total = value + total; summary.SetVDI31(total.ToString());
+                        int.TryParse(member.GetVDI32(), out value); int.TryParse(summary.GetVDI32(), out total); total = value + total; summary.SetVDI32(total.ToString());
+                        int.TryParse(member.GetVDI33(), out value); int.TryParse(summary.GetVDI33(), out total); total = value + total; summary.SetVDI33(total.ToString());
+                        int.TryParse(member.GetVDI34(), out value); int.TryParse(summary.GetVDI34(), out total); total = value + total; summary.SetVDI34(total.ToString());
+                        int.TryParse(member.GetVDI35(), out value); int.TryParse(summary.GetVDI35(), out total); total = value + total; summary.SetVDI35(total.ToString());
+                        int.TryParse(member.GetVDI36(), out value); int.TryParse(summary.GetVDI36(), out total); total = value + total; summary.SetVDI36(total.ToString());
+                        int.TryParse(member.GetVDI37(), out value); int.TryParse(summary.GetVDI37(), out total); total = value + total; summary.SetVDI37(total.ToString());
+                        int.TryParse(member.GetVDI38(), out value); int.TryParse(summary.GetVDI38(), out total); total = value + total; summary.SetVDI38(total.ToString());
+                        int.TryParse(member.GetVDI39(), out value); int.TryParse(summary.GetVDI39(), out total); total = value + total; summary.SetVDI39(total.ToString());
+                        int.TryParse(member.GetVDI40(), out value); int.TryParse(summary.GetVDI40(), out total); total = value + total; summary.SetVDI40(total.ToString());
+                        int.TryParse(member.GetVDI41(), out value); int.TryParse(summary.GetVDI41(), out total); total = value + total; summary.SetVDI41(total.ToString());
+                        int.TryParse(member.GetVDI42(), out value); int.TryParse(summary.GetVDI42(), out total); total = value + total; summary.SetVDI42(total.ToString());
+                        int.TryParse(member.GetVDI43(), out value); int.TryParse(summary.GetVDI43(), out total); total = value + total; summary.SetVDI43(total.ToString());
+                        int.TryParse(member.GetVDI44(), out value); int.TryParse(summary.GetVDI44(), out total); total = value + total; summary.SetVDI44(total.ToString());
+                        int.TryParse(member.GetVDI45(), out value); int.TryParse(summary.GetVDI45(), out total); total = value + total; summary.SetVDI45(total.ToString());
+                        int.TryParse(member.GetVDI46(), out value); int.TryParse(summary.GetVDI46(), out total); total = value + total; summary.SetVDI46(total.ToString());
+                        int.TryParse(member.GetVDI47(), out value); int.TryParse(summary.GetVDI47(), out total); total = value + total; summary.SetVDI47(total.ToString());
+                        int.TryParse(member.GetVDI48(), out value); int.TryParse(summary.GetVDI48(), out total); total = value + total; summary.SetVDI48(total.ToString());
+                        int.TryParse(member.GetVDI49(), out value); int.TryParse(summary.GetVDI49(), out total); total = value + total; summary.SetVDI49(total.ToString());
+                        int.TryParse(member.GetVDI50(), out value); int.TryParse(summary.GetVDI50(), out total); total = value + total; summary.SetVDI50(total.ToString());
                         // Remarks and the flag text from the members are joined with no separator,
                         // in the order of the item list.
                         summary.Bemerkung = summary.Bemerkung + member.Bemerkung;
-                        summary.ahu(summary.ahu() + member.ahu());
+                        summary.SetZusatzfmf(summary.GetZusatzfmf() + member.GetZusatzfmf());
                     }
                     groupedItems.Add(summary);
                 }
@@ -678,9 +678,9 @@ namespace App.Export
                                             // row that will open this page, read before any rows
                                             // are consumed. So each page is named after the plant
                                             // of its first item.
-                                            pageItem.BeschreibungItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                            pageItem.BeschreibungItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                             pageItem.FunktionItem = StringTable.sj(1641657457);
-                                            pageItem.HinweisItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                            pageItem.HinweisItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                             pageItem.GuidItem = Guid.NewGuid();
                                             pageItem.Seite = StringTable.sj(1641621701);
                                             pageItem.Zähler = StringTable.sj(1641621701);
@@ -710,7 +710,7 @@ namespace App.Export
                                             if (carryOver || page == 1)
                                             {
                                                 replacer.Replace(StringTable.sj(1641663190), string.Empty);
-                                                replacer.Replace(StringTable.sj(1641663169), anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].aep()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                replacer.Replace(StringTable.sj(1641663169), anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                 replacer.Replace(StringTable.sj(1641663031), anlageItems[rowIndex].AnlageBeschreibung.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                             }
 
@@ -738,56 +738,56 @@ namespace App.Export
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663045), string.Empty);
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663103), string.Empty);
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663081), string.Empty);
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663075), (pageTotals.aet() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aet());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663389), (pageTotals.aeu() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aeu());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663383), (pageTotals.aev() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aev());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663361), (pageTotals.aew() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aew());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663419), (pageTotals.aex() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aex());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663413), (pageTotals.aey() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aey());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663407), (pageTotals.aez() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aez());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663449), (pageTotals.afa() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afa());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663443), (pageTotals.afb() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afb());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663437), (pageTotals.afc() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afc());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663431), (pageTotals.afd() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afd());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663473), (pageTotals.afe() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afe());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663467), (pageTotals.aff() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aff());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663461), (pageTotals.afg() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afg());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663263), (pageTotals.afh() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afh());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663241), (pageTotals.afi() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afi());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663235), (pageTotals.afj() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afj());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663293), (pageTotals.afk() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afk());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663287), (pageTotals.afl() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afl());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663265), (pageTotals.afm() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afm());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663323), (pageTotals.afn() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afn());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663317), (pageTotals.afo() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afo());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663311), (pageTotals.afp() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afp());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663353), (pageTotals.afq() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afq());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663347), (pageTotals.afr() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afr());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663341), (pageTotals.afs() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afs());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663335), (pageTotals.aft() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aft());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662609), (pageTotals.afu() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afu());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662603), (pageTotals.afv() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afv());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662597), (pageTotals.afw() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afw());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662655), (pageTotals.afx() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afx());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662633), (pageTotals.afy() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afy());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662627), (pageTotals.afz() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afz());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662685), (pageTotals.aga() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aga());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662679), (pageTotals.agb() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agb());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662657), (pageTotals.agc() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agc());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662715), (pageTotals.agd() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agd());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662709), (pageTotals.age() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.age());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662703), (pageTotals.agf() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agf());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662489), (pageTotals.agg() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agg());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662483), (pageTotals.agh() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agh());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662477), (pageTotals.agi() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agi());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662471), (pageTotals.agj() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agj());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662513), (pageTotals.agk() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agk());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662507), (pageTotals.agl() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agl());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662501), (pageTotals.agm() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agm());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662559), (pageTotals.agn() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agn());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662537), (pageTotals.ago() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.ago());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662531), (pageTotals.agp() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agp());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662589), (pageTotals.agq() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agq());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663075), (pageTotals.GetAnzahl1() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl1());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663389), (pageTotals.GetAnzahl2() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl2());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663383), (pageTotals.GetAnzahl3() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl3());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663361), (pageTotals.GetAnzahl4() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl4());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663419), (pageTotals.GetAnzahl5() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl5());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663413), (pageTotals.GetAnzahl6() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl6());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663407), (pageTotals.GetAnzahl7() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl7());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663449), (pageTotals.GetAnzahl8() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl8());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663443), (pageTotals.GetAnzahl9() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl9());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663437), (pageTotals.GetAnzahl10() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl10());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663431), (pageTotals.GetVDI11() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI11());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663473), (pageTotals.GetVDI12() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI12());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663467), (pageTotals.GetVDI13() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI13());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663461), (pageTotals.GetVDI14() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI14());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663263), (pageTotals.GetVDI15() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI15());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663241), (pageTotals.GetVDI16() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI16());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663235), (pageTotals.GetVDI17() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI17());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663293), (pageTotals.GetVDI18() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI18());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663287), (pageTotals.GetVDI19() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI19());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663265), (pageTotals.GetVDI20() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI20());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663323), (pageTotals.GetVDI21() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI21());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663317), (pageTotals.GetVDI22() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI22());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663311), (pageTotals.GetVDI23() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI23());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663353), (pageTotals.GetVDI24() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI24());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663347), (pageTotals.GetVDI25() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI25());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663341), (pageTotals.GetVDI26() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI26());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663335), (pageTotals.GetVDI27() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI27());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662609), (pageTotals.GetVDI28() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI28());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662603), (pageTotals.GetVDI29() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI29());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662597), (pageTotals.GetVDI30() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI30());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662655), (pageTotals.GetVDI31() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI31());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662633), (pageTotals.GetVDI32() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI32());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662627), (pageTotals.GetVDI33() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI33());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662685), (pageTotals.GetVDI34() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI34());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662679), (pageTotals.GetVDI35() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI35());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662657), (pageTotals.GetVDI36() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI36());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662715), (pageTotals.GetVDI37() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI37());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662709), (pageTotals.GetVDI38() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI38());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662703), (pageTotals.GetVDI39() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI39());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662489), (pageTotals.GetVDI40() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI40());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662483), (pageTotals.GetVDI41() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI41());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662477), (pageTotals.GetVDI42() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI42());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662471), (pageTotals.GetVDI43() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI43());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662513), (pageTotals.GetVDI44() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI44());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662507), (pageTotals.GetVDI45() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI45());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662501), (pageTotals.GetVDI46() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI46());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662559), (pageTotals.GetVDI47() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI47());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662537), (pageTotals.GetVDI48() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI48());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662531), (pageTotals.GetVDI49() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI49());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662589), (pageTotals.GetVDI50() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI50());
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641664503), string.Empty);
                                                         // Clearing the flag here keeps the carry-over to
                                                         // exactly one line per page.
@@ -799,119 +799,119 @@ namespace App.Export
                                                         // across pages, so the first item on page 2 is
                                                         // numbered 26 and not 1.
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663010), (rowIndex + 1).ToString());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663068), anlageResolver.rm(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageResolver.rm(anlageItems[rowIndex].Anlage, anlageItems[rowIndex].aep()), anlageItems[rowIndex].aep(), anlageItems[rowIndex].Betriebsmittel_Vorzeichen, anlageItems[rowIndex].aeq(), anlageItems[rowIndex].Betriebsmittel_Funktionstext, anlageItems[rowIndex].aer(), anlageItems[rowIndex].aes(), anlageItems[rowIndex].Betriebsmittel_Montageort).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663068), anlageResolver.rm(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageResolver.rm(anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()), anlageItems[rowIndex].GetGewerk(), anlageItems[rowIndex].Betriebsmittel_Vorzeichen, anlageItems[rowIndex].GetBetriebsmittel_Zähler(), anlageItems[rowIndex].Betriebsmittel_Funktionstext, anlageItems[rowIndex].GetTechnischeAngabe(), anlageItems[rowIndex].GetGraviertext(), anlageItems[rowIndex].Betriebsmittel_Montageort).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663045), anlageItems[rowIndex].Betriebsmittel_Funktionstext.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663103), string.Empty);
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663081), string.Empty);
                                                         // Counts equal to the fill value are printed as
                                                         // empty cells, so columns without entries stay blank
                                                         // on the sheet.
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663075), (anlageItems[rowIndex].aet() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aet());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663389), (anlageItems[rowIndex].aeu() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aeu());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663383), (anlageItems[rowIndex].aev() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aev());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663361), (anlageItems[rowIndex].aew() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aew());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663419), (anlageItems[rowIndex].aex() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aex());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663413), (anlageItems[rowIndex].aey() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aey());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663407), (anlageItems[rowIndex].aez() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aez());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663449), (anlageItems[rowIndex].afa() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afa());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663443), (anlageItems[rowIndex].afb() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afb());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663437), (anlageItems[rowIndex].afc() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afc());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663431), (anlageItems[rowIndex].afd() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afd());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663473), (anlageItems[rowIndex].afe() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afe());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663467), (anlageItems[rowIndex].aff() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aff());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663461), (anlageItems[rowIndex].afg() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afg());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663263), (anlageItems[rowIndex].afh() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afh());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663241), (anlageItems[rowIndex].afi() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afi());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663235), (anlageItems[rowIndex].afj() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afj());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663293), (anlageItems[rowIndex].afk() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afk());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663287), (anlageItems[rowIndex].afl() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afl());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663265), (anlageItems[rowIndex].afm() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afm());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663323), (anlageItems[rowIndex].afn() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afn());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663317), (anlageItems[rowIndex].afo() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afo());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663311), (anlageItems[rowIndex].afp() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afp());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663353), (anlageItems[rowIndex].afq() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afq());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663347), (anlageItems[rowIndex].afr() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afr());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663341), (anlageItems[rowIndex].afs() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afs());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663335), (anlageItems[rowIndex].aft() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aft());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662609), (anlageItems[rowIndex].afu() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afu());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662603), (anlageItems[rowIndex].afv() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afv());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662597), (anlageItems[rowIndex].afw() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afw());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662655), (anlageItems[rowIndex].afx() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afx());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662633), (anlageItems[rowIndex].afy() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afy());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662627), (anlageItems[rowIndex].afz() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].afz());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662685), (anlageItems[rowIndex].aga() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].aga());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662679), (anlageItems[rowIndex].agb() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agb());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662657), (anlageItems[rowIndex].agc() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agc());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662715), (anlageItems[rowIndex].agd() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agd());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662709), (anlageItems[rowIndex].age() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].age());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662703), (anlageItems[rowIndex].agf() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agf());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662489), (anlageItems[rowIndex].agg() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agg());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662483), (anlageItems[rowIndex].agh() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agh());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662477), (anlageItems[rowIndex].agi() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agi());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662471), (anlageItems[rowIndex].agj() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agj());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662513), (anlageItems[rowIndex].agk() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agk());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662507), (anlageItems[rowIndex].agl() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agl());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662501), (anlageItems[rowIndex].agm() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agm());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662559), (anlageItems[rowIndex].agn() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agn());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662537), (anlageItems[rowIndex].ago() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].ago());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662531), (anlageItems[rowIndex].agp() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agp());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662589), (anlageItems[rowIndex].agq() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].agq());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641664503), anlageItems[rowIndex].ahu());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663075), (anlageItems[rowIndex].GetAnzahl1() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl1());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663389), (anlageItems[rowIndex].GetAnzahl2() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl2());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663383), (anlageItems[rowIndex].GetAnzahl3() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl3());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663361), (anlageItems[rowIndex].GetAnzahl4() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl4());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663419), (anlageItems[rowIndex].GetAnzahl5() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl5());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663413), (anlageItems[rowIndex].GetAnzahl6() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl6());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663407), (anlageItems[rowIndex].GetAnzahl7() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl7());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663449), (anlageItems[rowIndex].GetAnzahl8() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl8());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663443), (anlageItems[rowIndex].GetAnzahl9() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl9());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663437), (anlageItems[rowIndex].GetAnzahl10() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetAnzahl10());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663431), (anlageItems[rowIndex].GetVDI11() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI11());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663473), (anlageItems[rowIndex].GetVDI12() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI12());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663467), (anlageItems[rowIndex].GetVDI13() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI13());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663461), (anlageItems[rowIndex].GetVDI14() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI14());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663263), (anlageItems[rowIndex].GetVDI15() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI15());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663241), (anlageItems[rowIndex].GetVDI16() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI16());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663235), (anlageItems[rowIndex].GetVDI17() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI17());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663293), (anlageItems[rowIndex].GetVDI18() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI18());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663287), (anlageItems[rowIndex].GetVDI19() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI19());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663265), (anlageItems[rowIndex].GetVDI20() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI20());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663323), (anlageItems[rowIndex].GetVDI21() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI21());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663317), (anlageItems[rowIndex].GetVDI22() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI22());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663311), (anlageItems[rowIndex].GetVDI23() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI23());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663353), (anlageItems[rowIndex].GetVDI24() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI24());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663347), (anlageItems[rowIndex].GetVDI25() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI25());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663341), (anlageItems[rowIndex].GetVDI26() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI26());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663335), (anlageItems[rowIndex].GetVDI27() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI27());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662609), (anlageItems[rowIndex].GetVDI28() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI28());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662603), (anlageItems[rowIndex].GetVDI29() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI29());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662597), (anlageItems[rowIndex].GetVDI30() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI30());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662655), (anlageItems[rowIndex].GetVDI31() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI31());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662633), (anlageItems[rowIndex].GetVDI32() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI32());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662627), (anlageItems[rowIndex].GetVDI33() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI33());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662685), (anlageItems[rowIndex].GetVDI34() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI34());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662679), (anlageItems[rowIndex].GetVDI35() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI35());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662657), (anlageItems[rowIndex].GetVDI36() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI36());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662715), (anlageItems[rowIndex].GetVDI37() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI37());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662709), (anlageItems[rowIndex].GetVDI38() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI38());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662703), (anlageItems[rowIndex].GetVDI39() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI39());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662489), (anlageItems[rowIndex].GetVDI40() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI40());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662483), (anlageItems[rowIndex].GetVDI41() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI41());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662477), (anlageItems[rowIndex].GetVDI42() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI42());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662471), (anlageItems[rowIndex].GetVDI43() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI43());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662513), (anlageItems[rowIndex].GetVDI44() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI44());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662507), (anlageItems[rowIndex].GetVDI45() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI45());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662501), (anlageItems[rowIndex].GetVDI46() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI46());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662559), (anlageItems[rowIndex].GetVDI47() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI47());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662537), (anlageItems[rowIndex].GetVDI48() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI48());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662531), (anlageItems[rowIndex].GetVDI49() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI49());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641662589), (anlageItems[rowIndex].GetVDI50() == StringTable.sj(1641621701)) ? string.Empty : anlageItems[rowIndex].GetVDI50());
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641664503), anlageItems[rowIndex].GetZusatzfmf());
 
                                                         // A value that fails to parse counts as 0 here,
                                                         // because int.TryParse sets its out value to 0 on
                                                         // failure. A non-numeric count therefore adds
                                                         // nothing to the totals.
-                                                        int.TryParse(anlageItems[rowIndex].aet(), out int value); int.TryParse(pageTotals.aet(), out int total); pageTotals.aet((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aeu(), out value); int.TryParse(pageTotals.aeu(), out total); pageTotals.aeu((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aev(), out value); int.TryParse(pageTotals.aev(), out total); pageTotals.aev((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aew(), out value); int.TryParse(pageTotals.aew(), out total); pageTotals.aew((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aex(), out value); int.TryParse(pageTotals.aex(), out total); pageTotals.aex((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aey(), out value); int.TryParse(pageTotals.aey(), out total); pageTotals.aey((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aez(), out value); int.TryParse(pageTotals.aez(), out total); pageTotals.aez((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afa(), out value); int.TryParse(pageTotals.afa(), out total); pageTotals.afa((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afb(), out value); int.TryParse(pageTotals.afb(), out total); pageTotals.afb((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afc(), out value); int.TryParse(pageTotals.afc(), out total); pageTotals.afc((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afd(), out value); int.TryParse(pageTotals.afd(), out total); pageTotals.afd((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afe(), out value); int.TryParse(pageTotals.afe(), out total); pageTotals.afe((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aff(), out value); int.TryParse(pageTotals.aff(), out total); pageTotals.aff((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afg(), out value); int.TryParse(pageTotals.afg(), out total); pageTotals.afg((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afh(), out value); int.TryParse(pageTotals.afh(), out total); pageTotals.afh((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afi(), out value); int.TryParse(pageTotals.afi(), out total); pageTotals.afi((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afj(), out value); int.TryParse(pageTotals.afj(), out total); pageTotals.afj((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afk(), out value); int.TryParse(pageTotals.afk(), out total); pageTotals.afk((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afl(), out value); int.TryParse(pageTotals.afl(), out total); pageTotals.afl((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afm(), out value); int.TryParse(pageTotals.afm(), out total); pageTotals.afm((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afn(), out value); int.TryParse(pageTotals.afn(), out total); pageTotals.afn((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afo(), out value); int.TryParse(pageTotals.afo(), out total); pageTotals.afo((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afp(), out value); int.TryParse(pageTotals.afp(), out total); pageTotals.afp((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afq(), out value); int.TryParse(pageTotals.afq(), out total); pageTotals.afq((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afr(), out value); int.TryParse(pageTotals.afr(), out total); pageTotals.afr((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afs(), out value); int.TryParse(pageTotals.afs(), out total); pageTotals.afs((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aft(), out value); int.TryParse(pageTotals.aft(), out total); pageTotals.aft((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afu(), out value); int.TryParse(pageTotals.afu(), out total); pageTotals.afu((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afv(), out value); int.TryParse(pageTotals.afv(), out total); pageTotals.afv((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afw(), out value); int.TryParse(pageTotals.afw(), out total); pageTotals.afw((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afx(), out value); int.TryParse(pageTotals.afx(), out total); pageTotals.afx((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afy(), out value); int.TryParse(pageTotals.afy(), out total); pageTotals.afy((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].afz(), out value); int.TryParse(pageTotals.afz(), out total); pageTotals.afz((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].aga(), out value); int.TryParse(pageTotals.aga(), out total); pageTotals.aga((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agb(), out value); int.TryParse(pageTotals.agb(), out total); pageTotals.agb((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agc(), out value); int.TryParse(pageTotals.agc(), out total); pageTotals.agc((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agd(), out value); int.TryParse(pageTotals.agd(), out total); pageTotals.agd((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].age(), out value); int.TryParse(pageTotals.age(), out total); pageTotals.age((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agf(), out value); int.TryParse(pageTotals.agf(), out total); pageTotals.agf((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agg(), out value); int.TryParse(pageTotals.agg(), out total); pageTotals.agg((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agh(), out value); int.TryParse(pageTotals.agh(), out total); pageTotals.agh((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agi(), out value); int.TryParse(pageTotals.agi(), out total); pageTotals.agi((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agj(), out value); int.TryParse(pageTotals.agj(), out total); pageTotals.agj((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agk(), out value); int.TryParse(pageTotals.agk(), out total); pageTotals.agk((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agl(), out value); int.TryParse(pageTotals.agl(), out total); pageTotals.agl((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agm(), out value); int.TryParse(pageTotals.agm(), out total); pageTotals.agm((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agn(), out value); int.TryParse(pageTotals.agn(), out total); pageTotals.agn((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].ago(), out value); int.TryParse(pageTotals.ago(), out total); pageTotals.ago((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agp(), out value); int.TryParse(pageTotals.agp(), out total); pageTotals.agp((value + total).ToString());
-                                                        int.TryParse(anlageItems[rowIndex].agq(), out value); int.TryParse(pageTotals.agq(), out total); pageTotals.agq((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl1(), out int value); int.TryParse(pageTotals.GetAnzahl1(), out int total); pageTotals.SetAnzahl1((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl2(), out value); int.TryParse(pageTotals.GetAnzahl2(), out total); pageTotals.SetAnzahl2((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl3(), out value); int.TryParse(pageTotals.GetAnzahl3(), out total); pageTotals.SetAnzahl3((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl4(), out value); int.TryParse(pageTotals.GetAnzahl4(), out total); pageTotals.SetAnzahl4((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl5(), out value); int.TryParse(pageTotals.GetAnzahl5(), out total); pageTotals.SetAnzahl5((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl6(), out value); int.TryParse(pageTotals.GetAnzahl6(), out total); pageTotals.SetAnzahl6((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl7(), out value); int.TryParse(pageTotals.GetAnzahl7(), out total); pageTotals.SetAnzahl7((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl8(), out value); int.TryParse(pageTotals.GetAnzahl8(), out total); pageTotals.SetAnzahl8((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl9(), out value); int.TryParse(pageTotals.GetAnzahl9(), out total); pageTotals.SetAnzahl9((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetAnzahl10(), out value); int.TryParse(pageTotals.GetAnzahl10(), out total); pageTotals.SetAnzahl10((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI11(), out value); int.TryParse(pageTotals.GetVDI11(), out total); pageTotals.SetVDI11((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI12(), out value); int.TryParse(pageTotals.GetVDI12(), out total); pageTotals.SetVDI12((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI13(), out value); int.TryParse(pageTotals.GetVDI13(), out total); pageTotals.SetVDI13((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI14(), out value); int.TryParse(pageTotals.GetVDI14(), out total); pageTotals.SetVDI14((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI15(), out value); int.TryParse(pageTotals.GetVDI15(), out total); pageTotals.SetVDI15((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI16(), out value); int.TryParse(pageTotals.GetVDI16(), out total); pageTotals.SetVDI16((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI17(), out value); int.TryParse(pageTotals.GetVDI17(), out total); pageTotals.SetVDI17((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI18(), out value); int.TryParse(pageTotals.GetVDI18(), out total); pageTotals.SetVDI18((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI19(), out value); int.TryParse(pageTotals.GetVDI19(), out total); pageTotals.SetVDI19((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI20(), out value); int.TryParse(pageTotals.GetVDI20(), out total); pageTotals.SetVDI20((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI21(), out value); int.TryParse(pageTotals.GetVDI21(), out total); pageTotals.SetVDI21((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI22(), out value); int.TryParse(pageTotals.GetVDI22(), out total); pageTotals.SetVDI22((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI23(), out value); int.TryParse(pageTotals.GetVDI23(), out total); pageTotals.SetVDI23((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI24(), out value); int.TryParse(pageTotals.GetVDI24(), out total); pageTotals.SetVDI24((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI25(), out value); int.TryParse(pageTotals.GetVDI25(), out total); pageTotals.SetVDI25((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI26(), out value); int.TryParse(pageTotals.GetVDI26(), out total); pageTotals.SetVDI26((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI27(), out value); int.TryParse(pageTotals.GetVDI27(), out total); pageTotals.SetVDI27((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI28(), out value); int.TryParse(pageTotals.GetVDI28(), out total); pageTotals.SetVDI28((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI29(), out value); int.TryParse(pageTotals.GetVDI29(), out total); pageTotals.SetVDI29((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI30(), out value); int.TryParse(pageTotals.GetVDI30(), out total); pageTotals.SetVDI30((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI31(), out value); int.TryParse(pageTotals.GetVDI31(), out total); pageTotals.SetVDI31((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI32(), out value); int.TryParse(pageTotals.GetVDI32(), out total); pageTotals.SetVDI32((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI33(), out value); int.TryParse(pageTotals.GetVDI33(), out total); pageTotals.SetVDI33((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI34(), out value); int.TryParse(pageTotals.GetVDI34(), out total); pageTotals.SetVDI34((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI35(), out value); int.TryParse(pageTotals.GetVDI35(), out total); pageTotals.SetVDI35((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI36(), out value); int.TryParse(pageTotals.GetVDI36(), out total); pageTotals.SetVDI36((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI37(), out value); int.TryParse(pageTotals.GetVDI37(), out total); pageTotals.SetVDI37((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI38(), out value); int.TryParse(pageTotals.GetVDI38(), out total); pageTotals.SetVDI38((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI39(), out value); int.TryParse(pageTotals.GetVDI39(), out total); pageTotals.SetVDI39((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI40(), out value); int.TryParse(pageTotals.GetVDI40(), out total); pageTotals.SetVDI40((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI41(), out value); int.TryParse(pageTotals.GetVDI41(), out total); pageTotals.SetVDI41((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI42(), out value); int.TryParse(pageTotals.GetVDI42(), out total); pageTotals.SetVDI42((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI43(), out value); int.TryParse(pageTotals.GetVDI43(), out total); pageTotals.SetVDI43((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI44(), out value); int.TryParse(pageTotals.GetVDI44(), out total); pageTotals.SetVDI44((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI45(), out value); int.TryParse(pageTotals.GetVDI45(), out total); pageTotals.SetVDI45((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI46(), out value); int.TryParse(pageTotals.GetVDI46(), out total); pageTotals.SetVDI46((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI47(), out value); int.TryParse(pageTotals.GetVDI47(), out total); pageTotals.SetVDI47((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI48(), out value); int.TryParse(pageTotals.GetVDI48(), out total); pageTotals.SetVDI48((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI49(), out value); int.TryParse(pageTotals.GetVDI49(), out total); pageTotals.SetVDI49((value + total).ToString());
+                                                        int.TryParse(anlageItems[rowIndex].GetVDI50(), out value); int.TryParse(pageTotals.GetVDI50(), out total); pageTotals.SetVDI50((value + total).ToString());
                                                         // rowIndex only advances on item lines. This is what
                                                         // lets the outer loop compute pages ahead of time
                                                         // while the carry-over line takes no item.
@@ -983,56 +983,56 @@ namespace App.Export
                                             // The footer shows the running totals including this
                                             // page. On the last page it holds the plant's grand
                                             // totals.
-                                            replacer.Replace(StringTable.sj(1641662583), (pageTotals.aet() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aet());
-                                            replacer.Replace(StringTable.sj(1641662563), (pageTotals.aeu() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aeu());
-                                            replacer.Replace(StringTable.sj(1641662879), (pageTotals.aev() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aev());
-                                            replacer.Replace(StringTable.sj(1641662859), (pageTotals.aew() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aew());
-                                            replacer.Replace(StringTable.sj(1641662855), (pageTotals.aex() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aex());
-                                            replacer.Replace(StringTable.sj(1641662899), (pageTotals.aey() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aey());
-                                            replacer.Replace(StringTable.sj(1641662895), (pageTotals.aez() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aez());
-                                            replacer.Replace(StringTable.sj(1641662939), (pageTotals.afa() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afa());
-                                            replacer.Replace(StringTable.sj(1641662935), (pageTotals.afb() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afb());
-                                            replacer.Replace(StringTable.sj(1641662915), (pageTotals.afc() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afc());
-                                            replacer.Replace(StringTable.sj(1641662975), (pageTotals.afd() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afd());
-                                            replacer.Replace(StringTable.sj(1641662955), (pageTotals.afe() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afe());
-                                            replacer.Replace(StringTable.sj(1641662951), (pageTotals.aff() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aff());
-                                            replacer.Replace(StringTable.sj(1641662739), (pageTotals.afg() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afg());
-                                            replacer.Replace(StringTable.sj(1641662735), (pageTotals.afh() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afh());
-                                            replacer.Replace(StringTable.sj(1641662779), (pageTotals.afi() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afi());
-                                            replacer.Replace(StringTable.sj(1641662775), (pageTotals.afj() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afj());
-                                            replacer.Replace(StringTable.sj(1641662755), (pageTotals.afk() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afk());
-                                            replacer.Replace(StringTable.sj(1641662815), (pageTotals.afl() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afl());
-                                            replacer.Replace(StringTable.sj(1641662795), (pageTotals.afm() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afm());
-                                            replacer.Replace(StringTable.sj(1641662791), (pageTotals.afn() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afn());
-                                            replacer.Replace(StringTable.sj(1641662835), (pageTotals.afo() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afo());
-                                            replacer.Replace(StringTable.sj(1641662831), (pageTotals.afp() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afp());
-                                            replacer.Replace(StringTable.sj(1641664155), (pageTotals.afq() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afq());
-                                            replacer.Replace(StringTable.sj(1641664151), (pageTotals.afr() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afr());
-                                            replacer.Replace(StringTable.sj(1641664131), (pageTotals.afs() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afs());
-                                            replacer.Replace(StringTable.sj(1641664191), (pageTotals.aft() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aft());
-                                            replacer.Replace(StringTable.sj(1641664171), (pageTotals.afu() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afu());
-                                            replacer.Replace(StringTable.sj(1641664167), (pageTotals.afv() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afv());
-                                            replacer.Replace(StringTable.sj(1641664211), (pageTotals.afw() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afw());
-                                            replacer.Replace(StringTable.sj(1641664207), (pageTotals.afx() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afx());
-                                            replacer.Replace(StringTable.sj(1641664251), (pageTotals.afy() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afy());
-                                            replacer.Replace(StringTable.sj(1641664247), (pageTotals.afz() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.afz());
-                                            replacer.Replace(StringTable.sj(1641664227), (pageTotals.aga() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.aga());
-                                            replacer.Replace(StringTable.sj(1641664031), (pageTotals.agb() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agb());
-                                            replacer.Replace(StringTable.sj(1641664011), (pageTotals.agc() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agc());
-                                            replacer.Replace(StringTable.sj(1641664007), (pageTotals.agd() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agd());
-                                            replacer.Replace(StringTable.sj(1641664051), (pageTotals.age() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.age());
-                                            replacer.Replace(StringTable.sj(1641664047), (pageTotals.agf() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agf());
-                                            replacer.Replace(StringTable.sj(1641664091), (pageTotals.agg() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agg());
-                                            replacer.Replace(StringTable.sj(1641664087), (pageTotals.agh() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agh());
-                                            replacer.Replace(StringTable.sj(1641664067), (pageTotals.agi() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agi());
-                                            replacer.Replace(StringTable.sj(1641664127), (pageTotals.agj() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agj());
-                                            replacer.Replace(StringTable.sj(1641664107), (pageTotals.agk() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agk());
-                                            replacer.Replace(StringTable.sj(1641664103), (pageTotals.agl() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agl());
-                                            replacer.Replace(StringTable.sj(1641664403), (pageTotals.agm() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agm());
-                                            replacer.Replace(StringTable.sj(1641664399), (pageTotals.agn() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agn());
-                                            replacer.Replace(StringTable.sj(1641664443), (pageTotals.ago() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.ago());
-                                            replacer.Replace(StringTable.sj(1641664439), (pageTotals.agp() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agp());
-                                            replacer.Replace(StringTable.sj(1641664419), (pageTotals.agq() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.agq());
+                                            replacer.Replace(StringTable.sj(1641662583), (pageTotals.GetAnzahl1() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl1());
+                                            replacer.Replace(StringTable.sj(1641662563), (pageTotals.GetAnzahl2() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl2());
+                                            replacer.Replace(StringTable.sj(1641662879), (pageTotals.GetAnzahl3() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl3());
+                                            replacer.Replace(StringTable.sj(1641662859), (pageTotals.GetAnzahl4() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl4());
+                                            replacer.Replace(StringTable.sj(1641662855), (pageTotals.GetAnzahl5() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl5());
+                                            replacer.Replace(StringTable.sj(1641662899), (pageTotals.GetAnzahl6() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl6());
+                                            replacer.Replace(StringTable.sj(1641662895), (pageTotals.GetAnzahl7() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl7());
+                                            replacer.Replace(StringTable.sj(1641662939), (pageTotals.GetAnzahl8() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl8());
+                                            replacer.Replace(StringTable.sj(1641662935), (pageTotals.GetAnzahl9() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl9());
+                                            replacer.Replace(StringTable.sj(1641662915), (pageTotals.GetAnzahl10() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetAnzahl10());
+                                            replacer.Replace(StringTable.sj(1641662975), (pageTotals.GetVDI11() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI11());
+                                            replacer.Replace(StringTable.sj(1641662955), (pageTotals.GetVDI12() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI12());
+                                            replacer.Replace(StringTable.sj(1641662951), (pageTotals.GetVDI13() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI13());
+                                            replacer.Replace(StringTable.sj(1641662739), (pageTotals.GetVDI14() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI14());
+                                            replacer.Replace(StringTable.sj(1641662735), (pageTotals.GetVDI15() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI15());
+                                            replacer.Replace(StringTable.sj(1641662779), (pageTotals.GetVDI16() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI16());
+                                            replacer.Replace(StringTable.sj(1641662775), (pageTotals.GetVDI17() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI17());
+                                            replacer.Replace(StringTable.sj(1641662755), (pageTotals.GetVDI18() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI18());
+                                            replacer.Replace(StringTable.sj(1641662815), (pageTotals.GetVDI19() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI19());
+                                            replacer.Replace(StringTable.sj(1641662795), (pageTotals.GetVDI20() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI20());
+                                            replacer.Replace(StringTable.sj(1641662791), (pageTotals.GetVDI21() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI21());
+                                            replacer.Replace(StringTable.sj(1641662835), (pageTotals.GetVDI22() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI22());
+                                            replacer.Replace(StringTable.sj(1641662831), (pageTotals.GetVDI23() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI23());
+                                            replacer.Replace(StringTable.sj(1641664155), (pageTotals.GetVDI24() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI24());
+                                            replacer.Replace(StringTable.sj(1641664151), (pageTotals.GetVDI25() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI25());
+                                            replacer.Replace(StringTable.sj(1641664131), (pageTotals.GetVDI26() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI26());
+                                            replacer.Replace(StringTable.sj(1641664191), (pageTotals.GetVDI27() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI27());
+                                            replacer.Replace(StringTable.sj(1641664171), (pageTotals.GetVDI28() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI28());
+                                            replacer.Replace(StringTable.sj(1641664167), (pageTotals.GetVDI29() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI29());
+                                            replacer.Replace(StringTable.sj(1641664211), (pageTotals.GetVDI30() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI30());
+                                            replacer.Replace(StringTable.sj(1641664207), (pageTotals.GetVDI31() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI31());
+                                            replacer.Replace(StringTable.sj(1641664251), (pageTotals.GetVDI32() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI32());
+                                            replacer.Replace(StringTable.sj(1641664247), (pageTotals.GetVDI33() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI33());
+                                            replacer.Replace(StringTable.sj(1641664227), (pageTotals.GetVDI34() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI34());
+                                            replacer.Replace(StringTable.sj(1641664031), (pageTotals.GetVDI35() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI35());
+                                            replacer.Replace(StringTable.sj(1641664011), (pageTotals.GetVDI36() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI36());
+                                            replacer.Replace(StringTable.sj(1641664007), (pageTotals.GetVDI37() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI37());
+                                            replacer.Replace(StringTable.sj(1641664051), (pageTotals.GetVDI38() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI38());
+                                            replacer.Replace(StringTable.sj(1641664047), (pageTotals.GetVDI39() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI39());
+                                            replacer.Replace(StringTable.sj(1641664091), (pageTotals.GetVDI40() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI40());
+                                            replacer.Replace(StringTable.sj(1641664087), (pageTotals.GetVDI41() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI41());
+                                            replacer.Replace(StringTable.sj(1641664067), (pageTotals.GetVDI42() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI42());
+                                            replacer.Replace(StringTable.sj(1641664127), (pageTotals.GetVDI43() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI43());
+                                            replacer.Replace(StringTable.sj(1641664107), (pageTotals.GetVDI44() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI44());
+                                            replacer.Replace(StringTable.sj(1641664103), (pageTotals.GetVDI45() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI45());
+                                            replacer.Replace(StringTable.sj(1641664403), (pageTotals.GetVDI46() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI46());
+                                            replacer.Replace(StringTable.sj(1641664399), (pageTotals.GetVDI47() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI47());
+                                            replacer.Replace(StringTable.sj(1641664443), (pageTotals.GetVDI48() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI48());
+                                            replacer.Replace(StringTable.sj(1641664439), (pageTotals.GetVDI49() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI49());
+                                            replacer.Replace(StringTable.sj(1641664419), (pageTotals.GetVDI50() == StringTable.sj(1641621701)) ? string.Empty : pageTotals.GetVDI50());
                                             File.WriteAllText(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedItem.GuidItem.ToString() + StringTable.sj(1641615171) + pageItem.GuidItem.ToString() + StringTable.sj(1641615200), replacer.ToString());
                                             // This is set after every page, so the next page of
                                             // the same plant opens with the carry-over line. For a

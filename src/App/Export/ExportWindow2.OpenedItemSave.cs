@@ -172,7 +172,7 @@ namespace App.Export
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618665), item2.EAN);
                                 // The value for this column comes from a method call on the
                                 // article, not from a property, unlike the fields around it.
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), item2.aag());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), item2.GetDatenblatt());
                                 // The bool is stored as one of two fixed strings from the table,
                                 // not as 0 or 1. Schein and Verbraucher use the same pair, so
                                 // readers of these columns must compare against those strings.
@@ -188,15 +188,15 @@ namespace App.Export
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618844), item2.EP);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618838), item2.Bereich);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618821), item2.Positionsart);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), item2.aah());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), item2.GetDatei1Funktion());
                                 // File columns come in pairs: a value from a method call, then the
                                 // matching DateiNPfad property. This repeats for files 1 to 4.
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618911), item2.Datei1Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), item2.aai());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), item2.GetDatei2Funktion());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618935), item2.Datei2Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), item2.aaj());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), item2.GetDatei3Funktion());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618703), item2.Datei3Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), item2.aak());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), item2.GetDatei4Funktion());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618727), item2.Datei4Pfad);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), item2.Funktion);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618761), item2.Spannung);
@@ -240,7 +240,7 @@ namespace App.Export
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618643), item3.Lieferant);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618628), item3.Bestellnummer);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618665), item3.EAN);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), item3.aod());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), item3.GetNummer());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618454), item3.Bauseits ? StringTable.sj(1641618482) : StringTable.sj(1641618438));
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618477), item3.LvKurz);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618523), item3.LvLang);
@@ -253,13 +253,13 @@ namespace App.Export
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618844), item3.EP);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618838), item3.Bereich);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618821), item3.Positionsart);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), item3.aoe());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), item3.GetDatei1URL());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618911), item3.Datei1Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), item3.aof());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), item3.GetDatei2URL());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618935), item3.Datei2Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), item3.aog());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), item3.GetDatei3URL());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618703), item3.Datei3Pfad);
-                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), item3.aoh());
+                                sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), item3.GetDatei4URL());
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618727), item3.Datei4Pfad);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), item3.Funktion);
                                 sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618761), item3.Spannung);

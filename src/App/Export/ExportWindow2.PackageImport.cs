@@ -374,10 +374,10 @@ namespace App.Export
                         // properties. The page id is the remapped one, like the SeitenID of the
                         // other row types.
                         fileItem.tn(pageIds[pageId].ToString());
-                        fileItem.to(new Guid(fileElement.Attribute(StringTable.sj(1641614921)).Value).ToString());
+                        fileItem.SetID(new Guid(fileElement.Attribute(StringTable.sj(1641614921)).Value).ToString());
                         fileItem.Anlage = string.Empty;
                         fileItem.AnlageBeschreibung = string.Empty;
-                        fileItem.tq(string.Empty);
+                        fileItem.SetGewerk(string.Empty);
                         fileItem.Name = fileElement.Attribute(StringTable.sj(1641623901)).Value;
                         fileItem.Beschreibung = fileElement.Attribute(StringTable.sj(1641615134)).Value;
                         fileItem.Pfad = fileElement.Attribute(StringTable.sj(1641623880)).Value;
@@ -387,7 +387,7 @@ namespace App.Export
                         // This call takes a bool, while the call at 320 takes a string, so the two
                         // are different overloads.
                         fileItem.tn(fileElement.Attribute(StringTable.sj(1641625235)).Value == StringTable.sj(1641657639));
-                        fileItem.tp(fileElement.Attribute(StringTable.sj(1641625275)).Value);
+                        fileItem.SetLink(fileElement.Attribute(StringTable.sj(1641625275)).Value);
                         files.Add(fileItem);
                     }
 
@@ -399,12 +399,12 @@ namespace App.Export
                         CategoryRecord record = new CategoryRecord();
                         // The record stores the remapped page id, so it points to the newly
                         // created page.
-                        record.aid(pageIds[pageId].ToString());
-                        record.aie(new Guid(recordElement.Attribute(StringTable.sj(1641614921)).Value).ToString());
-                        record.aig(recordElement.Attribute(StringTable.sj(1641615302)).Value);
-                        record.aif(recordElement.Attribute(StringTable.sj(1641615336)).Value);
+                        record.SetSeitenID(pageIds[pageId].ToString());
+                        record.SetID(new Guid(recordElement.Attribute(StringTable.sj(1641614921)).Value).ToString());
+                        record.SetStart(recordElement.Attribute(StringTable.sj(1641615302)).Value);
+                        record.SetEnde(recordElement.Attribute(StringTable.sj(1641615336)).Value);
                         record.Beschreibung = recordElement.Attribute(StringTable.sj(1641615134)).Value;
-                        record.aih(recordElement.Attribute(StringTable.sj(1641613156)).Value);
+                        record.SetArt(recordElement.Attribute(StringTable.sj(1641613156)).Value);
                         ConnectorExports.Add(record);
                     }
 

@@ -38,7 +38,7 @@ namespace App.Export
                 // a null selection, is swallowed and the click does nothing.
                 if(item.FunktionItem==StringTable.sj(1641657412) || item.FunktionItem == StringTable.sj(1641657457) || item.FunktionItem == StringTable.sj(1641657454) || item.FunktionItem == StringTable.sj(1641657755))
                 {
-                    drq();
+                    OpenSelectedPage();
                 }
             }
             catch (System.Exception)
@@ -52,7 +52,7 @@ namespace App.Export
         /// session gets the BMK values of the page's plant and document first. The page file lies
         /// in the folder of the page's grandparent, and SearchText keeps its name for the next save.
         /// </summary>
-        private void drq()
+        private void OpenSelectedPage()
         {
             DocumentTreeItem page = ItemTree.SelectedItem as DocumentTreeItem;
             DocumentTreeItem plant = page.Parent as DocumentTreeItem;
@@ -124,7 +124,7 @@ namespace App.Export
 
         private void OnRefreshClick2(object sender, RoutedEventArgs e)
         {
-            drq();
+            OpenSelectedPage();
         }
 
         private void OnEditClick(object sender, RoutedEventArgs e)
@@ -170,7 +170,7 @@ namespace App.Export
 
         private void OnReloadClick(object sender, RoutedEventArgs e)
         {
-            drq();
+            OpenSelectedPage();
         }
 
         public System.Collections.Generic.List<ExportGroup> SortItems(System.Collections.Generic.List<ExportGroup> items)
@@ -179,7 +179,7 @@ namespace App.Export
             holder.Selector = DelegateCache.ToLabelObject ?? (DelegateCache.ToLabelObject = DelegateCache.Instance.eac);
             // Items are ordered by one sequence key and then by a second one, each compared
             // element by element with SequenceComparer.
-            items = items.OrderBy<ExportGroup, IEnumerable<object>>(holder.efu, new SequenceComparer<object>()).ThenBy<ExportGroup, IEnumerable<object>>(holder.efv, new SequenceComparer<object>()).ToList<ExportGroup>();
+            items = items.OrderBy<ExportGroup, IEnumerable<object>>(holder.SelectOrderKey, new SequenceComparer<object>()).ThenBy<ExportGroup, IEnumerable<object>>(holder.SelectFunctionGroupKey, new SequenceComparer<object>()).ToList<ExportGroup>();
             return items;
         }
     }

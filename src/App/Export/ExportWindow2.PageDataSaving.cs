@@ -339,15 +339,15 @@ namespace App.Export {
                                 command.CommandText = sql;
                                 command.Parameters.Clear();
                                 command.Parameters.AddWithValue(Resources.sj(1641615913), item.tn());
-                                command.Parameters.AddWithValue(Resources.sj(1641615961), item.to());
+                                command.Parameters.AddWithValue(Resources.sj(1641615961), item.GetID());
                                 command.Parameters.AddWithValue(Resources.sj(1641621380), item.Name);
                                 command.Parameters.AddWithValue(Resources.sj(1641618586), item.Beschreibung);
                                 command.Parameters.AddWithValue(Resources.sj(1641621424), item.Pfad);
                                 command.Parameters.AddWithValue(Resources.sj(1641617365), item.Funktion);
                                 command.Parameters.AddWithValue(Resources.sj(1641621420), item.DateiNameErsetzen ? Resources.sj(1641618482) : Resources.sj(1641618438));
                                 command.Parameters.AddWithValue(Resources.sj(1641621461), item.DateiNameAnfuegen ? Resources.sj(1641618482) : Resources.sj(1641618438));
-                                command.Parameters.AddWithValue(Resources.sj(1641621502), item.fzx() ? Resources.sj(1641618482) : Resources.sj(1641618438));
-                                command.Parameters.AddWithValue(Resources.sj(1641621479), item.tp());
+                                command.Parameters.AddWithValue(Resources.sj(1641621502), item.IsActive() ? Resources.sj(1641618482) : Resources.sj(1641618438));
+                                command.Parameters.AddWithValue(Resources.sj(1641621479), item.GetLink());
                                 command.ExecuteNonQuery();
                             }
 
@@ -358,12 +358,12 @@ namespace App.Export {
 
                                 command.CommandText = sql;
                                 command.Parameters.Clear();
-                                command.Parameters.AddWithValue(Resources.sj(1641615913), item.aid());
-                                command.Parameters.AddWithValue(Resources.sj(1641615961), item.aie());
-                                command.Parameters.AddWithValue(Resources.sj(1641620680), item.aig());
-                                command.Parameters.AddWithValue(Resources.sj(1641620731), item.aif());
+                                command.Parameters.AddWithValue(Resources.sj(1641615913), item.GetSeitenID());
+                                command.Parameters.AddWithValue(Resources.sj(1641615961), item.GetID());
+                                command.Parameters.AddWithValue(Resources.sj(1641620680), item.GetStart());
+                                command.Parameters.AddWithValue(Resources.sj(1641620731), item.GetEnde());
                                 command.Parameters.AddWithValue(Resources.sj(1641618586), item.Beschreibung);
-                                command.Parameters.AddWithValue(Resources.sj(1641620706), item.aih());
+                                command.Parameters.AddWithValue(Resources.sj(1641620706), item.GetArt());
 
                                 command.ExecuteNonQuery();
                             }
@@ -403,20 +403,20 @@ namespace App.Export {
         /// expected project file is present.
         /// </summary>
         private void OnBrowseClick(object sender, RoutedEventArgs e) {
-            // drn runs before the dialog; dro is reached only after a folder was picked and the
+            // CloseOpenPage runs before the dialog; OpenProject is reached only after a folder was picked and the
             // project file was found. Cancelling, a missing file or an exception return without
             // calling it.
-            drn();
+            CloseOpenPage();
             try {
                 // Both the start and default directory come from the current context, so the
                 // dialog opens where the last project was.
                 CommonOpenFileDialog dialog = new CommonOpenFileDialog {
                     Title = Resources.sj(1641621507),
                     IsFolderPicker = true,
-                    InitialDirectory = ContextHolder.GetCurrent().ajg(),
+                    InitialDirectory = ContextHolder.GetCurrent().GetLastProjectFolder(),
                     AddToMostRecentlyUsedList = false,
                     AllowNonFileSystemItems = false,
-                    DefaultDirectory = ContextHolder.GetCurrent().ajg(),
+                    DefaultDirectory = ContextHolder.GetCurrent().GetLastProjectFolder(),
                     EnsureFileExists = true,
                     EnsurePathExists = true,
                     EnsureReadOnly = false,
@@ -445,7 +445,7 @@ namespace App.Export {
                     Xceed.Wpf.Toolkit.MessageBox.Show(Resources.sj(1641657669));
                     return;
                 }
-                dro();
+                OpenProject();
                 return;
             }
             catch {
@@ -457,7 +457,7 @@ namespace App.Export {
         /// Closes the open page before another project folder is chosen: the canvas is emptied and
         /// the page name in SearchText cleared, as the delete and print paths do.
         /// </summary>
-        private void drn() {
+        private void CloseOpenPage() {
             Canvas.ResetDiagram();
             SearchText = string.Empty;
         }
@@ -467,7 +467,7 @@ namespace App.Export {
         /// project file into ItemTree, and its naming rules from the project path, so the pages
         /// loaded next are labelled with them.
         /// </summary>
-        private void dro() {
+        private void OpenProject() {
             // The project file holds the tree: one element per node, nested as the tree is.
             ItemTree.Items.Clear();
             foreach (XElement element in ProjectFile.Load(AppSession.Instance().GetProjectFolder() + Resources.sj(1641657682))) {
@@ -509,7 +509,7 @@ namespace App.Export {
         }
 
         /// <summary>
-        /// Writes the whole tree back to the project file of the open project, with the keys dro
+        /// Writes the whole tree back to the project file of the open project, with the keys OpenProject
         /// reads.
         /// </summary>
         public void SaveTree() {

@@ -55,8 +55,8 @@ namespace App.Export
 							// The same identifier value is bound under two different parameter
 							// names. The data point, additional article and cable statements use
 							// the same two names for their own identifiers.
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), article.aaf());
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), article.aaf());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), article.GetID());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), article.GetID());
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619266), article.Produktgruppe);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619319), article.Bezeichnung);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618586), article.Beschreibung);
@@ -66,7 +66,7 @@ namespace App.Export
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618643), article.Lieferant);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618628), article.Bestellnummer);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618665), article.EAN);
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), article.aag());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), article.GetDatenblatt());
 							// Flags are stored as one of two table strings rather than as a
 							// boolean. The same pair of strings is used for Schein and
 							// Verbraucher, so all of these flags read back the same way.
@@ -85,13 +85,13 @@ namespace App.Export
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618844), article.EP);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618838), article.Bereich);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618821), article.Positionsart);
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), article.aah());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), article.GetDatei1Funktion());
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618911), article.Datei1Pfad);
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), article.aai());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), article.GetDatei2Funktion());
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618935), article.Datei2Pfad);
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), article.aaj());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), article.GetDatei3Funktion());
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618703), article.Datei3Pfad);
-							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), article.aak());
+							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), article.GetDatei4Funktion());
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618727), article.Datei4Pfad);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), article.Funktion);
 							sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618761), article.Spannung);
@@ -127,8 +127,8 @@ namespace App.Export
 								sQLiteCommand.CommandText = text;
 								// The first two names match those used for the article identifier.
 								// The value here comes from the data point itself.
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), dataPoint.mi());
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), dataPoint.mi());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), dataPoint.GetID());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), dataPoint.GetID());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617283), dataPoint.mj());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617333), dataPoint.Art);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617312), dataPoint.Kommunikation);
@@ -235,8 +235,8 @@ namespace App.Export
 								text = StringTable.sj(1641620017);
 								text += StringTable.sj(1641619144);
 								sQLiteCommand.CommandText = text;
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), additionalArticle.aoc());
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), additionalArticle.aoc());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), additionalArticle.GetGUID());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), additionalArticle.GetGUID());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619266), additionalArticle.Produktgruppe);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641619319), additionalArticle.Bezeichnung);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618586), additionalArticle.Beschreibung);
@@ -249,7 +249,7 @@ namespace App.Export
 								// The additional article's counterparts of the article's aag, aah
 								// and aai through aak are its own aod through aoh methods, in the
 								// same positions.
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), additionalArticle.aod());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618660), additionalArticle.GetNummer());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618454), additionalArticle.Bauseits ? StringTable.sj(1641618482) : StringTable.sj(1641618438));
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618477), additionalArticle.LvKurz);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618523), additionalArticle.LvLang);
@@ -264,13 +264,13 @@ namespace App.Export
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618844), additionalArticle.EP);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618838), additionalArticle.Bereich);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618821), additionalArticle.Positionsart);
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), additionalArticle.aoe());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618857), additionalArticle.GetDatei1URL());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618911), additionalArticle.Datei1Pfad);
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), additionalArticle.aof());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618881), additionalArticle.GetDatei2URL());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618935), additionalArticle.Datei2Pfad);
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), additionalArticle.aog());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618713), additionalArticle.GetDatei3URL());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618703), additionalArticle.Datei3Pfad);
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), additionalArticle.aoh());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618737), additionalArticle.GetDatei4URL());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618727), additionalArticle.Datei4Pfad);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), additionalArticle.Funktion);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641618761), additionalArticle.Spannung);
@@ -302,8 +302,8 @@ namespace App.Export
 								text = StringTable.sj(1641619672);
 								text += StringTable.sj(1641619553);
 								sQLiteCommand.CommandText = text;
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), cable.nr());
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), cable.nr());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), cable.GetNR());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), cable.GetNR());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615957), cable.Vorzeichen);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615943), cable.Zähler);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), cable.Funktion);

@@ -9,11 +9,11 @@ namespace App.Export
         /// </summary>
         public sealed class ResourceFilter
         {
-            public DocumentTreeItem eim;
+            public DocumentTreeItem Page;
 
-            public bool ein(ExcelExport_Betriebsmittel item)
+            public bool IsOnPage(ExcelExport_Betriebsmittel item)
             {
-                return item.SeitenID == eim.GuidItem.ToString();
+                return item.SeitenID == Page.GuidItem.ToString();
             }
         }
     }

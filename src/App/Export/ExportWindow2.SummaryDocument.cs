@@ -184,48 +184,48 @@ namespace App.Export
 
                         #region Strings ersetzen / ergänzen (Infos aus Binary-Datenbank mit Platzhaltern in PDF vorlage ersetzen)
 
-                        // Each replacement reads the current text through wx() and writes the
+                        // Each replacement reads the current text through GetText() and writes the
                         // result back, so every step sees the output of the ones before it. A
                         // placeholder missing from the template is left as it is.
                         for (int i = 0; i < Rahmenliste_Filtered.Count(); i++)
                         {
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KUNDE", objekt.IspKunde));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PROJEKT", objekt.IspProjekt));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KOMMISSION", objekt.IspKommission));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLER", objekt.IspErsteller));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFT", objekt.IspGeprüft));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG1", objekt.IspÄnderung1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG2", objekt.IspÄnderung2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG3", objekt.IspÄnderung3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENNAME", objekt.NameItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KUNDE", objekt.IspKunde));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PROJEKT", objekt.IspProjekt));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KOMMISSION", objekt.IspKommission));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG1", objekt.IspÄnderung1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG2", objekt.IspÄnderung2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG3", objekt.IspÄnderung3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENNAME", objekt.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
                             // This reads the session values from the last sheet loaded for this
                             // root. If the root has no sheets, it reads whatever an earlier root
                             // or run left there.
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTNAME", Wurzel.NameItem));
                             // @BILD receives the images of every sheet under this root, so every
                             // merged group of the root gets all of them, not only the images of
                             // its own sheet.
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILD", Elemente));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].wv()));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
                             // The gae and gaf lists are rendered as rich-text tables, after
                             // merging has collected the entries from every duplicate group.
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
                         }
 
                         #endregion
@@ -289,35 +289,35 @@ namespace App.Export
 
                         for (int i = 0; i < Rahmenliste_Filtered.Count(); i++)
                         {
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KUNDE", objekt.IspKunde));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PROJEKT", objekt.IspProjekt));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KOMMISSION", objekt.IspKommission));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLER", objekt.IspErsteller));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFT", objekt.IspGeprüft));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG1", objekt.IspÄnderung1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG2", objekt.IspÄnderung2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG3", objekt.IspÄnderung3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENNAME", objekt.NameItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILD", Elemente));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].wv()));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KUNDE", objekt.IspKunde));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PROJEKT", objekt.IspProjekt));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KOMMISSION", objekt.IspKommission));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG1", objekt.IspÄnderung1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG2", objekt.IspÄnderung2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG3", objekt.IspÄnderung3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENNAME", objekt.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTNAME", Wurzel.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
                         }
 
                         #endregion
@@ -384,35 +384,35 @@ namespace App.Export
 
                         for (int i = 0; i < Rahmenliste_Filtered.Count(); i++)
                         {
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KUNDE", objekt.IspKunde));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PROJEKT", objekt.IspProjekt));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@KOMMISSION", objekt.IspKommission));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLER", objekt.IspErsteller));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFT", objekt.IspGeprüft));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG1", objekt.IspÄnderung1));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG2", objekt.IspÄnderung2));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@AENDERUNG3", objekt.IspÄnderung3));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENNAME", objekt.NameItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BLATTNAME", Wurzel.NameItem));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILD", Elemente));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].wv()));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].wx(Rahmenliste_Filtered[i].wx().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLERFIRMA", objekt.IspErstellerFirma));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KUNDE", objekt.IspKunde));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PROJEKT", objekt.IspProjekt));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@KOMMISSION", objekt.IspKommission));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG1", objekt.IspÄnderung1));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM2", objekt.IspÄnderungDatum2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON2", objekt.IspÄnderungName2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG2", objekt.IspÄnderung2));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM3", objekt.IspÄnderungDatum3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON3", objekt.IspÄnderungName3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNG3", objekt.IspÄnderung3));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENNAME", objekt.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ANLAGENBESCHREIBUNG", objekt.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTNAME", Wurzel.NameItem));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
                         }
 
                         #endregion
@@ -446,7 +446,7 @@ namespace App.Export
 
                     // Each group's text is parsed as RTF on its own. Malformed text throws, and
                     // the catch block below ends the whole export.
-                    using (MemoryStream Ausgabe_2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(Rahmenliste_Filtered_Gesamt[i].wx())))
+                    using (MemoryStream Ausgabe_2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(Rahmenliste_Filtered_Gesamt[i].GetText())))
                     {
                         TextRange TR_output_2 = new TextRange(Blatt.Document.ContentStart, Blatt.Document.ContentEnd);
                         TR_output_2.Load(Ausgabe_2, DataFormats.Rtf);

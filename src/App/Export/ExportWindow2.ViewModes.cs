@@ -479,7 +479,7 @@ namespace App.Export
                     item.FunktionItem == StringTable.GetString(1641657457) || 
                     item.FunktionItem == StringTable.GetString(1641657755))
                 {
-                    drq();
+                    OpenSelectedPage();
                     ItemTree.Focus();
                     e.Handled = true;
                     return;

@@ -72,8 +72,8 @@ namespace App.Export {
                                     // collects the equipmentItems entries that belong to that
                                     // grandchild. An entry matched by two grandchildren is added
                                     // twice.
-                                    resourceFilter.eim = (DocumentTreeItem)subEnumerator.Current;
-                                    equipment.AddRange(equipmentItems.FindAll(resourceFilter.ein));
+                                    resourceFilter.Page = (DocumentTreeItem)subEnumerator.Current;
+                                    equipment.AddRange(equipmentItems.FindAll(resourceFilter.IsOnPage));
                                 }
                             } finally {
                                 disposable = subEnumerator as IDisposable;

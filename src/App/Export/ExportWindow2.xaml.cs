@@ -227,7 +227,7 @@ namespace App.Export
                     holder.Contents = DockingManager.Layout.Descendents().OfType<AvalonDock.Layout.LayoutContent>()
                         .Where(content => content.IsSelected != true).ToArray();
                     XmlLayoutSerializer serializer = new XmlLayoutSerializer(DockingManager);
-                    serializer.LayoutSerializationCallback += holder.edv;
+                    serializer.LayoutSerializationCallback += holder.OnLayoutSerializationCallback;
                     using (StreamReader reader = new StreamReader(AppEnvironment.GetCurrent().GetBaseDirectory() + StringTable.sj(1641658059))) serializer.Deserialize(reader);
                 }
             }

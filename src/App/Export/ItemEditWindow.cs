@@ -22,7 +22,7 @@ namespace App.Export
         {
             this.item.Name = this.NameBox.Text;
             this.item.Beschreibung = this.DescriptionBox.Text;
-            this.item.pt(this.FunctionBox.Text);
+            this.item.SetControlType(this.FunctionBox.Text);
         }
 
         private void MetroWindow_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
@@ -33,7 +33,7 @@ namespace App.Export
             {
                 this.item.Name = this.NameBox.Text;
                 this.item.Beschreibung = this.DescriptionBox.Text;
-                this.item.pt(this.FunctionBox.Text);
+                this.item.SetControlType(this.FunctionBox.Text);
                 this.Close();
             }
         }

@@ -18,7 +18,7 @@ namespace App.Export
             NameBox.Text = item.Name;
             DescriptionBox.Text = item.Beschreibung;
             BmkBox.Text = item.BMK;
-            ValueBox.Text = item.pu();
+            ValueBox.Text = item.GetAnlageGewerk();
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -26,7 +26,7 @@ namespace App.Export
             item.Name = NameBox.Text;
             item.Beschreibung = DescriptionBox.Text;
             item.BMK = BmkBox.Text;
-            item.pu(ValueBox.Text);
+            item.SetAnlageGewerk(ValueBox.Text);
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
@@ -38,7 +38,7 @@ namespace App.Export
                 item.Name = NameBox.Text;
                 item.Beschreibung = DescriptionBox.Text;
                 item.BMK = BmkBox.Text;
-                item.pu(ValueBox.Text);
+                item.SetAnlageGewerk(ValueBox.Text);
                 this.Close();
             }
         }

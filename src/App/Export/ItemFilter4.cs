@@ -7,11 +7,11 @@ namespace App.Export
     /// </summary>
     public sealed class ItemFilter4
     {
-        public DocumentTreeItem elz;
+        public DocumentTreeItem Page;
 
-        public bool ema(ExcelExport_Betriebsmittel item)
+        public bool IsOnPage(ExcelExport_Betriebsmittel item)
         {
-            return item.SeitenID == elz.GuidItem.ToString();
+            return item.SeitenID == Page.GuidItem.ToString();
         }
     }
 }

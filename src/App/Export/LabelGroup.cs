@@ -3,18 +3,18 @@ using DiagramDesigner.Klassen;
 namespace App.Export
 {
     /// <summary>
-    /// Holds a column (Kommunikation) and a Datenpunkt kind; ejy lets through only the Datenpunkte
+    /// Holds a column (Kommunikation) and a Datenpunkt kind; Matches lets through only the Datenpunkte
     /// that match both.
     /// </summary>
     public sealed class LabelGroup
     {
-        public ColumnLabel ejx;
+        public ColumnLabel Column;
 
-        public string ejw;
+        public string Kind;
 
-        public bool ejy(ExcelExport_Datenpunkt point)
+        public bool Matches(ExcelExport_Datenpunkt point)
         {
-            return point.Kommunikation == ejx.Text && point.Art == ejw;
+            return point.Kommunikation == Column.Text && point.Art == Kind;
         }
     }
 }

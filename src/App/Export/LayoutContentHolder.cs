@@ -12,7 +12,7 @@ namespace App.Export
     {
         public LayoutContent[] Contents;
 
-        public void edv(object sender, LayoutSerializationCallbackEventArgs e)
+        public void OnLayoutSerializationCallback(object sender, LayoutSerializationCallbackEventArgs e)
         {
             if (Contents == null || e.Model == null)
                 return;

@@ -111,12 +111,12 @@ namespace App.Export
                             {
                                 ShouldApply = false
                             };
-                            item.eqh(incoming.eqh());
+                            item.SetKind(incoming.GetKind());
                             item.Name = incoming.Name;
                             item.l1lilliIililI = incoming.l1lilliIililI;
-                            item.eql(incoming.eql());
-                            item.eqj(incoming.eqj());
-                            item.eqk(incoming.eqk());
+                            item.SetExtension(incoming.GetExtension());
+                            item.SetPath(incoming.GetPath());
+                            item.SetCompanionPath(incoming.GetCompanionPath());
                             target.Add(item);
                             found = true;
                         }
@@ -130,12 +130,12 @@ namespace App.Export
                         {
                             ShouldApply = false
                         };
-                        item.eqh(incoming.eqh());
+                        item.SetKind(incoming.GetKind());
                         item.Name = incoming.Name;
                         item.l1lilliIililI = incoming.l1lilliIililI;
-                        item.eql(incoming.eql());
-                        item.eqj(incoming.eqj());
-                        item.eqk(incoming.eqk());
+                        item.SetExtension(incoming.GetExtension());
+                        item.SetPath(incoming.GetPath());
+                        item.SetCompanionPath(incoming.GetCompanionPath());
                         target.Add(item);
                     }
                 }
@@ -162,12 +162,12 @@ namespace App.Export
                         {
                             ShouldApply = false
                         };
-                        item.eqh(installed.eqh());
+                        item.SetKind(installed.GetKind());
                         item.Name = installed.Name;
                         item.l1lilliIililI = installed.l1lilliIililI;
-                        item.eql(installed.eql());
-                        item.eqj(installed.eqj());
-                        item.eqk(installed.eqk());
+                        item.SetExtension(installed.GetExtension());
+                        item.SetPath(installed.GetPath());
+                        item.SetCompanionPath(installed.GetCompanionPath());
                         target.Add(item);
                     }
                 }
@@ -203,8 +203,8 @@ namespace App.Export
                         // Copies the main file and its companion file. The final true overwrites
                         // existing targets, which matched files need because their targets already
                         // exist.
-                        File.Copy(item.eqj(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
-                        File.Copy(item.eqk(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
+                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -217,8 +217,8 @@ namespace App.Export
                             Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
                         }
 
-                        File.Copy(item.eqj(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql(), true);
-                        File.Copy(item.eqk(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
+                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -228,9 +228,9 @@ namespace App.Export
                     {
                         // Each delete is guarded by an existence check, so an obsolete item whose
                         // file is already gone is skipped without error.
-                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql()))
+                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension()))
                         {
-                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.eql());
+                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension());
                         }
 
                         if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591)))
@@ -279,17 +279,17 @@ namespace App.Export
                         {
                             ShouldApply = false
                         };
-                        item.eqh(global::Resources.sj(1641656838));
+                        item.SetKind(global::Resources.sj(1641656838));
                         // Replace removes every occurrence of the extension text in the file name,
                         // not only the one at the end.
                         item.Name = file.Name.Replace(global::Resources.sj(1641622642), string.Empty);
                         item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
-                        item.eql(global::Resources.sj(1641622642));
-                        item.eqj(file.FullName);
+                        item.SetExtension(global::Resources.sj(1641622642));
+                        item.SetPath(file.FullName);
                         // The companion path is the file's full path with the extension text
                         // replaced, so it is never checked for existence here. A missing companion
                         // only fails later, at copy time.
-                        item.eqk(file.FullName.Replace(global::Resources.sj(1641622642), global::Resources.sj(1641622591)));
+                        item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641622642), global::Resources.sj(1641622591)));
                         target.Add(item);
                     }
 
@@ -300,12 +300,12 @@ namespace App.Export
                         {
                             ShouldApply = false
                         };
-                        item.eqh(global::Resources.sj(1641656838));
+                        item.SetKind(global::Resources.sj(1641656838));
                         item.Name = file.Name.Replace(global::Resources.sj(1641656876), string.Empty);
                         item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
-                        item.eql(global::Resources.sj(1641656876));
-                        item.eqj(file.FullName);
-                        item.eqk(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
+                        item.SetExtension(global::Resources.sj(1641656876));
+                        item.SetPath(file.FullName);
+                        item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
                         target.Add(item);
                     }
                 }
@@ -332,12 +332,12 @@ namespace App.Export
                     {
                         List<FileItem> target = installedItems;
                         FileItem item = new FileItem();
-                        item.eqh(global::Resources.sj(1641656871));
+                        item.SetKind(global::Resources.sj(1641656871));
                         item.Name = file.Name.Replace(global::Resources.sj(1641622642), string.Empty);
                         item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
-                        item.eql(global::Resources.sj(1641622642));
-                        item.eqj(file.FullName);
-                        item.eqk(file.FullName.Replace(global::Resources.sj(1641622642), global::Resources.sj(1641622591)));
+                        item.SetExtension(global::Resources.sj(1641622642));
+                        item.SetPath(file.FullName);
+                        item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641622642), global::Resources.sj(1641622591)));
                         target.Add(item);
                     }
 
@@ -345,12 +345,12 @@ namespace App.Export
                     {
                         List<FileItem> target = installedItems;
                         FileItem item = new FileItem();
-                        item.eqh(global::Resources.sj(1641656871));
+                        item.SetKind(global::Resources.sj(1641656871));
                         item.Name = file.Name.Replace(global::Resources.sj(1641656876), string.Empty);
                         item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
-                        item.eql(global::Resources.sj(1641656876));
-                        item.eqj(file.FullName);
-                        item.eqk(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
+                        item.SetExtension(global::Resources.sj(1641656876));
+                        item.SetPath(file.FullName);
+                        item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
                         target.Add(item);
                     }
                 }
@@ -488,7 +488,7 @@ namespace App.Export
                                 bezeichnung = baseline.bezeichnung
                             };
                             entry.epz(baseline.epz());
-                            entry.epz(baseline.gdm());
+                            entry.epz(baseline.GetElement());
                             target.Add(entry);
                             found = true;
                         }
@@ -503,7 +503,7 @@ namespace App.Export
                             bezeichnung = baseline.bezeichnung
                         };
                         entry.epz(baseline.epz());
-                        entry.epz(baseline.gdm());
+                        entry.epz(baseline.GetElement());
                         target.Add(entry);
                     }
                 }
@@ -530,7 +530,7 @@ namespace App.Export
                             bezeichnung = installed.bezeichnung
                         };
                         entry.epz(installed.epz());
-                        entry.epz(installed.gdm());
+                        entry.epz(installed.GetElement());
                         target.Add(entry);
                     }
                 }
@@ -566,7 +566,7 @@ namespace App.Export
                 {
                     if (entry.ShouldApply)
                     {
-                        list.Add(entry.gdm());
+                        list.Add(entry.GetElement());
                     }
                 }
 
@@ -574,14 +574,14 @@ namespace App.Export
                 {
                     if (entry.ShouldApply)
                     {
-                        list.Add(entry.gdm());
+                        list.Add(entry.GetElement());
                     }
                     else
                     {
                         // An unticked changed entry falls back to the installed element with the
                         // same bezeichnung. That entry exists because changedEntries is built only
                         // from names found in both lists.
-                        list.Add(installedEntries.FirstOrDefault(x => x.bezeichnung == entry.bezeichnung).gdm());
+                        list.Add(installedEntries.FirstOrDefault(x => x.bezeichnung == entry.bezeichnung).GetElement());
                     }
                 }
 
@@ -589,7 +589,7 @@ namespace App.Export
                 {
                     if (!entry.ShouldApply)
                     {
-                        list.Add(entry.gdm());
+                        list.Add(entry.GetElement());
                     }
                 }
 
@@ -806,7 +806,7 @@ namespace App.Export
             /// <summary>
             /// The whole XML element of the entry, which SaveConfiguration writes out.
             /// </summary>
-            public XElement gdm()
+            public XElement GetElement()
             {
                 return epy;
             }
@@ -871,12 +871,12 @@ namespace App.Export
             /// <summary>
             /// Kind of the file (a fixed text per source).
             /// </summary>
-            public string eqh()
+            public string GetKind()
             {
                 return eqb;
             }
 
-            public void eqh(string value)
+            public void SetKind(string value)
             {
                 eqb = value;
             }
@@ -884,12 +884,12 @@ namespace App.Export
             /// <summary>
             /// Extension of the file.
             /// </summary>
-            public string eql()
+            public string GetExtension()
             {
                 return eqe;
             }
 
-            public void eql(string value)
+            public void SetExtension(string value)
             {
                 eqe = value;
             }
@@ -897,12 +897,12 @@ namespace App.Export
             /// <summary>
             /// Full path of the file.
             /// </summary>
-            public string eqj()
+            public string GetPath()
             {
                 return eqf;
             }
 
-            public void eqj(string value)
+            public void SetPath(string value)
             {
                 eqf = value;
             }
@@ -910,12 +910,12 @@ namespace App.Export
             /// <summary>
             /// Full path of the companion file.
             /// </summary>
-            public string eqk()
+            public string GetCompanionPath()
             {
                 return eqg;
             }
 
-            public void eqk(string value)
+            public void SetCompanionPath(string value)
             {
                 eqg = value;
             }

@@ -11,14 +11,14 @@ namespace App.Export
     {
         public Func<string, object> Selector;
 
-        public IEnumerable<object> efu(ExportGroup group)
+        public IEnumerable<object> SelectOrderKey(ExportGroup group)
         {
-            return SortKeySelector.Split(group.ww(), Selector);
+            return SortKeySelector.Split(group.GetReihenfolge(), Selector);
         }
 
-        public IEnumerable<object> efv(ExportGroup group)
+        public IEnumerable<object> SelectFunctionGroupKey(ExportGroup group)
         {
-            return SortKeySelector.Split(group.wv(), Selector);
+            return SortKeySelector.Split(group.GetFunktionsgruppe(), Selector);
         }
     }
 }

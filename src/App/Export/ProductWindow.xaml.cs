@@ -56,10 +56,10 @@ namespace App.Export
             AreaBox.Text = component.Bereich;
             // The four category texts come through the accessor methods rather than properties,
             // and are written back through the matching setters on close.
-            Category1Box.Text = component.bbf();
-            Category2Box.Text = component.bbg();
-            Category3Box.Text = component.bbh();
-            Category4Box.Text = component.bbi();
+            Category1Box.Text = component.GetDatei1URL();
+            Category2Box.Text = component.GetDatei2URL();
+            Category3Box.Text = component.GetDatei3URL();
+            Category4Box.Text = component.GetDatei4URL();
             File1PathBox.Text = component.Datei1Pfad;
             File2PathBox.Text = component.Datei2Pfad;
             File3PathBox.Text = component.Datei3Pfad;
@@ -81,24 +81,24 @@ namespace App.Export
             FX15Box.Text = component.FX15;
             // ItemsSource is assigned after Text. Each combo box is editable, so a value not in
             // the suggestion list is kept as typed.
-            ProductGroupBox.ItemsSource = (CatalogStore.GetInstance()).aqv();
-            ManufacturerBox.ItemsSource = (CatalogStore.GetInstance()).aqz();
-            ManufacturerShortBox.ItemsSource = (CatalogStore.GetInstance()).ara();
-            SupplierBox.ItemsSource = (CatalogStore.GetInstance()).arb();
-            MiscBox.ItemsSource = (CatalogStore.GetInstance()).arh();
-            RemarkBox.ItemsSource = (CatalogStore.GetInstance()).arg();
-            Reference1Box.ItemsSource = (CatalogStore.GetInstance()).arc();
-            Reference2Box.ItemsSource = (CatalogStore.GetInstance()).ard();
-            UnitBox.ItemsSource = (CatalogStore.GetInstance()).ari();
-            AreaBox.ItemsSource = (CatalogStore.GetInstance()).arj();
-            PositionTypeBox.ItemsSource = (CatalogStore.GetInstance()).ark();
+            ProductGroupBox.ItemsSource = (CatalogStore.GetInstance()).GetFiles();
+            ManufacturerBox.ItemsSource = (CatalogStore.GetInstance()).GetHealth();
+            ManufacturerShortBox.ItemsSource = (CatalogStore.GetInstance()).GetPsole();
+            SupplierBox.ItemsSource = (CatalogStore.GetInstance()).GetLrStatus();
+            MiscBox.ItemsSource = (CatalogStore.GetInstance()).GetRLogX();
+            RemarkBox.ItemsSource = (CatalogStore.GetInstance()).GetRLog();
+            Reference1Box.ItemsSource = (CatalogStore.GetInstance()).GetNis();
+            Reference2Box.ItemsSource = (CatalogStore.GetInstance()).GetOffen();
+            UnitBox.ItemsSource = (CatalogStore.GetInstance()).GetUnknown();
+            AreaBox.ItemsSource = (CatalogStore.GetInstance()).GetRpex();
+            PositionTypeBox.ItemsSource = (CatalogStore.GetInstance()).GetKasse();
             // All four category boxes share one suggestion list, because the categories are
             // interchangeable per document row.
-            Category1Box.ItemsSource = (CatalogStore.GetInstance()).arm();
-            Category2Box.ItemsSource = (CatalogStore.GetInstance()).arm();
-            Category3Box.ItemsSource = (CatalogStore.GetInstance()).arm();
-            Category4Box.ItemsSource = (CatalogStore.GetInstance()).arm();
-            VoltageBox.ItemsSource = (CatalogStore.GetInstance()).aqy();
+            Category1Box.ItemsSource = (CatalogStore.GetInstance()).GetRdsAudit();
+            Category2Box.ItemsSource = (CatalogStore.GetInstance()).GetRdsAudit();
+            Category3Box.ItemsSource = (CatalogStore.GetInstance()).GetRdsAudit();
+            Category4Box.ItemsSource = (CatalogStore.GetInstance()).GetRdsAudit();
+            VoltageBox.ItemsSource = (CatalogStore.GetInstance()).GetLastZuweisung();
             // Labels are loaded last, once the product group text is set; OnProductGroupLostFocus
             // reloads them whenever the group is edited.
             LoadFxLabels(ProductGroupBox.Text);
@@ -129,7 +129,7 @@ namespace App.Export
             component.LvLang = LvLongBox.Text;
             // These values are reset on every close, whatever they held before the dialog opened;
             // they have no control in this window.
-            component.bbe(string.Empty);
+            component.SetNummer(string.Empty);
             component.Spannung = VoltageBox.Text;
             component.Strom = CurrentBox.Text;
             component.Leistung = PowerBox.Text;
@@ -139,10 +139,10 @@ namespace App.Export
             component.EP = PriceBox.Text;
             component.Bereich = AreaBox.Text;
             component.Positionsart = PositionTypeBox.Text;
-            component.bbf(Category1Box.Text);
-            component.bbg(Category2Box.Text);
-            component.bbh(Category3Box.Text);
-            component.bbi(Category4Box.Text);
+            component.SetDatei1URL(Category1Box.Text);
+            component.SetDatei2URL(Category2Box.Text);
+            component.SetDatei3URL(Category3Box.Text);
+            component.SetDatei4URL(Category4Box.Text);
             component.Datei1Pfad = File1PathBox.Text;
             component.Datei2Pfad = File2PathBox.Text;
             component.Datei3Pfad = File3PathBox.Text;
@@ -311,7 +311,7 @@ namespace App.Export
                 // First throws when no group has this code, including an empty or unknown code
                 // typed into the combo box; the catch then shows the same default labels as
                 // ClearFxLabels, so both lists must stay in sync.
-                FeatureRecord group = CatalogStore.GetInstance().gax().Where(item => item.Code == code).First();
+                FeatureRecord group = CatalogStore.GetInstance().GetProduktgruppen().Where(item => item.Code == code).First();
                 FX1Label.Content = group.FX1 + global::Resources.sj(1641650404);
                 FX2Label.Content = group.FX2 + global::Resources.sj(1641650194);
                 FX3Label.Content = group.FX3 + global::Resources.sj(1641650176);

@@ -126,7 +126,7 @@ namespace App.Export
               while (sqLiteDataReader.Read())
               {
                 DataPoint group = new DataPoint();
-                group.mi(sqLiteDataReader.GetString(1));
+                group.SetID(sqLiteDataReader.GetString(1));
                 group.mj(sqLiteDataReader.GetString(2));
                 group.Art = sqLiteDataReader.GetString(3);
                 group.Kommunikation = sqLiteDataReader.GetString(4);
@@ -148,7 +148,7 @@ namespace App.Export
               while (sqLiteDataReader2.Read())
               {
                 Cable sensor = new Cable();
-                sensor.nr(sqLiteDataReader2.GetString(1));
+                sensor.SetNR(sqLiteDataReader2.GetString(1));
                 sensor.Vorzeichen = sqLiteDataReader2.GetString(2);
                 sensor.Zähler = sqLiteDataReader2.GetString(3);
                 sensor.Funktion = sqLiteDataReader2.GetString(4);
@@ -174,7 +174,7 @@ namespace App.Export
                 {
                   work = false
                 };
-                item.dfq(sqLiteDataReader3.GetString(1));
+                item.SetId(sqLiteDataReader3.GetString(1));
                 item.Produktgruppe = sqLiteDataReader3.GetString(2);
                 item.Bezeichnung = sqLiteDataReader3.GetString(3);
                 item.Beschreibung = sqLiteDataReader3.GetString(4);
@@ -184,7 +184,7 @@ namespace App.Export
                 item.Lieferant = sqLiteDataReader3.GetString(8);
                 item.Bestellnummer = sqLiteDataReader3.GetString(9);
                 item.EAN = sqLiteDataReader3.GetString(10);
-                item.dfr(sqLiteDataReader3.GetString(11));
+                item.SetDatenblatt(sqLiteDataReader3.GetString(11));
                 item.Bauseits = sqLiteDataReader3.GetString(12) == global::Resources.sj(1641618482);
                 item.LvKurz = sqLiteDataReader3.GetString(13);
                 item.LvLang = sqLiteDataReader3.GetString(14);
@@ -232,7 +232,7 @@ namespace App.Export
               while (sqLiteDataReader4.Read())
               {
                 AdditionalArticle article = new AdditionalArticle();
-                article.aoc(sqLiteDataReader4.GetString(1));
+                article.SetGUID(sqLiteDataReader4.GetString(1));
                 article.Produktgruppe = sqLiteDataReader4.GetString(2);
                 article.Bezeichnung = sqLiteDataReader4.GetString(3);
                 article.Beschreibung = sqLiteDataReader4.GetString(4);
@@ -242,7 +242,7 @@ namespace App.Export
                 article.Lieferant = sqLiteDataReader4.GetString(8);
                 article.Bestellnummer = sqLiteDataReader4.GetString(9);
                 article.EAN = sqLiteDataReader4.GetString(10);
-                article.aod(sqLiteDataReader4.GetString(11));
+                article.SetNummer(sqLiteDataReader4.GetString(11));
                 article.Bauseits = sqLiteDataReader4.GetString(12) == global::Resources.sj(1641618482);
                 article.LvKurz = sqLiteDataReader4.GetString(13);
                 article.LvLang = sqLiteDataReader4.GetString(14);
@@ -255,13 +255,13 @@ namespace App.Export
                 article.EP = sqLiteDataReader4.GetString(21);
                 article.Bereich = sqLiteDataReader4.GetString(22);
                 article.Positionsart = sqLiteDataReader4.GetString(23);
-                article.aoe(sqLiteDataReader4.GetString(24));
+                article.SetDatei1URL(sqLiteDataReader4.GetString(24));
                 article.Datei1Pfad = sqLiteDataReader4.GetString(25);
-                article.aof(sqLiteDataReader4.GetString(26));
+                article.SetDatei2URL(sqLiteDataReader4.GetString(26));
                 article.Datei2Pfad = sqLiteDataReader4.GetString(27);
-                article.aog(sqLiteDataReader4.GetString(28));
+                article.SetDatei3URL(sqLiteDataReader4.GetString(28));
                 article.Datei3Pfad = sqLiteDataReader4.GetString(29);
-                article.aoh(sqLiteDataReader4.GetString(30));
+                article.SetDatei4URL(sqLiteDataReader4.GetString(30));
                 article.Datei4Pfad = sqLiteDataReader4.GetString(31);
                 article.Funktion = sqLiteDataReader4.GetString(32);
                 article.Spannung = sqLiteDataReader4.GetString(33);
@@ -325,7 +325,7 @@ namespace App.Export
                 {
                   work = false
                 };
-                item.dfq(sqLiteDataReader.GetString(1));
+                item.SetId(sqLiteDataReader.GetString(1));
                 item.Produktgruppe = sqLiteDataReader.GetString(2);
                 item.Bezeichnung = sqLiteDataReader.GetString(3);
                 item.Beschreibung = sqLiteDataReader.GetString(4);
@@ -335,7 +335,7 @@ namespace App.Export
                 item.Lieferant = sqLiteDataReader.GetString(8);
                 item.Bestellnummer = sqLiteDataReader.GetString(9);
                 item.EAN = sqLiteDataReader.GetString(10);
-                item.dfr(sqLiteDataReader.GetString(11));
+                item.SetDatenblatt(sqLiteDataReader.GetString(11));
                 item.Bauseits = sqLiteDataReader.GetString(12) == global::Resources.sj(1641618482);
                 item.LvKurz = sqLiteDataReader.GetString(13);
                 item.LvLang = sqLiteDataReader.GetString(14);
@@ -411,8 +411,8 @@ namespace App.Export
             {
               string str = global::Resources.sj(1641617443);
               sqLiteCommand.CommandText = str + global::Resources.sj(1641619144);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.GetId());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.GetId());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641619266), product.Produktgruppe);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641619319), product.Bezeichnung);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618586), product.Beschreibung);
@@ -422,7 +422,7 @@ namespace App.Export
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618643), product.Lieferant);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618628), product.Bestellnummer);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618665), product.EAN);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618660), product.dfr());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618660), product.GetDatenblatt());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618454), product.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618477), product.LvKurz);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618523), product.LvLang);
@@ -467,8 +467,8 @@ namespace App.Export
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
                 sqLiteCommand.Parameters.Clear();
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.GetId());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.GetId());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
@@ -568,8 +568,8 @@ namespace App.Export
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641620017) + global::Resources.sj(1641619144);
                 sqLiteCommand.Parameters.Clear();
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.GetId());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.GetId());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641619319), article.Bezeichnung);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618586), article.Beschreibung);
@@ -579,7 +579,7 @@ namespace App.Export
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618643), article.Lieferant);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618628), article.Bestellnummer);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618665), article.EAN);
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618660), article.aod());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618660), article.GetNummer());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618454), article.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618477), article.LvKurz);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618523), article.LvLang);
@@ -592,13 +592,13 @@ namespace App.Export
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618844), article.EP);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618838), article.Bereich);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618821), article.Positionsart);
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618857), article.aoe());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618857), article.GetDatei1URL());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618911), article.Datei1Pfad);
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618881), article.aof());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618881), article.GetDatei2URL());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618935), article.Datei2Pfad);
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618713), article.aog());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618713), article.GetDatei3URL());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618703), article.Datei3Pfad);
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618737), article.aoh());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618737), article.GetDatei4URL());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618727), article.Datei4Pfad);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617365), article.Funktion);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618761), article.Spannung);
@@ -625,8 +625,8 @@ namespace App.Export
               {
                 sqLiteCommand.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
                 sqLiteCommand.Parameters.Clear();
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.dfq());
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.dfq());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.GetId());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.GetId());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615943), sensor.Zähler);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617365), sensor.Funktion);
@@ -710,7 +710,7 @@ namespace App.Export
           bool flag = false;
           foreach (ProjectCatalogWindow.ProductItem catalogItem in this.catalogProducts)
           {
-            if (projectItem.dfq() == catalogItem.dfq())
+            if (projectItem.GetId() == catalogItem.GetId())
             {
               ProjectCatalogWindow.ProductItem copy = new ProjectCatalogWindow.ProductItem()
               {
@@ -760,8 +760,8 @@ namespace App.Export
                 FX14 = projectItem.FX14,
                 FX15 = projectItem.FX15
               };
-              copy.dfq(projectItem.dfq());
-              copy.dfr(projectItem.dfr());
+              copy.SetId(projectItem.GetId());
+              copy.SetDatenblatt(projectItem.GetDatenblatt());
               copy.dfs(projectItem.dfs());
               copy.dft(projectItem.dft());
               copy.dfu(projectItem.dfu());
@@ -820,8 +820,8 @@ namespace App.Export
               FX14 = projectItem.FX14,
               FX15 = projectItem.FX15
             };
-            copy.dfq(projectItem.dfq());
-            copy.dfr(projectItem.dfr());
+            copy.SetId(projectItem.GetId());
+            copy.SetDatenblatt(projectItem.GetDatenblatt());
             copy.dfs(projectItem.dfs());
             copy.dft(projectItem.dft());
             copy.dfu(projectItem.dfu());
@@ -834,7 +834,7 @@ namespace App.Export
           bool flag = false;
           foreach (ProjectCatalogWindow.ProductItem projectItem in this.projectProducts)
           {
-            if (catalogItem.dfq() == projectItem.dfq())
+            if (catalogItem.GetId() == projectItem.GetId())
               flag = true;
           }
           if (!flag)
@@ -887,8 +887,8 @@ namespace App.Export
               FX14 = catalogItem.FX14,
               FX15 = catalogItem.FX15
             };
-            copy.dfq(catalogItem.dfq());
-            copy.dfr(catalogItem.dfr());
+            copy.SetId(catalogItem.GetId());
+            copy.SetDatenblatt(catalogItem.GetDatenblatt());
             copy.dfs(catalogItem.dfs());
             copy.dft(catalogItem.dft());
             copy.dfu(catalogItem.dfu());
@@ -924,13 +924,13 @@ namespace App.Export
                   context.product = item;
                   if (context.product.work)
                   {
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
                     try
                     {
@@ -989,8 +989,8 @@ namespace App.Export
                     }
                     string str = global::Resources.sj(1641617443);
                     sqLiteCommand1.CommandText = str + global::Resources.sj(1641619144);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), context.product.Produktgruppe);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619319), context.product.Bezeichnung);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618586), context.product.Beschreibung);
@@ -1000,7 +1000,7 @@ namespace App.Export
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618643), context.product.Lieferant);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618628), context.product.Bestellnummer);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618665), context.product.EAN);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), context.product.dfr());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), context.product.GetDatenblatt());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618454), context.product.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618477), context.product.LvKurz);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618523), context.product.LvLang);
@@ -1048,8 +1048,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
@@ -1152,8 +1152,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641655358) + global::Resources.sj(1641619144);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619319), article.Bezeichnung);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618586), article.Beschreibung);
@@ -1163,7 +1163,7 @@ namespace App.Export
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618643), article.Lieferant);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618628), article.Bestellnummer);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618665), article.EAN);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), article.aod());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), article.GetNummer());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618454), article.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618477), article.LvKurz);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618523), article.LvLang);
@@ -1176,13 +1176,13 @@ namespace App.Export
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618844), article.EP);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618838), article.Bereich);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618821), article.Positionsart);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), article.aoe());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), article.GetDatei1URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618911), article.Datei1Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), article.aof());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), article.GetDatei2URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618935), article.Datei2Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), article.aog());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), article.GetDatei3URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618703), article.Datei3Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), article.aoh());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), article.GetDatei4URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618727), article.Datei4Pfad);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), article.Funktion);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618761), article.Spannung);
@@ -1212,8 +1212,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615943), sensor.Zähler);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), sensor.Funktion);
@@ -1265,13 +1265,13 @@ namespace App.Export
                   context.product = item;
                   if (context.product.work)
                   {
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + context.product.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + context.product.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
                     try
                     {
@@ -1330,8 +1330,8 @@ namespace App.Export
                     }
                     string str = global::Resources.sj(1641617443);
                     sqLiteCommand1.CommandText = str + global::Resources.sj(1641619144);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), context.product.Produktgruppe);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619319), context.product.Bezeichnung);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618586), context.product.Beschreibung);
@@ -1341,7 +1341,7 @@ namespace App.Export
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618643), context.product.Lieferant);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618628), context.product.Bestellnummer);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618665), context.product.EAN);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), context.product.dfr());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), context.product.GetDatenblatt());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618454), context.product.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618477), context.product.LvKurz);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618523), context.product.LvLang);
@@ -1389,8 +1389,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
@@ -1493,8 +1493,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641620017) + global::Resources.sj(1641619144);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619266), article.Produktgruppe);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641619319), article.Bezeichnung);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618586), article.Beschreibung);
@@ -1504,7 +1504,7 @@ namespace App.Export
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618643), article.Lieferant);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618628), article.Bestellnummer);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618665), article.EAN);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), article.aod());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618660), article.GetNummer());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618454), article.Bauseits ? global::Resources.sj(1641618482) : global::Resources.sj(1641618438));
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618477), article.LvKurz);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618523), article.LvLang);
@@ -1517,13 +1517,13 @@ namespace App.Export
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618844), article.EP);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618838), article.Bereich);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618821), article.Positionsart);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), article.aoe());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), article.GetDatei1URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618911), article.Datei1Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), article.aof());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), article.GetDatei2URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618935), article.Datei2Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), article.aog());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), article.GetDatei3URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618703), article.Datei3Pfad);
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), article.aoh());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), article.GetDatei4URL());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618727), article.Datei4Pfad);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), article.Funktion);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618761), article.Spannung);
@@ -1553,8 +1553,8 @@ namespace App.Export
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
                       sqLiteCommand1.Parameters.Clear();
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.dfq());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.dfq());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615957), sensor.Vorzeichen);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615943), sensor.Zähler);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), sensor.Funktion);
@@ -1604,13 +1604,13 @@ namespace App.Export
                 {
                   if (item.work)
                   {
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + item.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620572) + item.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + item.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620588) + item.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + item.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620921) + item.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
-                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + item.dfq() + global::Resources.sj(1641620514);
+                    sqLiteCommand1.CommandText = global::Resources.sj(1641620940) + item.GetId() + global::Resources.sj(1641620514);
                     sqLiteCommand1.ExecuteNonQuery();
                   }
                 }
@@ -1729,7 +1729,7 @@ namespace App.Export
                 name = projectFile.name,
                 folder = projectFile.folder
               };
-              entry.ddq(projectFile.ddq());
+              entry.SetPath(projectFile.GetPath());
               this.updatedFiles.Add(entry);
               flag = true;
             }
@@ -1742,7 +1742,7 @@ namespace App.Export
               name = projectFile.name,
               folder = projectFile.folder
             };
-            entry.ddq(projectFile.ddq());
+            entry.SetPath(projectFile.GetPath());
             this.newFiles.Add(entry);
           }
         }
@@ -1762,7 +1762,7 @@ namespace App.Export
               name = catalogFile.name,
               folder = catalogFile.folder
             };
-            entry.ddq(catalogFile.ddq());
+            entry.SetPath(catalogFile.GetPath());
             this.removedFiles.Add(entry);
           }
         }
@@ -1784,7 +1784,7 @@ namespace App.Export
           {
             if (!Directory.Exists(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171)))
               Directory.CreateDirectory(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171));
-            File.Copy(entry.ddq(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
+            File.Copy(entry.GetPath(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
           }
         }
         foreach (ProjectCatalogWindow.FileEntry entry in this.updatedFiles)
@@ -1793,7 +1793,7 @@ namespace App.Export
           {
             if (!Directory.Exists(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171)))
               Directory.CreateDirectory(this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171));
-            File.Copy(entry.ddq(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
+            File.Copy(entry.GetPath(), this.catalogFilesPath + entry.folder + global::Resources.sj(1641615171) + entry.name, true);
           }
         }
         foreach (ProjectCatalogWindow.FileEntry entry in this.removedFiles)
@@ -1829,7 +1829,7 @@ namespace App.Export
               name = Path.GetFileName(fileInfo.Name),
               folder = new DirectoryInfo(directoryInfo.Name).Name
             };
-            entry.ddq(fileInfo.FullName);
+            entry.SetPath(fileInfo.FullName);
             this.projectFiles.Add(entry);
           }
         }
@@ -1855,7 +1855,7 @@ namespace App.Export
               name = Path.GetFileName(fileInfo.Name),
               folder = new DirectoryInfo(directoryInfo.Name).Name
             };
-            entry.ddq(fileInfo.FullName);
+            entry.SetPath(fileInfo.FullName);
             this.catalogFiles.Add(entry);
           }
         }
@@ -1955,7 +1955,7 @@ namespace App.Export
                 work = false,
                 name = projectEntry.name
               };
-              entry.dfz(projectEntry.dfz());
+              entry.SetElement(projectEntry.GetElement());
               this.updatedXmlEntries.Add(entry);
               flag = true;
             }
@@ -1967,7 +1967,7 @@ namespace App.Export
               work = false,
               name = projectEntry.name
             };
-            entry.dfz(projectEntry.dfz());
+            entry.SetElement(projectEntry.GetElement());
             this.newXmlEntries.Add(entry);
           }
         }
@@ -1986,7 +1986,7 @@ namespace App.Export
               work = false,
               name = catalogEntry.name
             };
-            entry.dfz(catalogEntry.dfz());
+            entry.SetElement(catalogEntry.GetElement());
             this.removedXmlEntries.Add(entry);
           }
         }
@@ -2006,21 +2006,21 @@ namespace App.Export
         foreach (ProjectCatalogWindow.XmlEntry entry in this.newXmlEntries)
         {
           if (entry.work)
-            xelement.Add(entry.dfz());
+            xelement.Add(entry.GetElement());
         }
         foreach (ProjectCatalogWindow.XmlEntry entry in this.updatedXmlEntries)
         {
           ProjectCatalogWindow.UpdatedXmlEntryContext context = new ProjectCatalogWindow.UpdatedXmlEntryContext();
           context.xmlEntry = entry;
           if (context.xmlEntry.work)
-            xelement.Add(context.xmlEntry.dfz());
+            xelement.Add(context.xmlEntry.GetElement());
           else
-            xelement.Add(this.catalogXmlEntries.FirstOrDefault<ProjectCatalogWindow.XmlEntry>(new Func<ProjectCatalogWindow.XmlEntry, bool>(context.ddk)).dfz());
+            xelement.Add(this.catalogXmlEntries.FirstOrDefault<ProjectCatalogWindow.XmlEntry>(new Func<ProjectCatalogWindow.XmlEntry, bool>(context.HasSameName)).GetElement());
         }
         foreach (ProjectCatalogWindow.XmlEntry entry in this.removedXmlEntries)
         {
           if (!entry.work)
-            xelement.Add(entry.dfz());
+            xelement.Add(entry.GetElement());
         }
         xelement.Save(this.catalogXmlPath);
       }
@@ -2047,7 +2047,7 @@ namespace App.Export
             work = false,
             name = xelement1.Attribute((XName) global::Resources.sj(1641624565)).Value
           };
-          entry.dfz(xelement1);
+          entry.SetElement(xelement1);
           this.projectXmlEntries.Add(entry);
         }
       }
@@ -2073,7 +2073,7 @@ namespace App.Export
             work = false,
             name = xelement1.Attribute((XName) global::Resources.sj(1641624565)).Value
           };
-          entry.dfz(xelement1);
+          entry.SetElement(xelement1);
           this.catalogXmlEntries.Add(entry);
         }
       }
@@ -2153,17 +2153,17 @@ namespace App.Export
       // A row belongs to the product when its first column holds the product's ID.
       public bool ddd(DataPoint dataPoint)
       {
-        return dataPoint.mi() == this.product.dfq();
+        return dataPoint.GetID() == this.product.GetId();
       }
 
       public bool ddd(AdditionalArticle article)
       {
-        return article.aoc() == this.product.dfq();
+        return article.GetGUID() == this.product.GetId();
       }
 
       public bool ddd(Cable cable)
       {
-        return cable.nr() == this.product.dfq();
+        return cable.GetNR() == this.product.GetId();
       }
     }
 
@@ -2177,17 +2177,17 @@ namespace App.Export
       // A row belongs to the product when its first column holds the product's ID.
       public bool ddi(DataPoint dataPoint)
       {
-        return dataPoint.mi() == this.product.dfq();
+        return dataPoint.GetID() == this.product.GetId();
       }
 
       public bool ddi(AdditionalArticle article)
       {
-        return article.aoc() == this.product.dfq();
+        return article.GetGUID() == this.product.GetId();
       }
 
       public bool ddi(Cable cable)
       {
-        return cable.nr() == this.product.dfq();
+        return cable.GetNR() == this.product.GetId();
       }
     }
 
@@ -2196,7 +2196,7 @@ namespace App.Export
       public ProjectCatalogWindow.XmlEntry xmlEntry;
 
       // The catalog entry of the same name.
-      public bool ddk(ProjectCatalogWindow.XmlEntry entry)
+      public bool HasSameName(ProjectCatalogWindow.XmlEntry entry)
       {
         return entry.name == this.xmlEntry.name;
       }
@@ -2268,22 +2268,22 @@ namespace App.Export
         }
       }
 
-      public string dfq()
+      public string GetId()
       {
         return this.dds;
       }
 
-      public void dfq(string value)
+      public void SetId(string value)
       {
         this.dds = value;
       }
 
-      public string dfr()
+      public string GetDatenblatt()
       {
         return this.dec;
       }
 
-      public void dfr(string value)
+      public void SetDatenblatt(string value)
       {
         this.dec = value;
       }
@@ -2887,12 +2887,12 @@ namespace App.Export
         }
       }
 
-      public XElement dfz()
+      public XElement GetElement()
       {
         return this.dfy;
       }
 
-      public void dfz(XElement value)
+      public void SetElement(XElement value)
       {
         this.dfy = value;
       }
@@ -2943,12 +2943,12 @@ namespace App.Export
       }
 
       // The full path of the file.
-      public string ddq()
+      public string GetPath()
       {
         return this.ddo;
       }
 
-      public void ddq(string value)
+      public void SetPath(string value)
       {
         this.ddo = value;
       }

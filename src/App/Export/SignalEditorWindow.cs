@@ -31,14 +31,14 @@ namespace App.Export
             ExtraFieldCombo.Text = data.Zusatzfeld;
             SignalCombo.Text = data.Signal;
             // Counter, kind, communication and type get no suggestion list and are free text only.
-            SignCombo.ItemsSource = DataRepository.Instance().aqf();
-            FunctionCombo.ItemsSource = DataRepository.Instance().aqg();
-            ShortFunctionCombo.ItemsSource = DataRepository.Instance().aqh();
-            RemarkCombo.ItemsSource = DataRepository.Instance().aqi();
-            MiscCombo.ItemsSource= DataRepository.Instance().aqj();
-            FunctionListCombo.ItemsSource = DataRepository.Instance().aqk();
-            ExtraFieldCombo.ItemsSource = DataRepository.Instance().aql();
-            SignalCombo.ItemsSource = DataRepository.Instance().aqm();
+            SignCombo.ItemsSource = DataRepository.Instance().GetVdiNis();
+            FunctionCombo.ItemsSource = DataRepository.Instance().GetVdi11();
+            ShortFunctionCombo.ItemsSource = DataRepository.Instance().GetVdi12();
+            RemarkCombo.ItemsSource = DataRepository.Instance().GetVdi13();
+            MiscCombo.ItemsSource= DataRepository.Instance().GetVdi14();
+            FunctionListCombo.ItemsSource = DataRepository.Instance().GetVersions();
+            ExtraFieldCombo.ItemsSource = DataRepository.Instance().GetVdi16();
+            SignalCombo.ItemsSource = DataRepository.Instance().GetVdi17();
         }
 
         /// <summary>

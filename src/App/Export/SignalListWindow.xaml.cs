@@ -65,7 +65,7 @@ namespace App.Export
                     };
                     // Each loaded row gets a new GUID through mj, so ids from earlier sessions are
                     // not kept.
-                    signal.mi(string.Empty);
+                    signal.SetID(string.Empty);
                     signal.mj(System.Guid.NewGuid().ToString());
                     _signals.Add(signal);
                 }
