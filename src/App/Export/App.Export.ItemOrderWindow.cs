@@ -98,10 +98,10 @@ namespace App.Export
             list = list.OrderBy(
                 d => (IEnumerable<object>)new object[]
                 {
-                    d.czf("Zielleiter"),
-                    d.czf("Name"),
-                    d.czf("Modul"),
-                    d.czf("Kanal")
+                    d.GetPropertyValue("Zielleiter"),
+                    d.GetPropertyValue("Name"),
+                    d.GetPropertyValue("Modul"),
+                    d.GetPropertyValue("Kanal")
                 },
                 new SequenceComparer<object>()
                 ).ToList<DocumentTreeItem>();

@@ -248,7 +248,7 @@ namespace App.Export
 					{
 						Pfad = text
 					};
-					recentFile.xa(DateTime.Now);
+					recentFile.SetTimestamp(DateTime.Now);
 					recentFiles.Add(recentFile);
 					GC.Collect();
 				}

@@ -262,7 +262,7 @@ namespace App.Export
         private void ClearDiagram(object ii1iII11iil1, ExecutedRoutedEventArgs l11ill1iilII)
         {
             base.Children.Clear();
-            GetModelManager().gan();
+            GetModelManager().ClearSelection();
         }
         private void RebuildDiagram(object lIiilII1l1ll, ExecutedRoutedEventArgs il11ilIII1lI)
         {
@@ -272,7 +272,7 @@ namespace App.Export
                 return;
             }
             base.Children.Clear();
-            GetModelManager().gan();
+            GetModelManager().ClearSelection();
             using (IEnumerator<XElement> enumerator = xElement.Elements(StringTable.sj(1641614491)).Elements(StringTable.sj(1641614885)).GetEnumerator())
             {
                 while (enumerator.MoveNext())

@@ -90,7 +90,7 @@ namespace App.Export
                                 v2.ContentVisibility = Visibility.Visible;
                                 Children.Add(v2);
 
-                                GetModelManager().ajn(v2);
+                                GetModelManager().AddToSelection(v2);
 
                             }
                             else
@@ -206,10 +206,10 @@ namespace App.Export
                                 v2.IMG = selection.First().IMG;
                                 RemoveDiagramElements();
                                 // The connector templates are applied before the block is added,
-                                // so its connection points exist when ajn receives it.
+                                // so its connection points exist when AddToSelection receives it.
                                 ApplyConnectorTemplates(v2);
                                 Children.Add(v2);
-                                GetModelManager().ajn(v2);
+                                GetModelManager().AddToSelection(v2);
                                 // The marker is placed 100 right and 100 below the new block. The
                                 // ConnectorPath between them is added last with the highest
                                 // Z-index, so it is drawn above both.
@@ -396,7 +396,7 @@ namespace App.Export
             // has a parent to work with.
             ApplyBorderTemplate(label);
 
-            GetModelManager().gan();
+            GetModelManager().ClearSelection();
 
             e.Handled = true;
             UpdateCommandVisibility();
@@ -435,7 +435,7 @@ namespace App.Export
             Children.Add(point);
 
             ApplyRouteTemplate(point);
-            GetModelManager().gan();
+            GetModelManager().ClearSelection();
             e.Handled = true;
         }
 

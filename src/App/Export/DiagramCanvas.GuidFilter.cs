@@ -6,39 +6,39 @@ namespace App.Export
     public sealed partial class DiagramCanvas : Canvas
     {
         /// <summary>
-        /// Holds the ID of a frame; the fka overloads let through only records that belong to
+        /// Holds the ID of a frame; the BelongsToFrame overloads let through only records that belong to
         /// this frame.
         /// </summary>
         private sealed class GuidFilter
         {
             public Guid FrameId;
 
-            public bool fka(Cable record)
+            public bool BelongsToFrame(Cable record)
             {
                 return record.GetId() == FrameId.ToString();
             }
 
-            public bool fka(DataPoint record)
+            public bool BelongsToFrame(DataPoint record)
             {
                 return record.GetId() == FrameId.ToString();
             }
 
-            public bool fka(Article record)
+            public bool BelongsToFrame(Article record)
             {
                 return record.GetId() == FrameId.ToString();
             }
 
-            public bool fka(AdditionalArticle record)
+            public bool BelongsToFrame(AdditionalArticle record)
             {
                 return record.GetId() == FrameId.ToString();
             }
 
-            public bool fka(CounterRecord record)
+            public bool BelongsToFrame(CounterRecord record)
             {
                 return record.GetId() == FrameId.ToString();
             }
 
-            public bool fka(DocumentItem record)
+            public bool BelongsToFrame(DocumentItem record)
             {
                 return record.GetId() == FrameId.ToString();
             }

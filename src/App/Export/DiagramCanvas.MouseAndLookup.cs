@@ -131,7 +131,7 @@ namespace App.Export
             }
             // Runs after the children are removed so that the model manager works on the reduced
             // canvas.
-            this.GetModelManager().gan();
+            this.GetModelManager().ClearSelection();
             // Renumbering runs last so that it sees only the children that are still on the
             // canvas.
             ReorderZIndices();
@@ -174,7 +174,7 @@ namespace App.Export
                     }
                 }
             }
-            this.GetModelManager().gan();
+            this.GetModelManager().ClearSelection();
         }
 
         /// <summary>
@@ -369,13 +369,13 @@ namespace App.Export
         }
 
         /// <summary>
-        /// Compares the IDs of the objects returned by gao for each argument, not the arguments
+        /// Compares the IDs of the objects returned by GetRootGroup for each argument, not the arguments
         /// themselves.
         /// </summary>
         private bool AreSameObject(IHierarchyItem first, IHierarchyItem second)
         {
-            IHierarchyItem firstParent = this.GetModelManager().gao(first);
-            IHierarchyItem secondParent = this.GetModelManager().gao(second);
+            IHierarchyItem firstParent = this.GetModelManager().GetRootGroup(first);
+            IHierarchyItem secondParent = this.GetModelManager().GetRootGroup(second);
             return firstParent.ID == secondParent.ID;
         }
 
@@ -393,7 +393,7 @@ namespace App.Export
                 if (e.Source == this)
                 {
                     DragStartPoint = e.GetPosition(this);
-                    GetModelManager().gan();
+                    GetModelManager().ClearSelection();
                     e.Handled = true;
                 }
             }

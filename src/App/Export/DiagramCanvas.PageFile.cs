@@ -93,7 +93,7 @@ namespace App.Export
           }
 
           //Laden der Symbole
-          GetModelManager().gan();
+          GetModelManager().ClearSelection();
 
           //Laden der IDrefSymbole
           foreach (var symbol in from idrefsymbol in root.Elements(StringTable.sj(1641614491)) //"IDrefSymbol"
@@ -217,12 +217,12 @@ namespace App.Export
 
             // These FindAll calls hand each block only the records whose Guid matches this frame's
             // ID. They depend on LoadFromDatabase having filled the shared lists first.
-            blockCables = cables.FindAll(new Predicate<Cable>(guidFilter.fka));
-            blockDataPoints = dataPoints.FindAll(new Predicate<DataPoint>(guidFilter.fka));
-            blockArticles = ProductRecords.FindAll(new Predicate<Article>(guidFilter.fka));
-            blockAdditionalArticles = ProductVariants.FindAll(new Predicate<AdditionalArticle>(guidFilter.fka));
-            blockCounters = CounterRecords.FindAll(new Predicate<CounterRecord>(guidFilter.fka));
-            blockConnections = FileRules.FindAll(new Predicate<DocumentItem>(guidFilter.fka));
+            blockCables = cables.FindAll(new Predicate<Cable>(guidFilter.BelongsToFrame));
+            blockDataPoints = dataPoints.FindAll(new Predicate<DataPoint>(guidFilter.BelongsToFrame));
+            blockArticles = ProductRecords.FindAll(new Predicate<Article>(guidFilter.BelongsToFrame));
+            blockAdditionalArticles = ProductVariants.FindAll(new Predicate<AdditionalArticle>(guidFilter.BelongsToFrame));
+            blockCounters = CounterRecords.FindAll(new Predicate<CounterRecord>(guidFilter.BelongsToFrame));
+            blockConnections = FileRules.FindAll(new Predicate<DocumentItem>(guidFilter.BelongsToFrame));
 
             Console.WriteLine(guidFilter.FrameId);
 
@@ -469,7 +469,7 @@ namespace App.Export
       // All children are removed before the managers are reset, so that no element refers to
       // registry state that has already been cleared.
       this.Children.Clear();
-      GetModelManager().gan();
+      GetModelManager().ClearSelection();
       GetBindingRegistry().Reset();
     }
 

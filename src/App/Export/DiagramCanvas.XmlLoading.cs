@@ -28,7 +28,7 @@ namespace App.Export
             if (xmlInhalt == null) { return;}
 
             //Simulator zurücksetzen
-            GetModelManager().gan();
+            GetModelManager().ClearSelection();
 
             //Auszulesende Elemente in diesen Listen auslesen            
             List<ColoredElement> iInvieobj_ext_vermittler = new List<ColoredElement>();            
@@ -210,14 +210,14 @@ namespace App.Export
             // not registered directly.
             foreach (CanvasChild iO1 in iInvieobj_event)
             {
-                GetModelManager().ajn(iO1);
+                GetModelManager().AddToSelection(iO1);
             }
 
             foreach (BlockElement iO2 in iInvieobj_funktionen)
             {
                 if (iO2.ParentID == Guid.Empty)
                 {
-                    GetModelManager().ajn(iO2);
+                    GetModelManager().AddToSelection(iO2);
                 }
             }
 
@@ -225,7 +225,7 @@ namespace App.Export
             {
                 if (iO3.ParentID == Guid.Empty)
                 {
-                    GetModelManager().ajn(iO3);
+                    GetModelManager().AddToSelection(iO3);
                 }
             }
 
@@ -233,7 +233,7 @@ namespace App.Export
             {
                 if (iO4.ParentID == Guid.Empty)
                 {
-                    GetModelManager().ajn(iO4);
+                    GetModelManager().AddToSelection(iO4);
                 }
             }
             // Layout is forced before returning so the loaded elements are measured and arranged.

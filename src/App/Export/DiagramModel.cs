@@ -73,11 +73,6 @@ namespace App.Export
             }
         }
 
-        public void ajn(ISelectable item)
-        {
-            AddToSelection(item);
-        }
-
         public void RemoveFromSelection(ISelectable item)
         {
             foreach (ISelectable member in GetGroup(item))
@@ -94,11 +89,6 @@ namespace App.Export
                 item.IsSelected = false;
             }
             currentSelection = new List<ISelectable>();
-        }
-
-        public void gan()
-        {
-            ClearSelection();
         }
 
         /// <summary>
@@ -141,7 +131,7 @@ namespace App.Export
             List<DiagramElement> elements = canvas.Children.OfType<DiagramElement>().ToList();
             List<DiagramElement> members = new List<DiagramElement>();
             List<DiagramElement> open = new List<DiagramElement>();
-            open.Add((gao(item) as DiagramElement) ?? item);
+            open.Add((GetRootGroup(item) as DiagramElement) ?? item);
             while (open.Count > 0)
             {
                 DiagramElement next = open[0];
@@ -166,7 +156,7 @@ namespace App.Export
         /// <summary>
         /// The topmost group above the element, or the element itself.
         /// </summary>
-        public IHierarchyItem gao(IHierarchyItem item)
+        public IHierarchyItem GetRootGroup(IHierarchyItem item)
         {
             List<IHierarchyItem> elements = canvas.Children.OfType<IHierarchyItem>().ToList();
             IHierarchyItem root = item;

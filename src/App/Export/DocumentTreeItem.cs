@@ -548,7 +548,7 @@ namespace App.Export
         /// <summary>
         /// The value of the property with this name, null if there is none.
         /// </summary>
-        public object czf(string name)
+        public object GetPropertyValue(string name)
         {
             System.Reflection.PropertyInfo property = GetType().GetProperty(name);
             return property == null ? null : property.GetValue(this, null);

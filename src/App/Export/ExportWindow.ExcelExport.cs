@@ -191,7 +191,7 @@ namespace App.Export
                     // written without error are listed.
                     List<RecentFileEntry> recentFiles = AppEnvironment2.Instance().GetRecentFiles();
                     var recentFile = new RecentFileEntry { Pfad = targetPath };
-                    recentFile.xa(DateTime.Now);
+                    recentFile.SetTimestamp(DateTime.Now);
                     recentFiles.Add(recentFile);
                     GC.Collect();
                 }

@@ -202,7 +202,7 @@ namespace App.Export
                     // with the current time.
                     var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
-                    myEintrag.xa(DateTime.Now);
+                    myEintrag.SetTimestamp(DateTime.Now);
                     MyListe.Add(myEintrag);
                 }
             }
@@ -271,7 +271,7 @@ namespace App.Export
 
                     var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
-                    myEintrag.xa(DateTime.Now);
+                    myEintrag.SetTimestamp(DateTime.Now);
                     MyListe.Add(myEintrag);
                 }
             }
@@ -433,7 +433,7 @@ namespace App.Export
 
                     var MyListe = AppSession.Instance().GetRecentFiles();
                     var myEintrag = new RecentFile { Pfad = final };
-                    myEintrag.xa(DateTime.Now);
+                    myEintrag.SetTimestamp(DateTime.Now);
                     MyListe.Add(myEintrag);
                 }
             }

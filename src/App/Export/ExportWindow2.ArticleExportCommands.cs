@@ -78,7 +78,7 @@ namespace App.Export
                     List<RecentFileEntry> customers = AppEnvironment2.Instance().GetRecentFiles();
                     RecentFileEntry bbl = new RecentFileEntry();
                     bbl.Pfad = text;
-                    bbl.xa(DateTime.Now);
+                    bbl.SetTimestamp(DateTime.Now);
                     customers.Add(bbl);
                 }
             }
@@ -149,7 +149,7 @@ namespace App.Export
                     List<RecentFileEntry> customers = AppEnvironment2.Instance().GetRecentFiles();
                     RecentFileEntry bbl = new RecentFileEntry();
                     bbl.Pfad = text;
-                    bbl.xa(DateTime.Now);
+                    bbl.SetTimestamp(DateTime.Now);
                     customers.Add(bbl);
                 }
             }
@@ -203,10 +203,10 @@ namespace App.Export
                         Directory.CreateDirectory(Path.GetDirectoryName(ltdres));
                     }
 
-                    // LoadArticles fills the dir field from the project's per-item store, which is
+                    // LoadArticles fills the articleRows field from the project's per-item store, which is
                     // keyed by the item's Guid. The loop below depends on that side effect.
                     LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + item.GuidItem.ToString() + StringTable.sj(1641615227));
-                    foreach (ExcelExport_Artikel ea in dir)
+                    foreach (ExcelExport_Artikel ea in articleRows)
                     {
                         // Articles with an empty manufacturer are grouped under a fixed fallback
                         // folder name instead of writing into the root.
@@ -309,9 +309,9 @@ namespace App.Export
 
                 // The loop iterates a separate copy of the list because ResetDatabase2 and
                 // InsertItems below work on the store. The updated objects must be preserved
-                // independently of dir.
+                // independently of articleRows.
                 List<ExcelExport_Artikel> newList = new List<ExcelExport_Artikel>();
-                newList.AddRange(dir);
+                newList.AddRange(articleRows);
                 foreach (ExcelExport_Artikel ea in newList)
                 {
                     if (ea.Datei1Pfad.Length > 2)

@@ -60,7 +60,7 @@ namespace App.Export
                     Mouse.OverrideCursor = Cursors.Wait;
 
                     // The page's existing articles are read before the file is opened. The catch
-                    // block restores from this.dir, so this call has to come before anything that
+                    // block restores from this.articleRows, so this call has to come before anything that
                     // can fail during the import.
                     this.LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
                     List<ExcelExport_Artikel> excelExport_Artikels = new List<ExcelExport_Artikel>();
@@ -289,10 +289,10 @@ namespace App.Export
                 if (@or != null)
                 {
                     this.ResetDatabase2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227));
-                    // Rollback path: the store is emptied again and refilled from this.dir, the list
+                    // Rollback path: the store is emptied again and refilled from this.articleRows, the list
                     // LoadArticles read before the import began. If LoadArticles itself threw,
-                    // this.dir still holds whatever it held before this call.
-                    this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.dir);
+                    // this.articleRows still holds whatever it held before this call.
+                    this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + (Guid)@or.GuidItem + StringTable.sj(1641615227), this.articleRows);
                 }
             }
             Mouse.OverrideCursor = null;

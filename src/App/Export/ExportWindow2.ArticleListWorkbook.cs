@@ -57,7 +57,7 @@ namespace App.Export
 				this.LoadItems(AppSession.GetCurrent().GetProjectPath() + Resources.GetString(1641615171) + item.GuidItem.ToString() + Resources.GetString(1641615227));
 				this.LoadArticles(AppSession.GetCurrent().GetProjectPath() + Resources.GetString(1641615171) + item.GuidItem.ToString() + Resources.GetString(1641615227));
 				List<ExcelExport_Artikel> excelExportArtikels = new List<ExcelExport_Artikel>();
-				excelExportArtikels.AddRange(this.dir);
+				excelExportArtikels.AddRange(this.articleRows);
 				List<ExcelExport_Artikel> excelExportArtikels1 = new List<ExcelExport_Artikel>();
 				// This merges identical articles. The first occurrence becomes the kept row, and
 				// each later match only adds its quantity to it. For example, quantities "2" and

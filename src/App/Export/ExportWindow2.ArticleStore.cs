@@ -174,7 +174,7 @@ namespace App.Export {
         }
 
         /// <summary>
-        /// Replaces the dir list with every article row read from the SQLite file at path. The list
+        /// Replaces the articleRows list with every article row read from the SQLite file at path. The list
         /// is recreated before the connection opens, so a failed read leaves it empty or only
         /// partly filled instead of keeping the old content.
         /// </summary>
@@ -183,7 +183,7 @@ namespace App.Export {
             try {
                 connection.ParseViaFramework = true;
                 try {
-                    dir = new System.Collections.Generic.List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
+                    articleRows = new System.Collections.Generic.List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
                     ((System.Data.Common.DbConnection)(connection)).Open();
                     System.Data.SQLite.SQLiteCommand command = new System.Data.SQLite.SQLiteCommand(connection);
                     try {
@@ -197,7 +197,7 @@ namespace App.Export {
                                 // rest of the rows are skipped. The page-level fields from Anlage
                                 // to Betriebsmittel_TechnischeAngabe are not stored in the table
                                 // and start out empty.
-                                dir.Add(new DiagramDesigner.Klassen.ExcelExport_Artikel() {
+                                articleRows.Add(new DiagramDesigner.Klassen.ExcelExport_Artikel() {
                                     SeitenID = reader.GetString(0),
                                     ArtikelID = reader.GetString(1),
                                     Anlage = string.Empty,

@@ -56,7 +56,7 @@ namespace App.Export
 					try
 					{
 						// The article file is located in the project folder by the GUID of the
-						// selected tree entry. LoadArticles is expected to fill dir, which the
+						// selected tree entry. LoadArticles is expected to fill articleRows, which the
 						// following loops read.
 						LoadArticles(AppSession.GetInstance().GetProjectFolder() + Resources.GetString(1641615171) + selectedItem.GuidItem.ToString() + Resources.GetString(1641615227));
 						// Only child entries whose function matches the plant marker count as
@@ -69,7 +69,7 @@ namespace App.Export
 							{
 								foreach (DocumentTreeItem pageItem in anlageItem.Items)
 								{
-									foreach (ExcelExport_Artikel article in dir)
+									foreach (ExcelExport_Artikel article in articleRows)
 									{
 										if (pageItem.GuidItem.ToString() == article.SeitenID)
 										{
@@ -81,7 +81,7 @@ namespace App.Export
 								}
 							}
 						}
-						foreach (ExcelExport_Artikel article in dir)
+						foreach (ExcelExport_Artikel article in articleRows)
 						{
 							// A path of two characters or fewer counts as no attachment and is
 							// neither resolved nor copied later. The same length rule is used
@@ -144,7 +144,7 @@ namespace App.Export
 						}
 						// The list is added only after the plant links and path resolution have
 						// run, so the copy loop sees final absolute paths.
-						allArticles.AddRange(dir);
+						allArticles.AddRange(articleRows);
 					}
 					catch
 					{

@@ -21,7 +21,7 @@ namespace App.Export
         #region "Event Handling"
 
         /// <summary>
-        /// Exports both article lists of the selected tree item in two passes, one for `dir`
+        /// Exports both article lists of the selected tree item in two passes, one for `articleRows`
         /// (filled by LoadArticles) and one for `articles2` (filled by LoadArticles2). Each pass
         /// does the same four steps in order. It resolves the path tokens, copies every attached
         /// file into the export tree, rewrites each path to its place in that tree, and writes the
@@ -53,7 +53,7 @@ namespace App.Export
                     LoadArticles(loadFolder + loadSeparator + guid.ToString() + StringTable.sj(1641615227));
                     // This first loop only resolves the path tokens. It has to finish before the
                     // copy loop, because File.Copy needs real source paths.
-                    foreach (ExcelExport_Artikel article in dir)
+                    foreach (ExcelExport_Artikel article in articleRows)
                     {
                         // A path of two characters or fewer counts as "no file" and is left
                         // untouched. The same rule decides which slots the copy loop and the
@@ -114,7 +114,7 @@ namespace App.Export
                             }
                         }
                     }
-                    foreach (ExcelExport_Artikel article in dir)
+                    foreach (ExcelExport_Artikel article in articleRows)
                     {
                         if (article.Datei1Pfad.Length > 2)
                         {
@@ -250,9 +250,9 @@ namespace App.Export
                     string insertSeparator = StringTable.sj(1641615171);
                     selectedItem = (ItemTree.SelectedItem as DocumentTreeItem);
                     guid = selectedItem.GuidItem;
-                    // Writes back `dir`, which now holds relative paths for every slot whose copy
+                    // Writes back `articleRows`, which now holds relative paths for every slot whose copy
                     // succeeded.
-                    InsertItems(insertFolder + insertSeparator + guid.ToString() + StringTable.sj(1641615227), dir);
+                    InsertItems(insertFolder + insertSeparator + guid.ToString() + StringTable.sj(1641615227), articleRows);
                 }
                 catch (Exception ex)
                 {
@@ -493,7 +493,7 @@ namespace App.Export
                             foreach (object pageChild in plantItem.Items)
                             {
                                 DocumentTreeItem pageItem = (DocumentTreeItem)pageChild;
-                                foreach (ExcelExport_Artikel article in dir)
+                                foreach (ExcelExport_Artikel article in articleRows)
                                 {
                                     // The match is by string, so SeitenID must hold the GUID in
                                     // the default Guid.ToString() format (hyphenated, lower case)
@@ -512,7 +512,7 @@ namespace App.Export
                     }
                     // The paths are resolved here only for display and the existence check.
                     // Nothing in the preview copies files or writes the list back.
-                    foreach (ExcelExport_Artikel article in dir)
+                    foreach (ExcelExport_Artikel article in articleRows)
                     {
                         if (article.Datei1Pfad.Length > 2)
                         {
@@ -568,8 +568,8 @@ namespace App.Export
                         }
                     }
                     // Added only after the whole block succeeds. An exception anywhere above
-                    // leaves `dir` out of the preview entirely.
-                    articles.AddRange(dir);
+                    // leaves `articleRows` out of the preview entirely.
+                    articles.AddRange(articleRows);
                 }
                 catch
                 {

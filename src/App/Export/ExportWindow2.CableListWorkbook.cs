@@ -111,7 +111,7 @@ namespace App.Export
 
                     // Articles are matched the same way as equipment: prefix match on Anlage,
                     // ignoring case, plus an exact L_Anlage length.
-                    articles.AddRange(this.dir.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
+                    articles.AddRange(this.articleRows.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
 
 
                     // The article names are joined with the separator resource into one cell
@@ -180,7 +180,7 @@ namespace App.Export
 
                     var articles = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
 
-                    articles.AddRange(this.dir.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
+                    articles.AddRange(this.articleRows.FindAll(article => article.Anlage.ToUpper().StartsWith(equipment.Anlage.ToUpper()) && article.L_Anlage == equipment.Anlage.Length.ToString()));
 
 
                     if (articles.Count > 0)

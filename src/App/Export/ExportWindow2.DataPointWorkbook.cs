@@ -469,7 +469,7 @@ namespace App.Export
 						// The entry is stamped with the local time of the export. It is added only
 						// after ExportProjectToExcel returns, so an export that throws is never
 						// recorded.
-						recentFile.xa(DateTime.Now);
+						recentFile.SetTimestamp(DateTime.Now);
 						recentFiles.Add(recentFile);
 					}
 				}

@@ -178,9 +178,9 @@ namespace App.Export {
                 connection.ParseViaFramework = true;
 
                 try {
-                    // div is replaced before the connection opens, so if opening or reading fails,
+                    // documentFiles is replaced before the connection opens, so if opening or reading fails,
                     // callers see an empty list instead of stale records.
-                    div = new List<DocumentItem>();
+                    documentFiles = new List<DocumentItem>();
                     connection.Open();
 
                     using (SQLiteCommand command = new SQLiteCommand(connection)) {
@@ -205,7 +205,7 @@ namespace App.Export {
                                 record.DateiNameAnfuegen = reader.GetString(7) == "True";
                                 record.SetSystemObject(reader.GetString(8) == "True");
                                 record.SetOrder(reader.GetString(9));
-                                div.Add(record);
+                                documentFiles.Add(record);
                             }
                             reader.Close();
                             transaction.Commit();
@@ -363,7 +363,7 @@ namespace App.Export {
                                 // A record is matched to a tree node by comparing the node Guid as
                                 // a string with the stored Guid. Unmatched records keep an empty
                                 // Anlage and are not renamed below.
-                                foreach (DocumentItem record in div) {
+                                foreach (DocumentItem record in documentFiles) {
                                     if (childItem.GuidItem.ToString() == record.GetGuid()) {
                                         record.Anlage = functionItem.NameItem;
                                         record.AnlageBeschreibung = functionItem.BeschreibungItem;
@@ -374,7 +374,7 @@ namespace App.Export {
                         }
                     }
 
-                    foreach (DocumentItem record in div) {
+                    foreach (DocumentItem record in documentFiles) {
                         // "%GLOPATH%" expands to the project's "Vorlagen" folder, and "%LOCPATH%"
                         // expands to the application's "Vorlagen" folder.
                         if (record.Pfad.Contains("%GLOPATH%")) {
@@ -422,7 +422,7 @@ namespace App.Export {
                         }
                     }
 
-                    foreach (DocumentItem record in div) {
+                    foreach (DocumentItem record in documentFiles) {
                         // The non-short-circuit "&" evaluates every operand. A path of length 2 or
                         // less counts as no file assigned.
                         if (record.Pfad.Length > 2 & record.DateiNameAnfuegen == false & record.DateiNameErsetzen == false) {
@@ -472,7 +472,7 @@ namespace App.Export {
 
                 LoadFileRecords(AppSession.GetInstance().GetApplicationFolderPath() + "l1Il" + selectedItem.GuidItem.ToString() + ".l1il");
 
-                foreach (DocumentItem record in div) {
+                foreach (DocumentItem record in documentFiles) {
                     if (record.Pfad.Contains("%GLOPATH%")) {
                         String templateFolder = ContextHolder.GetCurrent().GetProjectFolderPath() + "Vorlagen\\";
                         record.Pfad = record.Pfad.Replace("%GLOPATH%", templateFolder);
@@ -486,7 +486,7 @@ namespace App.Export {
 
                 List<DocumentItem> copiedRecords = new List<DocumentItem>();
 
-                foreach (DocumentItem record in div) {
+                foreach (DocumentItem record in documentFiles) {
                     // Records whose file does not exist are skipped here. Because only
                     // copiedRecords are written back, those records are removed from the table.
                     if (record.Pfad.Length > 2 & System.IO.File.Exists(record.Pfad)) {
@@ -528,7 +528,7 @@ namespace App.Export {
                 foreach (DocumentTreeItem functionItem in selectedItem.Items) {
                     if (functionItem.FunktionItem == "Funktion") {
                         foreach (DocumentTreeItem childItem in functionItem.Items) {
-                            foreach (DocumentItem record in div) {
+                            foreach (DocumentItem record in documentFiles) {
                                 if (childItem.GuidItem.ToString() == record.GetGuid()) {
                                     record.Anlage = functionItem.NameItem;
                                     record.AnlageBeschreibung = functionItem.BeschreibungItem;
@@ -539,7 +539,7 @@ namespace App.Export {
                     }
                 }
 
-                foreach (DocumentItem record in div) {
+                foreach (DocumentItem record in documentFiles) {
                     if (record.Pfad.Contains("%GLOPATH%")) {
                         String templateFolder = ContextHolder.GetCurrent().GetProjectFolderPath() + "Vorlagen\\";
                         record.Pfad = record.Pfad.Replace("%GLOPATH%", templateFolder);
@@ -553,7 +553,7 @@ namespace App.Export {
 
                 // Name is overwritten with a status text for display only. These records are not
                 // written back to the database.
-                foreach (DocumentItem record in div) {
+                foreach (DocumentItem record in documentFiles) {
                     if (record.Pfad.Length > 2 & System.IO.File.Exists(record.Pfad)) {
                         record.Name = "Datei gefunden";
                     } else {
@@ -561,9 +561,9 @@ namespace App.Export {
                     }
                 }
 
-                // The window receives div by reference, so it works on the same list that was just
+                // The window receives documentFiles by reference, so it works on the same list that was just
                 // marked.
-                ItemListWindow fileListWindow = new ItemListWindow(ref div);
+                ItemListWindow fileListWindow = new ItemListWindow(ref documentFiles);
                 fileListWindow.ShowDialog();
             } catch {
             }

@@ -139,7 +139,7 @@ namespace App.Export
 				Mouse.OverrideCursor = Cursors.Wait;
 				DocumentTreeItem selectedTreeViewItem = ItemTree.SelectedItem as DocumentTreeItem;
 				// All five loaders read the same database path built from the selected item's
-				// Guid. Only dir and articles2 feed the list below; the other loaders fill state
+				// Guid. Only articleRows and articles2 feed the list below; the other loaders fill state
 				// used elsewhere, such as by CalculateTotal.
 				LoadArticles(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				LoadArticles2(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
@@ -147,7 +147,7 @@ namespace App.Export
 				LoadItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				LoadDatapoints(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				List<ExcelExport_Artikel> list = new List<ExcelExport_Artikel>();
-				list.AddRange(this.dir);
+				list.AddRange(this.articleRows);
 				list.AddRange(this.articles2);
 				foreach (ExcelExport_Artikel current in list)
 				{

@@ -42,12 +42,12 @@ namespace App.Export
                 this.LoadArticles(AppSession.Instance().GetProjectFolder() + "/Temp/" + item.GuidItem.ToString() + ".xml");
                 this.LoadArticles2(AppSession.Instance().GetProjectFolder() + "/Temp/" + item.GuidItem.ToString() + ".xml");
                 List<DiagramDesigner.Klassen.ExcelExport_Artikel> list = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
-                list.AddRange(this.dir);
+                list.AddRange(this.articleRows);
                 list.AddRange(this.articles2);
                 List<DiagramDesigner.Klassen.ExcelExport_Artikel> list2 = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
                 // Two entries are merged when the matcher predicate says they are the same
                 // article. The first occurrence supplies every copied field, and later ones only
-                // add to its quantity. Entries from dir therefore take precedence over articles2
+                // add to its quantity. Entries from articleRows therefore take precedence over articles2
                 // because of the order of AddRange above.
                 using (List<DiagramDesigner.Klassen.ExcelExport_Artikel>.Enumerator enumerator = list.GetEnumerator())
                 {

@@ -498,7 +498,7 @@ namespace App.Export {
             Dictionary<string, string> values = new Dictionary<string, string>();
             values[ProjectFile.Art] = item.FunktionItem;
             for (int i = 0; i < ProjectFile.Felder.GetLength(0); i++) {
-                object value = item.czf(ProjectFile.Felder[i, 0]);
+                object value = item.GetPropertyValue(ProjectFile.Felder[i, 0]);
                 values[ProjectFile.Felder[i, 0]] = value == null ? null : value.ToString();
             }
             XElement element = ProjectFile.WriteNode(values);

@@ -80,7 +80,7 @@ namespace App.Export
                 string aipath2 = AppEnvironment2.GetInstance().GetProjectFolder();
                 string text2 = StringTable.Get(1641615171);
                 guidItem = code.GuidItem;
-                // dir must be loaded before the part lookup further down reads it. Every
+                // articleRows must be loaded before the part lookup further down reads it. Every
                 // loader gets the same project-folder path built from the section guid.
                 this.LoadArticles(aipath2 + text2 + guidItem.ToString() + StringTable.Get(1641615227));
                 string aipath3 = AppEnvironment2.GetInstance().GetProjectFolder();
@@ -107,7 +107,7 @@ namespace App.Export
                         List<ExcelExport_Artikel> list4 = new List<ExcelExport_Artikel>();
                         // Parts are tied to equipment by the equipment guid. Equipment with no
                         // parts adds nothing to the list, so it also never causes a separator row.
-                        list4.AddRange(this.dir.FindAll(delegate (ExcelExport_Artikel fd)
+                        list4.AddRange(this.articleRows.FindAll(delegate (ExcelExport_Artikel fd)
                         {
                             Guid guidBetriebsmittel = fd.GuidBetriebsmittel;
                             Guid guidBetriebsmittel2 = equipment.GuidBetriebsmittel;

@@ -225,7 +225,7 @@ namespace App.Export {
                 var selItem = ItemTree.SelectedItem;
                 List<DiagramDesigner.Klassen.ExcelExport_Artikel> matches = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
                 List<DiagramDesigner.Klassen.ExcelExport_Artikel> remaining = new List<DiagramDesigner.Klassen.ExcelExport_Artikel>();
-                remaining.AddRange(dir);
+                remaining.AddRange(articleRows);
 
                 foreach (var filter in filters) {
                     var matcher = new ArticleFilter2 {
@@ -233,7 +233,7 @@ namespace App.Export {
                         Property = typeof(DiagramDesigner.Klassen.ExcelExport_Artikel).GetProperty(filter.Key2())
                     };
 
-                    matches.AddRange(dir.FindAll(matcher.IsDifferentValue));
+                    matches.AddRange(articleRows.FindAll(matcher.IsDifferentValue));
                 }
 
                 foreach (var row in matches) {

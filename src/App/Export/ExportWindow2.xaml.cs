@@ -44,12 +44,12 @@ namespace App.Export
         private List<DeviceItem> bmItems = new List<DeviceItem>();
         private List<ExcelExport_Kabel> cableRows = new List<ExcelExport_Kabel>();
         private List<ExcelExport_Datenpunkt> dataPoints2 = new List<ExcelExport_Datenpunkt>();
-        private List<ExcelExport_Artikel> dir = new List<ExcelExport_Artikel>();
+        private List<ExcelExport_Artikel> articleRows = new List<ExcelExport_Artikel>();
         private List<ExcelExport_Artikel> articles2 = new List<ExcelExport_Artikel>();
         private List<ExcelExport_Betriebsmittel> equipmentItems = new List<ExcelExport_Betriebsmittel>();
         private List<CategoryRecord> filteredBoItems = new List<CategoryRecord>();
         private List<DocumentItem> documentRows = new List<DocumentItem>();
-        private List<DocumentItem> div = new List<DocumentItem>();
+        private List<DocumentItem> documentFiles = new List<DocumentItem>();
         private List<Cable> cables2 = new List<Cable>();
         private List<DataPoint> Functions = new List<DataPoint>();
         private List<Article> products = new List<Article>();

@@ -748,7 +748,7 @@ namespace App.Export
                             List<RecentFileEntry> LItemList = AppSession.Instance().GetRecentFiles();
                             RecentFile LItem1 = new RecentFile();
                             LItem1.Pfad = LAdlg_save.FileName;
-                            LItem1.xa(DateTime.Now);
+                            LItem1.SetTimestamp(DateTime.Now);
                             LItemList.Add(LItem1);
 
                             System.GC.Collect();

@@ -34,7 +34,6 @@ namespace App.Export
             set { _zeit = value; }
         }
 
-        public void xa(DateTime value) { _zeit = value; }
         public void SetTimestamp(DateTime value) { _zeit = value; }
         public void SetLastOpened(DateTime value) { _zeit = value; }
         public void SetLastUsed(DateTime value) { _zeit = value; }

@@ -284,7 +284,7 @@ namespace App.Export
                     // package has been saved without error.
                     System.Collections.Generic.List<RecentFileEntry> recentFiles = AppSession.Instance().GetRecentFiles();
                     RecentFile entry = new RecentFile() { Pfad = dialog.FileName };
-                    entry.xa(System.DateTime.Now);
+                    entry.SetTimestamp(System.DateTime.Now);
                     recentFiles.Add(entry);
                     System.GC.Collect();
                 }

@@ -26,37 +26,37 @@ namespace App.Export
 
         public string Funktion { get; set; }
 
-        public void alw(bool value)
+        public void SetOption1(bool value)
         {
             option1 = value;
         }
 
-        public void alx(bool value)
+        public void SetOption2(bool value)
         {
             option2 = value;
         }
 
-        public void aly(bool value)
+        public void SetOption3(bool value)
         {
             option3 = value;
         }
 
-        public void alz(bool value)
+        public void SetOption4(bool value)
         {
             option4 = value;
         }
 
-        public void ama(bool value)
+        public void SetOption5(bool value)
         {
             option5 = value;
         }
 
-        public void amb(bool value)
+        public void SetOption6(bool value)
         {
             option6 = value;
         }
 
-        public void amc(bool value)
+        public void SetOption7(bool value)
         {
             option7 = value;
         }

@@ -37,14 +37,14 @@ namespace App.Export
         // The casts expect each box to hold true or false, which the constructor sets before the
         // user can act.
         signalSettings.Vorzeichen = (bool)SignCheckBox.IsChecked;
-      signalSettings.alw((bool)Option1CheckBox.IsChecked);
-      signalSettings.alx((bool)Option2CheckBox.IsChecked);
-      signalSettings.alz((bool)Option4CheckBox.IsChecked);
-      signalSettings.aly((bool)Option3CheckBox.IsChecked);
-      signalSettings.ama((bool)Option5CheckBox.IsChecked);
+      signalSettings.SetOption1((bool)Option1CheckBox.IsChecked);
+      signalSettings.SetOption2((bool)Option2CheckBox.IsChecked);
+      signalSettings.SetOption4((bool)Option4CheckBox.IsChecked);
+      signalSettings.SetOption3((bool)Option3CheckBox.IsChecked);
+      signalSettings.SetOption5((bool)Option5CheckBox.IsChecked);
       signalSettings.Kabel = (bool)CableCheckBox.IsChecked;
-      signalSettings.amb((bool)Option6CheckBox.IsChecked);
-      signalSettings.amc((bool)Option7CheckBox.IsChecked);
+      signalSettings.SetOption6((bool)Option6CheckBox.IsChecked);
+      signalSettings.SetOption7((bool)Option7CheckBox.IsChecked);
       signalSettings.Funktion = FunctionBox.Text;
      }
         private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
