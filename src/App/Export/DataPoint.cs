@@ -3,7 +3,8 @@ namespace App.Export
     /// <summary>
     /// One data point (function) of a block: the columns of the Datenpunkt table. Column ID holds the
     /// block or product the point belongs to, column ZugehoerigeID the point's own GUID. Both are reached
-    /// under several names (mi and mj, Id, SetId, ParentId, SetGuid ...), each name on one of the two fields.
+    /// under several names (GetID and GetZugehoerigeId, Id, SetId, ParentId, SetGuid ...), each name on
+    /// one of the two fields.
     /// </summary>
     public sealed class DataPoint
     {
@@ -50,12 +51,12 @@ namespace App.Export
         public string Zusatzfeld { get { return _Zusatzfeld; } set { _Zusatzfeld = value; } }
         public string Bezeichnung { get { return _Bezeichnung; } set { _Bezeichnung = value; } }
         /// <summary>
-        /// mi is the owner (column ID), mj the point's own GUID (column ZugehoerigeID).
+        /// GetID is the owner (column ID), GetZugehoerigeId the point's own GUID (column ZugehoerigeID).
         /// </summary>
         public string GetID() { return _ID; }
         public void SetID(string value) { _ID = value; }
-        public string mj() { return _ZugehoerigeID; }
-        public void mj(string value) { _ZugehoerigeID = value; }
+        public string GetZugehoerigeId() { return _ZugehoerigeID; }
+        public void SetZugehoerigeId(string value) { _ZugehoerigeID = value; }
         public string GetId() { return _ID; }
         public string GetRl() { return _ID; }
         public string GetParentId() { return _ZugehoerigeID; }

@@ -56,7 +56,7 @@ namespace App.Export
                             {
                                 DataPoint dataPoint = new DataPoint();
                                 dataPoint.SetID(reader2.GetString(1));
-                                dataPoint.mj(reader2.GetString(2));
+                                dataPoint.SetZugehoerigeId(reader2.GetString(2));
                                 dataPoint.Art = reader2.GetString(3);
                                 dataPoint.Kommunikation = reader2.GetString(4);
                                 dataPoint.Funktion = reader2.GetString(5);

@@ -536,8 +536,8 @@ namespace App.Export
         var functionGroup = new DiagramCanvas.FunctionGroupClosure();
         functionGroup.Group = labelElement;
         var group = new ExportGroup();
-        group.wt(new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>());
-        group.wt(new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>());
+        group.SetDatenpunkte(new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>());
+        group.SetBetriebsmittel(new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>());
         group.SetReihenfolge(functionGroup.Group.Reihenfolge.ToString());
         group.SetFunktionsgruppe(functionGroup.Group.Funktionsgruppe);
         group.Beschreibung = functionGroup.Group.Beschreibung;//beispiel frame name "frame1"
@@ -570,7 +570,7 @@ namespace App.Export
             equipmentRow.Gewerk = string.Empty;
             equipmentRow.L_Anlage = block.L_Anlage;
             equipmentRow.L_Anlagenbeschreibung = block.L_Anlagenbeschreibung;
-            group.gae().Add(equipmentRow);
+            group.GetBetriebsmittel().Add(equipmentRow);
 
 
             foreach (DataPoint dataPoint in block.Datenpunkte)
@@ -579,7 +579,7 @@ namespace App.Export
 
               //XEndings
               dataPointRow.DatenpunktID = dataPoint.GetID();
-              dataPointRow.RelationID = dataPoint.mj();
+              dataPointRow.RelationID = dataPoint.GetZugehoerigeId();
               //Anlage
               dataPointRow.Anlage = string.Empty;
               dataPointRow.AnlageBeschreibung = string.Empty;
@@ -600,9 +600,9 @@ namespace App.Export
               dataPointRow.Typ = dataPoint.Typ;
               dataPointRow.Sonstiges = dataPoint.Sonstiges;
               dataPointRow.Bemerkung = dataPoint.Bemerkung;
-              // Signal and RelationID both take mj(), so the two columns always hold the same
+              // Signal and RelationID both take GetZugehoerigeId(), so the two columns always hold the same
               // value.
-              dataPointRow.Signal = dataPoint.mj();
+              dataPointRow.Signal = dataPoint.GetZugehoerigeId();
               //FunktionenListe
               dataPointRow.Funktion_Funktionsliste = dataPoint.Funktion_Funktionsliste;
 
@@ -612,7 +612,7 @@ namespace App.Export
                            dataPointRow.Bemerkung, dataPointRow.Sonstiges, dataPointRow.Funktion_Funktionsliste, dataPointRow.Zusatzfeld);
 
 
-              group.gaf().Add(dataPointRow);
+              group.GetDatenpunkte().Add(dataPointRow);
 
             }
             // Gewerk is first set to empty and only filled here, after the block's data points
@@ -647,7 +647,7 @@ namespace App.Export
             pageEquipmentRow.Gewerk = string.Empty;
             pageEquipmentRow.L_Anlage = pageBlock.L_Anlage;
             pageEquipmentRow.L_Anlagenbeschreibung = pageBlock.L_Anlagenbeschreibung;
-            group.gae().Add(pageEquipmentRow);
+            group.GetBetriebsmittel().Add(pageEquipmentRow);
 
 
             foreach (DataPoint pageDataPoint in pageBlock.Datenpunkte)
@@ -656,7 +656,7 @@ namespace App.Export
 
               //XEndings
               pageDataPointRow.DatenpunktID = pageDataPoint.GetID();
-              pageDataPointRow.RelationID = pageDataPoint.mj();
+              pageDataPointRow.RelationID = pageDataPoint.GetZugehoerigeId();
               //Anlage
               pageDataPointRow.Anlage = string.Empty;
               pageDataPointRow.AnlageBeschreibung = string.Empty;
@@ -677,7 +677,7 @@ namespace App.Export
               pageDataPointRow.Typ = pageDataPoint.Typ;
               pageDataPointRow.Sonstiges = pageDataPoint.Sonstiges;
               pageDataPointRow.Bemerkung = pageDataPoint.Bemerkung;
-              pageDataPointRow.Signal = pageDataPoint.mj();
+              pageDataPointRow.Signal = pageDataPoint.GetZugehoerigeId();
               //FunktionenListe
               pageDataPointRow.Funktion_Funktionsliste = pageDataPoint.Funktion_Funktionsliste;
 
@@ -686,7 +686,7 @@ namespace App.Export
                            pageDataPointRow.Bemerkung, pageDataPointRow.Sonstiges, pageDataPointRow.Funktion_Funktionsliste, pageDataPointRow.Zusatzfeld);
 
 
-              group.gaf().Add(pageDataPointRow);
+              group.GetDatenpunkte().Add(pageDataPointRow);
 
             }
             pageEquipmentRow.Gewerk = bmkFormatter.RenderTokensDefaulted(AppEnvironment2.Instance().GetVorBmk(), AppEnvironment2.Instance().GetBmk(), AppEnvironment2.Instance().GetAnlageBmk(), AppEnvironment2.Instance().GetAnlageGewerk(), pageBlock.BmkVorzeichen, pageBlock.BmkZähler, pageBlock.Funktionstext, pageBlock.TechnischeAngabe, pageBlock.Graviertext, pageBlock.Montageort, pageBlock.L_Anlage);

@@ -5,8 +5,9 @@ namespace App.Export
 {
     /// <summary>
     /// The export of one frame (label element) of a sheet: its order, function group, description and
-    /// page text, with the equipment rows (gae) and data point rows (gaf) found inside the frame.
-    /// Frames of the same function group (mj) are merged into one group before the text is filled.
+    /// page text, with the equipment rows (GetBetriebsmittel) and data point rows (GetDatenpunkte) found
+    /// inside the frame. Frames of the same function group (Funktionsgruppe) are merged into one group
+    /// before the text is filled.
     /// </summary>
     public sealed class ExportGroup
     {
@@ -23,13 +24,13 @@ namespace App.Export
         }
         public string Beschreibung { get { return _Beschreibung; } set { _Beschreibung = value; } }
         /// <summary>
-        /// The merge key: the function group of the frame, the same field as wv.
+        /// The merge key: the function group of the frame, the same field as GetFunktionsgruppe.
         /// </summary>
-        public string mj { get { return _Funktionsgruppe; } set { _Funktionsgruppe = value; } }
-        public List<ExcelExport_Betriebsmittel> gae() { return _Betriebsmittel; }
-        public List<ExcelExport_Datenpunkt> gaf() { return _Datenpunkte; }
-        public void wt(List<ExcelExport_Betriebsmittel> value) { _Betriebsmittel = value; }
-        public void wt(List<ExcelExport_Datenpunkt> value) { _Datenpunkte = value; }
+        public string Funktionsgruppe { get { return _Funktionsgruppe; } set { _Funktionsgruppe = value; } }
+        public List<ExcelExport_Betriebsmittel> GetBetriebsmittel() { return _Betriebsmittel; }
+        public List<ExcelExport_Datenpunkt> GetDatenpunkte() { return _Datenpunkte; }
+        public void SetBetriebsmittel(List<ExcelExport_Betriebsmittel> value) { _Betriebsmittel = value; }
+        public void SetDatenpunkte(List<ExcelExport_Datenpunkt> value) { _Datenpunkte = value; }
         public string GetReihenfolge() { return _Reihenfolge; }
         public void SetReihenfolge(string value) { _Reihenfolge = value; }
         public string GetFunktionsgruppe() { return _Funktionsgruppe; }

@@ -391,7 +391,7 @@ namespace App.Export {
                                                         generalSheet.Cells[StringTable.sj(1641628665)/* C */ + ((dataPointIndex + generalStartRow))
                                                             .ToString()].Value = dataPoints[dataPointIndex].Zähler;
                                                         generalSheet.Cells[StringTable.sj(1641614540)/* D */ + ((dataPointIndex + generalStartRow))
-                                                            .ToString()].Value = dataPoints[dataPointIndex].mj();
+                                                            .ToString()].Value = dataPoints[dataPointIndex].GetZugehoerigeId();
                                                         generalSheet.Cells[StringTable.sj(1641628657)/* E */ + ((dataPointIndex + generalStartRow))
                                                             .ToString()].Value = dataPoints[dataPointIndex].Art;
                                                         generalSheet.Cells[StringTable.sj(1641614433)/* F */ + ((dataPointIndex + generalStartRow))

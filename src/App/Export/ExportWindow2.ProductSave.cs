@@ -129,7 +129,7 @@ namespace App.Export
 								// The value here comes from the data point itself.
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615913), dataPoint.GetID());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641615961), dataPoint.GetID());
-								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617283), dataPoint.mj());
+								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617283), dataPoint.GetZugehoerigeId());
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617333), dataPoint.Art);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617312), dataPoint.Kommunikation);
 								sQLiteCommand.Parameters.AddWithValue(StringTable.sj(1641617365), dataPoint.Funktion);

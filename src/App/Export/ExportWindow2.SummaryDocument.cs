@@ -151,16 +151,16 @@ namespace App.Export
                         List<ExportGroup> Rahmenliste_Filtered = new List<ExportGroup>();
                         foreach (ExportGroup Rahmen in Rahmenliste)
                         {
-                            // Groups are merged by their mj key. The first group with a key stays
+                            // Groups are merged by their Funktionsgruppe key. The first group with a key stays
                             // in the list and keeps its position. Later groups with the same key
-                            // only append their gae and gaf entries to it, so their own text is
+                            // only append their GetBetriebsmittel and GetDatenpunkte entries to it, so their own text is
                             // dropped.
-                            if (Rahmenliste_Filtered.Any(a => a.mj == Rahmen.mj))
+                            if (Rahmenliste_Filtered.Any(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe))
                             {
-                                if (Rahmen.gae() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gae().AddRange(Rahmen.gae());
-                                if (Rahmen.gaf() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gaf().AddRange(Rahmen.gaf());
+                                if (Rahmen.GetBetriebsmittel() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetBetriebsmittel().AddRange(Rahmen.GetBetriebsmittel());
+                                if (Rahmen.GetDatenpunkte() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetDatenpunkte().AddRange(Rahmen.GetDatenpunkte());
                             }
                             else
                             {
@@ -222,10 +222,10 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
-                            // The gae and gaf lists are rendered as rich-text tables, after
+                            // The GetBetriebsmittel and GetDatenpunkte lists are rendered as rich-text tables, after
                             // merging has collected the entries from every duplicate group.
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].GetBetriebsmittel())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].GetDatenpunkte())));
                         }
 
                         #endregion
@@ -263,12 +263,12 @@ namespace App.Export
                         List<ExportGroup> Rahmenliste_Filtered = new List<ExportGroup>();
                         foreach (ExportGroup Rahmen in Rahmenliste)
                         {
-                            if (Rahmenliste_Filtered.Any(a => a.mj == Rahmen.mj))
+                            if (Rahmenliste_Filtered.Any(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe))
                             {
-                                if (Rahmen.gae() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gae().AddRange(Rahmen.gae());
-                                if (Rahmen.gaf() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gaf().AddRange(Rahmen.gaf());
+                                if (Rahmen.GetBetriebsmittel() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetBetriebsmittel().AddRange(Rahmen.GetBetriebsmittel());
+                                if (Rahmen.GetDatenpunkte() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetDatenpunkte().AddRange(Rahmen.GetDatenpunkte());
                             }
                             else
                             {
@@ -316,8 +316,8 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].GetBetriebsmittel())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].GetDatenpunkte())));
                         }
 
                         #endregion
@@ -358,12 +358,12 @@ namespace App.Export
                         List<ExportGroup> Rahmenliste_Filtered = new List<ExportGroup>();
                         foreach (ExportGroup Rahmen in Rahmenliste)
                         {
-                            if (Rahmenliste_Filtered.Any(a => a.mj == Rahmen.mj))
+                            if (Rahmenliste_Filtered.Any(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe))
                             {
-                                if (Rahmen.gae() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gae().AddRange(Rahmen.gae());
-                                if (Rahmen.gaf() != null)
-                                    Rahmenliste_Filtered.FirstOrDefault(a => a.mj == Rahmen.mj).gaf().AddRange(Rahmen.gaf());
+                                if (Rahmen.GetBetriebsmittel() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetBetriebsmittel().AddRange(Rahmen.GetBetriebsmittel());
+                                if (Rahmen.GetDatenpunkte() != null)
+                                    Rahmenliste_Filtered.FirstOrDefault(a => a.Funktionsgruppe == Rahmen.Funktionsgruppe).GetDatenpunkte().AddRange(Rahmen.GetDatenpunkte());
                             }
                             else
                             {
@@ -411,8 +411,8 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].gae())));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].gaf())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].GetBetriebsmittel())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].GetDatenpunkte())));
                         }
 
                         #endregion

@@ -127,7 +127,7 @@ namespace App.Export
               {
                 DataPoint group = new DataPoint();
                 group.SetID(sqLiteDataReader.GetString(1));
-                group.mj(sqLiteDataReader.GetString(2));
+                group.SetZugehoerigeId(sqLiteDataReader.GetString(2));
                 group.Art = sqLiteDataReader.GetString(3);
                 group.Kommunikation = sqLiteDataReader.GetString(4);
                 group.Funktion = sqLiteDataReader.GetString(5);
@@ -469,7 +469,7 @@ namespace App.Export
                 sqLiteCommand.Parameters.Clear();
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615913), product.GetId());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641615961), product.GetId());
-                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
+                sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617283), group.GetZugehoerigeId());
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
                 sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617365), group.Funktion);
@@ -1050,7 +1050,7 @@ namespace App.Export
                       sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.GetZugehoerigeId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), group.Funktion);
@@ -1391,7 +1391,7 @@ namespace App.Export
                       sqLiteCommand1.Parameters.Clear();
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615913), context.product.GetId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641615961), context.product.GetId());
-                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.mj());
+                      sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617283), group.GetZugehoerigeId());
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617333), group.Art);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617312), group.Kommunikation);
                       sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), group.Funktion);

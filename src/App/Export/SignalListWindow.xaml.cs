@@ -19,7 +19,7 @@ namespace App.Export
         }
         /// <summary>
         /// Appends the selected rows to the caller's list. The same objects are added, not copies,
-        /// and each gets a new GUID through mj first. Nothing is added when no row is selected.
+        /// and each gets a new GUID through SetZugehoerigeId first. Nothing is added when no row is selected.
         /// </summary>
         public void DuplicateSelected()
         {
@@ -32,7 +32,7 @@ namespace App.Export
                     // IndexOf uses the row object held by the grid, which is the same instance as
                     // in _signals, so the index is found while the grid is bound to that list.
                     i = _signals.IndexOf(signal);
-                    _signals[i].mj(System.Guid.NewGuid().ToString());
+                    _signals[i].SetZugehoerigeId(System.Guid.NewGuid().ToString());
                     _targetSignals.Add(_signals[i]);
                 }
             }
@@ -63,10 +63,10 @@ namespace App.Export
                         Zusatzfeld = item.Attribute(Resources.sj(1641624142)).Value,
                         Signal = item.Attribute(Resources.sj(1641614996)).Value
                     };
-                    // Each loaded row gets a new GUID through mj, so ids from earlier sessions are
+                    // Each loaded row gets a new GUID through SetZugehoerigeId, so ids from earlier sessions are
                     // not kept.
                     signal.SetID(string.Empty);
-                    signal.mj(System.Guid.NewGuid().ToString());
+                    signal.SetZugehoerigeId(System.Guid.NewGuid().ToString());
                     _signals.Add(signal);
                 }
             }
@@ -405,7 +405,7 @@ namespace App.Export
                                 extraField = worksheet.Cells[Resources.sj(1641628473) + (firstRow + rowOffset).ToString()].Value.ToString();
                             }
                             // The id read from the sheet is only a row marker: it is not kept, and
-                            // each imported row gets an empty string through mj instead.
+                            // each imported row gets an empty string through SetZugehoerigeId instead.
                             if (System.Guid.TryParse(id, out System.Guid parsedId))
                             {
                                 DataPoint item = new DataPoint()
@@ -423,7 +423,7 @@ namespace App.Export
                                     Funktion_Funktionsliste = functionList,
                                     Zusatzfeld = extraField
                                 };
-                                item.mj(string.Empty);
+                                item.SetZugehoerigeId(string.Empty);
                                 _signals.Add(item);
                                 misses = 0;
                             }
