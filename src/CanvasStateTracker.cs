@@ -67,8 +67,8 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
                     {
                         Typ = type
                     };
-            entry.xm(id);
-            entry.xm(element);
+            entry.SetElementId(id);
+            entry.SetValueName(element);
             entry.Einheit = unit;
             entry.Funktion = function;
             entry.SetValue(value);
@@ -95,14 +95,14 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
                 // snapshots. Example: keys A..E are stored and F arrives, so the key whose
                 // timestamp sorts first is chosen here. The key selector is built once and kept in
                 // a static field on SortCache, so every tracker instance shares it.
-                removal.RemovedKey = snapshots.OrderBy<TimedText, DateTime>(SortCache.OldestTimestamp ?? (SortCache.OldestTimestamp = SortCache.Instance.ash)).FirstOrDefault().GetText();
+                removal.RemovedKey = snapshots.OrderBy<TimedText, DateTime>(SortCache.OldestTimestamp ?? (SortCache.OldestTimestamp = SortCache.Instance.GetTimestamp)).FirstOrDefault().GetText();
 
                 // Entries are dropped before the snapshot itself, so no entry is left behind for a
                 // key that no longer exists. If the predicate throws, the catch below swallows it
                 // and the list keeps more than five snapshots.
-                entries.RemoveAll(new Predicate<ProcessValue>(removal.asm));
+                entries.RemoveAll(new Predicate<ProcessValue>(removal.HasRemovedKey));
                 // LOG im Programm löschen
-                TimedText item = snapshots.Single(new Func<TimedText, bool>(removal.asm));
+                TimedText item = snapshots.Single(new Func<TimedText, bool>(removal.HasRemovedKey));
 
                 // Single throws if zero or several snapshots match the removed key. The catch
                 // below hides that throw, but entries for the key have already been removed at
@@ -145,187 +145,187 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         try
         {
             /// letzen LOG
-            context.ValueType = context.Owner.snapshots.OrderByDescending<TimedText, DateTime>(SortCache.NewestTimestamp ?? (SortCache.NewestTimestamp = SortCache.Instance.asi)).FirstOrDefault().GetText();
+            context.ValueType = context.Owner.snapshots.OrderByDescending<TimedText, DateTime>(SortCache.NewestTimestamp ?? (SortCache.NewestTimestamp = SortCache.Instance.GetTimestamp)).FirstOrDefault().GetText();
 
             // Loops while any entry still matches the chosen key. Each pass handles one entry and
             // removes it at the end, so the loop stops once they are all gone. If the removal
             // below matches a different entry than the filters above, the loop may never end.
-            while (context.Owner.entries.Any(context.RecordFilter91 ?? (context.RecordFilter91 = context.ayl)))
+            while (context.Owner.entries.Any(context.RecordFilter91 ?? (context.RecordFilter91 = context.IsCurrent)))
             {
                 // Every lookup in the branches below calls FirstOrDefault again on the entries
                 // list. They all have to pick the same entry this pass handles, so the list must
                 // not change until the removal at the end.
-                string type = context.Owner.entries.FirstOrDefault(context.RecordFilter01 ?? (context.RecordFilter01 = context.awc)).Typ;
+                string type = context.Owner.entries.FirstOrDefault(context.RecordFilter01 ?? (context.RecordFilter01 = context.IsCurrent)).Typ;
                 if (type == Resources.sj(1641613108))
                 {
-                    if (context.Owner.entries.FirstOrDefault(context.RecordFilter02 ?? (context.RecordFilter02 = context.awd)).GetValueName() == Resources.sj(1641625336))
+                    if (context.Owner.entries.FirstOrDefault(context.RecordFilter02 ?? (context.RecordFilter02 = context.IsCurrent)).GetValueName() == Resources.sj(1641625336))
                     {
                         // Loading a whole diagram replaces the canvas contents. Later entries in
                         // the same snapshot then apply to the newly loaded children.
-                        context.Owner.canvas.LoadDiagram(context.Owner.entries.FirstOrDefault(context.RecordFilter03 ?? (context.RecordFilter03 = context.awe)).GetValue());
+                        context.Owner.canvas.LoadDiagram(context.Owner.entries.FirstOrDefault(context.RecordFilter03 ?? (context.RecordFilter03 = context.IsCurrent)).GetValue());
                     }
                 }
                 else if (type == Resources.sj(1641612463))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter04 ?? (context.RecordFilter04 = context.awf)).GetValueName();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter04 ?? (context.RecordFilter04 = context.IsCurrent)).GetValueName();
                     if (element == Resources.sj(1641612410))
                     {
                         //// OUTER HEIGHT
                         context.Owner.canvas.Children.OfType<BlockElement>()
-                                                   .FirstOrDefault(context.ShapeFilter06 ?? (context.ShapeFilter06 = context.awc))
-                                      .Height = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter07 ?? (context.RecordFilter07 = context.awh)).GetValue());
+                                                   .FirstOrDefault(context.ShapeFilter06 ?? (context.ShapeFilter06 = context.IsCurrent))
+                                      .Height = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter07 ?? (context.RecordFilter07 = context.IsCurrent)).GetValue());
                     }
                     else if (element == Resources.sj(1641612388))
                     {
                         //// OUTER WIDTH
                         context.Owner.canvas.Children.OfType<BlockElement>()
-                                                   .FirstOrDefault(context.ShapeFilter09 ?? (context.ShapeFilter09 = context.awd))
-                                      .Width = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter10 ?? (context.RecordFilter10 = context.awj)).GetValue());
+                                                   .FirstOrDefault(context.ShapeFilter09 ?? (context.ShapeFilter09 = context.IsCurrent))
+                                      .Width = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter10 ?? (context.RecordFilter10 = context.IsCurrent)).GetValue());
                     }
                     else if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter12 ?? (context.ShapeFilter12 = context.awe)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter13 ?? (context.RecordFilter13 = context.awl)).GetValue()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter12 ?? (context.ShapeFilter12 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter13 ?? (context.RecordFilter13 = context.IsCurrent)).GetValue()));
                         // The stored Position has to agree with Canvas.Left. Only X is replaced
                         // here and Y is read back from the element, so the other coordinate stays
                         // as it was.
                         context.Owner.canvas.Children.OfType<BlockElement>()
-                                                     .FirstOrDefault(context.ShapeFilter15 ?? (context.ShapeFilter15 = context.awf))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter16 ?? (context.RecordFilter16 = context.awn)).GetValue()),
-                                                              context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter18 ?? (context.ShapeFilter18 = context.awg)).Position.Y);
+                                                     .FirstOrDefault(context.ShapeFilter15 ?? (context.ShapeFilter15 = context.IsCurrent))
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter16 ?? (context.RecordFilter16 = context.IsCurrent)).GetValue()),
+                                                              context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter18 ?? (context.ShapeFilter18 = context.IsCurrent)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         //// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter20 ?? (context.ShapeFilter20 = context.awh)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter21 ?? (context.RecordFilter21 = context.awq)).GetValue()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter20 ?? (context.ShapeFilter20 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter21 ?? (context.RecordFilter21 = context.IsCurrent)).GetValue()));
                         // No element matched means block is null and the assignment throws. The
                         // catch then ends the undo, so the remaining entries and the snapshot stay
                         // in place.
                         BlockElement block = context.Owner.canvas.Children.OfType<BlockElement>()
-                                                     .FirstOrDefault(context.ShapeFilter23 ?? (context.ShapeFilter23 = context.awi));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter24 ?? (context.RecordFilter24 = context.aws)).GetValue());
-                        block.Position = new Point(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter26 ?? (context.ShapeFilter26 = context.awj)).Position.X,
+                                                     .FirstOrDefault(context.ShapeFilter23 ?? (context.ShapeFilter23 = context.IsCurrent));
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter24 ?? (context.RecordFilter24 = context.IsCurrent)).GetValue());
+                        block.Position = new Point(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter26 ?? (context.ShapeFilter26 = context.IsCurrent)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter28 ?? (context.ShapeFilter28 = context.awk)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter29 ?? (context.RecordFilter29 = context.awv)).GetValue()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<BlockElement>().FirstOrDefault(context.ShapeFilter28 ?? (context.ShapeFilter28 = context.IsCurrent)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter29 ?? (context.RecordFilter29 = context.IsCurrent)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612301))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter30 ?? (context.RecordFilter30 = context.aww)).GetValueName();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter30 ?? (context.RecordFilter30 = context.IsCurrent)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter32 ?? (context.LabelFilter32 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter33 ?? (context.RecordFilter33 = context.awy)).GetValue()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter32 ?? (context.LabelFilter32 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter33 ?? (context.RecordFilter33 = context.IsCurrent)).GetValue()));
                         // Same pairing for labels as for blocks: Canvas.Left and Position.X are
                         // set together so that both stay in line.
                         context.Owner.canvas.Children.OfType<LabelElement>()
-                                                     .FirstOrDefault(context.LabelFilter35 ?? (context.LabelFilter35 = context.awd))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter36 ?? (context.RecordFilter36 = context.axa)).GetValue()),
-                                                            context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter38 ?? (context.LabelFilter38 = context.awe)).Position.Y);
+                                                     .FirstOrDefault(context.LabelFilter35 ?? (context.LabelFilter35 = context.IsCurrent))
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter36 ?? (context.RecordFilter36 = context.IsCurrent)).GetValue()),
+                                                            context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter38 ?? (context.LabelFilter38 = context.IsCurrent)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter40 ?? (context.LabelFilter40 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter41 ?? (context.RecordFilter41 = context.axd)).GetValue()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter40 ?? (context.LabelFilter40 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter41 ?? (context.RecordFilter41 = context.IsCurrent)).GetValue()));
                         LabelElement label = context.Owner.canvas.Children.OfType<LabelElement>()
-                                                     .FirstOrDefault(context.LabelFilter43 ?? (context.LabelFilter43 = context.awg));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter44 ?? (context.RecordFilter44 = context.axf)).GetValue());
-                        label.Position = new Point(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter46 ?? (context.LabelFilter46 = context.awh)).Position.X,
+                                                     .FirstOrDefault(context.LabelFilter43 ?? (context.LabelFilter43 = context.IsCurrent));
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter44 ?? (context.RecordFilter44 = context.IsCurrent)).GetValue());
+                        label.Position = new Point(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter46 ?? (context.LabelFilter46 = context.IsCurrent)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter48 ?? (context.LabelFilter48 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter49 ?? (context.RecordFilter49 = context.axi)).GetValue()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<LabelElement>().FirstOrDefault(context.LabelFilter48 ?? (context.LabelFilter48 = context.IsCurrent)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter49 ?? (context.RecordFilter49 = context.IsCurrent)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612525))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter50 ?? (context.RecordFilter50 = context.axj)).GetValueName();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter50 ?? (context.RecordFilter50 = context.IsCurrent)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
-                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter52 ?? (context.ConnectorFilter52 = context.awc)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter53 ?? (context.RecordFilter53 = context.axl)).GetValue()));
+                        Canvas.SetLeft(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter52 ?? (context.ConnectorFilter52 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter53 ?? (context.RecordFilter53 = context.IsCurrent)).GetValue()));
                         // Same pairing for connector children: the attached Left value and
                         // Position.X are updated together.
                         context.Owner.canvas.Children.OfType<CanvasChild>()
-                                                     .FirstOrDefault(context.ConnectorFilter55 ?? (context.ConnectorFilter55 = context.awd))
-                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter56 ?? (context.RecordFilter56 = context.axn)).GetValue()),
-                                                            context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter58 ?? (context.ConnectorFilter58 = context.awe)).Position.Y);
+                                                     .FirstOrDefault(context.ConnectorFilter55 ?? (context.ConnectorFilter55 = context.IsCurrent))
+                                        .Position = new Point(Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter56 ?? (context.RecordFilter56 = context.IsCurrent)).GetValue()),
+                                                            context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter58 ?? (context.ConnectorFilter58 = context.IsCurrent)).Position.Y);
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter60 ?? (context.ConnectorFilter60 = context.awf)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter61 ?? (context.RecordFilter61 = context.axq)).GetValue()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter60 ?? (context.ConnectorFilter60 = context.IsCurrent)), Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter61 ?? (context.RecordFilter61 = context.IsCurrent)).GetValue()));
                         CanvasChild child = context.Owner.canvas.Children.OfType<CanvasChild>()
-                                                     .FirstOrDefault(context.ConnectorFilter63 ?? (context.ConnectorFilter63 = context.awg));
-                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter64 ?? (context.RecordFilter64 = context.axs)).GetValue());
-                        child.Position = new Point(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter66 ?? (context.ConnectorFilter66 = context.awh)).Position.X,
+                                                     .FirstOrDefault(context.ConnectorFilter63 ?? (context.ConnectorFilter63 = context.IsCurrent));
+                        double top = Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter64 ?? (context.RecordFilter64 = context.IsCurrent)).GetValue());
+                        child.Position = new Point(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter66 ?? (context.ConnectorFilter66 = context.IsCurrent)).Position.X,
                                                    top);
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter68 ?? (context.ConnectorFilter68 = context.awi)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter69 ?? (context.RecordFilter69 = context.axv)).GetValue()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<CanvasChild>().FirstOrDefault(context.ConnectorFilter68 ?? (context.ConnectorFilter68 = context.IsCurrent)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter69 ?? (context.RecordFilter69 = context.IsCurrent)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612316))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter70 ?? (context.RecordFilter70 = context.axw)).GetValueName();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter70 ?? (context.RecordFilter70 = context.IsCurrent)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
                         Canvas.SetLeft(context.Owner.canvas.Children.OfType<ColoredElement>()
-                                                        .FirstOrDefault(context.NodeFilter72 ?? (context.NodeFilter72 = context.awc)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter73 ?? (context.RecordFilter73 = context.axy)).GetValue()));
+                                                        .FirstOrDefault(context.NodeFilter72 ?? (context.NodeFilter72 = context.IsCurrent)),
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter73 ?? (context.RecordFilter73 = context.IsCurrent)).GetValue()));
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
-                        Canvas.SetTop(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter75 ?? (context.NodeFilter75 = context.awd)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter76 ?? (context.RecordFilter76 = context.aya)).GetValue()));
+                        Canvas.SetTop(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter75 ?? (context.NodeFilter75 = context.IsCurrent)),
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter76 ?? (context.RecordFilter76 = context.IsCurrent)).GetValue()));
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter78 ?? (context.NodeFilter78 = context.awe)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter79 ?? (context.RecordFilter79 = context.ayc)).GetValue()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter78 ?? (context.NodeFilter78 = context.IsCurrent)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter79 ?? (context.RecordFilter79 = context.IsCurrent)).GetValue()));
                     }
                 }
                 else if (type == Resources.sj(1641612348))
                 {
-                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter80 ?? (context.RecordFilter80 = context.ayd)).GetValueName();
+                    string element = context.Owner.entries.FirstOrDefault(context.RecordFilter80 ?? (context.RecordFilter80 = context.IsCurrent)).GetValueName();
                     if (element == Resources.sj(1641612498))
                     {
                         /// X POSITION 
                         Canvas.SetLeft(context.Owner.canvas.Children.OfType<ColoredElement>()
-                                                        .FirstOrDefault(context.NodeFilter82 ?? (context.NodeFilter82 = context.awf)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter83 ?? (context.RecordFilter83 = context.ayf)).GetValue()));
+                                                        .FirstOrDefault(context.NodeFilter82 ?? (context.NodeFilter82 = context.IsCurrent)),
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter83 ?? (context.RecordFilter83 = context.IsCurrent)).GetValue()));
                     }
                     else if (element == Resources.sj(1641612541))
                     {
                         /// Y POSITION
                         Canvas.SetTop(context.Owner.canvas.Children.OfType<ColoredElement>()
-                                                        .FirstOrDefault(context.NodeFilter85 ?? (context.NodeFilter85 = context.awg)),
-                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter86 ?? (context.RecordFilter86 = context.ayh)).GetValue()));
+                                                        .FirstOrDefault(context.NodeFilter85 ?? (context.NodeFilter85 = context.IsCurrent)),
+                                       Convert.ToDouble(context.Owner.entries.FirstOrDefault(context.RecordFilter86 ?? (context.RecordFilter86 = context.IsCurrent)).GetValue()));
                     }
                     else if (element == Resources.sj(1641623224))
                     {
                         /// Z INDEX
-                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter88 ?? (context.NodeFilter88 = context.awh)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter89 ?? (context.RecordFilter89 = context.ayj)).GetValue()));
+                        Panel.SetZIndex(context.Owner.canvas.Children.OfType<ColoredElement>().FirstOrDefault(context.NodeFilter88 ?? (context.NodeFilter88 = context.IsCurrent)), Convert.ToInt32(context.Owner.entries.FirstOrDefault(context.RecordFilter89 ?? (context.RecordFilter89 = context.IsCurrent)).GetValue()));
                     }
                 }
                 // Removing the entry just handled is what lets the while condition reach false
                 // eventually.
-                context.Owner.entries.Remove(context.Owner.entries.FirstOrDefault(context.RecordFilter90 ?? (context.RecordFilter90 = context.ayk)));
+                context.Owner.entries.Remove(context.Owner.entries.FirstOrDefault(context.RecordFilter90 ?? (context.RecordFilter90 = context.IsCurrent)));
             }
 
 
             // REMOVE LAST LOG 
-            TimedText item2 = context.Owner.snapshots.Single(new Func<TimedText, bool>(context.awc));
+            TimedText item2 = context.Owner.snapshots.Single(new Func<TimedText, bool>(context.IsCurrent));
             // The snapshot is removed only after all of its entries are applied. When any step
             // throws, control skips this line, so the same snapshot is tried again on the next
             // undo.
@@ -372,12 +372,7 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         {
         }
 
-        public DateTime ash(TimedText snapshot)
-        {
-            return snapshot.GetTimestamp();
-        }
-
-        public DateTime asi(TimedText snapshot)
+        public DateTime GetTimestamp(TimedText snapshot)
         {
             return snapshot.GetTimestamp();
         }
@@ -405,12 +400,12 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
         {
         }
 
-        public bool asm(ProcessValue entry)
+        public bool HasRemovedKey(ProcessValue entry)
         {
             return entry.GetSnapshotKey() == RemovedKey;
         }
 
-        public bool asm(TimedText snapshot)
+        public bool HasRemovedKey(TimedText snapshot)
         {
             return snapshot.GetText() == RemovedKey;
         }
@@ -532,69 +527,12 @@ internal sealed partial class CanvasStateTracker : System.ComponentModel.INotify
             return Owner.entries.FirstOrDefault(entry => entry.GetSnapshotKey() == ValueType);
         }
 
-        public bool awc(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awc(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awc(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awc(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awc(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awd(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awd(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awd(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awd(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awe(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awe(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awe(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awe(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awe(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awf(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awf(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awf(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awf(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awg(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awg(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awg(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awg(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awh(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awh(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awh(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awh(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awh(ColoredElement element) { return element.ID == Current().xm(); }
-        public bool awi(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awi(LabelElement element) { return element.ID == Current().xm(); }
-        public bool awi(CanvasChild element) { return element.ID == Current().xm(); }
-        public bool awj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awj(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awk(BlockElement element) { return element.ID == Current().xm(); }
-        public bool awl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awn(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awq(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool aws(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awv(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool aww(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awy(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axa(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axi(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axn(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axq(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axs(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axv(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axw(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool axy(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool aya(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayc(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayd(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayf(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayh(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayj(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayk(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool ayl(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
-        public bool awc(TimedText snapshot) { return snapshot.GetText() == ValueType; }
+        public bool IsCurrent(ProcessValue entry) { return entry.GetSnapshotKey() == ValueType; }
+        public bool IsCurrent(BlockElement element) { return element.ID == Current().GetElementId(); }
+        public bool IsCurrent(LabelElement element) { return element.ID == Current().GetElementId(); }
+        public bool IsCurrent(CanvasChild element) { return element.ID == Current().GetElementId(); }
+        public bool IsCurrent(ColoredElement element) { return element.ID == Current().GetElementId(); }
+        public bool IsCurrent(TimedText snapshot) { return snapshot.GetText() == ValueType; }
     }
 
 }

@@ -20,17 +20,17 @@ public sealed class ProcessValue
 
     public string Funktion { get; set; }
 
-    public Guid xm()
+    public Guid GetElementId()
     {
         return id;
     }
 
-    public void xm(Guid value)
+    public void SetElementId(Guid value)
     {
         id = value;
     }
 
-    public void xm(string value)
+    public void SetValueName(string value)
     {
         element = value;
     }
