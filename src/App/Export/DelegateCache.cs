@@ -30,34 +30,14 @@ namespace App.Export
             return int.TryParse(part, out number) ? (object)number : part;
         }
 
-        public object eac(string part)
-        {
-            return ConvertName(part);
-        }
-
-        public object eah(string part)
-        {
-            return ConvertName(part);
-        }
-
-        public object eaj(string part)
-        {
-            return ConvertName(part);
-        }
-
         /// <summary>
         /// True for the data points the matrix does not count: KNX and RACK communication
         /// (the same rule as the ISP matrix of ExportPage).
         /// </summary>
-        public bool gdh(ExcelExport_Datenpunkt point)
+        public bool IsBusDataPoint(ExcelExport_Datenpunkt point)
         {
             return point.Kommunikation != null
                 && (point.Kommunikation.Contains("KNX") || point.Kommunikation.Contains("RACK"));
-        }
-
-        public bool gdi(ExcelExport_Datenpunkt point)
-        {
-            return gdh(point);
         }
 
         // The article order of the schema export: groups without the first marker first, then
@@ -83,22 +63,22 @@ namespace App.Export
         /// </summary>
         public static class FilterPredicates
         {
-            public static double feo(LabelElement label)
+            public static double GetTop(LabelElement label)
             {
                 return Canvas.GetTop(label);
             }
 
-            public static Pair<LabelElement, string> gfh(LabelElement label)
+            public static Pair<LabelElement, string> WithSavedContent(LabelElement label)
             {
                 return new Pair<LabelElement, string>(label, XamlWriter.Save(label.Content));
             }
 
-            public static double gep(BlockElement element)
+            public static double GetTop(BlockElement element)
             {
                 return Canvas.GetTop(element);
             }
 
-            public static Pair<BlockElement, string> geo(BlockElement element)
+            public static Pair<BlockElement, string> WithSavedContent(BlockElement element)
             {
                 return new Pair<BlockElement, string>(element, XamlWriter.Save(element.Content));
             }

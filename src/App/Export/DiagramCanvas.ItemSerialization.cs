@@ -43,8 +43,8 @@ namespace App.Export {
 			return new XElement(
 				StringTable.sj(1641614433),
 				items
-					.OrderBy<LabelElement, double>(DelegateCache.FilterPredicates.feo)
-					.Select<LabelElement, Pair<LabelElement, string>>(DelegateCache.FilterPredicates.gfh)
+					.OrderBy<LabelElement, double>(DelegateCache.FilterPredicates.GetTop)
+					.Select<LabelElement, Pair<LabelElement, string>>(DelegateCache.FilterPredicates.WithSavedContent)
 					.Select<Pair<LabelElement, string>, XElement>(ToXmlGraphic)
 			);
 		}
@@ -97,8 +97,8 @@ namespace App.Export {
 			return new XElement(
 				StringTable.sj(1641614540),
 				items
-					.OrderBy<BlockElement, double>(DelegateCache.FilterPredicates.gep)
-					.Select<BlockElement, Pair<BlockElement, string>>(DelegateCache.FilterPredicates.geo)
+					.OrderBy<BlockElement, double>(DelegateCache.FilterPredicates.GetTop)
+					.Select<BlockElement, Pair<BlockElement, string>>(DelegateCache.FilterPredicates.WithSavedContent)
 					.Select<Pair<BlockElement, string>, XElement>(ToXmlGraphic)
 			);
 		}

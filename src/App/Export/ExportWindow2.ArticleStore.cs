@@ -166,7 +166,7 @@ namespace App.Export {
             // The predicate is created on first use and cached in DelegateCache, so later exports
             // reuse the same delegate instance. The removal runs after the sort, so the order of
             // the remaining entries is kept.
-            dataPoints.RemoveAll(DelegateCache.IsDatapointValid ?? (DelegateCache.IsDatapointValid = new System.Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(DelegateCache.Instance.gdi)));
+            dataPoints.RemoveAll(DelegateCache.IsDatapointValid ?? (DelegateCache.IsDatapointValid = new System.Predicate<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>(DelegateCache.Instance.IsBusDataPoint)));
             guid = selected.GuidItem;
             ExportWindow exportWindow = new ExportWindow(guid.ToString(), dataPoints, selected);
             ((System.Windows.Window)exportWindow).ShowDialog();

@@ -747,7 +747,7 @@ namespace App.Export
             AnlageSplitter splitter = new AnlageSplitter();
             // The selector delegate is created once and cached in DelegateCache.ToDeviceObject.
             // Later calls reuse it instead of allocating a new delegate.
-            splitter.Selector = DelegateCache.ToDeviceObject ?? (DelegateCache.ToDeviceObject = new Func<string, object>(DelegateCache.Instance.eaj));
+            splitter.Selector = DelegateCache.ToDeviceObject ?? (DelegateCache.ToDeviceObject = new Func<string, object>(DelegateCache.Instance.ConvertName));
             cables = cables.OrderBy(new Func<ExcelExport_Kabel, IEnumerable<object>>(splitter.SplitAnlage), new SequenceComparer<object>()).ToList();
             return cables;
         }

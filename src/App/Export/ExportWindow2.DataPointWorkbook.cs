@@ -386,7 +386,7 @@ namespace App.Export
 			DatapointSplitter splitter = new DatapointSplitter();
 			// The selector delegate is created once and cached in DelegateCache. Later calls reuse
 			// that same instance.
-			splitter.Selector = DelegateCache.ToCodeObject ?? (DelegateCache.ToCodeObject = new Func<string, object>(DelegateCache.Instance.eah));
+			splitter.Selector = DelegateCache.ToCodeObject ?? (DelegateCache.ToCodeObject = new Func<string, object>(DelegateCache.Instance.ConvertName));
 			list = list.OrderBy(new Func<ExcelExport_Datenpunkt, IEnumerable<object>>(splitter.SplitSign), new SequenceComparer<object>()).ThenBy(new Func<ExcelExport_Datenpunkt, IEnumerable<object>>(splitter.SplitMeter), new SequenceComparer<object>()).ToList<ExcelExport_Datenpunkt>();
 			return list;
 		}

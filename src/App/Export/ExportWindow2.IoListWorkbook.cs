@@ -121,7 +121,7 @@ namespace App.Export
                     // The predicate is applied to the whole accumulated list on each pass, so
                     // points kept earlier are tested again. RemoveAll keeps the order of the
                     // remaining points.
-                    exportPoints.RemoveAll(DelegateCache.Instance.gdh);
+                    exportPoints.RemoveAll(DelegateCache.Instance.IsBusDataPoint);
                 }
 
                 // Nineteen signal column keys. Each is mapped to a sheet column by the if-chain in

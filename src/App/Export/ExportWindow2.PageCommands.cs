@@ -176,7 +176,7 @@ namespace App.Export
         public System.Collections.Generic.List<ExportGroup> SortItems(System.Collections.Generic.List<ExportGroup> items)
         {
             ObjectSelectorHolder holder = new ObjectSelectorHolder();
-            holder.Selector = DelegateCache.ToLabelObject ?? (DelegateCache.ToLabelObject = DelegateCache.Instance.eac);
+            holder.Selector = DelegateCache.ToLabelObject ?? (DelegateCache.ToLabelObject = DelegateCache.Instance.ConvertName);
             // Items are ordered by one sequence key and then by a second one, each compared
             // element by element with SequenceComparer.
             items = items.OrderBy<ExportGroup, IEnumerable<object>>(holder.SelectOrderKey, new SequenceComparer<object>()).ThenBy<ExportGroup, IEnumerable<object>>(holder.SelectFunctionGroupKey, new SequenceComparer<object>()).ToList<ExportGroup>();
