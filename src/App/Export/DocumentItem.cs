@@ -43,9 +43,6 @@ namespace App.Export
         public string Anlage { get { return _Anlage; } set { _Anlage = value; } }
         public string AnlageBeschreibung { get { return _AnlageBeschreibung; } set { _AnlageBeschreibung = value; } }
         public string Gilt { get { return _Gilt; } set { _Gilt = value; } }
-        public string tn() { return _SeitenID; }
-        public void tn(string value) { _SeitenID = value; }
-        public void tn(bool value) { _Aktiv = value; }
         public string GetID() { return _ID; }
         public void SetID(string value) { _ID = value; }
         public string GetLink() { return _Link; }

@@ -1,8 +1,8 @@
 namespace App.Export
 {
     /// <summary>
-    /// Holds one device while its function key is looked up in the function list; ehz, eia and eib
-    /// are the match passed to FindAll and First.
+    /// Holds one device while its function key is looked up in the function list;
+    /// MatchesFunctionKey is the match passed to FindAll and First.
     /// </summary>
     public sealed class EquipmentRow
     {
@@ -15,9 +15,7 @@ namespace App.Export
         /// <summary>
         /// True for the function list entry whose key is the device's list function.
         /// </summary>
-        public bool ehz(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
-        public bool eia(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
-        public bool eib(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
+        public bool MatchesFunctionKey(VdiRecord entry) { return entry.Schlüssel == Device.Funktion_Funktionsliste; }
 
     }
 }

@@ -320,7 +320,7 @@ namespace App.Export
 						XElement xelement16 = new XElement(StringTable.sj(1641657622), new object[]
 						{
 							string.Empty,
-							new XAttribute(StringTable.sj(1641614277), item7.tn()),
+							new XAttribute(StringTable.sj(1641614277), item7.GetPageId()),
 							new XAttribute(StringTable.sj(1641614921), item7.GetID()),
 							new XAttribute(StringTable.sj(1641623901), item7.Name),
 							new XAttribute(StringTable.sj(1641615134), item7.Beschreibung),

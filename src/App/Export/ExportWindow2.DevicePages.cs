@@ -136,9 +136,9 @@ namespace App.Export
                             {
                                 // An empty list function is treated like "no catalog entry" and
                                 // takes the else branch.
-                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().GetFunktionsliste().FindAll(row.ehz).Count() > 0)
+                                if (device.Funktion_Funktionsliste != string.Empty && DataRepository.Instance().GetFunktionsliste().FindAll(row.MatchesFunctionKey).Count() > 0)
                                 {
-                                    VdiRecord entry = DataRepository.Instance().GetFunktionsliste().First(row.eia);
+                                    VdiRecord entry = DataRepository.Instance().GetFunktionsliste().First(row.MatchesFunctionKey);
                                     device.SetFunktionBemerkung(entry.Bemerkung);
                                     device.SetZusatzfmf(string.Empty);
 
@@ -189,10 +189,10 @@ namespace App.Export
                                 }
                                 else
                                 {
-                                    // The flag is set only when no entry matches row.eib and the
+                                    // The flag is set only when no entry matches row.MatchesFunctionKey and the
                                     // function text is longer than 3 characters. Shorter or
                                     // matching texts leave it empty.
-                                    if (DataRepository.Instance().GetFunktionsliste().FindAll(row.eib).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
+                                    if (DataRepository.Instance().GetFunktionsliste().FindAll(row.MatchesFunctionKey).Count() == 0 && device.Funktion_Funktionsliste.Length > 3)
                                     {
                                         device.SetZusatzfmf(StringTable.sj(1641664481));
                                     }

@@ -373,7 +373,7 @@ namespace App.Export
                         // The page id and the file id are set through methods rather than
                         // properties. The page id is the remapped one, like the SeitenID of the
                         // other row types.
-                        fileItem.tn(pageIds[pageId].ToString());
+                        fileItem.SetPageId(pageIds[pageId].ToString());
                         fileItem.SetID(new Guid(fileElement.Attribute(StringTable.sj(1641614921)).Value).ToString());
                         fileItem.Anlage = string.Empty;
                         fileItem.AnlageBeschreibung = string.Empty;
@@ -386,7 +386,7 @@ namespace App.Export
                         fileItem.DateiNameAnfuegen = fileElement.Attribute(StringTable.sj(1641623915)).Value == StringTable.sj(1641657639);
                         // This call takes a bool, while the call at 320 takes a string, so the two
                         // are different overloads.
-                        fileItem.tn(fileElement.Attribute(StringTable.sj(1641625235)).Value == StringTable.sj(1641657639));
+                        fileItem.SetActive(fileElement.Attribute(StringTable.sj(1641625235)).Value == StringTable.sj(1641657639));
                         fileItem.SetLink(fileElement.Attribute(StringTable.sj(1641625275)).Value);
                         files.Add(fileItem);
                     }

@@ -338,7 +338,7 @@ namespace App.Export {
                                 sql += Resources.sj(1641621004);
                                 command.CommandText = sql;
                                 command.Parameters.Clear();
-                                command.Parameters.AddWithValue(Resources.sj(1641615913), item.tn());
+                                command.Parameters.AddWithValue(Resources.sj(1641615913), item.GetPageId());
                                 command.Parameters.AddWithValue(Resources.sj(1641615961), item.GetID());
                                 command.Parameters.AddWithValue(Resources.sj(1641621380), item.Name);
                                 command.Parameters.AddWithValue(Resources.sj(1641618586), item.Beschreibung);

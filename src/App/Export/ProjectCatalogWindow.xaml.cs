@@ -197,13 +197,13 @@ namespace App.Export
                 item.EP = sqLiteDataReader3.GetString(21);
                 item.Bereich = sqLiteDataReader3.GetString(22);
                 item.Positionsart = sqLiteDataReader3.GetString(23);
-                item.dfs(sqLiteDataReader3.GetString(24));
+                item.SetDatei1Funktion(sqLiteDataReader3.GetString(24));
                 item.Datei1Pfad = sqLiteDataReader3.GetString(25);
-                item.dft(sqLiteDataReader3.GetString(26));
+                item.SetDatei2Funktion(sqLiteDataReader3.GetString(26));
                 item.Datei2Pfad = sqLiteDataReader3.GetString(27);
-                item.dfu(sqLiteDataReader3.GetString(28));
+                item.SetDatei3Funktion(sqLiteDataReader3.GetString(28));
                 item.Datei3Pfad = sqLiteDataReader3.GetString(29);
-                item.dfv(sqLiteDataReader3.GetString(30));
+                item.SetDatei4Funktion(sqLiteDataReader3.GetString(30));
                 item.Datei4Pfad = sqLiteDataReader3.GetString(31);
                 item.Funktion = sqLiteDataReader3.GetString(32);
                 item.Spannung = sqLiteDataReader3.GetString(33);
@@ -348,13 +348,13 @@ namespace App.Export
                 item.EP = sqLiteDataReader.GetString(21);
                 item.Bereich = sqLiteDataReader.GetString(22);
                 item.Positionsart = sqLiteDataReader.GetString(23);
-                item.dfs(sqLiteDataReader.GetString(24));
+                item.SetDatei1Funktion(sqLiteDataReader.GetString(24));
                 item.Datei1Pfad = sqLiteDataReader.GetString(25);
-                item.dft(sqLiteDataReader.GetString(26));
+                item.SetDatei2Funktion(sqLiteDataReader.GetString(26));
                 item.Datei2Pfad = sqLiteDataReader.GetString(27);
-                item.dfu(sqLiteDataReader.GetString(28));
+                item.SetDatei3Funktion(sqLiteDataReader.GetString(28));
                 item.Datei3Pfad = sqLiteDataReader.GetString(29);
-                item.dfv(sqLiteDataReader.GetString(30));
+                item.SetDatei4Funktion(sqLiteDataReader.GetString(30));
                 item.Datei4Pfad = sqLiteDataReader.GetString(31);
                 item.Funktion = sqLiteDataReader.GetString(32);
                 item.Spannung = sqLiteDataReader.GetString(33);
@@ -435,13 +435,13 @@ namespace App.Export
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618844), product.EP);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618838), product.Bereich);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618821), product.Positionsart);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618857), product.dfs());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618857), product.GetDatei1Funktion());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618911), product.Datei1Pfad);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618881), product.dft());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618881), product.GetDatei2Funktion());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618935), product.Datei2Pfad);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618713), product.dfu());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618713), product.GetDatei3Funktion());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618703), product.Datei3Pfad);
-              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618737), product.dfv());
+              sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618737), product.GetDatei4Funktion());
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618727), product.Datei4Pfad);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641617365), product.Funktion);
               sqLiteCommand.Parameters.AddWithValue(global::Resources.sj(1641618761), product.Spannung);
@@ -762,10 +762,10 @@ namespace App.Export
               };
               copy.SetId(projectItem.GetId());
               copy.SetDatenblatt(projectItem.GetDatenblatt());
-              copy.dfs(projectItem.dfs());
-              copy.dft(projectItem.dft());
-              copy.dfu(projectItem.dfu());
-              copy.dfv(projectItem.dfv());
+              copy.SetDatei1Funktion(projectItem.GetDatei1Funktion());
+              copy.SetDatei2Funktion(projectItem.GetDatei2Funktion());
+              copy.SetDatei3Funktion(projectItem.GetDatei3Funktion());
+              copy.SetDatei4Funktion(projectItem.GetDatei4Funktion());
               this.updatedProducts.Add(copy);
               flag = true;
             }
@@ -822,10 +822,10 @@ namespace App.Export
             };
             copy.SetId(projectItem.GetId());
             copy.SetDatenblatt(projectItem.GetDatenblatt());
-            copy.dfs(projectItem.dfs());
-            copy.dft(projectItem.dft());
-            copy.dfu(projectItem.dfu());
-            copy.dfv(projectItem.dfv());
+            copy.SetDatei1Funktion(projectItem.GetDatei1Funktion());
+            copy.SetDatei2Funktion(projectItem.GetDatei2Funktion());
+            copy.SetDatei3Funktion(projectItem.GetDatei3Funktion());
+            copy.SetDatei4Funktion(projectItem.GetDatei4Funktion());
             this.newProducts.Add(copy);
           }
         }
@@ -889,10 +889,10 @@ namespace App.Export
             };
             copy.SetId(catalogItem.GetId());
             copy.SetDatenblatt(catalogItem.GetDatenblatt());
-            copy.dfs(catalogItem.dfs());
-            copy.dft(catalogItem.dft());
-            copy.dfu(catalogItem.dfu());
-            copy.dfv(catalogItem.dfv());
+            copy.SetDatei1Funktion(catalogItem.GetDatei1Funktion());
+            copy.SetDatei2Funktion(catalogItem.GetDatei2Funktion());
+            copy.SetDatei3Funktion(catalogItem.GetDatei3Funktion());
+            copy.SetDatei4Funktion(catalogItem.GetDatei4Funktion());
             this.removedProducts.Add(copy);
           }
         }
@@ -1013,13 +1013,13 @@ namespace App.Export
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618844), context.product.EP);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618838), context.product.Bereich);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618821), context.product.Positionsart);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), context.product.dfs());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), context.product.GetDatei1Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618911), context.product.Datei1Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), context.product.dft());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), context.product.GetDatei2Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618935), context.product.Datei2Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), context.product.dfu());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), context.product.GetDatei3Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618703), context.product.Datei3Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), context.product.dfv());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), context.product.GetDatei4Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618727), context.product.Datei4Pfad);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), context.product.Funktion);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618761), context.product.Spannung);
@@ -1043,7 +1043,7 @@ namespace App.Export
                     sqLiteCommand1.ExecuteNonQuery();
                     Predicate<DataPoint> match = context.signalFilter;
                     if (match == null)
-                      context.signalFilter = match = new Predicate<DataPoint>(context.ddd);
+                      context.signalFilter = match = new Predicate<DataPoint>(context.BelongsToProduct);
                     foreach (DataPoint group in this.projectDataPoints.FindAll(match))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
@@ -1147,7 +1147,7 @@ namespace App.Export
                     }
                     Predicate<AdditionalArticle> match1 = context.componentFilter;
                     if (match1 == null)
-                      context.componentFilter = match1 = new Predicate<AdditionalArticle>(context.ddd);
+                      context.componentFilter = match1 = new Predicate<AdditionalArticle>(context.BelongsToProduct);
                     foreach (AdditionalArticle article in this.projectArticles.FindAll(match1))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641655358) + global::Resources.sj(1641619144);
@@ -1207,7 +1207,7 @@ namespace App.Export
                     }
                     Predicate<Cable> match2 = context.circuitFilter;
                     if (match2 == null)
-                      context.circuitFilter = match2 = new Predicate<Cable>(context.ddd);
+                      context.circuitFilter = match2 = new Predicate<Cable>(context.BelongsToProduct);
                     foreach (Cable sensor in this.projectCables.FindAll(match2))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
@@ -1354,13 +1354,13 @@ namespace App.Export
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618844), context.product.EP);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618838), context.product.Bereich);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618821), context.product.Positionsart);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), context.product.dfs());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618857), context.product.GetDatei1Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618911), context.product.Datei1Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), context.product.dft());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618881), context.product.GetDatei2Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618935), context.product.Datei2Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), context.product.dfu());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618713), context.product.GetDatei3Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618703), context.product.Datei3Pfad);
-                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), context.product.dfv());
+                    sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618737), context.product.GetDatei4Funktion());
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618727), context.product.Datei4Pfad);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641617365), context.product.Funktion);
                     sqLiteCommand1.Parameters.AddWithValue(global::Resources.sj(1641618761), context.product.Spannung);
@@ -1384,7 +1384,7 @@ namespace App.Export
                     sqLiteCommand1.ExecuteNonQuery();
                     Predicate<DataPoint> match = context.signalFilter;
                     if (match == null)
-                      context.signalFilter = match = new Predicate<DataPoint>(context.ddi);
+                      context.signalFilter = match = new Predicate<DataPoint>(context.BelongsToProduct);
                     foreach (DataPoint group in this.projectDataPoints.FindAll(match))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641616368) + global::Resources.sj(1641615831);
@@ -1488,7 +1488,7 @@ namespace App.Export
                     }
                     Predicate<AdditionalArticle> match1 = context.componentFilter;
                     if (match1 == null)
-                      context.componentFilter = match1 = new Predicate<AdditionalArticle>(context.ddi);
+                      context.componentFilter = match1 = new Predicate<AdditionalArticle>(context.BelongsToProduct);
                     foreach (AdditionalArticle article in this.projectArticles.FindAll(match1))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641620017) + global::Resources.sj(1641619144);
@@ -1548,7 +1548,7 @@ namespace App.Export
                     }
                     Predicate<Cable> match2 = context.circuitFilter;
                     if (match2 == null)
-                      context.circuitFilter = match2 = new Predicate<Cable>(context.ddi);
+                      context.circuitFilter = match2 = new Predicate<Cable>(context.BelongsToProduct);
                     foreach (Cable sensor in this.projectCables.FindAll(match2))
                     {
                       sqLiteCommand1.CommandText = global::Resources.sj(1641619672) + global::Resources.sj(1641619553);
@@ -2151,17 +2151,17 @@ namespace App.Export
       public Predicate<Cable> circuitFilter;
 
       // A row belongs to the product when its first column holds the product's ID.
-      public bool ddd(DataPoint dataPoint)
+      public bool BelongsToProduct(DataPoint dataPoint)
       {
         return dataPoint.GetID() == this.product.GetId();
       }
 
-      public bool ddd(AdditionalArticle article)
+      public bool BelongsToProduct(AdditionalArticle article)
       {
         return article.GetGUID() == this.product.GetId();
       }
 
-      public bool ddd(Cable cable)
+      public bool BelongsToProduct(Cable cable)
       {
         return cable.GetNR() == this.product.GetId();
       }
@@ -2175,17 +2175,17 @@ namespace App.Export
       public Predicate<Cable> circuitFilter;
 
       // A row belongs to the product when its first column holds the product's ID.
-      public bool ddi(DataPoint dataPoint)
+      public bool BelongsToProduct(DataPoint dataPoint)
       {
         return dataPoint.GetID() == this.product.GetId();
       }
 
-      public bool ddi(AdditionalArticle article)
+      public bool BelongsToProduct(AdditionalArticle article)
       {
         return article.GetGUID() == this.product.GetId();
       }
 
-      public bool ddi(Cable cable)
+      public bool BelongsToProduct(Cable cable)
       {
         return cable.GetNR() == this.product.GetId();
       }
@@ -2205,7 +2205,7 @@ namespace App.Export
     public sealed partial class ProductItem
     {
       private bool selected;
-      private string dds;
+      private string id;
       private string bezeichnung;
       private string beschreibung;
       private string produktgruppe;
@@ -2215,7 +2215,7 @@ namespace App.Export
       private string lieferant;
       private string bestellnummer;
       private string ean;
-      private string dec;
+      private string datenblatt;
       private string spannung;
       private string strom;
       private string leistung;
@@ -2231,13 +2231,13 @@ namespace App.Export
       private string ep;
       private string bereich;
       private string positionsart;
-      private string des;
+      private string datei1Funktion;
       private string datei1Pfad;
-      private string deu;
+      private string datei2Funktion;
       private string datei2Pfad;
-      private string dew;
+      private string datei3Funktion;
       private string datei3Pfad;
-      private string dey;
+      private string datei4Funktion;
       private string datei4Pfad;
       private string funktion;
       private string fx1;
@@ -2270,62 +2270,62 @@ namespace App.Export
 
       public string GetId()
       {
-        return this.dds;
+        return this.id;
       }
 
       public void SetId(string value)
       {
-        this.dds = value;
+        this.id = value;
       }
 
       public string GetDatenblatt()
       {
-        return this.dec;
+        return this.datenblatt;
       }
 
       public void SetDatenblatt(string value)
       {
-        this.dec = value;
+        this.datenblatt = value;
       }
 
-      public string dfs()
+      public string GetDatei1Funktion()
       {
-        return this.des;
+        return this.datei1Funktion;
       }
 
-      public void dfs(string value)
+      public void SetDatei1Funktion(string value)
       {
-        this.des = value;
+        this.datei1Funktion = value;
       }
 
-      public string dft()
+      public string GetDatei2Funktion()
       {
-        return this.deu;
+        return this.datei2Funktion;
       }
 
-      public void dft(string value)
+      public void SetDatei2Funktion(string value)
       {
-        this.deu = value;
+        this.datei2Funktion = value;
       }
 
-      public string dfu()
+      public string GetDatei3Funktion()
       {
-        return this.dew;
+        return this.datei3Funktion;
       }
 
-      public void dfu(string value)
+      public void SetDatei3Funktion(string value)
       {
-        this.dew = value;
+        this.datei3Funktion = value;
       }
 
-      public string dfv()
+      public string GetDatei4Funktion()
       {
-        return this.dey;
+        return this.datei4Funktion;
       }
 
-      public void dfv(string value)
+      public void SetDatei4Funktion(string value)
       {
-        this.dey = value;
+        this.datei4Funktion = value;
       }
 
       public string Bezeichnung
