@@ -31,11 +31,9 @@ namespace App.Export
             }
             double deltaX = offsetX;
             double deltaY = offsetY;
-            int grid = 20;
-            AppEnvironment2.Instance().GetGridSize();
-            // The grid size comes from the environment and overrides the 20 set just above. A grid
-            // of 0 would make the % produce NaN and move every item to NaN.
-            grid = AppEnvironment2.Instance().GetGridSize();
+            // The grid size comes from the environment. A grid of 0 would make the % produce NaN
+            // and move every item to NaN.
+            int grid = AppEnvironment2.Instance().GetGridSize();
             // Snaps the move so the leftmost item lands on a grid line. Example: minLeft 13,
             // offset 30, grid 20 gives remainder 3, so deltaX becomes 27 and the item moves to 40.
             // With no items minLeft stays double.MaxValue and the remainder is taken from that

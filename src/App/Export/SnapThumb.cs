@@ -106,10 +106,8 @@ namespace App.Export
                 }
                
 
-                // The grid size from AppEnvironment2 replaces this default of 20.
-                int gridSize = Convert.ToInt32(20);
-                AppEnvironment2.Instance().GetGridSize();
-                gridSize = AppEnvironment2.Instance().GetGridSize();
+                // The grid size comes from AppEnvironment2.
+                int gridSize = AppEnvironment2.Instance().GetGridSize();
                 // Clamps the move so the leftmost/topmost element cannot go below 0; the grid
                 // calculation below replaces these values and applies the same clamp to the snap
                 // result.
