@@ -42,7 +42,7 @@ namespace App.Export
             // afterwards.
             foreach( string str in System.IO.Directory.GetDirectories(ContextHolder.GetCurrent().GetBaseDirectory() + StringTable.sj(1641622540)) )
             {
-                folders.Add(new FolderEntry() { l1lilliIililI = false, Name = str });
+                folders.Add(new FolderEntry() { IsListed = false, Name = str });
             }
             XElement xElement = LoadSelection();
             if (xElement == null)
@@ -57,7 +57,7 @@ namespace App.Export
                     // match anything.
                     if (xElement1.Attribute(StringTable.sj(1641623901)).Value == ls.Name)
                     {
-                        ls.l1lilliIililI = true;
+                        ls.IsListed = true;
                     }
                 }
             }
@@ -94,9 +94,9 @@ namespace App.Export
             {
                 // Only ticked folders are written, and any folder not in the file loads as
                 // unticked.
-                if (entry.l1lilliIililI == true)
+                if (entry.IsListed == true)
                 {
-                    xElement2 = new XElement(StringTable.sj(1641650081), new XAttribute(StringTable.sj(1641650175), entry.l1lilliIililI.ToString()), new XAttribute(StringTable.sj(1641623901), entry.Name.ToString()));
+                    xElement2 = new XElement(StringTable.sj(1641650081), new XAttribute(StringTable.sj(1641650175), entry.IsListed.ToString()), new XAttribute(StringTable.sj(1641623901), entry.Name.ToString()));
                     xElement.Add(xElement2);
                 }
             }
@@ -128,7 +128,7 @@ namespace App.Export
         {
             foreach (FolderEntry entry in folders)
             {
-                entry.l1lilliIililI = true;
+                entry.IsListed = true;
             }
             // The entries changed without notifying the grid, so it is rebound to show the new
             // state.
@@ -140,7 +140,7 @@ namespace App.Export
         {
             foreach (FolderEntry entry in folders)
             {
-                entry.l1lilliIililI = false;
+                entry.IsListed = false;
             }
             this.FolderGrid.ItemsSource = null;
             this.FolderGrid.ItemsSource = folders;

@@ -98,8 +98,8 @@ namespace App.Export
                                 {
                                     Name = Resources.sj(1641648615),
                                     Pfad = LstrDesFi,
-                                    l1lilliIililI = 0,
-                                    ii1i1i1IIlll = 0
+                                    RowsPerPage = 0,
+                                    OptionNumber = 0
                                 });
                             }
                             else
@@ -108,8 +108,8 @@ namespace App.Export
                                 {
                                     Name = Resources.sj(1641648615),
                                     Pfad = LstrDesFi,
-                                    l1lilliIililI = 0,
-                                    ii1i1i1IIlll = 0
+                                    RowsPerPage = 0,
+                                    OptionNumber = 0
                                 });
                             }
                         }
@@ -120,8 +120,8 @@ namespace App.Export
                             {
                                 Name = Resources.sj(1641648615),
                                 Pfad = LstrDesFi,
-                                l1lilliIililI = 0,
-                                ii1i1i1IIlll = 0
+                                RowsPerPage = 0,
+                                OptionNumber = 0
                             });
                         }
                     }
@@ -131,8 +131,8 @@ namespace App.Export
                         {
                             Name = Resources.sj(1641648615),
                             Pfad = Adlg.FileName,
-                            l1lilliIililI = 0,
-                            ii1i1i1IIlll = 0
+                            RowsPerPage = 0,
+                            OptionNumber = 0
                         });
                     }
                 }
@@ -178,8 +178,8 @@ namespace App.Export
                     this.fileItems.Add(new FileItem
                     {
                         Name = lloXElement.Attribute(Resources.sj(1641623901)).Value,
-                        l1lilliIililI = Convert.ToInt32(lloXElement.Attribute(Resources.sj(1641648385)).Value),
-                        ii1i1i1IIlll = Convert.ToInt32(lloXElement.Attribute(Resources.sj(1641648446)).Value),
+                        RowsPerPage = Convert.ToInt32(lloXElement.Attribute(Resources.sj(1641648385)).Value),
+                        OptionNumber = Convert.ToInt32(lloXElement.Attribute(Resources.sj(1641648446)).Value),
                         Pfad = lloXElement.Attribute(Resources.sj(1641623880)).Value
                     });
                 }
@@ -217,8 +217,8 @@ namespace App.Export
                 XElement lloXElement = new XElement(
                     Resources.sj(1641648401),
                     new XAttribute(Resources.sj(1641623901), LEingabe.Name.ToString()),
-                    new XAttribute(Resources.sj(1641648385), LEingabe.l1lilliIililI.ToString()),
-                    new XAttribute(Resources.sj(1641648446), LEingabe.ii1i1i1IIlll.ToString()),
+                    new XAttribute(Resources.sj(1641648385), LEingabe.RowsPerPage.ToString()),
+                    new XAttribute(Resources.sj(1641648446), LEingabe.OptionNumber.ToString()),
                     new XAttribute(Resources.sj(1641623880), LEingabe.Pfad.ToString()));
                 lXElement.Add(lloXElement);
             }
@@ -383,14 +383,14 @@ namespace App.Export
 
         /// <summary>
         /// One template in the list: its name and path, the number of records that fill one page
-        /// (l1lilliIililI) and the option number saved with it (ii1i1i1IIlll).
+        /// (RowsPerPage) and the option number saved with it (OptionNumber).
         /// </summary>
         public sealed class FileItem
         {
             public string Name { get; set; }
             public string Pfad { get; set; }
-            public int l1lilliIililI { get; set; }
-            public int ii1i1i1IIlll { get; set; }
+            public int RowsPerPage { get; set; }
+            public int OptionNumber { get; set; }
         }
 
         /// <summary>
@@ -563,14 +563,14 @@ namespace App.Export
                             }
                             int LOpe = 0;
                             int LintMaxPage = 0;
-                            // Number of pages is the record count divided by l1lilliIililI,
+                            // Number of pages is the record count divided by RowsPerPage,
                             // rounded up. For example, 23 records at 5 per page give 23 / 5 = 4
-                            // with a remainder of 3, so 5 pages. If l1lilliIililI is 0, this
+                            // with a remainder of 3, so 5 pages. If RowsPerPage is 0, this
                             // division throws, and the outer catch shows the exception. Rows added
                             // through the Add button start at 0, so such a row cannot be merged
                             // until the value is edited.
-                            LintMaxPage = LData.Count / LItemRow.l1lilliIililI;
-                            if (LData.Count % LItemRow.l1lilliIililI > 0)
+                            LintMaxPage = LData.Count / LItemRow.RowsPerPage;
+                            if (LData.Count % LItemRow.RowsPerPage > 0)
                             {
                                 LintMaxPage++;
                             }
@@ -616,11 +616,11 @@ namespace App.Export
                                     {
                                         LstrData = sr.ReadToEnd();
                                     }
-                                    // Inner loop: up to l1lilliIililI records are filled into the
+                                    // Inner loop: up to RowsPerPage records are filled into the
                                     // current page. On the last page, LOpe reaches LData.Count
                                     // early. The remaining placeholder occurrences are then left
                                     // as they are in the document.
-                                    for (int part = 1; part <= LItemRow.l1lilliIililI; part++)
+                                    for (int part = 1; part <= LItemRow.RowsPerPage; part++)
                                     {
                                         if (LOpe < LData.Count)
                                         {

@@ -101,7 +101,7 @@ namespace App.Export
                     {
                         // One incoming file that matches several installed entries with the same
                         // key is added to the matched list once per match.
-                        if (incoming.Name == installed.Name & incoming.l1lilliIililI == installed.l1lilliIililI)
+                        if (incoming.Name == installed.Name & incoming.FolderName == installed.FolderName)
                         {
                             List<FileItem> target = matchedItems;
                             // A new FileItem is built rather than reusing the incoming one, so
@@ -113,7 +113,7 @@ namespace App.Export
                             };
                             item.SetKind(incoming.GetKind());
                             item.Name = incoming.Name;
-                            item.l1lilliIililI = incoming.l1lilliIililI;
+                            item.FolderName = incoming.FolderName;
                             item.SetExtension(incoming.GetExtension());
                             item.SetPath(incoming.GetPath());
                             item.SetCompanionPath(incoming.GetCompanionPath());
@@ -132,7 +132,7 @@ namespace App.Export
                         };
                         item.SetKind(incoming.GetKind());
                         item.Name = incoming.Name;
-                        item.l1lilliIililI = incoming.l1lilliIililI;
+                        item.FolderName = incoming.FolderName;
                         item.SetExtension(incoming.GetExtension());
                         item.SetPath(incoming.GetPath());
                         item.SetCompanionPath(incoming.GetCompanionPath());
@@ -149,7 +149,7 @@ namespace App.Export
                     stillShipped = false;
                     foreach (FileItem incoming in incomingItems)
                     {
-                        if (installed.Name == incoming.Name && installed.l1lilliIililI == incoming.l1lilliIililI)
+                        if (installed.Name == incoming.Name && installed.FolderName == incoming.FolderName)
                         {
                             stillShipped = true;
                         }
@@ -164,7 +164,7 @@ namespace App.Export
                         };
                         item.SetKind(installed.GetKind());
                         item.Name = installed.Name;
-                        item.l1lilliIililI = installed.l1lilliIililI;
+                        item.FolderName = installed.FolderName;
                         item.SetExtension(installed.GetExtension());
                         item.SetPath(installed.GetPath());
                         item.SetCompanionPath(installed.GetCompanionPath());
@@ -195,16 +195,16 @@ namespace App.Export
                     {
                         // The target folder is named after the item's folder key, which recreates
                         // the incoming folder layout under the installed root.
-                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
+                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171)))
                         {
-                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
+                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171));
                         }
 
                         // Copies the main file and its companion file. The final true overwrites
                         // existing targets, which matched files need because their targets already
                         // exist.
-                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
-                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
+                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -212,13 +212,13 @@ namespace App.Export
                 {
                     if (item.ShouldApply)
                     {
-                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171)))
+                        if (!Directory.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171)))
                         {
-                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171));
+                            Directory.CreateDirectory(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171));
                         }
 
-                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
-                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
+                        File.Copy(item.GetPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + item.GetExtension(), true);
+                        File.Copy(item.GetCompanionPath(), ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591), true);
                     }
                 }
 
@@ -228,14 +228,14 @@ namespace App.Export
                     {
                         // Each delete is guarded by an existence check, so an obsolete item whose
                         // file is already gone is skipped without error.
-                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension()))
+                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + item.GetExtension()))
                         {
-                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + item.GetExtension());
+                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + item.GetExtension());
                         }
 
-                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591)))
+                        if (File.Exists(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591)))
                         {
-                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.l1lilliIililI + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591));
+                            File.Delete(ContextHolder.GetCurrent().GetBaseDirectory() + global::Resources.sj(1641622540) + item.FolderName + global::Resources.sj(1641615171) + item.Name + global::Resources.sj(1641622591));
                         }
                     }
                 }
@@ -283,7 +283,7 @@ namespace App.Export
                         // Replace removes every occurrence of the extension text in the file name,
                         // not only the one at the end.
                         item.Name = file.Name.Replace(global::Resources.sj(1641622642), string.Empty);
-                        item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
+                        item.FolderName = new DirectoryInfo(folder.Name).Name;
                         item.SetExtension(global::Resources.sj(1641622642));
                         item.SetPath(file.FullName);
                         // The companion path is the file's full path with the extension text
@@ -302,7 +302,7 @@ namespace App.Export
                         };
                         item.SetKind(global::Resources.sj(1641656838));
                         item.Name = file.Name.Replace(global::Resources.sj(1641656876), string.Empty);
-                        item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
+                        item.FolderName = new DirectoryInfo(folder.Name).Name;
                         item.SetExtension(global::Resources.sj(1641656876));
                         item.SetPath(file.FullName);
                         item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
@@ -334,7 +334,7 @@ namespace App.Export
                         FileItem item = new FileItem();
                         item.SetKind(global::Resources.sj(1641656871));
                         item.Name = file.Name.Replace(global::Resources.sj(1641622642), string.Empty);
-                        item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
+                        item.FolderName = new DirectoryInfo(folder.Name).Name;
                         item.SetExtension(global::Resources.sj(1641622642));
                         item.SetPath(file.FullName);
                         item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641622642), global::Resources.sj(1641622591)));
@@ -347,7 +347,7 @@ namespace App.Export
                         FileItem item = new FileItem();
                         item.SetKind(global::Resources.sj(1641656871));
                         item.Name = file.Name.Replace(global::Resources.sj(1641656876), string.Empty);
-                        item.l1lilliIililI = new DirectoryInfo(folder.Name).Name;
+                        item.FolderName = new DirectoryInfo(folder.Name).Name;
                         item.SetExtension(global::Resources.sj(1641656876));
                         item.SetPath(file.FullName);
                         item.SetCompanionPath(file.FullName.Replace(global::Resources.sj(1641656876), global::Resources.sj(1641622591)));
@@ -855,7 +855,7 @@ namespace App.Export
             /// <summary>
             /// Name of the folder the file lies in.
             /// </summary>
-            public string l1lilliIililI
+            public string FolderName
             {
                 set
                 {
