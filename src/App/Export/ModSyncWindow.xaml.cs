@@ -487,8 +487,8 @@ namespace App.Export
                                 ShouldApply = false,
                                 bezeichnung = baseline.bezeichnung
                             };
-                            entry.epz(baseline.epz());
-                            entry.epz(baseline.GetElement());
+                            entry.SetKey(baseline.GetKey());
+                            entry.SetElement(baseline.GetElement());
                             target.Add(entry);
                             found = true;
                         }
@@ -502,8 +502,8 @@ namespace App.Export
                             ShouldApply = false,
                             bezeichnung = baseline.bezeichnung
                         };
-                        entry.epz(baseline.epz());
-                        entry.epz(baseline.GetElement());
+                        entry.SetKey(baseline.GetKey());
+                        entry.SetElement(baseline.GetElement());
                         target.Add(entry);
                     }
                 }
@@ -529,8 +529,8 @@ namespace App.Export
                             ShouldApply = false,
                             bezeichnung = installed.bezeichnung
                         };
-                        entry.epz(installed.epz());
-                        entry.epz(installed.GetElement());
+                        entry.SetKey(installed.GetKey());
+                        entry.SetElement(installed.GetElement());
                         target.Add(entry);
                     }
                 }
@@ -637,8 +637,8 @@ namespace App.Export
                         ShouldApply = false,
                         bezeichnung = element.Attribute(global::Resources.sj(1641624565)).Value
                     };
-                    entry.epz(element.Attribute(global::Resources.sj(1641613668)).Value);
-                    entry.epz(element);
+                    entry.SetKey(element.Attribute(global::Resources.sj(1641613668)).Value);
+                    entry.SetElement(element);
                     target.Add(entry);
                 }
             }
@@ -675,8 +675,8 @@ namespace App.Export
                         ShouldApply = false,
                         bezeichnung = element.Attribute(global::Resources.sj(1641624565)).Value
                     };
-                    entry.epz(element.Attribute(global::Resources.sj(1641613668)).Value);
-                    entry.epz(element);
+                    entry.SetKey(element.Attribute(global::Resources.sj(1641613668)).Value);
+                    entry.SetElement(element);
                     target.Add(entry);
                 }
             }
@@ -765,8 +765,8 @@ namespace App.Export
         {
             private bool shouldApply;
             private string designation;
-            private string epx;
-            private XElement epy;
+            private string key;
+            private XElement element;
             public bool ShouldApply
             {
                 set
@@ -793,14 +793,14 @@ namespace App.Export
             /// <summary>
             /// Key text of the entry.
             /// </summary>
-            public string epz()
+            public string GetKey()
             {
-                return epx;
+                return key;
             }
 
-            public void epz(string value)
+            public void SetKey(string value)
             {
-                epx = value;
+                key = value;
             }
 
             /// <summary>
@@ -808,24 +808,24 @@ namespace App.Export
             /// </summary>
             public XElement GetElement()
             {
-                return epy;
+                return element;
             }
 
-            public void epz(XElement value)
+            public void SetElement(XElement value)
             {
-                epy = value;
+                element = value;
             }
         }
 
         public sealed partial class FileItem
         {
             private bool shouldApply;
-            private string eqb;
+            private string kind;
             private string name;
-            private string eqd;
-            private string eqe;
-            private string eqf;
-            private string eqg;
+            private string folderName;
+            private string extension;
+            private string path;
+            private string companionPath;
 
             public bool ShouldApply
             {
@@ -859,12 +859,12 @@ namespace App.Export
             {
                 set
                 {
-                    eqd = value;
+                    folderName = value;
                 }
 
                 get
                 {
-                    return eqd;
+                    return folderName;
                 }
             }
 
@@ -873,12 +873,12 @@ namespace App.Export
             /// </summary>
             public string GetKind()
             {
-                return eqb;
+                return kind;
             }
 
             public void SetKind(string value)
             {
-                eqb = value;
+                kind = value;
             }
 
             /// <summary>
@@ -886,12 +886,12 @@ namespace App.Export
             /// </summary>
             public string GetExtension()
             {
-                return eqe;
+                return extension;
             }
 
             public void SetExtension(string value)
             {
-                eqe = value;
+                extension = value;
             }
 
             /// <summary>
@@ -899,12 +899,12 @@ namespace App.Export
             /// </summary>
             public string GetPath()
             {
-                return eqf;
+                return path;
             }
 
             public void SetPath(string value)
             {
-                eqf = value;
+                path = value;
             }
 
             /// <summary>
@@ -912,12 +912,12 @@ namespace App.Export
             /// </summary>
             public string GetCompanionPath()
             {
-                return eqg;
+                return companionPath;
             }
 
             public void SetCompanionPath(string value)
             {
-                eqg = value;
+                companionPath = value;
             }
         }
     }
