@@ -473,11 +473,11 @@ namespace App.Export
                             DeviceTreeItem _vergleich = _ModelRechts.Items[g] as DeviceTreeItem;
                             // The child is removed through its own Parent. The items shown are
                             // DeviceTreeItem, so this is the same list as _ModelRechts.Items.
-                            DeviceTreeItem eme = _vergleich.Parent as DeviceTreeItem;
+                            DeviceTreeItem parentItem = _vergleich.Parent as DeviceTreeItem;
 
                             if (_vergleich.SeitenID == clsConstants.gelöscht)
                             {
-                                eme.Items.Remove(_vergleich);
+                                parentItem.Items.Remove(_vergleich);
                             }
                         }
                     }

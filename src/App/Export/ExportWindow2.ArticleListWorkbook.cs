@@ -68,16 +68,16 @@ namespace App.Export
 				{
 					ExportWindow2.ArticleMerger merger = new ExportWindow2.ArticleMerger();
 					merger.Item = excelExportArtikels[i];
-					if (excelExportArtikels1.Exists(new Predicate<ExcelExport_Artikel>(merger.MatchesArtikel)))
+					if (excelExportArtikels1.Exists(new Predicate<ExcelExport_Artikel>(merger.IsSameArticle)))
 					{
-						string menge = excelExportArtikels1.First<ExcelExport_Artikel>(new Func<ExcelExport_Artikel, bool>(merger.MatchesArtikelAlt)).Menge;
+						string menge = excelExportArtikels1.First<ExcelExport_Artikel>(new Func<ExcelExport_Artikel, bool>(merger.IsSameArticle)).Menge;
 						string itemMenge = merger.Item.Menge;
 						double num = 0;
 						double.TryParse(menge, out num);
 						double num1 = 0;
 						if (double.TryParse(itemMenge, out num1))
 						{
-							excelExportArtikels1.First<ExcelExport_Artikel>(new Func<ExcelExport_Artikel, bool>(merger.MatchesArtikelOther)).Menge = (num + num1).ToString();
+							excelExportArtikels1.First<ExcelExport_Artikel>(new Func<ExcelExport_Artikel, bool>(merger.IsSameArticle)).Menge = (num + num1).ToString();
 						}
 					}
 					else

@@ -13,22 +13,7 @@ namespace App.Export
         {
             public ExcelExport_Artikel Item;
 
-            public bool MatchesArtikel(ExcelExport_Artikel article)
-            {
-                return IsSameArticle(article);
-            }
-
-            public bool MatchesArtikelAlt(ExcelExport_Artikel article)
-            {
-                return IsSameArticle(article);
-            }
-
-            public bool MatchesArtikelOther(ExcelExport_Artikel article)
-            {
-                return IsSameArticle(article);
-            }
-
-            private bool IsSameArticle(ExcelExport_Artikel article)
+            public bool IsSameArticle(ExcelExport_Artikel article)
             {
                 return article.Funktion == Item.Funktion && article.Positionsart == Item.Positionsart
                     && article.Produktgruppe == Item.Produktgruppe && article.Bezeichnung == Item.Bezeichnung

@@ -53,23 +53,23 @@ namespace App.Export
                 {
                     for (; enumerator.MoveNext(); )
                     {
-                        ExportWindow2.ItemMatcher matcher = new ExportWindow2.ItemMatcher();
-                        matcher.eme = enumerator.Current;
-                        if (list2.Exists(matcher.emf))
+                        ExportWindow2.ArticleMerger matcher = new ExportWindow2.ArticleMerger();
+                        matcher.Item = enumerator.Current;
+                        if (list2.Exists(matcher.IsSameArticle))
                         {
                             // A quantity that fails to parse counts as 0 on the accumulated side.
                             // If the incoming quantity fails to parse, the accumulated value is
                             // left unchanged. For example, "2" merged with "3.5" gives "5.5". "2"
                             // merged with "abc" stays "2".
-                            string sValue = list2.First(matcher.emg).Menge;
-                            string sValue2 = matcher.eme.Menge;
+                            string sValue = list2.First(matcher.IsSameArticle).Menge;
+                            string sValue2 = matcher.Item.Menge;
                             double dValue;
                             double.TryParse(sValue, out dValue);
                             // Parsing and the later ToString both use the current culture, so the
                             // summed text matches that culture's decimal separator.
                             if (double.TryParse(sValue2, out double num))
                             {
-                                list2.First(matcher.emh).Menge = (dValue + num).ToString();
+                                list2.First(matcher.IsSameArticle).Menge = (dValue + num).ToString();
                             }
                         }
                         else
@@ -82,55 +82,55 @@ namespace App.Export
                             {
                                 SeitenID = string.Empty,
                                 ArtikelID = string.Empty,
-                                Produktgruppe = matcher.eme.Produktgruppe,
-                                Bezeichnung = matcher.eme.Bezeichnung,
-                                Beschreibung = matcher.eme.Beschreibung,
-                                Menge = matcher.eme.Menge,
-                                Einheit = matcher.eme.Einheit,
-                                EP = matcher.eme.EP,
-                                Hersteller = matcher.eme.Hersteller,
-                                HerstellerKurz = matcher.eme.HerstellerKurz,
-                                Lieferant = matcher.eme.Lieferant,
-                                Bestellnummer = matcher.eme.Bestellnummer,
-                                EAN = matcher.eme.EAN,
-                                Datenblatt = matcher.eme.Datenblatt,
-                                Bauseits = matcher.eme.Bauseits,
-                                Spannung = matcher.eme.Spannung,
-                                Strom = matcher.eme.Strom,
-                                Leistung = matcher.eme.Leistung,
-                                Bemerkung = matcher.eme.Bemerkung,
-                                Sonstiges = matcher.eme.Sonstiges,
-                                Bereich = matcher.eme.Bereich,
-                                Positionsart = matcher.eme.Positionsart,
-                                LvKurz = matcher.eme.LvKurz,
-                                LvLang = matcher.eme.LvLang,
-                                Datei1Funktion = matcher.eme.Datei1Funktion,
-                                Datei1Pfad = matcher.eme.Datei1Pfad,
-                                Datei2Funktion = matcher.eme.Datei2Funktion,
-                                Datei2Pfad = matcher.eme.Datei2Pfad,
-                                Datei3Funktion = matcher.eme.Datei3Funktion,
-                                Datei3Pfad = matcher.eme.Datei3Pfad,
-                                Datei4Funktion = matcher.eme.Datei4Funktion,
-                                Datei4Pfad = matcher.eme.Datei4Pfad,
-                                Funktion = matcher.eme.Funktion,
-                                Schein = matcher.eme.Schein,
-                                ZF1 = matcher.eme.ZF1,
-                                ZF2 = matcher.eme.ZF2,
-                                FX1 = matcher.eme.FX1,
-                                FX2 = matcher.eme.FX2,
-                                FX3 = matcher.eme.FX3,
-                                FX4 = matcher.eme.FX4,
-                                FX5 = matcher.eme.FX5,
-                                FX6 = matcher.eme.FX6,
-                                FX7 = matcher.eme.FX7,
-                                FX8 = matcher.eme.FX8,
-                                FX9 = matcher.eme.FX9,
-                                FX10 = matcher.eme.FX10,
-                                FX11 = matcher.eme.FX11,
-                                FX12 = matcher.eme.FX12,
-                                FX13 = matcher.eme.FX13,
-                                FX14 = matcher.eme.FX14,
-                                FX15 = matcher.eme.FX15,
+                                Produktgruppe = matcher.Item.Produktgruppe,
+                                Bezeichnung = matcher.Item.Bezeichnung,
+                                Beschreibung = matcher.Item.Beschreibung,
+                                Menge = matcher.Item.Menge,
+                                Einheit = matcher.Item.Einheit,
+                                EP = matcher.Item.EP,
+                                Hersteller = matcher.Item.Hersteller,
+                                HerstellerKurz = matcher.Item.HerstellerKurz,
+                                Lieferant = matcher.Item.Lieferant,
+                                Bestellnummer = matcher.Item.Bestellnummer,
+                                EAN = matcher.Item.EAN,
+                                Datenblatt = matcher.Item.Datenblatt,
+                                Bauseits = matcher.Item.Bauseits,
+                                Spannung = matcher.Item.Spannung,
+                                Strom = matcher.Item.Strom,
+                                Leistung = matcher.Item.Leistung,
+                                Bemerkung = matcher.Item.Bemerkung,
+                                Sonstiges = matcher.Item.Sonstiges,
+                                Bereich = matcher.Item.Bereich,
+                                Positionsart = matcher.Item.Positionsart,
+                                LvKurz = matcher.Item.LvKurz,
+                                LvLang = matcher.Item.LvLang,
+                                Datei1Funktion = matcher.Item.Datei1Funktion,
+                                Datei1Pfad = matcher.Item.Datei1Pfad,
+                                Datei2Funktion = matcher.Item.Datei2Funktion,
+                                Datei2Pfad = matcher.Item.Datei2Pfad,
+                                Datei3Funktion = matcher.Item.Datei3Funktion,
+                                Datei3Pfad = matcher.Item.Datei3Pfad,
+                                Datei4Funktion = matcher.Item.Datei4Funktion,
+                                Datei4Pfad = matcher.Item.Datei4Pfad,
+                                Funktion = matcher.Item.Funktion,
+                                Schein = matcher.Item.Schein,
+                                ZF1 = matcher.Item.ZF1,
+                                ZF2 = matcher.Item.ZF2,
+                                FX1 = matcher.Item.FX1,
+                                FX2 = matcher.Item.FX2,
+                                FX3 = matcher.Item.FX3,
+                                FX4 = matcher.Item.FX4,
+                                FX5 = matcher.Item.FX5,
+                                FX6 = matcher.Item.FX6,
+                                FX7 = matcher.Item.FX7,
+                                FX8 = matcher.Item.FX8,
+                                FX9 = matcher.Item.FX9,
+                                FX10 = matcher.Item.FX10,
+                                FX11 = matcher.Item.FX11,
+                                FX12 = matcher.Item.FX12,
+                                FX13 = matcher.Item.FX13,
+                                FX14 = matcher.Item.FX14,
+                                FX15 = matcher.Item.FX15,
                                 Anlage = string.Empty,
                                 AnlageBeschreibung = string.Empty,
                                 Gewerk = string.Empty,
