@@ -2861,7 +2861,7 @@ namespace App.Export
     {
       private bool selected;
       private string entryName;
-      private XElement dfy;
+      private XElement element;
 
       public bool work
       {
@@ -2889,21 +2889,21 @@ namespace App.Export
 
       public XElement GetElement()
       {
-        return this.dfy;
+        return this.element;
       }
 
       public void SetElement(XElement value)
       {
-        this.dfy = value;
+        this.element = value;
       }
     }
 
     public sealed partial class FileEntry
     {
       private bool selected;
-      private string ddm;
+      private string folderName;
       private string fileName;
-      private string ddo;
+      private string filePath;
 
       public bool work
       {
@@ -2934,23 +2934,23 @@ namespace App.Export
       {
         get
         {
-          return this.ddm;
+          return this.folderName;
         }
         set
         {
-          this.ddm = value;
+          this.folderName = value;
         }
       }
 
       // The full path of the file.
       public string GetPath()
       {
-        return this.ddo;
+        return this.filePath;
       }
 
       public void SetPath(string value)
       {
-        this.ddo = value;
+        this.filePath = value;
       }
     }
   }
