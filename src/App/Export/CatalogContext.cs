@@ -59,7 +59,7 @@ namespace App.Export
             // Empty constructor
         }
 
-        public void aqa(List<string> value) { _allgemein = value; }
+        public void SetAllgemein(List<string> value) { _allgemein = value; }
         public void SetGeneralList(List<string> value) { _allgemein = value; }
 
         public List<string> GetRhFiles() { return _rhFiles; }
@@ -200,7 +200,7 @@ namespace App.Export
 
         #region Produktgruppen
         public List<FeatureRecord> GetProduktgruppen() { return _produktgruppen; }
-        public void aqa(List<FeatureRecord> value) { _produktgruppen = value; }
+        public void SetProduktgruppen(List<FeatureRecord> value) { _produktgruppen = value; }
         public List<FeatureRecord> GetProductGroups() { return _produktgruppen; }
         public List<FeatureRecord> GetFeatureRecords() { return _produktgruppen; }
 
@@ -213,7 +213,7 @@ namespace App.Export
 
         #region Funktionsliste
         public List<VdiRecord> GetFunktionsliste() { return _funktionsliste; }
-        public void aqa(List<VdiRecord> value) { _funktionsliste = value; }
+        public void SetFunktionsliste(List<VdiRecord> value) { _funktionsliste = value; }
         public List<VdiRecord> GetCatalogEntries() { return _funktionsliste; }
         public List<VdiRecord> GetFunctionList() { return _funktionsliste; }
         public List<VdiRecord> GetFunctionCatalog() { return _funktionsliste; }

@@ -22,7 +22,7 @@ namespace App.Export
 			DataRepository.SetInstance(new CatalogContext());
 			// Each remark list gets its own empty instance here. Every loop below calls Add on the
 			// getter, so a list left unassigned would not be empty when filling starts.
-			DataRepository.Instance().aqa(new List<string>());
+			DataRepository.Instance().SetAllgemein(new List<string>());
 			DataRepository.Instance().SetRhFiles(new List<string>());
 			DataRepository.Instance().SetRhHealth(new List<string>());
 			DataRepository.Instance().SetRhPsole(new List<string>());
@@ -64,8 +64,8 @@ namespace App.Export
 			DataRepository.Instance().arn(new List<string>());
 			// The two record lists are reset alongside the string lists, so records from an
 			// earlier load never mix with the new ones.
-			DataRepository.Instance().aqa(new List<FeatureRecord>());
-			DataRepository.Instance().aqa(new List<VdiRecord>());
+			DataRepository.Instance().SetProduktgruppen(new List<FeatureRecord>());
+			DataRepository.Instance().SetFunktionsliste(new List<VdiRecord>());
 			// Any exception from here on ends the load. Lists filled before the failure keep their
 			// entries, and the lists still to come stay empty.
 			try
