@@ -57,39 +57,10 @@ public sealed partial class TemplateToken
     }
 
     /// <summary>
-    /// Two values compared after the "?" rule of SelectValue.
-    /// </summary>
-    public string rm(string span, string spanAuswahl)
-    {
-        return SelectValue(span, spanAuswahl);
-    }
-
-    /// <summary>
-    /// The plant description, picked by the "?" rule of SelectAlternate.
-    /// </summary>
-    public string rm(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich)
-    {
-        return SelectAlternate(span, spanAuswahl, bidr_maennlich, bidr_weiblich);
-    }
-
-    public string rm(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich, string feld01, string feld02, string feld04, string feld05, string feld06, string feld03)
-    {
-        return RenderTokens(span, spanAuswahl, bidr_maennlich, bidr_weiblich, feld01, feld02, feld04, feld05, feld06, feld03);
-    }
-
-    /// <summary>
     /// The tag of a sheet, built from the selection rules (RenderPrimary).
     /// </summary>
     public string BuildLabel(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich)
     {
         return RenderPrimary(span, spanAuswahl, bidr_maennlich, bidr_weiblich);
-    }
-
-    /// <summary>
-    /// The description of a sheet, built from the picture rules (RenderSecondary).
-    /// </summary>
-    public string rn(string span, string spanAuswahl, string bidr_maennlich, string bidr_weiblich)
-    {
-        return RenderSecondary(span, spanAuswahl, bidr_maennlich, bidr_weiblich);
     }
 }

@@ -169,7 +169,7 @@ namespace App.Export
 											channel.Anlage,
 											channel.Betriebsmittel_Vorzeichen + channel.Betriebsmittel_Zähler,
 											channel.Betriebsmittel_Funktionstext,
-											BmkBuilder.rm(BmkConstants.VorBmkItem, BmkConstants.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2),
+											BmkBuilder.RenderTokensFull(BmkConstants.VorBmkItem, BmkConstants.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2),
 											channel.Vorzeichen,
 											channel.Zähler,
 											channel.Funktion,

@@ -113,12 +113,12 @@ namespace App.Export
 								DeviceTreeItem channel = item.Items[i] as DeviceTreeItem;
 								// A channel is written as a nested element with the same name as a
 								// group. Its label comes from JoinPath over four channel fields,
-								// and its identifier comes from bmkResolver.rm over the shared
+								// and its identifier comes from bmkResolver.RenderTokensFull over the shared
 								// prefix sources and the channel's own fields.
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647130))
 								});
 								// The number element records the 1-based channel position. For
@@ -149,7 +149,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647130))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -177,7 +177,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647204))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -206,7 +206,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647573))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -234,7 +234,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647573))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -260,7 +260,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647399))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -289,7 +289,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647399))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -309,7 +309,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647204))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -337,7 +337,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647399))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -354,7 +354,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647204))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -382,7 +382,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647399))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -399,7 +399,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647130))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -424,7 +424,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647130))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]
@@ -454,7 +454,7 @@ namespace App.Export
 								XElement channelElement = new XElement(StringTable.sj(1641648044), new object[]
 								{
 									new XAttribute(StringTable.sj(1641647320), this.JoinPath(channel.IO, channel.AnlageBeschreibung, channel.Betriebsmittel_Funktionstext, channel.Funktion)),
-									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.rm(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
+									new XAttribute(StringTable.sj(1641647342), this.bmkResolver.RenderTokensFull(this.bmkSource.VorBmkItem, this.bmkSource.BmkItem, channel.Anlage, channel.Gewerk, channel.Betriebsmittel_Vorzeichen, channel.Betriebsmittel_Zähler, channel.Betriebsmittel_Funktionstext, channel.Betriebsmittel_TechnischeAngabe, channel.Betriebsmittel_Graviertext, channel.Betriebsmittel_Montageort, channel.Vorzeichen, channel.Zähler, channel.Kommunikation, channel.Art, channel.Typ, channel.Funktion, channel.FunktionKurz, channel.Signal, channel.Bemerkung, channel.Sonstiges, channel.ZF_1, channel.ZF_2).ToString()),
 									new XAttribute(StringTable.sj(1641647299), StringTable.sj(1641647204))
 								});
 								XElement numberElement = new XElement(StringTable.sj(1641647111), new object[]

@@ -139,8 +139,8 @@ namespace App.Export {
                                     // together with the equipment's L_ values instead of being
                                     // copied straight from the equipment. Gewerk and the
                                     // Betriebsmittel_ fields below are copied as they are.
-                                    dataPoint.Anlage = this.anlageResolver.rm(matcher.Item.Anlage, matcher.Item.L_Anlage);
-                                    dataPoint.AnlageBeschreibung = this.anlageResolver.rm(matcher.Item.Anlage, matcher.Item.L_Anlage, matcher.Item.AnlageBeschreibung, matcher.Item.L_Anlagenbeschreibung);
+                                    dataPoint.Anlage = this.anlageResolver.SelectValue(matcher.Item.Anlage, matcher.Item.L_Anlage);
+                                    dataPoint.AnlageBeschreibung = this.anlageResolver.SelectAlternate(matcher.Item.Anlage, matcher.Item.L_Anlage, matcher.Item.AnlageBeschreibung, matcher.Item.L_Anlagenbeschreibung);
                                     dataPoint.Gewerk = matcher.Item.Gewerk;
                                     dataPoint.Betriebsmittel_Vorzeichen = matcher.Item.Vorzeichen;
                                     dataPoint.Betriebsmittel_Zähler = matcher.Item.Zähler;

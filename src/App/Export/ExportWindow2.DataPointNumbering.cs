@@ -95,8 +95,8 @@ namespace App.Export
 					list5.AddRange(dataPoints2.FindAll((ExcelExport_Datenpunkt fv) => (fv.Funktionstext.IndexOf(StringTable.sj(1641657625)) == 0 || fv.Funktionstext.IndexOf(StringTable.sj(1641657608)) == 0) && fv.Betriebsmittel == item6.BMK && fv.Betriebsmittelbeschreibung == item6.Beschreibung));
 					foreach (ExcelExport_Datenpunkt item7 in list5)
 					{
-						item7.Anlage = anlageResolver.rm(item6.Anlage, item6.L_Anlage);
-						item7.AnlageBeschreibung = anlageResolver.rm(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
+						item7.Anlage = anlageResolver.SelectValue(item6.Anlage, item6.L_Anlage);
+						item7.AnlageBeschreibung = anlageResolver.SelectAlternate(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
 						item7.Gewerk = item6.Gewerk;
 						item7.Betriebsmittel_Vorzeichen = item6.Vorzeichen;
 						item7.Betriebsmittel_Zähler = item6.Zähler;
@@ -203,8 +203,8 @@ namespace App.Export
 					list4.AddRange(dataPoints2.FindAll((ExcelExport_Datenpunkt fv) => (fv.Funktionstext.IndexOf(StringTable.sj(1641657625)) == 0 || fv.Funktionstext.IndexOf(StringTable.sj(1641657608)) == 0) && fv.Betriebsmittel == item6.BMK && fv.Betriebsmittelbeschreibung == item6.Beschreibung));
 					foreach (ExcelExport_Datenpunkt item7 in list4)
 					{
-						item7.Anlage = anlageResolver.rm(item6.Anlage, item6.L_Anlage);
-						item7.AnlageBeschreibung = anlageResolver.rm(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
+						item7.Anlage = anlageResolver.SelectValue(item6.Anlage, item6.L_Anlage);
+						item7.AnlageBeschreibung = anlageResolver.SelectAlternate(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
 						item7.Gewerk = item6.Gewerk;
 						item7.Betriebsmittel_Vorzeichen = item6.Vorzeichen;
 						item7.Betriebsmittel_Zähler = item6.Zähler;
@@ -317,8 +317,8 @@ namespace App.Export
 					list4.AddRange(dataPoints2.FindAll((ExcelExport_Datenpunkt fv) => fv.Funktionstext.IndexOf(StringTable.sj(1641657642)) == 0 && fv.Betriebsmittel == item6.BMK && fv.Betriebsmittelbeschreibung == item6.Beschreibung));
 					foreach (ExcelExport_Datenpunkt item7 in list4)
 					{
-						item7.Anlage = anlageResolver.rm(item6.Anlage, item6.L_Anlage);
-						item7.AnlageBeschreibung = anlageResolver.rm(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
+						item7.Anlage = anlageResolver.SelectValue(item6.Anlage, item6.L_Anlage);
+						item7.AnlageBeschreibung = anlageResolver.SelectAlternate(item6.Anlage, item6.L_Anlage, item6.AnlageBeschreibung, item6.L_Anlagenbeschreibung);
 						item7.Gewerk = item6.Gewerk;
 						item7.Betriebsmittel_Vorzeichen = item6.Vorzeichen;
 						item7.Betriebsmittel_Zähler = item6.Zähler;

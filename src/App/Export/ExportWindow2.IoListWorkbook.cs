@@ -102,8 +102,8 @@ namespace App.Export
                     {
                         // The plant text for the point is resolved from both the plant identifier
                         // and equipment.L_Anlage, so it can differ from equipment.Anlage.
-                        point.Anlage = anlageResolver.rm(equipment.Anlage, equipment.L_Anlage);
-                        point.AnlageBeschreibung = anlageResolver.rm(equipment.Anlage, equipment.L_Anlage, equipment.AnlageBeschreibung, equipment.L_Anlagenbeschreibung);
+                        point.Anlage = anlageResolver.SelectValue(equipment.Anlage, equipment.L_Anlage);
+                        point.AnlageBeschreibung = anlageResolver.SelectAlternate(equipment.Anlage, equipment.L_Anlage, equipment.AnlageBeschreibung, equipment.L_Anlagenbeschreibung);
                         point.Gewerk = equipment.Gewerk;
 
                         // Equipment fields are copied onto every point so each sheet row can be
@@ -407,7 +407,7 @@ namespace App.Export
                             // The combined identifier is built from the project identifiers, the
                             // plant, the trade, and the equipment and point fields. It goes into a
                             // column that the plant header row leaves untouched.
-                            worksheet.Cells[Resources.sj(1641614568) + (index + rowOffset).ToString()].Value = anlageResolver.rm(project.VorBmkItem, project.BmkItem, exportPoints[index].Anlage, exportPoints[index].Gewerk, exportPoints[index].Betriebsmittel_Vorzeichen, exportPoints[index].Betriebsmittel_Zähler,
+                            worksheet.Cells[Resources.sj(1641614568) + (index + rowOffset).ToString()].Value = anlageResolver.RenderTokensFull(project.VorBmkItem, project.BmkItem, exportPoints[index].Anlage, exportPoints[index].Gewerk, exportPoints[index].Betriebsmittel_Vorzeichen, exportPoints[index].Betriebsmittel_Zähler,
                                 exportPoints[index].Betriebsmittel_Funktionstext, exportPoints[index].Betriebsmittel_TechnischeAngabe, exportPoints[index].Betriebsmittel_Graviertext, exportPoints[index].Betriebsmittel_Montageort, exportPoints[index].Vorzeichen,
                                 exportPoints[index].Zähler, exportPoints[index].Kommunikation, exportPoints[index].Art, exportPoints[index].Typ, exportPoints[index].Funktion, exportPoints[index].FunktionKurz,
                                 exportPoints[index].Signal, exportPoints[index].Bemerkung, exportPoints[index].Sonstiges, exportPoints[index].Funktion_Funktionsliste, exportPoints[index].Zusatzfeld);

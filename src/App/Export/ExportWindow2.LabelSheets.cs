@@ -83,15 +83,15 @@ namespace App.Export
 
                             // An empty result from the resolver means the plant has no code of its
                             // own. The label then uses only the description of the function item.
-                            if (anlageResolver.rm(functionItem.BmkItem, functionRow.L_Anlage) == string.Empty)
+                            if (anlageResolver.SelectValue(functionItem.BmkItem, functionRow.L_Anlage) == string.Empty)
                             {
                                 functionRow.Anlage = string.Empty;
                                 functionRow.AnlageBeschreibung = functionItem.BeschreibungItem;
                             }
                             else
                             {
-                                functionRow.Anlage = anlageResolver.rm(functionItem.BmkItem, functionRow.L_Anlage);
-                                functionRow.AnlageBeschreibung = anlageResolver.rm(functionItem.BmkItem, functionRow.L_Anlage, functionItem.BeschreibungItem, functionRow.L_Anlagenbeschreibung);
+                                functionRow.Anlage = anlageResolver.SelectValue(functionItem.BmkItem, functionRow.L_Anlage);
+                                functionRow.AnlageBeschreibung = anlageResolver.SelectAlternate(functionItem.BmkItem, functionRow.L_Anlage, functionItem.BeschreibungItem, functionRow.L_Anlagenbeschreibung);
                             }
                             // The trade always comes from the function item, whichever branch
                             // resolved the plant.
@@ -678,9 +678,9 @@ namespace App.Export
                                             // row that will open this page, read before any rows
                                             // are consumed. So each page is named after the plant
                                             // of its first item.
-                                            pageItem.BeschreibungItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                            pageItem.BeschreibungItem = anlageResolver.RenderSecondary(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                             pageItem.FunktionItem = StringTable.sj(1641657457);
-                                            pageItem.HinweisItem = anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
+                                            pageItem.HinweisItem = anlageResolver.RenderSecondary(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983));
                                             pageItem.GuidItem = Guid.NewGuid();
                                             pageItem.Seite = StringTable.sj(1641621701);
                                             pageItem.Zähler = StringTable.sj(1641621701);
@@ -710,7 +710,7 @@ namespace App.Export
                                             if (carryOver || page == 1)
                                             {
                                                 replacer.Replace(StringTable.sj(1641663190), string.Empty);
-                                                replacer.Replace(StringTable.sj(1641663169), anlageResolver.rn(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                replacer.Replace(StringTable.sj(1641663169), anlageResolver.RenderSecondary(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                 replacer.Replace(StringTable.sj(1641663031), anlageItems[rowIndex].AnlageBeschreibung.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                             }
 
@@ -799,7 +799,7 @@ namespace App.Export
                                                         // across pages, so the first item on page 2 is
                                                         // numbered 26 and not 1.
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663010), (rowIndex + 1).ToString());
-                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663068), anlageResolver.rm(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageResolver.rm(anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()), anlageItems[rowIndex].GetGewerk(), anlageItems[rowIndex].Betriebsmittel_Vorzeichen, anlageItems[rowIndex].GetBetriebsmittel_Zähler(), anlageItems[rowIndex].Betriebsmittel_Funktionstext, anlageItems[rowIndex].GetTechnischeAngabe(), anlageItems[rowIndex].GetGraviertext(), anlageItems[rowIndex].Betriebsmittel_Montageort).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
+                                                        replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663068), anlageResolver.RenderTokens(selectedItem.VorBmkItem, selectedItem.BmkItem, anlageResolver.SelectValue(anlageItems[rowIndex].Anlage, anlageItems[rowIndex].GetGewerk()), anlageItems[rowIndex].GetGewerk(), anlageItems[rowIndex].Betriebsmittel_Vorzeichen, anlageItems[rowIndex].GetBetriebsmittel_Zähler(), anlageItems[rowIndex].Betriebsmittel_Funktionstext, anlageItems[rowIndex].GetTechnischeAngabe(), anlageItems[rowIndex].GetGraviertext(), anlageItems[rowIndex].Betriebsmittel_Montageort).Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663045), anlageItems[rowIndex].Betriebsmittel_Funktionstext.Replace(StringTable.sj(1641649807), StringTable.sj(1641663228)).Replace(StringTable.sj(1641649844), StringTable.sj(1641663208)).Replace(StringTable.sj(1641649881), StringTable.sj(1641663001)).Replace(StringTable.sj(1641649868), StringTable.sj(1641662984)).Replace(StringTable.sj(1641649919), StringTable.sj(1641662983)));
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663103), string.Empty);
                                                         replacer.Replace((StringTable.sj(1641663198) + lineKey) + StringTable.sj(1641663081), string.Empty);

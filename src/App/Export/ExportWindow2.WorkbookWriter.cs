@@ -138,8 +138,8 @@ namespace App.Export {
                             // The plant text written on the article comes from anlageResolver,
                             // built from the equipment's Anlage and L_Anlage. It is not copied
                             // straight from the equipment.
-                            article.Anlage = anlageResolver.rm(filter.Item.Anlage, filter.Item.L_Anlage);
-                            article.AnlageBeschreibung = anlageResolver.rm(filter.Item.Anlage, filter.Item.L_Anlage, filter.Item.AnlageBeschreibung, filter.Item.L_Anlagenbeschreibung);
+                            article.Anlage = anlageResolver.SelectValue(filter.Item.Anlage, filter.Item.L_Anlage);
+                            article.AnlageBeschreibung = anlageResolver.SelectAlternate(filter.Item.Anlage, filter.Item.L_Anlage, filter.Item.AnlageBeschreibung, filter.Item.L_Anlagenbeschreibung);
                             article.Gewerk = filter.Item.Gewerk;
                             // The prefix and the counter are kept apart here. They are joined into
                             // one cell only when the row is written.
@@ -305,7 +305,7 @@ namespace App.Export {
                             sheet.Cells[StringTable.sj(1641628433) + (index + rowOffset)].Value = articles[index].Betriebsmittel_TechnischeAngabe;
                             // This cell is built by anlageResolver from the item's identifiers
                             // together with the article's plant and equipment fields.
-                            sheet.Cells[StringTable.sj(1641628425) + (index + rowOffset)].Value = anlageResolver.rm(item.VorBmkItem, item.BmkItem, articles[index].Anlage, articles[index].Gewerk, articles[index].Betriebsmittel_Vorzeichen, articles[index].Betriebsmittel_Zähler, articles[index].Betriebsmittel_Funktionstext, articles[index].Betriebsmittel_TechnischeAngabe, articles[index].Betriebsmittel_Graviertext, articles[index].Betriebsmittel_Montageort);
+                            sheet.Cells[StringTable.sj(1641628425) + (index + rowOffset)].Value = anlageResolver.RenderTokens(item.VorBmkItem, item.BmkItem, articles[index].Anlage, articles[index].Gewerk, articles[index].Betriebsmittel_Vorzeichen, articles[index].Betriebsmittel_Zähler, articles[index].Betriebsmittel_Funktionstext, articles[index].Betriebsmittel_TechnischeAngabe, articles[index].Betriebsmittel_Graviertext, articles[index].Betriebsmittel_Montageort);
                             sheet.Cells[StringTable.sj(1641628417) + (index + rowOffset)].Value = articles[index].Produktgruppe;
                             sheet.Cells[StringTable.sj(1641628473) + (index + rowOffset)].Value = articles[index].Bezeichnung;
                             sheet.Cells[StringTable.sj(1641628465) + (index + rowOffset)].Value = articles[index].Beschreibung;
