@@ -73,7 +73,7 @@ namespace App.Export {
                         childEnumerator = ((System.Collections.IEnumerable)anlageItem.Items).GetEnumerator();
                         try {
                             while (((System.Collections.IEnumerator)childEnumerator).MoveNext()) {
-                                ItemFilter4 filter = new ItemFilter4();
+                                PageEquipmentFilter filter = new PageEquipmentFilter();
                                 filter.Page = (DocumentTreeItem)childEnumerator.Current;
                                 // The filter is built anew for each child so that its predicate
                                 // compares against that child alone. Results from every child of

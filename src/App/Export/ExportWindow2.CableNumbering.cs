@@ -412,7 +412,7 @@ namespace App.Export
                         }
                         foreach (string sign in signs)
                         {
-                            var signGroup = new SignGroupScope2();
+                            var signGroup = new AnlageGroupScope();
                             signGroup.Sign = sign;
                             int numbered = 0;
                             int highest = 0;

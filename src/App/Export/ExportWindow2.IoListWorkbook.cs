@@ -66,7 +66,7 @@ namespace App.Export
                         List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel> matches = new List<DiagramDesigner.Klassen.ExcelExport_Betriebsmittel>();
                         foreach (DocumentTreeItem entry in child.Items)
                         {
-                            ItemFilter2 filter = new ItemFilter2();
+                            FunctionNodeContext filter = new FunctionNodeContext();
                             filter.Source = entry;
                             matches.AddRange(equipmentItems.FindAll(filter.MatchesSeitenId));
                         }
@@ -94,7 +94,7 @@ namespace App.Export
                 {
                     // One matcher per piece of equipment, so FindAll below returns only that
                     // equipment's data points.
-                    DatapointMatcher2 matcher = new DatapointMatcher2();
+                    EquipmentDatapointMatcher matcher = new EquipmentDatapointMatcher();
                     matcher.Equipment = equipment;
                     List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt> found = new List<DiagramDesigner.Klassen.ExcelExport_Datenpunkt>();
                     found.AddRange(dataPoints2.FindAll(matcher.BelongsToEquipment));

@@ -228,7 +228,7 @@ namespace App.Export {
                 remaining.AddRange(articleRows);
 
                 foreach (var filter in filters) {
-                    var matcher = new ArticleFilter2 {
+                    var matcher = new ColumnValueFilter {
                         Holder = filter,
                         Property = typeof(DiagramDesigner.Klassen.ExcelExport_Artikel).GetProperty(filter.Key2())
                     };

@@ -35,7 +35,7 @@ namespace App.Export {
                 int rowOffset;
                 ExcelWorksheet sheet;
                 List<ExcelExport_Artikel> articles;
-                ExportWindow2.ArticleFilter3 filter;
+                ExportWindow2.EquipmentArticleFilter filter;
                 ExcelPackage package;
                 // Every data file read below uses the same path: a base folder, a subfolder, the
                 // item's Guid and a suffix. All of them read the data stored for this one item.
@@ -55,7 +55,7 @@ namespace App.Export {
                 List<ExcelExport_Betriebsmittel> allEquipment = new List<ExcelExport_Betriebsmittel>();
                 articles = new List<ExcelExport_Artikel>();
                 childEnumerator = ((IEnumerable)item.Items).GetEnumerator();
-                ExportWindow2.ResourceFilter resourceFilter;
+                PageEquipmentFilter resourceFilter;
                 string currentAnlage;
                 try {
                     while (childEnumerator.MoveNext()) {
@@ -67,7 +67,7 @@ namespace App.Export {
                             subEnumerator = ((IEnumerable)child.Items).GetEnumerator();
                             try {
                                 while (subEnumerator.MoveNext()) {
-                                    resourceFilter = new ExportWindow2.ResourceFilter();
+                                    resourceFilter = new PageEquipmentFilter();
                                     // Each grandchild gets its own filter instance, so FindAll
                                     // collects the equipmentItems entries that belong to that
                                     // grandchild. An entry matched by two grandchildren is added
@@ -130,7 +130,7 @@ namespace App.Export {
                         // tests against that entry only. An article matched by several entries is
                         // the same object each time, so the last entry's values overwrite the
                         // earlier ones on it.
-                        filter = new ExportWindow2.ArticleFilter3();
+                        filter = new ExportWindow2.EquipmentArticleFilter();
                         filter.Item = equipmentEnumerator.Current;
                         matchedArticles = new List<ExcelExport_Artikel>();
                         matchedArticles.AddRange(articles2.FindAll(filter.MatchesArtikelIds));

@@ -6,7 +6,7 @@ namespace App.Export
     /// Keeps one piece of equipment, to find its data points: a data point row carries the ID of
     /// the block it belongs to as its DatenpunktID.
     /// </summary>
-    public sealed class DatapointMatcher2
+    public sealed class EquipmentDatapointMatcher
     {
         public ExcelExport_Betriebsmittel Equipment;
 

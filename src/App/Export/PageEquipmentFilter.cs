@@ -3,9 +3,9 @@ using DiagramDesigner.Klassen;
 namespace App.Export
 {
     /// <summary>
-    /// Keeps one child of a plant node, to find the equipment placed on its page.
+    /// Keeps one page, to find the equipment placed on it.
     /// </summary>
-    public sealed class ItemFilter4
+    public sealed class PageEquipmentFilter
     {
         public DocumentTreeItem Page;
 

@@ -9,7 +9,7 @@ namespace App.Export
     /// IsDifferentValue is true for the rows whose value differs from the filter value, which
     /// the caller then drops.
     /// </summary>
-    public class ArticleFilter2
+    public class ColumnValueFilter
     {
         public ExportWindow2.ColumnFilter Holder;
         public PropertyInfo Property;

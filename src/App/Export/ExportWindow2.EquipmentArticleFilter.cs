@@ -8,7 +8,7 @@ namespace App.Export
         /// Keeps one piece of equipment, to find its articles: an article row carries the ID of
         /// the block it belongs to as its ArtikelID.
         /// </summary>
-        public sealed class ArticleFilter3
+        public sealed class EquipmentArticleFilter
         {
             public ExcelExport_Betriebsmittel Item;
 
