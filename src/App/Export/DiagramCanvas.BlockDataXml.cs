@@ -34,7 +34,7 @@ namespace App.Export
             System.Windows.Controls.Canvas.SetTop(diagramItem, double.Parse(attributes.Element("Y").Value, System.Globalization.CultureInfo.InvariantCulture) + offsetTop);
             System.Windows.Controls.Panel.SetZIndex(diagramItem, int.Parse(attributes.Element("ZIndex").Value));
 
-            object itemContent = System.Windows.Markup.XamlReader.Load(System.Xml.XmlReader.Create(new StringReader(CheckedMarkup(attributes.Element("Inhalt").Value))));
+            object itemContent = LoadCheckedContent(attributes.Element("Inhalt").Value);
             diagramItem.Content = itemContent;
 
             diagramItem.Roatate = double.Parse(attributes.Element("Inhalt").Attribute("Roatation").Value, System.Globalization.CultureInfo.InvariantCulture);

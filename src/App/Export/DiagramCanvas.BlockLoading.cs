@@ -7,10 +7,10 @@ namespace App.Export
     public sealed partial class DiagramCanvas : System.Windows.Controls.Canvas
     {
         /// <summary>
-        /// Returns the stored item markup unchanged, or throws if it creates types from outside WPF
-        /// and this program, data providers, or uses factory methods, code or external resources.
+        /// Loads stored item markup, or throws if it creates types from outside WPF and this
+        /// program, data providers, or uses factory methods, code or external resources.
         /// </summary>
-        private static string CheckedMarkup(string markup)
+        private static object LoadCheckedContent(string markup)
         {
             System.Reflection.Assembly[] allowed = { typeof(System.Windows.Controls.Canvas).Assembly, typeof(System.Windows.UIElement).Assembly, typeof(System.Windows.DependencyObject).Assembly, typeof(System.Xaml.XamlSchemaContext).Assembly, typeof(DiagramCanvas).Assembly };
             using (System.Xaml.XamlXmlReader reader = new System.Xaml.XamlXmlReader(System.Xml.XmlReader.Create(new System.IO.StringReader(markup)), System.Windows.Markup.XamlReader.GetWpfSchemaContext()))
@@ -30,7 +30,7 @@ namespace App.Export
                     }
                 }
             }
-            return markup;
+            return System.Windows.Markup.XamlReader.Load(System.Xml.XmlReader.Create(new System.IO.StringReader(markup)));
         }
         public BlockElement LoadElement(System.Xml.Linq.XElement element, System.Guid point, double componentWidthDefaultValue, double componentHeightDefaultValue, string funktionstextDefaultValue, string uIDStringForIMGFilePath)
         {
@@ -44,7 +44,7 @@ namespace App.Export
             System.Windows.Controls.Canvas.SetLeft(diagramElement, double.Parse(element.Element(Resources.GetString(1641612003)).Value, System.Globalization.CultureInfo.InvariantCulture) + componentWidthDefaultValue);
             System.Windows.Controls.Canvas.SetTop(diagramElement, double.Parse(element.Element(Resources.GetString(1641614943)).Value, System.Globalization.CultureInfo.InvariantCulture) + componentHeightDefaultValue);
             System.Windows.Controls.Panel.SetZIndex(diagramElement, int.Parse(element.Element(Resources.GetString(1641614914)).Value));
-            diagramElement.Content = System.Windows.Markup.XamlReader.Load(System.Xml.XmlReader.Create(new System.IO.StringReader(CheckedMarkup(element.Element(Resources.GetString(1641614975)).Value))));
+            diagramElement.Content = LoadCheckedContent(element.Element(Resources.GetString(1641614975)).Value);
             diagramElement.Roatate = double.Parse(element.Element(Resources.GetString(1641614975)).Attribute(Resources.GetString(1641623025)).Value, System.Globalization.CultureInfo.InvariantCulture);
             diagramElement.FlipX = double.Parse(element.Element(Resources.GetString(1641614975)).Attribute(Resources.GetString(1641623022)).Value, System.Globalization.CultureInfo.InvariantCulture);
             diagramElement.FlipY = double.Parse(element.Element(Resources.GetString(1641614975)).Attribute(Resources.GetString(1641622810)).Value, System.Globalization.CultureInfo.InvariantCulture);

@@ -205,7 +205,7 @@ namespace App.Export
 			SetLeft(graphicItem, double.Parse(element.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + difX);
 			SetTop(graphicItem, double.Parse(element.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + difY);
 			SetZIndex(graphicItem, int.Parse(element.Element(StringTable.GetString(1641614914)).Value));
-			object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(element.Element(StringTable.GetString(1641614975)).Value))));
+			object content = LoadCheckedContent(element.Element(StringTable.GetString(1641614975)).Value);
 			graphicItem.Content = content;
 			Geometry geometry = Geometry.Parse(element.Element(StringTable.GetString(1641615061)).Value);
 			graphicItem.PathData = new System.Windows.Shapes.Path();

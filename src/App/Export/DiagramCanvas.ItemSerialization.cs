@@ -24,8 +24,7 @@ namespace App.Export {
 			Canvas.SetLeft(item, Double.Parse(element.Element(StringTable.sj(1641612003)).Value, CultureInfo.InvariantCulture) + iAddX);
 			Canvas.SetTop(item, Double.Parse(element.Element(StringTable.sj(1641614943)).Value, CultureInfo.InvariantCulture) + iAddY);
 			Canvas.SetZIndex(item, Int32.Parse(element.Element(StringTable.sj(1641614914)).Value));
-			object content = XamlReader.Load(
-				XmlReader.Create(new StringReader(CheckedMarkup(element.Element(StringTable.sj(1641614975)).Value))));
+			object content = LoadCheckedContent(element.Element(StringTable.sj(1641614975)).Value);
 			item.Content = content;
 			item.Reihenfolge = Int32.Parse(element.Element(StringTable.sj(1641615302)).Value);
 			item.Funktionsgruppe = element.Element(StringTable.sj(1641615336)).Value.ToString();

@@ -228,7 +228,7 @@ namespace App.Export
             Canvas.SetLeft(item, double.Parse(itemXml.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + offsetX);
             Canvas.SetTop(item, double.Parse(itemXml.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + offsetY);
             Panel.SetZIndex(item, int.Parse(itemXml.Element(StringTable.GetString(1641614914)).Value));
-            object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(itemXml.Element(StringTable.GetString(1641614975)).Value))));
+            object content = LoadCheckedContent(itemXml.Element(StringTable.GetString(1641614975)).Value);
             item.Content = content;
             return item;
         }
@@ -243,7 +243,7 @@ namespace App.Export
             Canvas.SetLeft(item, double.Parse(itemXml.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + offsetX);
             Canvas.SetTop(item, double.Parse(itemXml.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + offsetY);
             Panel.SetZIndex(item, int.Parse(itemXml.Element(StringTable.GetString(1641614914)).Value));
-            object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(itemXml.Element(StringTable.GetString(1641614975)).Value))));
+            object content = LoadCheckedContent(itemXml.Element(StringTable.GetString(1641614975)).Value);
             item.Content = content;
             item.ImgPathString = itemXml.Element(StringTable.GetString(1641614951)).Value;
             item.Format = itemXml.Element(StringTable.GetString(1641615243)).Value;
@@ -261,7 +261,7 @@ namespace App.Export
             Canvas.SetLeft(item, double.Parse(itemXml.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + offsetX);
             Canvas.SetTop(item, double.Parse(itemXml.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + offsetY);
             Panel.SetZIndex(item, int.Parse(itemXml.Element(StringTable.GetString(1641614914)).Value));
-            object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(itemXml.Element(StringTable.GetString(1641614975)).Value))));
+            object content = LoadCheckedContent(itemXml.Element(StringTable.GetString(1641614975)).Value);
             item.Content = content;
             return item;
         }
@@ -292,7 +292,7 @@ namespace App.Export
             Canvas.SetLeft(item, double.Parse(itemXml.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + offsetX);
             Canvas.SetTop(item, double.Parse(itemXml.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + offsetY);
             Panel.SetZIndex(item, int.Parse(itemXml.Element(StringTable.GetString(1641614914)).Value));
-            object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(itemXml.Element(StringTable.GetString(1641614975)).Value))));
+            object content = LoadCheckedContent(itemXml.Element(StringTable.GetString(1641614975)).Value);
             item.Farbe = (Color)ColorConverter.ConvertFromString(itemXml.Element(StringTable.GetString(1641615284)).Value);
             item.Content = content;
             return item;
@@ -351,7 +351,7 @@ namespace App.Export
             Canvas.SetLeft(item, double.Parse(itemXml.Element(StringTable.GetString(1641612003)).Value, CultureInfo.InvariantCulture) + offsetX);
             Canvas.SetTop(item, double.Parse(itemXml.Element(StringTable.GetString(1641614943)).Value, CultureInfo.InvariantCulture) + offsetY);
             Panel.SetZIndex(item, int.Parse(itemXml.Element(StringTable.GetString(1641614914)).Value));
-            object content = XamlReader.Load(XmlReader.Create(new StringReader(CheckedMarkup(itemXml.Element(StringTable.GetString(1641614975)).Value))));
+            object content = LoadCheckedContent(itemXml.Element(StringTable.GetString(1641614975)).Value);
             item.Content = content;
             item.Reihenfolge = int.Parse(records[0].GetOrder());
             item.Funktionsgruppe = records[0].GetFunctionGroup();
