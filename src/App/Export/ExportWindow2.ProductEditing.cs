@@ -217,12 +217,7 @@ namespace App.Export
                         System.Windows.MessageBoxResult messageBoxResult2 = Xceed.Wpf.Toolkit.MessageBox.Show(StringTable.Get(1641650468) + mRelPfad, "Datei überschreiben?", MessageBoxButton.YesNo, MessageBoxImage.None, style);
                         if (messageBoxResult2 == System.Windows.MessageBoxResult.Yes)
                         {
-                            // The target is overwritten in place, unless it is the picked file
-                            // itself.
-                            if (!string.Equals(System.IO.Path.GetFullPath(od), System.IO.Path.GetFullPath(mPfad), StringComparison.OrdinalIgnoreCase))
-                            {
-                                System.IO.File.Copy(od, mPfad, true);
-                            }
+                            FileCopy.Overwrite(od, mPfad);
                             mOutPut = mRelPfad;
                         }
                         else

@@ -87,10 +87,7 @@ namespace App.Export
                             result = Xceed.Wpf.Toolkit.MessageBox.Show(Resources.sj(1641648604) + LstrDesFi, Resources.sj(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, als);
                             if (result == MessageBoxResult.Yes)
                             {
-                                if (!string.Equals(System.IO.Path.GetFullPath(Adlg.FileName), System.IO.Path.GetFullPath(LstrDesPp), StringComparison.OrdinalIgnoreCase))
-                                {
-                                    System.IO.File.Copy(Adlg.FileName, LstrDesPp, true);
-                                }
+                                FileCopy.Overwrite(Adlg.FileName, LstrDesPp);
                                 // New entries start with both numeric fields at 0. Entries are not
                                 // checked against existing ones, so adding the same template twice
                                 // produces two rows.

@@ -425,10 +425,7 @@ namespace App.Export
                         answer = MessageBox.Show(global::Resources.sj(1641650468) + relativePath, global::Resources.sj(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, messageBoxStyle);
                         if (answer == MessageBoxResult.Yes)
                         {
-                            if (!string.Equals(Path.GetFullPath(sourcePath), Path.GetFullPath(targetFile), StringComparison.OrdinalIgnoreCase))
-                            {
-                                File.Copy(sourcePath, targetFile, true);
-                            }
+                            FileCopy.Overwrite(sourcePath, targetFile);
                             result = relativePath;
                         }
                         else

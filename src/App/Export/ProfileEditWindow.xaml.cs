@@ -183,12 +183,7 @@ namespace App.Export
                         var confirmationResult = Xceed.Wpf.Toolkit.MessageBox.Show(global::Resources.GetString(1641651819) + dateinameKomplett, global::Resources.GetString(1641648616), MessageBoxButton.YesNo, MessageBoxImage.None, style);
                         if (confirmationResult == MessageBoxResult.Yes)
                         {
-                            // The target is overwritten in place; a source that already is the
-                            // target is left as it is.
-                            if (!string.Equals(System.IO.Path.GetFullPath(projektPfad), System.IO.Path.GetFullPath(zielPfad), StringComparison.OrdinalIgnoreCase))
-                            {
-                                File.Copy(projektPfad, zielPfad, true);
-                            }
+                            FileCopy.Overwrite(projektPfad, zielPfad);
                             rueckgabe = dateinameKomplett;
                         }
                         else
