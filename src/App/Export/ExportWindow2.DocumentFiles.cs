@@ -497,9 +497,9 @@ namespace App.Export {
                             if (!System.IO.File.Exists(targetFolder + record.Funktion + "\\" + System.IO.Path.GetFileName(record.Pfad)))
                                 System.IO.File.Copy(record.Pfad, targetFolder + record.Funktion + "\\" + System.IO.Path.GetFileName(record.Pfad));
 
-                            // The stored path is rewritten into "%LOCPATH%" form with the function
-                            // subfolder and file name, so it is no longer an absolute path.
-                            record.Pfad = "%LOCPATH%" + record.Funktion + "\\" + System.IO.Path.GetFileName(record.Pfad);
+                            // The stored path is rewritten to the copy in the output folder's function
+                            // subfolder ("%LOCPATH%" would resolve into the "Vorlagen" folder instead).
+                            record.Pfad = targetFolder + record.Funktion + "\\" + System.IO.Path.GetFileName(record.Pfad);
 
                             copiedRecords.Add(record);
                         } catch {
