@@ -216,16 +216,16 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTNAME", Wurzel.NameItem));
-                            // @BILD receives the images of every sheet under this root, so every
-                            // merged group of the root gets all of them, not only the images of
-                            // its own sheet.
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
                             // The GetBetriebsmittel and GetDatenpunkte lists are rendered as rich-text tables, after
                             // merging has collected the entries from every duplicate group.
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].GetBetriebsmittel())));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].GetDatenpunkte())));
+                            // @BILD receives the images of every sheet under this root, so every
+                            // merged group of the root gets all of them, not only the images of
+                            // its own sheet.
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                         }
 
                         #endregion
