@@ -408,11 +408,11 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@LONGBESCHREIBUNG", anlageResolver.RenderSecondary(AppSession.Instance().GetVorBmk(), AppSession.Instance().GetBmk(), AppSession.Instance().GetAnlageBmk(), AppSession.Instance().GetAnlageGewerk())));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTBESCHREIBUNG", Wurzel.BeschreibungItem));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BLATTNAME", Wurzel.NameItem));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDBESCHREIBUNG", Rahmenliste_Filtered[i].Beschreibung));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDUEBERSCHRIFT", Rahmenliste_Filtered[i].GetFunktionsgruppe()));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEBILD", SortItems(Rahmenliste_Filtered[i].GetBetriebsmittel())));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILDTABELLEDATENPUNKT", SortItems(Rahmenliste_Filtered[i].GetDatenpunkte())));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@BILD", Elemente));
                         }
 
                         #endregion
