@@ -196,8 +196,8 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
@@ -296,8 +296,8 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
@@ -391,8 +391,8 @@ namespace App.Export
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ZEICHNUNGSNUMMER", objekt.IspZeichnungsnummer));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLER", objekt.IspErsteller));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@ERSTELLTAM", objekt.IspErstellerDatum));
-                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFTAM", objekt.IspGeprüftDatum));
+                            Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@GEPRÜFT", objekt.IspGeprüft));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@PRUEFHINWEISE", objekt.IspHinweis));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGAM1", objekt.IspÄnderungDatum1));
                             Rahmenliste_Filtered[i].SetText(Rahmenliste_Filtered[i].GetText().Replace("@AENDERUNGVON1", objekt.IspÄnderungName1));
