@@ -40,6 +40,12 @@ namespace App.Export
 				return;
 			}
 			parent = selected.Parent as DocumentTreeItem;
+			// A page file lies in the folder of the page's grandparent, so a top-level item (no tree-item
+			// parent) has no folder for the new page and nothing is added.
+			if (parent == null)
+			{
+				return;
+			}
 
 			newItem = new DocumentTreeItem(); // 新增控制項
 			itemData = new EditItemData();
