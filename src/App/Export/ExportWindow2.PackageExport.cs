@@ -42,7 +42,7 @@ namespace App.Export
             if (saveDialog.ShowDialog() == CommonFileDialogResult.Ok)
             {
                 // The wait cursor is set before the try block, so every exit path has to clear it.
-                // The early return below does that itself, and the end of the method clears it
+                // The early returns below do that themselves, and the end of the method clears it
                 // after both success and a caught exception.
                 Mouse.OverrideCursor = (Cursors.Wait);
                 try
@@ -61,9 +61,13 @@ namespace App.Export
                     string tempPath;
                     // The drawing files live under the parent's folder, keyed by the parent's
                     // GUID, so the selected item must have a DocumentTreeItem parent. A top-level
-                    // selection with children would fail on parentItem.GuidItem and end up in the
-                    // catch with the message box.
+                    // selection returns here, like a missing selection, before any temp folder is created.
                     DocumentTreeItem parentItem = selectedItem.Parent as DocumentTreeItem;
+                    if (parentItem == null)
+                    {
+                        Mouse.OverrideCursor = null;
+                        return;
+                    }
                     // These export lists are fields, and LoadExportData is expected to fill them
                     // for each drawing. They are recreated on every export so that data from an
                     // earlier export never leaks into this manifest.
