@@ -338,8 +338,8 @@ namespace App.Export
           // SelectedFileTypeIndex is 1-based and is passed on unchanged as DokumentArt.
           ExportExcelFile(ItemClick, Pfad, dialog.SelectedFileTypeIndex);
           
-          // The entry is added to the session list in memory; this handler adds it even if the
-          // export failed silently.
+          // The entry is added to the session list in memory. A failed export throws before
+          // this point, so the catch below reports it and no entry is added.
           List<RecentFileEntry> Ps = AppSession.GetInstance().GetRecentFiles();
           RecentFile pad = new RecentFile();
           pad.Pfad = Pfad;
