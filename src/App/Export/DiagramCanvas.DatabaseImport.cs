@@ -21,6 +21,9 @@ namespace App.Export
             SQLiteCommand sQLiteCommand;
             SQLiteDataReader reader4;
             SQLiteDataReader reader5;
+            // Single quotes are doubled because the key is concatenated into the SQL text rather
+            // than bound as a parameter. A null key becomes an empty string.
+            string escapedKey = (projectKey ?? string.Empty).Replace("'", "''");
             using (SQLiteConnection sQLiteConnection = new SQLiteConnection(string.Format(StringTable.sj(1641614835), DatabasePath)))
             {
                 sQLiteConnection.ParseViaFramework = true;
@@ -33,7 +36,7 @@ namespace App.Export
                         SQLiteTransaction sQLiteTransaction = sQLiteConnection.BeginTransaction();
                         using (sQLiteTransaction)
                         {
-                            sQLiteCommand.CommandText = StringTable.sj(1641620862) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641620862) + escapedKey + StringTable.sj(1641622148);
                             reader4 = sQLiteCommand.ExecuteReader();
                             while (reader4.Read())
                             {
@@ -50,7 +53,7 @@ namespace App.Export
                                 CounterRecords.Add(counter);
                             }
                             reader4.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622205) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622205) + escapedKey + StringTable.sj(1641622148);
                             reader2 = sQLiteCommand.ExecuteReader();
                             while (reader2.Read())
                             {
@@ -72,7 +75,7 @@ namespace App.Export
                                 dataPoints.Add(dataPoint);
                             }
                             reader2.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622223) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622223) + escapedKey + StringTable.sj(1641622148);
                             reader = sQLiteCommand.ExecuteReader();
                             while (reader.Read())
                             {
@@ -95,7 +98,7 @@ namespace App.Export
                                 cables.Add(cable);
                             }
                             reader.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622044) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622044) + escapedKey + StringTable.sj(1641622148);
                             reader5 = sQLiteCommand.ExecuteReader();
                             while (reader5.Read())
                             {
@@ -153,7 +156,7 @@ namespace App.Export
                                 ProductRecords.Add(article);
                             }
                             reader5.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622059) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622059) + escapedKey + StringTable.sj(1641622148);
                             reader3 = sQLiteCommand.ExecuteReader();
                             while (reader3.Read())
                             {
@@ -211,7 +214,7 @@ namespace App.Export
                                 ProductVariants.Add(additionalArticle);
                             }
                             reader3.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622128) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622128) + escapedKey + StringTable.sj(1641622148);
                             sQLiteDataReader = sQLiteCommand.ExecuteReader();
                             while (sQLiteDataReader.Read())
                             {
@@ -228,7 +231,7 @@ namespace App.Export
                                 FileRules.Add(rule);
                             }
                             sQLiteDataReader.Close();
-                            sQLiteCommand.CommandText = StringTable.sj(1641622414) + projectKey + StringTable.sj(1641622148);
+                            sQLiteCommand.CommandText = StringTable.sj(1641622414) + escapedKey + StringTable.sj(1641622148);
                             reader = sQLiteCommand.ExecuteReader();
                             while (reader.Read())
                             {
