@@ -251,9 +251,11 @@ namespace App.Export
                     }
                     sqlite_conn.Close();
                 }
-                catch (Exception ex)
+                catch
                 {
-                    MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    // Rethrown rather than shown here, so each caller's catch reports the error
+                    // and ImportFromExcel can restore the rows it deleted first.
+                    throw;
                 }
                 try
                 {
@@ -494,9 +496,8 @@ namespace App.Export
                     }
                     // Delete and insert run as two separate transactions on separate connections,
                     // so a failure between them leaves the table empty until the catch block
-                    // reinserts the saved rows. DeleteAllItems and InsertItems show their own
-                    // errors and do not rethrow, so a failure inside them never reaches that catch
-                    // block.
+                    // reinserts the saved rows. DeleteAllItems shows its own error and does not
+                    // rethrow; InsertItems rethrows, so a failed insert reaches that catch block.
                     this.DeleteAllItems(AppEnvironment2.GetInstance().GetProjectDirectory() + StringTable.Get("off") + selectedItem.GuidItem.ToString() + StringTable.Get("|uzqnugfxp"));
                     this.InsertItems(AppEnvironment2.GetInstance().GetProjectDirectory() + StringTable.Get("off") + selectedItem.GuidItem.ToString() + StringTable.Get("|uzqnugfxp"), aqk_List_ExcelExport_Betriebsmittel);
                     // Forces a collection after the workbook is disposed, to release the memory
