@@ -362,8 +362,9 @@ namespace App.Export
 						list.AddRange(list2);
 					}
 				}
-				// All items in the database are deleted and then only the items collected from
-				// plant pages are inserted back.
+				// Loaded items that are not on a plant page are added unchanged, since all items in
+				// the database are deleted and only this list is inserted back.
+				list.AddRange(this.equipmentItems.FindAll((ExcelExport_Betriebsmittel o1) => !list.Contains(o1)));
 				DeleteAllItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
 			}
@@ -451,6 +452,7 @@ namespace App.Export
 						list.AddRange(list2);
 					}
 				}
+				list.AddRange(this.equipmentItems.FindAll((ExcelExport_Betriebsmittel o1) => !list.Contains(o1)));
 				DeleteAllItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227));
 				this.InsertItems(AppEnvironment2.Instance().GetProjectFolder() + StringTable.sj(1641615171) + selectedTreeViewItem.GuidItem.ToString() + StringTable.sj(1641615227), list);
 			}
