@@ -227,6 +227,9 @@ namespace App.Export
                     cables.AddRange(anlageCables);
                 }
 
+                // Loaded cables not matched to equipment on a plant page are added unchanged, so
+                // the insert below writes them back.
+                cables.AddRange(cableRows.FindAll(row => !cables.Contains(row)));
                 // The working database is wiped before insert; if InsertItems throws afterwards,
                 // the previous content is already gone.
                 ResetDatabase(AppEnvironment2.Current().GetDataPath() + StringTable.Get(1641615171) + selected.GuidItem.ToString() + StringTable.Get(1641615227));
@@ -437,6 +440,7 @@ namespace App.Export
                     cables.AddRange(anlageCables);
                 }
 
+                cables.AddRange(cableRows.FindAll(row => !cables.Contains(row)));
                 // Same delete-then-insert order as the cable export, so a failed insert leaves the
                 // database empty.
                 ResetDatabase(AppEnvironment2.Current().GetDataPath() + StringTable.Get(1641615171) + selected.GuidItem.ToString() + StringTable.Get(1641615227));
