@@ -321,10 +321,9 @@ namespace App.Export
                 if (dialog.ShowDialog() == Microsoft.WindowsAPICodePack.Dialogs.CommonFileDialogResult.Ok)
                 {
                     System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-                    // The list is replaced before the file is opened, so if reading throws, the
-                    // grid keeps showing the old list while _signals holds only the rows read so
-                    // far; the next save on close writes that partial list.
-                    _signals = new System.Collections.Generic.List<DataPoint>();
+                    // Rows are collected into a new list, which replaces _signals only after the
+                    // whole workbook is read; if reading throws, _signals and the grid keep the old list.
+                    System.Collections.Generic.List<DataPoint> imported = new System.Collections.Generic.List<DataPoint>();
                     using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new System.IO.FileInfo(dialog.FileName)))
                     {
                         rowOffset = 0;
@@ -424,7 +423,7 @@ namespace App.Export
                                     Zusatzfeld = extraField
                                 };
                                 item.SetZugehoerigeId(string.Empty);
-                                _signals.Add(item);
+                                imported.Add(item);
                                 misses = 0;
                             }
                             else
@@ -434,6 +433,7 @@ namespace App.Export
                             rowOffset++;
                         }
                     }
+                    _signals = imported;
                 }
                 SignalGrid.ItemsSource = null;
                 SignalGrid.CanUserAddRows = false;
