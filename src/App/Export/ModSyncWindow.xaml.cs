@@ -21,6 +21,7 @@ namespace App.Export
         private string incomingPath = string.Empty;
         private string baselineConfigPath = string.Empty;
         private string installedConfigPath = string.Empty;
+        private bool installedConfigUnreadable = false;
         private List<ConfigEntry> installedEntries = new List<ConfigEntry>();
         private List<ConfigEntry> addedEntries = new List<ConfigEntry>();
         private List<ConfigEntry> removedEntries = new List<ConfigEntry>();
@@ -551,6 +552,13 @@ namespace App.Export
         /// </summary>
         public void SaveConfiguration()
         {
+            // An installed file that could not be read completely is left as it is, because the
+            // lists lack the entries that were not read; the load error was already shown.
+            if (installedConfigUnreadable)
+            {
+                return;
+            }
+
             Mouse.OverrideCursor = Cursors.Wait;
 
             try
@@ -664,6 +672,7 @@ namespace App.Export
                 XElement root = LoadXml(installedConfigPath);
                 if (root == null)
                 {
+                    installedConfigUnreadable = true;
                     return;
                 }
 
@@ -682,6 +691,7 @@ namespace App.Export
             }
             catch (Exception ex)
             {
+                installedConfigUnreadable = true;
                 MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButton.OK, MessageBoxImage.Hand);
             }
         }
