@@ -141,7 +141,7 @@ namespace App.Export
                   {
                      // The first selected line is both source and target. Assigning it to itself
                      // changes nothing, while every other selected ColoredLine takes its colour,
-                     // width, type and text.
+                     // width and type. Each line keeps its own text.
                      var ur = GetModelManager().GetSelectedItems().OfType<ColoredLine>();
                      foreach (var ur2 in ur)
                      {
@@ -153,9 +153,6 @@ namespace App.Export
                         // ArtInt is copied as its raw value, so source and target share the same
                         // type code.
                         ur2.ArtInt = ur.First().ArtInt;
-                        // The text is copied together with the look, so every selected legend line
-                        // ends up with the first line's text.
-                        ur2.Text = ur.First().Text;
                      }
                   }
 
