@@ -421,10 +421,9 @@ namespace App.Export
 						foreach (ExcelExport_Datenpunkt current8 in dataPoints.FindAll((ExcelExport_Datenpunkt item) => item.Anlage == plantGroup.Name))
 						{
 							// A point is counted in the first column whose key contains its
-							// Kommunikation text as a substring, so the signal type of the point
-							// is not consulted. An empty Kommunikation matches the first column.
+							// Kommunikation and its signal type (Art), joined as the keys are.
 							// Text found in no key is counted nowhere, not even in the totals.
-							int num = columnKeys.FindIndex((string item) => item.Contains(current8.Kommunikation));
+							int num = columnKeys.FindIndex((string item) => item.Contains(current8.Kommunikation + global::Resources.GetString(1641629598) + current8.Art));
 							if (num != -1)
 							{
 								counts[num] = counts[num] + 1.0;
