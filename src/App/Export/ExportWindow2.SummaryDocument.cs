@@ -440,13 +440,16 @@ namespace App.Export
                     TR_output.Load(Ausgabe, DataFormats.Rtf);
                 }
 
+                // The RTF reader takes bytes above 127 in the ANSI code page 1252, so the filled
+                // text, with umlauts from the project fields, is written in that code page.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 for (int i = 0; i < Rahmenliste_Filtered_Gesamt.Count(); i++)
                 {
                     RichTextBox Blatt = new RichTextBox();
 
                     // Each group's text is parsed as RTF on its own. Malformed text throws, and
                     // the catch block below ends the whole export.
-                    using (MemoryStream Ausgabe_2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(Rahmenliste_Filtered_Gesamt[i].GetText())))
+                    using (MemoryStream Ausgabe_2 = new MemoryStream(System.Text.Encoding.GetEncoding(1252).GetBytes(Rahmenliste_Filtered_Gesamt[i].GetText())))
                     {
                         TextRange TR_output_2 = new TextRange(Blatt.Document.ContentStart, Blatt.Document.ContentEnd);
                         TR_output_2.Load(Ausgabe_2, DataFormats.Rtf);
